@@ -1,0 +1,35 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class ActionLookup
+{
+	private static Hashtable actionsByName;
+
+	public static void ResetLookup()
+	{
+		ActionLookup.actionsByName = null;
+		ActionLookup.FindAction (StringDecoder.DecodeKey ("23Nj"));
+	}
+
+	public static SkillType FindAction(string name)
+	{
+		if (ActionLookup.actionsByName == null)
+		{
+			ActionLookup.actionsByName = new Hashtable ();
+			foreach (SkillType skillType in Enum.GetValues(typeof(SkillType)))
+			{
+				Building settings = ItemFactory.BuildSettingsByKind (skillType, 1, 0);
+				if (settings.name != null)
+				{
+					ActionLookup.actionsByName.Add (settings.name, skillType);
+				}
+			}
+		}
+		if (!ActionLookup.actionsByName.ContainsKey (name))
+		{
+			return SkillType.None;
+		}
+		return (SkillType)ActionLookup.actionsByName [name];
+	}
+}

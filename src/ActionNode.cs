@@ -1,0 +1,6 @@
+public class ActionNode : FlagHolder
+{
+		public string text;
+
+		public UnityEngine.Events.UnityAction action;
+}

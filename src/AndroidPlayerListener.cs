@@ -1,0 +1,59 @@
+using UnityEngine;
+
+/// <summary>
+/// Bridges player lifecycle callbacks from the Android side into the game; each callback closes the
+/// dialog and only the timeout check can fire the completion callback.
+/// </summary>
+public class AndroidPlayerListener : AndroidJavaProxy
+{
+	public long StartTime;
+
+	private ActionCallback callback;
+
+	private GameScreen screen;
+
+	public AndroidPlayerListener(GameScreen owner, ActionCallback onFinished)
+		: base(StringDecoder.pij("8W9tLnVuaXR5M2QucGxheWVyLkFB"))
+	{
+		callback = onFinished;
+		screen = owner;
+		// Server time, not local time, so the elapsed check in CheckTimeout uses the same clock.
+		StartTime = screen.GetServerTime();
+	}
+
+	public void OnPlayerClosed()
+	{
+		screen.Dialog.lss(false);
+	}
+
+	public void OnPlayerStopped()
+	{
+		screen.Dialog.lss(false);
+	}
+
+	public void OnPlayerMessage(string message)
+	{
+		screen.Dialog.lsh(message, true);
+	}
+
+	public void OnPlayerCancelled()
+	{
+		screen.Dialog.lss(false);
+	}
+
+	public void OnPlayerError()
+	{
+		screen.Dialog.lss(false);
+	}
+
+	public void CheckTimeout()
+	{
+		screen.Dialog.lss(false);
+		// The callback fires only when more than the configured interval has passed since
+		// construction; otherwise the dialog closes with no reward.
+		if (screen.GetServerTime() - StartTime > long.Parse(StringDecoder.pik("STAwMDA=")))
+		{
+			callback();
+		}
+	}
+}

@@ -1,0 +1,711 @@
+using App.Core;
+using App.Utilities;
+
+/// <summary>
+/// 受到攻击时修正伤害的技能效果
+/// </summary>
+public class DamageModifierEffect : SkillEffect
+{
+    /// <summary>
+    /// 修正受到的伤害
+    /// </summary>
+    /// <param name="attacker">攻击方</param>
+    /// <param name="damageValue">伤害量</param>
+    /// <param name="damageSource">伤害来源</param>
+    /// <param name="attackType">攻击类型</param>
+    /// <param name="sourceEffect">来源效果</param>
+    /// <returns></returns>
+    public int ModifyIncomingDamage(Combatant2 attacker, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (attacker == null)
+        {
+            return damageValue;
+        }
+        switch (Visuals)
+        {
+            case EffectType.DistanceGuard:
+                float distanceReduction = UnityEngine.Vector2.Distance(((BattleUnit)attacker).GetHomePosition(), ((BattleUnit)owner).GetHomePosition()) / 101f * GetOutputARatio(null);
+                if (distanceReduction > 0.5f)
+                {
+                    distanceReduction = 0.5f;
+                }
+                damageValue = (int)(damageValue * (1f - distanceReduction));
+                if (damageValue > (int)(((BattleUnit)owner).GetStats(false).GetHealth() * 0.25f))
+                {
+                    int attackLoss = (int)(((BattleUnit)attacker).GetStats(false).GetAttack() * GetOutputBRatio(null));
+                    ((BattleUnit)attacker).AddAttack(-attackLoss);
+                    damageValue -= attackLoss;
+                }
+                break;
+            case EffectType.HealthScaledArmor:
+                damageValue = (int)(damageValue * (1f - ((BattleUnit)owner).GetStats(false).GetHealthRatio() * GetOutputARatio(null)));
+                break;
+            case EffectType.DesperateArmor:
+                float missingReduction = (1f - ((BattleUnit)owner).GetStats(false).GetHealthRatio()) * GetOutputARatio(null);
+                damageValue = (int)(damageValue * (1f - missingReduction));
+                break;
+            case EffectType.MarkAttacker:
+                if (attackType == 0 && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
+                {
+                    ((BattleUnit)attacker).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
+                }
+                break;
+            case EffectType.IgniteAttacker:
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+                {
+                    ((BattleUnit)attacker).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(GetOutputF(null));
+                }
+                break;
+            case EffectType.Thorns:
+                int thornsValue = (int)(stats.GetAttack() * GetOutputARatio(null));
+                damageValue -= thornsValue;
+                if (thornsValue > 0)
+                {
+                    SkillEffect.ShowPopup(owner, StringDecoder.Decode1(""), 1.2f);
+                    if (attacker != null)
+                    {
+                        attacker.ApplyDamage(owner, thornsValue, DamageSource.Counter, AttackType.Indirect, null, false);
+                    }
+                }
+                damageValue = damageValue <= 0 ? 0 : damageValue;
+                break;
+            case EffectType.GrowingShield:
+                if (damageValue <= 0)
+                {
+                    return 0;
+                }
+                float shieldFactor = 1f - GetBonusRatio();
+                shieldFactor = shieldFactor < 0.6f ? 0.6f : shieldFactor;
+                damageValue = (int)(damageValue * shieldFactor);
+                BonusPercent += GetOutputA(null);
+                break;
+            case EffectType.ShareDamage:
+                if (damageValue <= 0)
+                {
+                    return 0;
+                }
+                if (attackType == AttackType.Indirect || damageValue < ((BattleUnit)owner).GetStats(false).GetHealth() * GetOutputBRatio(null))
+                {
+                    return damageValue;
+                }
+                Combatant2 neighbor = ((BattleUnit)owner).GetTile().GetNeighbor(owner, false);
+                if (neighbor != null)
+                {
+                    neighbor.ApplyDamage(attacker, (int)(damageValue * GetOutputARatio(null)), DamageSource.Default, AttackType.Indirect, this, false);
+                    damageValue = (int)(damageValue * (1f - GetOutputARatio(null)));
+                }
+                break;
+        }
+        return damageValue;
+    }
+}
+
+/// <summary>
+/// 闪避判定相关的技能效果
+/// </summary>
+public class TargetCheckEffect : SkillEffect
+{
+    /// <summary>
+    /// 计算闪避加成并判定是否触发
+    /// </summary>
+    /// <param name="attacker">攻击方</param>
+    /// <param name="damageValue">伤害量</param>
+    /// <param name="damageSource">伤害来源</param>
+    /// <param name="attackType">攻击类型</param>
+    /// <param name="sourceEffect">来源效果</param>
+    /// <param name="force">强制触发</param>
+    /// <returns></returns>
+    public bool ShouldTrigger(Combatant2 attacker, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect, bool force)
+    {
+        if (attacker == null)
+        {
+            return false;
+        }
+        int evadeBonus = 0;
+        if (attackType != AttackType.Pure)
+        {
+            switch (Visuals)
+            {
+                case EffectType.SpeedEvasion:
+                    int speedBonus = (int)(UnityEngine.Mathf.Abs(stats.GetSpeed() - ((BattleUnit)attacker).GetStats(false).GetSpeed()) * GetOutputARatio(null));
+                    if (speedBonus > GetOutputF(null))
+                    {
+                        speedBonus = GetOutputF(null);
+                    }
+                    evadeBonus += speedBonus;
+                    break;
+                case EffectType.LowHealthEvasion:
+                    evadeBonus += (int)((1f - stats.GetHealthRatio()) * GetOutputD(null));
+                    break;
+                case EffectType.HighHealthEvasion:
+                    evadeBonus += (int)(stats.GetHealthRatio() * GetOutputD(null));
+                    break;
+                case EffectType.FlatEvasion:
+                    evadeBonus += GetOutputD(null);
+                    break;
+            }
+        }
+        if (owner.RollEvade(attacker, damageValue, evadeBonus, damageSource, attackType, sourceEffect) <= 0 || force)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// 开始时施加增益
+    /// </summary>
+    /// <param name="target">目标</param>
+    /// <param name="started">是否开始</param>
+    public void ApplyBuffOnStart(Combatant2 target, bool started)
+    {
+        if (started)
+        {
+            switch (Visuals)
+            {
+                case EffectType.FlatEvasion:
+                    ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
+                    break;
+                case EffectType.HighHealthEvasion:
+                    ((BattleUnit)owner).AddAttack((int)(stats.GetAttack() * GetOutputARatio(null)));
+                    ((BattleUnit)owner).AddSpeed((int)(stats.GetSpeed() * GetOutputARatio(null)));
+                    break;
+            }
+        }
+    }
+}
+
+/// <summary>
+/// 命中后执行附加动作的技能效果
+/// </summary>
+public class CombatActionEffect : SkillEffect
+{
+    /// <summary>
+    /// 命中后执行附加动作
+    /// </summary>
+    /// <param name="target">目标</param>
+    /// <param name="damageValue">伤害量</param>
+    /// <param name="damageSource">伤害来源</param>
+    /// <param name="attackType">攻击类型</param>
+    /// <param name="sourceEffect">来源效果</param>
+    /// <returns></returns>
+    public int ApplyRandomAction(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (damageValue <= 0)
+        {
+            return 0;
+        }
+        switch (Visuals)
+        {
+            case EffectType.RandomDebuff:
+                switch (UnityEngine.Random.Range(0, 4))
+                {
+                    case 0:
+                        ((BattleUnit)target).AddAttack(-GetOutputF(null));
+                        break;
+                    case 1:
+                        ((BattleUnit)target).AddDefense(-GetOutputF(null));
+                        break;
+                    case 2:
+                        ((BattleUnit)target).AddSpeed(-GetOutputF(null));
+                        break;
+                    case 3:
+                        ((BattleUnit)target).AddAgility(-GetOutputF(null));
+                        break;
+                }
+                break;
+            case EffectType.SplashHeal:
+                if (attackType != AttackType.Indirect && UnityEngine.Random.Range(0, 10) > 4)
+                {
+                    Combatant2 neighbor = ((BattleUnit)owner).GetTile().GetNeighbor(owner, false);
+                    if (neighbor != null)
+                    {
+                        neighbor.ApplyDamage(target, (int)(damageValue * GetOutputARatio(null)), DamageSource.Default, AttackType.Indirect, this, false);
+                    }
+                    owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHealth() - ((BattleUnit)owner).GetStats(false).GetHealth()) * GetOutputBRatio(null)), null, null, true, DamageSource.Default, false, false);
+                }
+                break;
+            case EffectType.SwapStats:
+                if (attackType == 0)
+                {
+                    int attack = ((BattleUnit)target).GetStats(false).GetAttack();
+                    int defense = ((BattleUnit)target).GetStats(false).GetDefense();
+                    ((BattleUnit)target).AddAttack(-attack);
+                    ((BattleUnit)target).AddAttack(defense);
+                    ((BattleUnit)target).AddDefense(-defense);
+                    ((BattleUnit)target).AddDefense(attack);
+                    ((BattleUnit)target).jumper.Jump(Palette.Orange, 1f, StringDecoder.Decode2("uICG6L2s"));
+                }
+                break;
+            case EffectType.WeakenAttack:
+                ((BattleUnit)target).AddAttack(-GetOutputF(null));
+                break;
+            case EffectType.PeriodicHeal:
+                if (((BattleUnit)owner).tile.battle.Round % GetOutputG(null) == 0)
+                {
+                    owner.ChangeHealth(GetOutputF(null), null, null, true, DamageSource.Default, false, false);
+                }
+                break;
+            case EffectType.StealDefense:
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100) && ((BattleUnit)target).GetStats(false).GetDefense() > 0)
+                {
+                    if (((BattleUnit)target).GetStats(false).GetDefense() > GetOutputF(null))
+                    {
+                        ((BattleUnit)target).AddDefense(-GetOutputF(null));
+                        ((BattleUnit)owner).AddDefense(GetOutputF(null));
+                    }
+                    else
+                    {
+                        int remainingDefense = ((BattleUnit)target).GetStats(false).GetDefense();
+                        ((BattleUnit)target).AddDefense(-remainingDefense);
+                        ((BattleUnit)owner).AddDefense(remainingDefense);
+                    }
+                }
+                break;
+        }
+        return damageValue;
+    }
+}
+
+/// <summary>
+/// 修正造成伤害及命中后附加效果的技能效果
+/// </summary>
+public class StatModifierEffect : SkillEffect
+{
+    /// <summary>
+    /// 修正造成的伤害
+    /// </summary>
+    /// <param name="target">目标</param>
+    /// <param name="damageValue">伤害量</param>
+    /// <param name="damageSource">伤害来源</param>
+    /// <param name="attackType">攻击类型</param>
+    /// <param name="sourceEffect">来源效果</param>
+    /// <returns></returns>
+    public int ModifyStats(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (damageValue <= 0)
+        {
+            return 0;
+        }
+        switch (Visuals)
+        {
+            case EffectType.GenderBonus:
+                if (((BattleUnit)target).GetStats(false).GetKind() == 0)
+                {
+                    if (stats.sex == ((BattleUnit)target).GetStats(false).sex)
+                    {
+                        damageValue = (int)(damageValue * (1f - GetOutputBRatio(null)));
+                    }
+                    else
+                    {
+                        damageValue = (int)(damageValue * (1f + GetOutputARatio(null)));
+                    }
+                }
+                break;
+            case EffectType.MissingHealthBonus:
+                if (attackType == 0)
+                {
+                    damageValue += (int)((stats.GetMaxHealth() - stats.GetHealth()) * GetOutputARatio(null));
+                }
+                break;
+            case EffectType.BerserkBonus:
+                damageValue += (int)((stats.GetMaxHealth() - stats.GetHealth()) * GetOutputARatio(null));
+                break;
+            case EffectType.SlowingStrike:
+                if (attackType == AttackType.Melee)
+                {
+                    ((BattleUnit)target).AddSpeed(-UnityEngine.Random.Range(0, GetOutputF(null) + 1));
+                    target.ApplyDamage(owner, GetOutputG(null), DamageSource.Counter, AttackType.Pure, sourceEffect, false);
+                }
+                break;
+            case EffectType.FireStackBonus:
+                if (attackType == 0 && ((BattleUnit)target).aura.IsActive(ModuleManager.ModuleKind.Fire))
+                {
+                    damageValue = (int)(damageValue * (1f + ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks() / 3 * GetOutputARatio(null)));
+                }
+                break;
+            case EffectType.DistanceBonus:
+                damageValue += (int)(UnityEngine.Vector2.Distance(((BattleUnit)owner).GetHomePosition(), ((BattleUnit)target).GetHomePosition()) * GetOutputARatio(null));
+                break;
+            case EffectType.ExecuteLifesteal:
+                damageValue += (int)((((BattleUnit)target).GetStats(false).GetMaxHealth() - ((BattleUnit)target).GetStats(false).GetHealth()) * GetOutputARatio(null));
+                break;
+            case EffectType.RoundScaling:
+                damageValue += ((BattleUnit)owner).battle.Round * GetOutputF(null);
+                break;
+        }
+        return damageValue;
+    }
+
+    /// <summary>
+    /// 命中后触发的附加效果
+    /// </summary>
+    /// <param name="target">目标</param>
+    /// <param name="damageValue">伤害量</param>
+    /// <param name="damageSource">伤害来源</param>
+    /// <param name="attackType">攻击类型</param>
+    /// <param name="sourceEffect">来源效果</param>
+    /// <returns></returns>
+    public int ApplyTriggeredEffect(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (damageValue <= 0)
+        {
+            return 0;
+        }
+        switch (Visuals)
+        {
+            case EffectType.DrainResourceA:
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+                {
+                    int drainA = UnityEngine.Random.Range(GetOutputF(null), GetOutputG(null) + 1);
+                    if (target == ((BattleUnit)target).battle.GetPlayerUnit())
+                    {
+                        if (((BattleUnit)target).battle.context.GetPlayerData().GetResourceA() > 0)
+                        {
+                            ((BattleUnit)target).battle.context.GetPlayerData().AddResourceA(-drainA, true);
+                            ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EpO25LikLQ==") + drainA);
+                        }
+                    }
+                    else
+                    {
+                        ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EpO25LikLQ==") + drainA);
+                    }
+                }
+                break;
+            case EffectType.DrainResourceBC:
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+                {
+                    int drainAmount = UnityEngine.Random.Range(GetOutputF(null), GetOutputG(null) + 1);
+                    if (UnityEngine.Random.Range(0, 100) > 50)
+                    {
+                        if (target == ((BattleUnit)target).battle.GetPlayerUnit())
+                        {
+                            if (((BattleUnit)target).battle.context.GetPlayerData().GetResourceB() > 0)
+                            {
+                                ((BattleUnit)target).battle.context.GetPlayerData().AddResourceB(-drainAmount, true);
+                                ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EqOf54mpLQ==") + drainAmount);
+                            }
+                        }
+                        else
+                        {
+                            ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EqOf54mpLQ==") + drainAmount);
+                        }
+                    }
+                    else if (target == ((BattleUnit)target).battle.GetPlayerUnit())
+                    {
+                        if (((BattleUnit)target).battle.context.GetPlayerData().GetResourceC() > 0)
+                        {
+                            ((BattleUnit)target).battle.context.GetPlayerData().AddResourceC(-drainAmount, true);
+                            ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("") + drainAmount);
+                        }
+                    }
+                    else
+                    {
+                        ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("") + drainAmount);
+                    }
+                }
+                break;
+            case EffectType.RangedMarkOnHit:
+                if (attackType == 0 && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
+                {
+                    ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
+                }
+                break;
+            case EffectType.StealSpeedAndHealth:
+                if (attackType == 0)
+                {
+                    int speedSteal = (int)(GetOutputF(null) * (1f - GetBonusRatio()));
+                    speedSteal = speedSteal <= 0 ? 1 : speedSteal;
+                    int healthSteal = (int)(GetOutputG(null) * (1f - GetBonusRatio()));
+                    healthSteal = healthSteal <= 0 ? 1 : healthSteal;
+                    ((BattleUnit)owner).AddSpeed(speedSteal);
+                    ((BattleUnit)target).AddSpeed(-speedSteal);
+                    owner.ChangeHealth(healthSteal, null, null, true, DamageSource.Default, false, false);
+                    target.ChangeHealth(-healthSteal, owner, null, true, DamageSource.Default, false, false);
+                    BonusPercent += GetOutputA(null);
+                }
+                break;
+            case EffectType.RoundScaling:
+                owner.ChangeHealth((int)(damageValue * (float)(GetOutputG(null) + ((BattleUnit)owner).battle.Round * GetOutputH(null)) / 100f), null, null, true, DamageSource.Default, false, false);
+                break;
+            case EffectType.ExecuteLifesteal:
+                if (attackType == 0)
+                {
+                    owner.ChangeHealth((int)(GetOutputBRatio(null) * damageValue), null, null, true, DamageSource.Default, false, false);
+                }
+                break;
+        }
+        return damageValue;
+    }
+}
+
+/// <summary>
+/// 按回合奇偶生效的技能效果
+/// </summary>
+public class TurnParityEffect : SkillEffect
+{
+    /// <summary>
+    /// 偶数回合降低伤害
+    /// </summary>
+    public int ReduceOnEvenTurns(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (damageValue <= 0)
+        {
+            return 0;
+        }
+        if (Visuals == EffectType.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 0)
+        {
+            damageValue -= ((BattleUnit)owner).battle.Round * GetOutputF(null);
+            if (damageValue < 0)
+            {
+                damageValue = 0;
+            }
+        }
+        return damageValue;
+    }
+
+    /// <summary>
+    /// 回合开始时生效
+    /// </summary>
+    public int ApplyOnTurnStart(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (damageValue <= 0)
+        {
+            return 0;
+        }
+        switch (Visuals)
+        {
+            case EffectType.TurnStartAttack:
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+                {
+                    ((BattleUnit)owner).AddAttack((int)(damageValue * GetOutputARatio(null)));
+                }
+                break;
+            case EffectType.TurnModules:
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
+                break;
+        }
+        return damageValue;
+    }
+
+    /// <summary>
+    /// 回合结束时生效
+    /// </summary>
+    public int ApplyOnTurnEnd(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (damageValue <= 0)
+        {
+            return 0;
+        }
+        switch (Visuals)
+        {
+            case EffectType.TurnStartAttack:
+                ResourceB = 1;
+                break;
+            case EffectType.TurnModules:
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
+                break;
+        }
+        return damageValue;
+    }
+
+    /// <summary>
+    /// 奇数回合提高伤害
+    /// </summary>
+    public int BoostOnOddTurns(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    {
+        if (damageValue <= 0)
+        {
+            return 0;
+        }
+        if (Visuals == EffectType.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 1)
+        {
+            damageValue += ((BattleUnit)owner).battle.Round * GetOutputF(null);
+        }
+        return damageValue;
+    }
+
+    /// <summary>
+    /// 损失生命时按回合奇偶触发回复或增益
+    /// </summary>
+    /// <param name="healthChange">生命变化量</param>
+    /// <returns></returns>
+    public int OnHealthLoss(int healthChange, bool notify = true, DamageSource damageSource = DamageSource.Default, bool forced = false)
+    {
+        if (Visuals == EffectType.TurnModules && healthChange < 0)
+        {
+            if (((BattleUnit)owner).battle.Round % 2 != 0)
+            {
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+                {
+                    stats.AddHealth(-healthChange);
+                    ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
+                }
+            }
+            else if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+            {
+                stats.ModifyAttack(-(int)(healthChange * 0.05f));
+                ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
+            }
+        }
+        return healthChange;
+    }
+}
+
+/// <summary>
+/// 生命变化时生效的技能效果
+/// </summary>
+public class DamageReflectEffect : SkillEffect
+{
+    /// <summary>
+    /// 处理生命值变化
+    /// </summary>
+    /// <param name="healthChange">生命变化量</param>
+    /// <returns></returns>
+    public int ProcessHealthChange(int healthChange, bool notify = true, DamageSource damageSource = DamageSource.Default, bool forced = false)
+    {
+        if (healthChange > 0)
+        {
+            if (Visuals == EffectType.HealToAttack && healthChange > 0 && GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+            {
+                ((BattleUnit)owner).AddAttack((int)(GetOutputARatio(null) * healthChange));
+            }
+        }
+        else
+        {
+            switch (Visuals)
+            {
+                case EffectType.DamageCap:
+                    if (UnityEngine.Mathf.Abs(healthChange) < stats.GetMaxHealth() * GetOutputARatio(null))
+                    {
+                        ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
+                        int absorbed = (int)(healthChange * GetOutputBRatio(null));
+                        int statLoss = -(int)(absorbed * GetOutputCRatio(null) / 4f);
+                        ((BattleUnit)owner).AddAttack(statLoss);
+                        ((BattleUnit)owner).AddSpeed(statLoss);
+                        ((BattleUnit)owner).AddDefense(statLoss);
+                        ((BattleUnit)owner).AddAgility(statLoss);
+                        healthChange -= absorbed;
+                    }
+                    else
+                    {
+                        healthChange += (int)(stats.GetMaxHealth() * (GetOutputARatio(null) / 2f));
+                    }
+                    if (healthChange > 0)
+                    {
+                        healthChange = 0;
+                    }
+                    break;
+                case EffectType.AgilityBlock:
+                    if (GetOutputE(null) > UnityEngine.Random.Range(0, 100))
+                    {
+                        healthChange += (int)(((BattleUnit)owner).GetStats(false).GetAgility() * GetOutputARatio(null));
+                        if (healthChange > 0)
+                        {
+                            healthChange = 0;
+                        }
+                    }
+                    break;
+                case EffectType.StealFromNeighbor:
+                    if (-healthChange > ((BattleUnit)owner).GetStats(false).GetHealth() * GetOutputBRatio(null))
+                    {
+                        ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
+                        Combatant2 neighbor = ((BattleUnit)owner).GetTile().GetNeighbor(owner, false);
+                        int reducedChange;
+                        if (neighbor != null)
+                        {
+                            BattleUnit neighborUnit = (BattleUnit)neighbor;
+                            int maxSteal = GetOutputF(null);
+                            int stolen = 0;
+                            if (neighborUnit.GetStats(false).GetDefense() > 0)
+                            {
+                                stolen = neighborUnit.GetStats(false).GetDefense() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetDefense();
+                                neighborUnit.AddDefense(-stolen);
+                                ((BattleUnit)owner).AddDefense(stolen);
+                            }
+                            if (neighborUnit.GetStats(false).GetAttack() > 0)
+                            {
+                                stolen = neighborUnit.GetStats(false).GetAttack() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetAttack();
+                                neighborUnit.GetStats(false).ModifyAttack(-stolen);
+                                ((BattleUnit)owner).AddAttack(stolen);
+                            }
+                            if (neighborUnit.GetStats(false).GetSpeed() > 0)
+                            {
+                                stolen = neighborUnit.GetStats(false).GetSpeed() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetSpeed();
+                                neighborUnit.GetStats(false).ModifySpeed(-stolen);
+                                ((BattleUnit)owner).AddSpeed(stolen);
+                            }
+                            if (neighborUnit.GetStats(false).GetAgility() > 0)
+                            {
+                                stolen = neighborUnit.GetStats(false).GetAgility() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetAgility();
+                                neighborUnit.GetStats(false).ModifyAgility(-stolen);
+                                ((BattleUnit)owner).AddAgility(stolen);
+                            }
+                        }
+                        reducedChange = (int)(healthChange * (1f - GetOutputARatio(null)));
+                        if (reducedChange > 0)
+                        {
+                            reducedChange = 0;
+                        }
+                        return reducedChange;
+                    }
+                    break;
+                case EffectType.DigitSumDefense:
+                    if (-healthChange > (int)(stats.GetMaxHealth() * GetOutputARatio(null)) && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
+                    {
+                        ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
+                        string lossDigits = (-healthChange).ToString();
+                        int lossDigitSum = 0;
+                        int reducedLoss;
+                        for (int p = 0; p < lossDigits.Length; p++)
+                        {
+                            lossDigitSum += int.Parse(lossDigits[p].ToString());
+                        }
+                        ((BattleUnit)owner).AddDefense(UnityEngine.Mathf.RoundToInt(lossDigitSum * GetOutputF(null)));
+                        reducedLoss = (int)(healthChange * (1f - GetOutputBRatio(null)));
+                        if (reducedLoss > 0)
+                        {
+                            reducedLoss = 0;
+                        }
+                        return reducedLoss;
+                    }
+                    break;
+                case EffectType.DigitSumAttack:
+                    if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+                    {
+                        int reducedDamage = (int)(healthChange * (1f - GetOutputARatio(null)));
+                        if (reducedDamage > 0)
+                        {
+                            reducedDamage = 0;
+                        }
+                        if ((float)((BattleUnit)owner).GetTotalAttack() / (float)((BattleUnit)owner).GetStats(false).GetBaseAttack() < GetOutputCRatio(null))
+                        {
+                            string damageDigits = (-healthChange).ToString();
+                            int damageDigitSum = 0;
+                            int currentAttack;
+                            for (int v = 0; v < damageDigits.Length; v++)
+                            {
+                                damageDigitSum += int.Parse(damageDigits[v].ToString());
+                            }
+                            ((BattleUnit)owner).AddAttack(UnityEngine.Mathf.RoundToInt(damageDigitSum * GetOutputF(null)));
+                            currentAttack = ((BattleUnit)owner).GetStats(false).GetAttack();
+                            if (currentAttack > ((BattleUnit)owner).GetStats(false).GetDefense() && currentAttack > ((BattleUnit)owner).GetStats(false).GetSpeed() && currentAttack > ((BattleUnit)owner).GetStats(false).GetAgility())
+                            {
+                                owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHealth() - ((BattleUnit)owner).GetStats(false).GetHealth()) * GetOutputBRatio(null)), null, null, true, DamageSource.Default, false, false);
+                            }
+                            ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
+                        }
+                        else
+                        {
+                            ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5("54eP5YWN"));
+                        }
+                        return reducedDamage;
+                    }
+                    break;
+            }
+        }
+        return healthChange;
+    }
+}

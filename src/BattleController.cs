@@ -1,0 +1,334 @@
+using System.Collections.Generic;
+using App.Core;
+using UnityEngine;
+
+
+public class BattleController
+{
+
+    private BattleView view;
+    private GameScreen screen;
+    public TileGroup activeUnit;
+    public Combatant2 pendingTarget;
+    private string introImage;
+    private Combatant2 lastEnemy;
+
+    public BattleController(BattleView a)
+    {
+        this.view = a;
+        this.screen = a.game;
+    }
+
+
+    public void HandleIdle(Card a)
+    {
+
+    }
+
+
+    public void HandleSelection(EventBus.EventKind a, object b)
+    {
+        switch (a)
+        {
+            case EventBus.EventKind.Code10:
+                {
+                    this.screen.IsFrozen = true;
+                    foreach (UnitCard summon in this.view.Summons)
+                    {
+                        summon.gameObject.SetActive(false);
+                    }
+                    if (this.view.TargetUnit != null)
+                    {
+                        this.view.TargetUnit.ResetState(true);
+                        this.view.TargetUnit = null;
+                    }
+                    this.view.IsRoundEnding = true;
+                    List<string> list = (List<string>)b;
+                    string menPai = CardFactory.GetInstance().CreateCard(list[0], 0, -1, false, 1f).menPai;
+                    bool flag = false;
+                    foreach (TileGroup group in this.view.Menus)
+                    {
+                        if (group.primaryName == menPai)
+                        {
+                            this.activeUnit = group;
+                            flag = true;
+                            group.AddNames(list);
+                        }
+                    }
+                    if (!flag)
+                    {
+                        this.view.CurrentStage.AddGroup(list);
+                        this.view.Menus.Add(this.activeUnit = new TileGroup(this.view, (List<string>)b, this.view.DrawLabelId()));
+                    }
+                    if (this.activeUnit != null)
+                    {
+                        this.activeUnit.isSequenced = true;
+                    }
+                    break;
+                }
+            case EventBus.EventKind.Code11:
+                {
+                    this.view.Menus[1].AddName((string)b);
+                    if (this.view.TargetUnit != null)
+                    {
+                        this.view.TargetUnit.ResetState(true);
+                        this.view.TargetUnit = null;
+                    }
+                    this.pendingTarget = this.view.Menus[1].SpawnNamedItem((string)b, StringDecoder.nbu("329sbw=="), this.view.LeftSpawn);
+                    this.view.IsRoundEnding = true;
+                    break;
+                }
+        }
+    }
+
+
+    public bool TryEndTurn(Card a)
+    {
+        switch (a.Kind)
+        {
+            case Card.CardKind.Standard:
+                if (this.screen.GetSession().ivs(this.view.CurrentRecord.mk).zf == 0)
+                {
+                    this.introImage = CardFactory.GetInstance().CreateCard(a.Label, 0, -1, false, 1f).imgName;
+                    this.view.Dialogue.kbv(this.screen.GetCurrentCity().imgName, "", null);
+                    this.view.Dialogue.kbv(this.introImage, "", null);
+                    this.view.Dialogue.kbv("", "", null);
+                    this.view.Dialogue.kbv(this.introImage, "", null);
+                    this.view.Dialogue.kbv(this.screen.GetCurrentCity().imgName, "", new yn(this.OnIntroFinished));
+                }
+                else
+                {
+                    this.view.Dialogue.kbv(this.screen.GetCurrentCity().imgName, "", new yn(this.OnRepeatIntroFinished));
+                }
+                this.view.Dialogue.kce();
+                return true;
+        }
+        return false;
+    }
+
+
+    public void RunEnemyTurn(bool a = false)
+    {
+        if (this.activeUnit != null && this.view.Enemies.Count < 2)
+        {
+            this.activeUnit.TrySpawnItem(true, true, null, 0, -1, null);
+            this.lastEnemy = this.view.Enemies[this.view.Enemies.Count - 1];
+        }
+        Card stage = this.view.CurrentStage;
+        switch (stage.Kind)
+        {
+            case Card.CardKind.Basic:
+                {
+                    if (this.view.ActionMenu != null && this.view.Enemies.Count < GameTuning.HandLimit && UnityEngine.Random.Range(0, 100) < this.view.ComboCount)
+                    {
+                        this.view.ActionMenu.TrySpawnItem(this.view.RoundCount > 1, true, null, 0, -1, null);
+                    }
+                    if (this.view.Menus.Count > 1)
+                    {
+                        int index = UnityEngine.Random.Range(1, this.view.Menus.Count);
+                        TileGroup cell = this.view.Menus[index];
+                        if (index != 1 && this.view.Enemies.Count < GameTuning.HandLimit)
+                        {
+                            cell.TrySpawnItem(cell == this.view.GetPlayerUnit().GetTile() || this.view.RoundCount > 1, true, null, 0, -1, null);
+                            break;
+                        }
+                    }
+                    break;
+                }
+            case Card.CardKind.Standard:
+                {
+                    for (int i = 0; i < 3; i++)
+                    {
+                        if (this.view.ActionMenu != null && this.view.Enemies.Count < GameTuning.HandLimit)
+                        {
+                            this.view.ActionMenu.TrySpawnItem(this.view.RoundCount > 1, true, null, 0, -1, null);
+                        }
+                        if (this.view.Menus.Count > 1)
+                        {
+                            int index = UnityEngine.Random.Range(1, this.view.Menus.Count);
+                            TileGroup cell = this.view.Menus[index];
+                            if (index != 1 || this.view.Enemies.Count > 1)
+                            {
+                                if (this.view.Enemies.Count < GameTuning.HandLimit)
+                                {
+                                    cell.TrySpawnItem(cell == this.view.GetPlayerUnit().GetTile() || this.view.RoundCount > 1, true, null, 0, -1, null);
+                                }
+                            }
+                        }
+                    }
+                    break;
+                }
+        }
+    }
+
+
+    public bool HasNoPendingAction()
+    {
+        return this.activeUnit == null && this.pendingTarget == null;
+    }
+
+
+    public void HandleTargetClicked(Combatant2 a)
+    {
+        Card stage = this.view.CurrentStage;
+        switch (stage.Kind)
+        {
+            case Card.CardKind.Standard:
+                {
+                    if (this.view.ActionMenu.IsEmpty(false))
+                    {
+                        if (this.screen.GetSession().ivs(a.GetStats(false).menPai).zf == 0)
+                        {
+                            this.screen.GetSession().ivs(a.GetStats(false).menPai).zf = 1;
+                            this.screen.GetCurrentCity().bal.jbg("First Defeat", 2);
+                            this.view.Dialogue.kbv(this.view.GetPlayerUnit().GetStats(false).imgName, "", null);
+                            if (TimedMessageController.Instance().PrimaryMessage != null && TimedMessageController.Instance().PrimaryMessage.sb == this.view.CurrentStage.GetKey())
+                            {
+                                TimedMessageController.Instance().ClearPrimary();
+                            }
+                            this.view.Dialogue.kbv(this.introImage, "", new yn(this.ShowFirstDefeat));
+                            this.view.Dialogue.kce();
+                        }
+                        else
+                        {
+                            this.view.Dialogue.kbv(this.view.GetPlayerUnit().GetStats(false).imgName, "", null);
+                            this.view.Dialogue.kce();
+                        }
+                    }
+                    return;
+                }
+
+            default:
+                if (this.activeUnit == null)
+                {
+                    if (this.pendingTarget == a)
+                    {
+                        if (this.pendingTarget.GetStats(false).menPai == this.screen.GetCurrentCity().menPai)
+                        {
+                            SaveData task = TaskManager.Instance().GetPendingTask();
+                            if (task != null && task.Id == StringDecoder.nbw("RoiH56OLLemXqOa0vg==") && this.pendingTarget.GetStats(false).kqo() >= this.view.GetPlayerUnit().GetStats(false).kqo())
+                            {
+                                this.screen.Dialog.lsl(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags(), new zn(this.OnArenaRewardClosed));
+                                task.ApplyFlags(this.screen);
+                                TaskManager.Instance().RemoveTask(task);
+                            }
+                        }
+                        this.pendingTarget = null;
+                        return;
+                    }
+                }
+                else if (this.activeUnit.IsEmpty(false) && this.view.Enemies[0] == this.view.GetPlayerUnit())
+                {
+                    this.view.GetPlayerUnit().GetStats(false).kqn(1);
+                    SaveData task = TaskManager.Instance().GetPendingTask();
+                    this.screen.Dialog.lsl(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags() + "Scaled Up by " + this.view.CurrentStage.GetTooltip(), new zn(this.OnTrophyRewardClosed));
+                    task.ApplyFlags(this.screen);
+                    TaskManager.Instance().RemoveTask(task);
+                    this.activeUnit.isSequenced = false;
+                    this.activeUnit = null;
+                    foreach (UnitCard summon in this.view.Summons)
+                    {
+                        summon.gameObject.SetActive(true);
+                    }
+                    this.screen.IsFrozen = false;
+                    return;
+                }
+                break;
+        }
+    }
+
+
+    public bool CancelWithRefund(int a)
+    {
+        if (this.activeUnit != null)
+        {
+            this.screen.IsFrozen = false;
+            this.activeUnit.DestroyItem(this.lastEnemy);
+            this.activeUnit.ClearAll();
+            this.view.Menus.Remove(this.activeUnit);
+            this.view.Enemies.Clear();
+            this.activeUnit = null;
+            this.screen.Dialog.lsl(null, string.Format("Oops, the enemy team have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
+            {
+                this.screen.GetSession().iun(-a / 2, true);
+                this.view.RestoreFromBackup();
+                return false;
+            }));
+            return true;
+        }
+        if (this.pendingTarget != null)
+        {
+            this.view.Menus[1].DestroyItem(this.pendingTarget);
+            this.pendingTarget = null;
+            this.screen.Dialog.lsl(null, string.Format("Oops, the enemy unit have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
+            {
+                this.screen.GetSession().iun(-a / 2, true);
+                this.view.RestoreFromBackup();
+                return false;
+            }));
+            return true;
+        }
+        return false;
+    }
+
+
+    public bool ShowBlockedMessage()
+    {
+        if (this.pendingTarget != null)
+        {
+            this.view.game.Dialog.lsh("the enemy is running out of units!", true);
+            return true;
+        }
+        if (this.activeUnit != null)
+        {
+            this.view.game.Dialog.lsh("There are not too many units remaining!", true);
+            return true;
+        }
+        return false;
+    }
+
+
+    private void OnIntroFinished()
+    {
+        this.view.BeginWaitStep();
+    }
+
+
+    private void OnRepeatIntroFinished()
+    {
+        this.view.BeginWaitStep();
+    }
+
+
+    private void ShowFirstDefeat()
+    {
+        this.screen.Dialog.lsh("First Defeat", true);
+    }
+
+
+    private bool OnArenaRewardClosed()
+    {
+        this.view.LeaderUnit.pendingAction = null;
+        this.view.LeaderUnit.CreateActionEntry(TaskManager.Instance().NextTaskName(), this.view.GetPlayerUnit().GetStats(false).kqo());
+        this.view.Dialogue.kce();
+        return false;
+    }
+
+
+    private bool OnTrophyRewardClosed()
+    {
+        if (this.view.GetPlayerUnit().GetStats(false).kqo() >= 6)
+        {
+            this.view.Dialogue.kbv(this.view.LeaderUnit.imageName, StringDecoder.nca(""), null);
+        }
+        else
+        {
+            this.view.LeaderUnit.pendingAction = null;
+            this.view.LeaderUnit.CreateActionEntry(TaskManager.Instance().NextTaskName(), this.view.PlayerUnit.GetStats(false).kqo());
+            this.view.Dialogue.kce();
+        }
+        return false;
+    }
+
+
+}

@@ -1,0 +1,50 @@
+using UnityEngine.UI;
+using DG.Tweening;
+using UnityEngine;
+using LitJson;
+
+public class ChainDamageEffect : LayeredEffect
+{
+
+    public override void OnActivate()
+    {
+        base.InitView(StringDecoder.nqn("6a+S"));
+    }
+
+    protected override void OnTick()
+    {
+        float percent = this.Stacks * 0.02f;
+        int damage = (int)(((BattleUnit)Owner).GetStats(false).GetHp() * percent);
+        Owner.ChangeHealth(-damage, null, null, true, qg.tx, false, false);
+
+        foreach (Combatant2 sx in ((BattleUnit)Owner).battle.hh)
+        {
+
+            if (((BattleUnit)sx).GetStats(false) != null && sx.Side != Owner.Side)
+            {
+                Building item = ((BattleUnit)sx).FindCardFor(sr.bhh);
+                if (item != null && Random.Range(0, 100) < item.GetOutputD(null))
+                {
+                    int duo = (int)(damage * item.GetOutputARatio(null));
+                    duo = duo == 0 ? 1 : duo;
+                    sx.ChangeHealth(duo, null, null, true, qg.tx, false, false);
+                }
+            }
+        }
+    }
+
+    public override void AddStacks(int amount)
+    {
+        if (((BattleUnit)Owner).FindCardFor(sr.bhg) != null)
+        {
+            return;
+        }
+
+        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.Journal).IsEmpty())
+        {
+            return;
+        }
+
+        base.AddStacks(amount);
+    }
+}

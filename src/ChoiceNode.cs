@@ -1,0 +1,6 @@
+public class ChoiceNode : FlagHolder
+{
+		public string[] options;
+
+		public ym callback;
+}

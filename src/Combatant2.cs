@@ -1,0 +1,965 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System;
+
+public class Combatant2 : BattleUnit
+{
+	public	string		Side;
+	public	bool		IsCharging;
+	public	UnityEngine.UI.Text	CountdownText;
+	public	bool		IsPreview;
+	private	UnityEngine.UI.Image	hpBarFill;
+	private	int			chargeTicks;
+	public	bool		IsCritical;
+	public	TileGroup	LastAttackSource;
+	public	Combatant2	LastAttacker;
+	public	int			RageStacks;
+	public	int			WeakenStacks;
+	private	List<ItemBase>	candidates	= new List<ItemBase>();
+
+	protected override void OnPrepare()
+	{
+		if( IsPreview )
+		{
+			if( GetStats( false ).GetProLevel() > 0 )
+			{
+				if( GetStats( false ).name == battle.bossName )
+				{
+					battle.context.dialog.ShowMessage( StringDecoder.Decode1( "" ), true );
+					return;
+				}
+				battle.context.dialog.ShowMessage( StringDecoder.Decode1( "" ), true );
+				return;
+			}
+			battle.context.dialog.ShowMessage( StringDecoder.Decode1( "" ), true );
+			return;
+		}
+		if( GetStats( false ).isAutoFight )
+		{
+			( ( PhaseController )battle.phase ).ShowResult();
+			return;
+		}
+		battle.context.heroPanel.Open( GetStats( false ), true );
+	}
+
+	void OnDisable()
+	{
+
+	}
+
+	public	void	BindSkills()
+	{
+		for( int i = 0; i < stats.GetPrimaryLinks().Count; i++ )
+		{
+			stats.GetPrimaryLinks()[i].Location = this;
+		}
+		for( int g = 0; g < stats.GetSecondaryLinks().Count; g++ )
+		{
+			if( g == 0 )
+			{
+				frontCard = ( SkillEffect )stats.GetSecondaryLinks()[g];
+				frontCard.Bind( this );
+				frontCard.Location = this;
+			}
+			else if( g == 1 )
+			{
+				backCard = ( SkillEffect )stats.GetSecondaryLinks()[g];
+				backCard.Bind( this );
+				backCard.Location = this;
+			}
+		}
+	}
+
+	public	void	Initialize( Combatant data, bool preview )
+	{
+		if( data == null )
+		{
+			stats = null;
+			return;
+		}
+		IsPreview = preview;
+		if( root != null )
+		{
+			AttackText	= root.Find( StringDecoder.Decode2( "hWV4dF9BVEs=" ) ).GetComponent<UnityEngine.UI.Text>();
+			DefenseText	= root.Find( StringDecoder.Decode2( "hWV4dF9ERUY=" ) ).GetComponent<UnityEngine.UI.Text>();
+			SpeedText	= root.Find( StringDecoder.Decode2( "hWV4dF9TUEQ=" ) ).GetComponent<UnityEngine.UI.Text>();
+			AgilityText	= root.Find( StringDecoder.Decode2( "hWV4dF9OTA==" ) ).GetComponent<UnityEngine.UI.Text>();
+		}
+		jumper		= new FloatingTextSpawner( this );
+		IsCritical	= false;
+		state		= UnitState.Idle;
+		if( aura == null )
+		{
+			aura = new ModuleManager();
+		}
+		aura.SetContext( this );
+		stats = data;
+		if( battle.currentCard.Kind != Card.CardKind.Passive )
+		{
+			NameGenerator.GetInstance().PopulateBag( data );
+		}
+		else if( data.records == null )
+		{
+			data.records = new Backpack();
+		}
+		activeEffect = null;
+		if( stats != battle.context.GetPlayerStats() )
+		{
+			SortByMaxAccumulated( stats.GetPrimaryLinks() );
+			for( int i = 0; i < stats.GetPrimaryLinks().Count; i++ )
+			{
+				stats.GetPrimaryLinks()[i].IsFullRate = i == stats.GetPrimaryLinks().Count - 1;
+			}
+		}
+		else
+		{
+			for( int i = 0; i < stats.GetPrimaryLinks().Count; i++ )
+			{
+				stats.GetPrimaryLinks()[i].IsFullRate = i == 0;
+			}
+		}
+		if( preview )
+		{
+			data.imgName = StringDecoder.Decode2( "" );
+		}
+		healthSlider.gameObject.SetActive( !preview );
+		valueText.gameObject.SetActive( !preview );
+		portrait.sprite = ResourceCache.GetInstance().GetSprite( data.imgName );
+		portrait.transform.localScale = new Vector2( stats.scale, stats.scale );
+		hpBarFill = healthSlider.transform.Find( StringDecoder.Decode2( "" ) ).GetComponentInChildren<UnityEngine.UI.Image>();
+		RefreshColor();
+		transform.localScale = new Vector2( 0.67f, 0.67f );
+		AddAttack( 0 );
+		AddDefense( 0 );
+		AddSpeed( 0 );
+		ChangeHealth( 0, null, null, true, HitType.Normal, false, false );
+		AddAgility( 0 );
+		BindSkills();
+		attachedUnits	= data.records.GetLinkedUnits();
+		weapon			= ( ScaledItem )data.records.GetWeapon();
+		mark			= new UnitAi( this );
+		leftButton.onClick.AddListener( OnLeftButtonClick );
+		rightButton.onClick.AddListener( OnRightButtonClick );
+	}
+
+	public	void	RefreshColor()
+	{
+		if( GetStats( false ).name == StringDecoder.Decode3( "" ) )
+		{
+			hpBarFill.color = new Color( 1f, 0.2901961f, 0.27058825f );
+			return;
+		}
+		hpBarFill.color = battle.GetSelectedUnit() == null || Side == battle.GetSelectedUnit().Side
+			? new Color( 0.18431373f, 0.5764706f, 1f )
+			: new Color( 1f, 0.2901961f, 0.27058825f );
+	}
+
+	public	void	RefreshDisplay()
+	{
+		AddAttack( 0 );
+		AddDefense( 0 );
+		AddSpeed( 0 );
+		ChangeHealth( 0, null, null, true, HitType.Normal, false, false );
+		AddAgility( 0 );
+	}
+
+	private	void	SortByMaxAccumulated( List<Building> list )
+	{
+		for( int i = 0; i < list.Count; i++ )
+		{
+			for( int j = 0; j < list.Count - i - 1; j++ )
+			{
+				if( list[j].MaxAccumulated > list[j + 1].MaxAccumulated )
+				{
+					Building temp	= list[j];
+					list[j]			= list[j + 1];
+					list[j + 1]		= temp;
+				}
+			}
+		}
+	}
+
+	protected override void OnActivate()
+	{
+		if( IsCharging )
+		{
+			chargeTicks--;
+			CountdownText.text = string.Concat( StringDecoder.Decode4( "" ), ( int )( ( 30 - chargeTicks ) / 30f * 100f ), StringDecoder.Decode4( "jg==" ) );
+			if( chargeTicks <= 0 )
+			{
+				SetCountdown( false );
+				battle.OnChargeComplete();
+			}
+		}
+		SkillEffect.ApplyToNearby( this, new EffectKind[] { EffectKind.Regeneration, EffectKind.Poison, EffectKind.Burn, EffectKind.Bleed, EffectKind.Frost, EffectKind.Shock } );
+		if( IsDefeated() )
+		{
+			return;
+		}
+		if( aura.IsActive( ModuleManager.ModuleKind.Archer ) )
+		{
+			ApplyDamage( this, ( int )( aura.GetModule( ModuleManager.ModuleKind.Archer ).PowerRate * GetTotalAttack() ), HitType.Normal, AttackType.Periodic, null, false );
+		}
+		if( !IsDefeated() && aura.IsActive( ModuleManager.ModuleKind.Sniper ) )
+		{
+			int count = aura.GetModule( ModuleManager.ModuleKind.Sniper ).GetStacks();
+			candidates.Clear();
+			candidates.AddRange( GetUnits() );
+			for( int i = 0; i < count && candidates.Count > 0; i++ )
+			{
+				int pick = UnityEngine.Random.Range( 0, candidates.Count );
+				candidates[pick].IsSelected = true;
+				candidates.RemoveAt( pick );
+			}
+			battle.view.RefreshSelection();
+		}
+	}
+
+	private	void	UpdateHealthBar()
+	{
+		healthSlider.maxValue	= stats.GetMaxHp();
+		healthSlider.value		= stats.GetHp();
+		valueText.text			= Mathf.CeilToInt( stats.GetHp() ).ToString();
+	}
+
+	public	void	ChangeHealth( int amount, Combatant2 source, Building skill = null, bool showText = true, HitType hit = HitType.Normal, bool critical = false, bool emphasize = false )
+	{
+		if( IsDefeated() || amount > 0 && stats.GetHp() >= stats.GetMaxHp() )
+		{
+			return;
+		}
+		if( GetStats( false ).isAutoFight )
+		{
+			amount = amount >= 0 ? 0 : ( int )( amount * 0.2f );
+		}
+		if( amount == 0 )
+		{
+			if( valueText != null )
+			{
+				if( source != null )
+				{
+					jumper.Jump( Palette.Red, 1f, StringDecoder.Decode5( "eQ==" ) );
+				}
+				UpdateHealthBar();
+			}
+			return;
+		}
+		if( amount > 0 && aura != null && aura.IsActive( ModuleManager.ModuleKind.Mage ) )
+		{
+			float rate = aura.GetModule( ModuleManager.ModuleKind.Mage ).PowerRate;
+			rate = rate > 1f ? 1f : rate;
+			amount = Mathf.RoundToInt( amount * ( 1f - rate ) );
+		}
+		amount = ApplyRecoveryModifiers( amount, skill, showText, hit, critical );
+		if( amount == 0 )
+		{
+			if( valueText != null )
+			{
+				UpdateHealthBar();
+			}
+			return;
+		}
+		stats.Heal( amount );
+		if( showText )
+		{
+			Color color = amount < 0 ? Palette.Red : Palette.Green;
+			if( critical )
+			{
+				color = Palette.White;
+			}
+			if( emphasize )
+			{
+				jumper.Jump( color, 1.3f, StringDecoder.Decode5( "r5q0" ) + Mathf.Abs( amount ) );
+			}
+			else
+			{
+				jumper.Jump( color, 1f, Mathf.Abs( amount ).ToString() );
+			}
+		}
+		if( valueText != null )
+		{
+			UpdateHealthBar();
+		}
+		if( stats.GetHp() <= 0 && aura != null )
+		{
+			aura.RenderAll();
+		}
+	}
+
+	public	UnitActor	GetOrCreateHandler( SkillSchool kind )
+	{
+		if( attributes.ContainsKey( kind ) )
+		{
+			return ( UnitActor )attributes[kind];
+		}
+		UnitActor handler = null;
+		switch( kind )
+		{
+		case SkillSchool.Summon:
+			handler = new SummonSkillHandler( this );
+			break;
+		case SkillSchool.Support:
+			handler = new SupportAction( this );
+			break;
+		case SkillSchool.Attack:
+			handler = new AttackSkill( this );
+			break;
+		case SkillSchool.Buff:
+			handler = new BuffSkillHandler( this );
+			break;
+		case SkillSchool.Area:
+			handler = new AreaSkillHandler( this );
+			break;
+		case SkillSchool.Heal:
+			handler = new SupportSkillHandler( this );
+			break;
+		case SkillSchool.Share:
+			handler = new DamageShare( this );
+			break;
+		case SkillSchool.Ranged:
+			handler = new RangedAttack( this );
+			break;
+		}
+		if( handler != null )
+		{
+			attributes.Add( kind, handler );
+		}
+		return handler;
+	}
+
+	private	bool	MatchesSchool( Building link, SkillSchool kind )
+	{
+		return link.Owner == kind || ItemFactory.IsSpecialSchool( kind ) && ( link.Owner == SkillSchool.Summon || link.Owner == SkillSchool.Universal );
+	}
+
+	public	void	StartCardEffect( Combatant2 target, ItemBase item )
+	{
+		if( state == UnitState.Idle && item is GearItem )
+		{
+			AddOffset( -100 );
+			isAttacking	= true;
+			isMoving	= true;
+			SetSlot( ( GearItem )item );
+			SkillSchool kind = ( ( GearItem )item ).Kind;
+			GetOrCreateHandler( kind );
+			if( !attributes.ContainsKey( kind ) )
+			{
+				return;
+			}
+			activeEffect	= ( UnitActor )attributes[kind];
+			state			= UnitState.Acting;
+			List<Building> links = stats.GetPrimaryLinks();
+			Building chosen = null;
+			if( keepObjects )
+			{
+				int best = 0;
+				foreach( Building link in links )
+				{
+					if( MatchesSchool( link, item.Kind ) && link.GetProgressPercent() >= 100 && link.BaseRate > best )
+					{
+						chosen	= link;
+						best	= link.BaseRate;
+					}
+				}
+			}
+			else
+			{
+				foreach( Building link in links )
+				{
+					if( MatchesSchool( link, item.Kind ) && link.GetProgressPercent() >= 100 )
+					{
+						chosen = link;
+						break;
+					}
+				}
+			}
+			if( chosen == null )
+			{
+				chosen = unitCache;
+			}
+			activeEffect.Start( chosen, target );
+		}
+	}
+
+	private	int	GetFlatReduction()
+	{
+		if( weapon != null )
+		{
+			return weapon.GetDuration();
+		}
+		return 0;
+	}
+
+	public	int	ReduceDamage( int damage, bool ignoreArmor, AttackType type, Combatant2 attacker, Building skill )
+	{
+		if( damage <= 0 )
+		{
+			return 0;
+		}
+		if( attacker != null && attacker != this && GetStats( false ).GetMode() == 0 )
+		{
+			if( damage > GetStats( false ).GetHp() * 0.5f || RageStacks * 10 > UnityEngine.Random.Range( 0, 100 ) )
+			{
+				float def		= GetStats( false ).GetDef() * ( 1f + WeakenStacks * 0.25f );
+				float factor	= 1f - def / ( def + 500f + 12 * stats.GetExperienceLevel() );
+				damage = ( int )( damage * factor );
+				WeakenStacks++;
+				ShowOverlay( this, GetStats( false ).sex == 1 ? StringDecoder.Decode6( "" ) : StringDecoder.Decode6( "" ), 1.2f );
+			}
+			int step = ( int )( GetStats( false ).GetHp() * 0.1f ) + 1;
+			if( type != AttackType.Reflected && damage > step )
+			{
+				RageStacks += damage / step;
+			}
+		}
+		damage -= GetFlatReduction();
+		if( skill == null || !skill.IsActive )
+		{
+			Building lastStand = FindCardFor( EffectKind.LastStand );
+			if( lastStand != null )
+			{
+				int reduction = ( int )( ( GetStats( false ).GetMaxHp() - GetStats( false ).GetHp() ) * lastStand.GetOutputBRatio( null ) );
+				if( damage - reduction <= ( int )( damage * 0.3f ) )
+				{
+					damage = ( int )( damage * 0.3f );
+				}
+				else
+				{
+					damage -= reduction;
+				}
+			}
+		}
+		int reflected = -1;
+		if( GetReflectChance( type, ignoreArmor ) > UnityEngine.Random.Range( 0, 100 ) )
+		{
+			reflected = ( int )( damage * weapon.OffsetX );
+			damage -= reflected;
+		}
+		if( attacker != null && reflected > 0 )
+		{
+			ShowBackdrop( this, StringDecoder.Decode6( "" ), 1.2f );
+			attacker.ApplyDamage( this, reflected, HitType.Normal, AttackType.Reflected, null, false );
+		}
+		damage = ( int )( damage * ( 1f - zone.GetDamageReduction() ) * ( 1f + zone.GetDamageIncrease() ) );
+		damage = ( int )( damage * ( 1f - GetArmorRate( type, ignoreArmor ) ) );
+		int agility	= attacker != null ? attacker.GetTotalAgility() : 0;
+		int luck	= attacker != null ? attacker.GetTotalLuck() : 0;
+		float armor = stats.GetDefWithBuff() - luck;
+		if( armor < 0f )
+		{
+			armor = 0f;
+		}
+		float multiplier;
+		if( type == AttackType.Reflected )
+		{
+			multiplier = 1f - stats.GetDefWithBuff() / ( stats.GetDefWithBuff() + 800f );
+		}
+		else if( agility > 0 )
+		{
+			float pierce = 1f - agility / 100f;
+			if( pierce < 0f )
+			{
+				pierce = 0f;
+			}
+			float effective = armor * pierce;
+			multiplier = 1f - effective / ( effective + 800f );
+		}
+		else
+		{
+			multiplier = 1f - armor / ( armor + 800f );
+		}
+		damage = ( int )( damage * ( ignoreArmor ? 1f : multiplier ) );
+		return damage >= 0 ? damage : 0;
+	}
+
+	public	void	SetCountdown( bool active )
+	{
+		IsCharging = active;
+		CountdownText.gameObject.SetActive( active );
+		CountdownText.text	= StringDecoder.Decode7( "" );
+		chargeTicks			= active ? 30 : 0;
+		ResetState( true );
+		if( active && this == battle.GetSelectedUnit() )
+		{
+			battle.view.FocusSelected();
+		}
+	}
+
+	public	int	ApplyDamage( Combatant2 attacker, int damage, HitType hit, AttackType type, Building skill, bool strongHit = false )
+	{
+		if( damage == 0 )
+		{
+			return 0;
+		}
+		if( IsCharging )
+		{
+			damage *= 3;
+		}
+		if( battle.levelSettings != null )
+		{
+			if( attacker != null && attacker.Side != battle.levelSettings.LevelName && battle.levelSettings.SpawnRate > 0f )
+			{
+				damage = ( int )( damage * ( 1f - battle.levelSettings.SpawnRate ) );
+			}
+			if( battle.levelSettings.IsHardMode && Side != battle.levelSettings.LevelName )
+			{
+				hit = HitType.Critical;
+			}
+		}
+		bool criticalHit = hit == HitType.Critical;
+		IsCritical = criticalHit;
+		bool applyAfter = true;
+		switch( type )
+		{
+		case AttackType.Melee:
+		case AttackType.Ranged:
+		case AttackType.Periodic:
+			if( type != AttackType.Periodic && attacker != null )
+			{
+				if( attacker.aura.IsActive( ModuleManager.ModuleKind.Healer ) )
+				{
+					( ( RecoilEffect )attacker.aura.GetModule( ModuleManager.ModuleKind.Healer ) ).ApplyRecoil();
+				}
+				if( attacker.GetSlot() == null || attacker.GetSlot().Kind != SkillSchool.Buff )
+				{
+					if( attacker.GetTotalDefense() > UnityEngine.Random.Range( 0, 100 ) )
+					{
+						damage += ( int )( attacker.GetTotalAttack() * 0.5f );
+						strongHit = true;
+					}
+				}
+			}
+			if( attacker != null )
+			{
+				damage += ( int )( attacker.GetTotalAttack() * attacker.aura.GetModule( ModuleManager.ModuleKind.Guard ).PowerRate );
+				damage = ( int )( damage * ( 1f + attacker.zone.GetAttackBonus() ) );
+				damage = attacker.ApplyDamageModifiers( this, damage, hit, type, skill );
+			}
+			damage = ( int )( damage * ( 1f + aura.GetModule( ModuleManager.ModuleKind.Guard ).ChanceRate ) );
+			if( skill != null && ( type == AttackType.Melee || type == AttackType.Periodic ) && attacker != null )
+			{
+				float scale = 1f;
+				if( attacker.GetSlot() != null && attacker.GetSlot().Kind == SkillSchool.Area && type == AttackType.Periodic )
+				{
+					scale = attacker.GetSlot().OffsetX;
+				}
+				switch( skill.Visuals )
+				{
+				case EffectKind.ChargeStrike:
+					if( skill.ResourceA < skill.GetOutputI( null ) )
+					{
+						damage += ( int )( attacker.GetTotalAttack() * skill.GetOutputARatio( null ) * scale );
+						criticalHit = true;
+					}
+					break;
+				case EffectKind.PowerStrike:
+					damage += ( int )( attacker.GetStats( false ).GetAtkWithBuff() * skill.GetOutputARatio( null ) * scale );
+					break;
+				case EffectKind.TimedStrike:
+					damage += ( int )( ( attacker.GetStats( false ).GetAtkWithBuff() * skill.GetOutputARatio( null ) * ( battle.turn % 10 ) + skill.GetOutputF( null ) ) * scale );
+					if( battle.turn % 2 == 0 && skill.ResourceA < skill.GetOutputI( null ) )
+					{
+						criticalHit = true;
+					}
+					break;
+				case EffectKind.CombinedStrike:
+					damage += ( int )( ( attacker.GetTotalAttack() + GetStats( false ).GetAtkWithBuff() ) * skill.GetOutputARatio( null ) );
+					break;
+				case EffectKind.Multiplier:
+					damage = ( int )( damage * skill.GetOutputARatio( null ) * scale );
+					break;
+				case EffectKind.ExecuteStrike:
+					if( skill.ResourceA == 0 )
+					{
+						aura.GetModule( ModuleManager.ModuleKind.Healer ).AddStacks( skill.GetOutputF( null ) );
+					}
+					else
+					{
+						damage += ( int )( ( attacker.GetStats( false ).GetMaxHp() - attacker.GetStats( false ).GetHp() ) * skill.GetOutputARatio( null ) * scale );
+					}
+					break;
+				case EffectKind.FlatStrike:
+					if( skill.ResourceA == 0 )
+					{
+						damage += ( int )( skill.GetOutputF( null ) * scale );
+					}
+					break;
+				}
+			}
+			if( !aura.GetModule( ModuleManager.ModuleKind.Rogue ).IsEmpty() )
+			{
+				damage = ( int )( damage * ( 1f + aura.GetModule( ModuleManager.ModuleKind.Rogue ).PowerRate ) );
+			}
+			damage = ApplyIncomingModifiers( attacker, damage, hit, type, skill );
+			if( damage == 0 )
+			{
+				ChangeHealth( -damage, attacker, skill, true, hit, criticalHit, false );
+				return 0;
+			}
+			if( attacker != null )
+			{
+				LastAttacker		= attacker;
+				LastAttackSource	= attacker.GetTile();
+			}
+			break;
+		case AttackType.Reflected:
+			applyAfter = false;
+			damage = ReduceDamage( damage, criticalHit, type, attacker, skill );
+			ChangeHealth( -damage, attacker, skill, true, hit, criticalHit, false );
+			break;
+		}
+		if( applyAfter )
+		{
+			if( hit == HitType.Normal || hit == HitType.Critical )
+			{
+				damage = ReduceDamage( damage, criticalHit, type, attacker, skill );
+				ChangeHealth( -damage, attacker, skill, true, hit, criticalHit, strongHit );
+			}
+			else if( hit == HitType.Blocked )
+			{
+				return 2;
+			}
+		}
+		if( damage > 0 )
+		{
+			if( skill != null && !skill.IsActive )
+			{
+				foreach( Combatant2 unit in battle.units )
+				{
+					if( unit != this )
+					{
+						Building link = unit.FindCardFor( EffectKind.LifeLink );
+						if( link != null && UnityEngine.Random.Range( 0, 100 ) < link.GetOutputD( null ) )
+						{
+							unit.ChangeHealth( ( int )( damage * link.GetOutputARatio( null ) ), null, null, true, HitType.Normal, false, false );
+						}
+					}
+				}
+			}
+			if( attacker != null && attacker.GetStats( false ) != null )
+			{
+				if( attacker.GetSlot() != null && attacker.GetSlot().GetCritChance() > 0 && attacker.GetSlot().Kind != SkillSchool.Attack )
+				{
+					attacker.ChangeHealth( ( int )( damage * attacker.GetSlot().GetCritChanceRatio() ), null, null, true, HitType.Normal, false, false );
+				}
+				attacker.ApplyOnHitModifiers( this, damage, hit, type, skill );
+				ApplyDefenseModifiers( attacker, damage, hit, type, skill );
+			}
+		}
+		return damage;
+	}
+
+	public	int	GetDelayedHeal()
+	{
+		if( weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Regen )
+		{
+			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			{
+				return 0;
+			}
+			return ( int )( weapon.GetWeight() * 0.7f );
+		}
+		return 0;
+	}
+
+	public	int	GetExtraHealing( AttackType type, bool critical )
+	{
+		if( type == AttackType.Reflected )
+		{
+			return 0;
+		}
+		if( weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Regen )
+		{
+			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			{
+				return 0;
+			}
+			return weapon.GetWeight();
+		}
+		return 0;
+	}
+
+	private	float	GetArmorRate( AttackType type, bool critical )
+	{
+		if( weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Shield )
+		{
+			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			{
+				return 0f;
+			}
+			return weapon.OffsetX;
+		}
+		return 0f;
+	}
+
+	private	int	GetReflectChance( AttackType type, bool critical )
+	{
+		if( type == AttackType.Reflected )
+		{
+			return 0;
+		}
+		if( type == AttackType.Melee && weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Reflect )
+		{
+			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			{
+				return 0;
+			}
+			return weapon.GetWeight();
+		}
+		return 0;
+	}
+
+	public	int	GetEvasionScore()
+	{
+		if( GetSlot() == null )
+		{
+			return GetStats( false ).GetTmWithBuff() - aura.GetModule( ModuleManager.ModuleKind.Fire ).GetBonus();
+		}
+		return GetStats( false ).GetTmWithBuff() - aura.GetModule( ModuleManager.ModuleKind.Fire ).GetBonus() + GetSlot().GetMaxHp();
+	}
+
+	public	int	RollEvade( Combatant2 attacker, int damage, int extraDodge, HitType hit, AttackType type, Building skill )
+	{
+		if( type == AttackType.Melee || type == AttackType.Ranged )
+		{
+			int falloff = 0;
+			if( attacker.GetSlot() != null && attacker.GetSlot().Kind == SkillSchool.Ranged )
+			{
+				float rate = attacker.GetSlot().GetMaxDuration() / 100f;
+				falloff = ( int )( Vector2.Distance( GetHomePosition(), attacker.GetHomePosition() ) * rate );
+				if( falloff > attacker.GetSlot().GetDuration() )
+				{
+					falloff = attacker.GetSlot().GetDuration();
+				}
+			}
+			float hitScore		= attacker.GetEvasionScore() + ( skill != null ? skill.GetOutputJ( null ) : 0 ) + attacker.zone.GetHitBonus() - falloff;
+			float dodgeScore	= GetStats( false ).GetHitWithBuff() + zone.GetDodgeBonus() + extraDodge + GetExtraHealing( type, hit == HitType.Critical );
+			if( hitScore < -100f )
+			{
+				hitScore = -98f;
+			}
+			if( ( int )( ( hitScore + 100f ) / ( dodgeScore + 100f ) * 50f ) < UnityEngine.Random.Range( 0, 100 ) )
+			{
+				attacker.jumper.Jump( Palette.Yellow, 1f, StringDecoder.Decode8( "b5yq5Ye75Lit" ) );
+				return 0;
+			}
+		}
+		return damage;
+	}
+
+	public	int	ApplyIncomingModifiers( Combatant2 attacker, int damage, HitType hit, AttackType type, Building skill )
+	{
+		if( IsCharging )
+		{
+			return RollEvade( attacker, damage, 0, hit, type, skill );
+		}
+		bool hasCheck = false;
+		if( skill != null && skill.IsActive )
+		{
+			return RollEvade( attacker, damage, 0, hit, type, skill );
+		}
+		bool triggered = false;
+		if( frontCard is TargetCheckEffect )
+		{
+			hasCheck	= true;
+			triggered	= ( ( TargetCheckEffect )frontCard ).ShouldTrigger( attacker, damage, hit, type, skill, triggered );
+		}
+		if( backCard is TargetCheckEffect )
+		{
+			hasCheck	= true;
+			triggered	= ( ( TargetCheckEffect )backCard ).ShouldTrigger( attacker, damage, hit, type, skill, triggered );
+		}
+		if( triggered )
+		{
+			if( frontCard is TargetCheckEffect )
+			{
+				( ( TargetCheckEffect )frontCard ).ApplyBuffOnStart( attacker, triggered );
+			}
+			if( backCard is TargetCheckEffect )
+			{
+				( ( TargetCheckEffect )backCard ).ApplyBuffOnStart( attacker, triggered );
+			}
+			return 0;
+		}
+		if( !hasCheck && RollEvade( attacker, damage, 0, hit, type, skill ) == 0 )
+		{
+			return 0;
+		}
+		int front = damage;
+		if( frontCard is DamageModifierEffect )
+		{
+			front = ( ( DamageModifierEffect )frontCard ).ModifyIncomingDamage( attacker, damage, hit, type, skill );
+		}
+		else if( frontCard is TurnParityEffect )
+		{
+			front = ( ( TurnParityEffect )frontCard ).ReduceOnEvenTurns( attacker, damage, hit, type, skill );
+		}
+		int back = damage;
+		if( backCard is DamageModifierEffect )
+		{
+			back = ( ( DamageModifierEffect )backCard ).ModifyIncomingDamage( attacker, damage, hit, type, skill );
+		}
+		else if( backCard is TurnParityEffect )
+		{
+			back = ( ( TurnParityEffect )backCard ).ReduceOnEvenTurns( attacker, damage, hit, type, skill );
+		}
+		return Mathf.Min( front, back );
+	}
+
+	public	int	ApplyDefenseModifiers( Combatant2 attacker, int damage, HitType hit, AttackType type, Building skill )
+	{
+		if( IsCharging )
+		{
+			return damage;
+		}
+		if( skill != null && skill.IsActive )
+		{
+			return damage;
+		}
+		if( frontCard != null )
+		{
+			if( frontCard is CombatActionEffect )
+			{
+				damage = ( ( CombatActionEffect )frontCard ).ApplyRandomAction( attacker, damage, hit, type, skill );
+			}
+			else if( frontCard is TurnParityEffect )
+			{
+				damage = ( ( TurnParityEffect )frontCard ).ApplyOnTurnStart( attacker, damage, hit, type, skill );
+			}
+		}
+		if( backCard != null )
+		{
+			if( backCard is CombatActionEffect )
+			{
+				damage = ( ( CombatActionEffect )backCard ).ApplyRandomAction( attacker, damage, hit, type, skill );
+			}
+			else if( backCard is TurnParityEffect )
+			{
+				damage = ( ( TurnParityEffect )backCard ).ApplyOnTurnStart( attacker, damage, hit, type, skill );
+			}
+		}
+		return damage;
+	}
+
+	public	int	ApplyDamageModifiers( Combatant2 target, int damage, HitType hit, AttackType type, Building skill )
+	{
+		if( IsCharging )
+		{
+			return damage;
+		}
+		if( skill != null && skill.IsActive )
+		{
+			return damage;
+		}
+		if( frontCard is StatModifierEffect )
+		{
+			damage = ( ( StatModifierEffect )frontCard ).ModifyStats( target, damage, hit, type, skill );
+		}
+		else if( frontCard is TurnParityEffect )
+		{
+			damage = ( ( TurnParityEffect )frontCard ).BoostOnOddTurns( target, damage, hit, type, skill );
+		}
+		if( backCard is StatModifierEffect )
+		{
+			damage = ( ( StatModifierEffect )backCard ).ModifyStats( target, damage, hit, type, skill );
+		}
+		else if( backCard is TurnParityEffect )
+		{
+			damage = ( ( TurnParityEffect )backCard ).BoostOnOddTurns( target, damage, hit, type, skill );
+		}
+		return damage;
+	}
+
+	public	int	ApplyOnHitModifiers( Combatant2 target, int damage, HitType hit, AttackType type, Building skill )
+	{
+		if( IsCharging )
+		{
+			return damage;
+		}
+		if( skill != null && skill.IsActive )
+		{
+			return damage;
+		}
+		if( frontCard != null )
+		{
+			if( frontCard is StatModifierEffect )
+			{
+				damage = ( ( StatModifierEffect )frontCard ).ApplyTriggeredEffect( target, damage, hit, type, skill );
+			}
+			else if( frontCard is TurnParityEffect )
+			{
+				damage = ( ( TurnParityEffect )frontCard ).ApplyOnTurnEnd( target, damage, hit, type, skill );
+			}
+		}
+		if( backCard != null )
+		{
+			if( backCard is StatModifierEffect )
+			{
+				damage = ( ( StatModifierEffect )backCard ).ApplyTriggeredEffect( target, damage, hit, type, skill );
+			}
+			else if( backCard is TurnParityEffect )
+			{
+				damage = ( ( TurnParityEffect )backCard ).ApplyOnTurnEnd( target, damage, hit, type, skill );
+			}
+		}
+		return damage;
+	}
+
+	public	int	ApplyRecoveryModifiers( int amount, Building skill, bool showText = true, HitType hit = HitType.Normal, bool critical = false )
+	{
+		if( IsCharging )
+		{
+			return amount;
+		}
+		if( skill != null && skill.IsActive )
+		{
+			return amount;
+		}
+		int front = amount;
+		if( frontCard != null )
+		{
+			if( frontCard is DamageReflectEffect )
+			{
+				front = ( ( DamageReflectEffect )frontCard ).ProcessHealthChange( amount, showText, hit, critical );
+			}
+			else if( frontCard is TurnParityEffect )
+			{
+				front = ( ( TurnParityEffect )frontCard ).OnHealthLoss( amount, showText, hit, critical );
+			}
+		}
+		int back = amount;
+		if( backCard != null )
+		{
+			if( backCard is DamageReflectEffect )
+			{
+				back = ( ( DamageReflectEffect )backCard ).ProcessHealthChange( amount, showText, hit, critical );
+			}
+			else if( backCard is TurnParityEffect )
+			{
+				back = ( ( TurnParityEffect )backCard ).OnHealthLoss( amount, showText, hit, critical );
+			}
+		}
+		return Mathf.Max( front, back );
+	}
+
+	private	void	OnLeftButtonClick()
+	{
+		NativeAudio.GetInstance().PlayCue( StringDecoder.Decode9( "" ), null );
+		if( leftButton.gameObject.activeSelf )
+		{
+			leftButton.gameObject.SetActive( false );
+			battle.view.OnUnitConfirmed( this );
+		}
+	}
+
+	private	void	OnRightButtonClick()
+	{
+		NativeAudio.GetInstance().PlayCue( StringDecoder.Decode10( "bHV0dG9u" ), null );
+		if( rightButton.gameObject.activeSelf )
+		{
+			rightButton.gameObject.SetActive( false );
+			battle.view.OnUnitConfirmed( this );
+			ResetState( false );
+		}
+	}
+}

@@ -1,0 +1,13 @@
+public class EndOnlyHandler : DialogFlow
+{
+    private sealed class EndOnlyActions
+    {
+        public MainScreen Context;
+
+        internal void EndOnly()
+        {
+            this.Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine.UI;
+using DG.Tweening;
+using UnityEngine;
+using LitJson;
+
+public class ExpiringEffect : LayeredEffect
+{
+
+
+    protected override void OnTick()
+    {
+        if (this.Stacks <= 0)
+        {
+            Reset();
+        }
+    }
+
+    public override void OnActivate()
+    {
+        base.InitView(StringDecoder.nqt("04Gr"));
+    }
+
+    public override void AddStacks(int amount)
+    {
+        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.Hand).IsEmpty())
+        {
+            return;
+        }
+
+        if (((BattleUnit)Owner).FindCardFor(sr.bhb) != null)
+        {
+            return;
+        }
+        base.AddStacks(amount);
+
+        PowerRate = this.Stacks * 0.08f;
+    }
+
+
+}

@@ -1,0 +1,493 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using System.Collections.Generic;
+using DG.Tweening;
+using LitJson;
+using UnityEngine.Events;
+using System;
+
+public class MenuListPanel :PanelBase
+{
+	public Transform ContentRoot;
+	List<CardInfo> shopEntries;
+	List<string> adjectiveNames;
+	List<string> nounNames;
+	List<string> verbNames;
+	List<string> titleNames;
+	List<string> prefixNames;
+	List<string> suffixNames;
+	List<string> ownedNames = new List<string>();
+	Card currentCard;
+
+    void Start()
+    {
+    }
+    public override void OnPanelEvent(EventBus.EventKind kind, object data)
+    {
+        if (kind >= EventBus.EventKind.Code28 && kind <= EventBus.EventKind.Code34)
+        {
+            currentEvent = kind;
+            if ((object)currentCard != data)
+            {
+                shopEntries = null;
+                adjectiveNames = null;
+                nounNames = null;
+                verbNames = null;
+                titleNames = null;
+                prefixNames = null;
+                suffixNames = null;
+            }
+            currentCard = (Card)data;
+        }
+        switch (kind)
+        {
+            case EventBus.EventKind.Code28:
+                gameObject.SetActive(true);
+                if (shopEntries == null)
+                {
+                    shopEntries = ((CardDeck)(object)currentCard).Catalog;
+                }
+                RebuildEntries(shopEntries);
+                break;
+            case EventBus.EventKind.Code29:
+                gameObject.SetActive(true);
+                if (adjectiveNames == null)
+                {
+                    adjectiveNames = currentCard.Adjectives;
+                }
+                RebuildNameList(adjectiveNames);
+                break;
+            case EventBus.EventKind.Code30:
+                gameObject.SetActive(true);
+                if (nounNames == null)
+                {
+                    nounNames = currentCard.Nouns;
+                }
+                RebuildNameList(nounNames);
+                break;
+            case EventBus.EventKind.Code31:
+                gameObject.SetActive(true);
+                if (verbNames == null)
+                {
+                    verbNames = currentCard.Verbs;
+                }
+                RebuildPotionList(verbNames);
+                break;
+            case EventBus.EventKind.Code32:
+                gameObject.SetActive(true);
+                if (titleNames == null)
+                {
+                    titleNames = currentCard.Titles;
+                }
+                RebuildNameList(titleNames);
+                break;
+            case EventBus.EventKind.Code33:
+                gameObject.SetActive(true);
+                if (prefixNames == null)
+                {
+                    prefixNames = currentCard.Prefixes;
+                }
+                RebuildRecipeList(prefixNames);
+                break;
+            case EventBus.EventKind.Code34:
+                gameObject.SetActive(true);
+                if (suffixNames == null)
+                {
+                    suffixNames = currentCard.Suffixes;
+                }
+                RebuildPotionList(suffixNames);
+                break;
+        }
+    }
+
+    void Update()
+    {
+	}
+
+    public void RebuildEntries(List<CardInfo> shops)
+    {
+        GameUtils.DestroyAllChildren(ContentRoot);
+		ownedNames.Clear();
+       Combatant roster = context.icn();
+        foreach (Building i in roster.GetPrimarySkills())
+        {
+            ownedNames.Add(i.name);
+        }
+        foreach (Building j in roster.GetSecondarySkills())
+        {
+            ownedNames.Add(j.name);
+        }
+        for (int l = 0 ; l < shops.Count; l++)
+        {
+            CardInfo entry = shops[l];
+            if (ownedNames.Contains(entry.name))
+            {
+                ownedNames.Remove(entry.name);
+            }else
+            {
+                GameObject gameObject = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.opl(""));
+                gameObject.transform.SetParent(ContentRoot);
+                gameObject.transform.localScale = Vector3.one;
+                gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = entry.name;
+                gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = String.Format(StringDecoder.opl(""), UnitCatalog.GetInstance().ResolveCode(context.icn().menPai, int.Parse(entry.Price)), entry.Effect);
+                gameObject.transform.Find(StringDecoder.opl("")).GetComponentInChildren<Text>().text = StringDecoder.opl("") + entry.Category;
+                gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Button>().onClick.AddListener(() =>
+                {
+                    NativeAudio.GetInstance().PlayCue(StringDecoder.opb(""), null);
+                    if (roster.GetProLevel() < int.Parse(entry.Price))
+                    {
+                        context.df.lsh(StringDecoder.opb(""), true);
+                        return;
+                    }
+                    if (roster.GetExperienceLevel() < int.Parse(entry.Effect))
+                    {
+                        context.df.lsh(StringDecoder.opb(""), true);
+                        return;
+                    }
+                    if (int.Parse(entry.Category) <= context.icm().isn())
+                    {
+                        Building skill = ItemFactory.BuildSettingsByName(entry.name, 1);
+                        if (context.icn().CountSkills() < context.icm().itt())
+                        {
+                            context.icm().iue(-int.Parse(entry.Category), true);
+                            context.icn().AddSkill(skill);
+                            context.df.lsk(null, StringDecoder.opb("") + entry.name, true);
+                            context.cd.hq.hxy();
+                            this.gameObject.SetActive(false);
+                            return;
+                        }
+                        context.df.lsk(null, StringDecoder.opb(""), true);
+                        return;
+                    }
+                    context.df.lsk(null, StringDecoder.opb(""), true);
+                });
+                gameObject.transform.GetComponent<Button>().onClick.AddListener(() =>
+                {
+                    NativeAudio.GetInstance().PlayCue(StringDecoder.opc("KHV0dG9u"), null);
+                    context.df.lsk(entry.name, ItemFactory.BuildSettingsByName(entry.name, 1).GetDisplayText(null), true);
+                });
+            }
+        }
+    }
+
+    public void RebuildNameList(List<string> vhs)
+    {
+        GameUtils.DestroyAllChildren(ContentRoot);
+        for (int l = 0; l < vhs.Count; l++)
+			{
+	            BuildingRow row = new BuildingRow();
+	            row.panel = this;
+	            row.catalogEntry = null;
+	            string s = vhs[l];
+	            row.buildingName = s;
+	            int c = 1;
+	            if (s.Contains(StringDecoder.opm("05c=")))
+	            {
+	                string[] strs = s.Split('×');
+	                c = int.Parse(strs[1]);
+	                row.buildingName = strs[0];
+	            }
+				EventBus.EventKind kind = currentEvent;
+	            if (kind == EventBus.EventKind.Code29)
+	            {
+	                row.catalogEntry = ItemCatalog.Instance().GetItem(row.buildingName);
+	            }
+	            else
+	            {
+	                row.catalogEntry = ResourceResolver.GetInstance().ResolveByTypes(row.buildingName, new ResourceResolver.SourceKind[] { ResourceResolver.SourceKind.Secondary, ResourceResolver.SourceKind.Tertiary, ResourceResolver.SourceKind.Primary });
+	            }
+	            GameObject gameObject = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.opm(""));
+				gameObject.transform.SetParent(ContentRoot);
+	            gameObject.transform.localScale = Vector3.one;
+	            gameObject.transform.Find(StringDecoder.opm("")).GetComponent<Text>().text = s;
+				row.costText = "" + (c * row.catalogEntry.GetRarity());
+				if (currentEvent == EventBus.EventKind.Code30)
+				{
+					row.costText = "" + (int.Parse(row.costText) * 3);
+				}
+				Text priceText = gameObject.transform.Find(StringDecoder.opm("UnV0dG9u")).Find(StringDecoder.opm("RGV4dA==")).GetComponent<Text>();
+				priceText.text = StringDecoder.opm("+ZO25LikIA==") + row.costText;
+				gameObject.transform.Find(StringDecoder.opm("UnV0dG9u")).GetComponent<Button>().onClick.AddListener(row.StartTimedJob);
+				gameObject.transform.GetComponent<Button>().onClick.AddListener(row.ShowInfo);
+			}
+    }
+
+    public void RebuildRecipeList(List<string> yhs)
+    {
+        GameUtils.DestroyAllChildren(ContentRoot);
+        for (int i = 0; i < yhs.Count; i++)
+        {
+            RecipeRow foodsMate = new RecipeRow();
+            foodsMate.itemName = yhs[i];
+            foodsMate.quantity = 1;
+            foodsMate.entry = ConsumableCatalog.GetInstance().Find(foodsMate.itemName);
+            GameObject gameObject = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.opn(""));
+            foodsMate.cost = foodsMate.entry.GetRarity();
+           gameObject.transform.Find(StringDecoder.opn("gXV0dG9u")).GetComponentInChildren<Text>().text = StringDecoder.opn("JZyo5p2Q") + foodsMate.cost;
+            gameObject.transform.SetParent(ContentRoot);
+            gameObject.transform.localScale = Vector3.one;
+            gameObject.transform.Find(StringDecoder.opn("")).GetComponent<Text>().text = foodsMate.itemName;
+            string str = StringDecoder.opn("") + foodsMate.entry.Category.Replace(StringDecoder.opn("6A=="), StringDecoder.opn("IICB"));
+            gameObject.transform.Find(StringDecoder.opn("")).GetComponent<Text>().text = str;
+            gameObject.transform.Find(StringDecoder.opn("gXV0dG9u")).GetComponent<Button>().onClick.AddListener(() =>
+            {
+				NativeAudio.GetInstance().PlayCue(StringDecoder.opg(""), null);
+				if (context.icm().isw() < foodsMate.cost)
+				{
+					context.df.lsh(StringDecoder.opg(""), true);
+					return;
+				}
+				string[] array = foodsMate.entry.Category.Split('+');
+				for (int a = 0; a < array.Length; a++)
+				{
+					string[] array2 = array[a].Split('×');
+					string text = array2[0];
+					int num = int.Parse(array2[1]);
+					if (context.icn().records.jcc(text, num) == null)
+					{
+						context.df.lsk(null, text + StringDecoder.opg("kbiN6Laz"), true);
+						return;
+					}
+				}
+				for (int a=0;a <array.Length; a++)
+				{
+					string[] array2 = array[a].Split('×');
+					string text = array2[0];
+					int number = int.Parse(array2[1]);
+					context.icn().records.jcd(text, number);
+				}
+				context.icm().ium(-foodsMate.cost, true);
+				context.icn().records.jbh(context, foodsMate.itemName, foodsMate.quantity);
+			});
+            gameObject.transform.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                NativeAudio.GetInstance().PlayCue(StringDecoder.oph("SHV0dG9u"), null);
+                context.df.lsk(foodsMate.entry.name, foodsMate.entry.GetDisplayText(), true);
+            });
+            gameObject.transform.Find(StringDecoder.opn("gXV0dG9u")).Find(StringDecoder.opn("gXV0dG9uWlo=")).GetComponent<Button>().onClick.AddListener(() =>
+			{
+				NativeAudio.GetInstance().PlayCue(StringDecoder.opi(""), null);
+				string[] array = foodsMate.entry.Category.Split('+');
+				string text = StringDecoder.opi("");
+				for (int n = 0; n < array.Length; n++)
+				{
+					string name = array[n].Split('×')[0];
+					ItemBase ingredient = ResourceResolver.GetInstance().ResolveByTypes(name, new ResourceResolver.SourceKind[] { });
+					if (ingredient == null || ingredient.Tag == null)
+					{
+						continue;
+					}
+					char[] separator = new char[]
+					{
+						'|'
+					};
+					string[] array3 = ingredient.Tag.Split(separator);
+					string recipes = "";
+					for (int num = 0; num < array3.Length; num++)
+					{
+						ActionButton button = context.dy.ljk(array3[num]);
+						if (button != null)
+						{
+							int tier = button.tier;
+							string text2 = "";
+							switch (tier)
+							{
+							case 1:
+								text2 = "[ 低 ]" + array3[num] + " ";
+								break;
+							case 2:
+								text2 = "<color=#ec18e9>[ 中 ]</color>" + array3[num] + " ";
+								break;
+							case 3:
+								text2 = "<color=#13ab1a>[ 高 ]</color>" + array3[num] + " ";
+								break;
+							}
+							recipes = recipes + text2 + ((num != array3.Length - 1) ? " " : "");
+						}
+					}
+					text += string.Format("你有机会获得<color=#f129d8>{0}</color> 配方：{1}\n", name, recipes);
+				}
+				context.df.lsh(text, true);
+			});
+        }
+    }
+
+    public void RebuildPotionList(List<string> junks)
+    {
+        GameUtils.DestroyAllChildren(ContentRoot);
+        for (int i = 0; i < junks.Count; i++)
+        {
+            UpgradeRow upgrade = new UpgradeRow();
+            upgrade.upgradeName = junks[i];
+            upgrade.quantity = 1;
+            upgrade.entry = null;
+            GameObject gameObject = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.opo(""));
+            switch (currentEvent)
+            {
+                case EventBus.EventKind.Code31:
+                    upgrade.entry = ItemCatalog.Instance().GetItem(upgrade.upgradeName);
+                   gameObject.transform.Find(StringDecoder.opo("enV0dG9u")).GetComponentInChildren<Text>().text = StringDecoder.opo("0ZO46YCg");
+				
+                    break;
+                case EventBus.EventKind.Code34:
+                    upgrade.entry = ResourceResolver.GetInstance().ResolveByTypes(upgrade.upgradeName, new ResourceResolver.SourceKind[]{ResourceResolver.SourceKind.Tertiary, ResourceResolver.SourceKind.Primary});
+                   gameObject.transform.Find(StringDecoder.opo("enV0dG9u")).GetComponentInChildren<Text>().text = StringDecoder.opo("");
+                    break;
+            }
+            gameObject.transform.SetParent(ContentRoot);
+            gameObject.transform.localScale = Vector3.one;
+            gameObject.transform.Find(StringDecoder.opo("")).GetComponent<Text>().text = upgrade.upgradeName;
+            string text = StringDecoder.opo("") + upgrade.entry.Category.Replace(StringDecoder.opo("Ew=="), StringDecoder.opo("24CB"));
+            if (UnitCatalog.GetInstance().IsCurrentMenu(context.dy.ljm().GetCityId()))
+            {
+                upgrade.requiredLevelText = "" + upgrade.entry.GetRarity() / 2;
+            }
+            else
+            {
+                upgrade.requiredLevelText = "" + (int)((float)upgrade.entry.GetRarity() * context.icm().ivt(context.dy.ljm().GetCityId()));
+            }
+            text = text + StringDecoder.opo("Mu+8iOmcgOaUtumTtuS4pA==") + upgrade.requiredLevelText + StringDecoder.opo("17yJ");
+            gameObject.transform.Find(StringDecoder.opo("")).GetComponent<Text>().text = text;
+            gameObject.transform.Find(StringDecoder.opo("enV0dG9u")).GetComponent<Button>().onClick.AddListener(() =>
+            {
+				NativeAudio.GetInstance().PlayCue(StringDecoder.opj("DHV0dG9u"), null);
+				if (context.icm().isu() < int.Parse(upgrade.requiredLevelText))
+				{
+					context.df.lsh(StringDecoder.opj(""), true);
+					return;
+				}
+				string[] array = upgrade.entry.Category.Split('+');
+				for (int j = 0; j < array.Length; j++)
+				{
+					string[] array2 = array[j].Split('×');
+					string text2 = array2[0];
+					int num2 = int.Parse(array2[1]);
+					if (!(text2 == StringDecoder.opj("")))
+					{
+						if (!(text2 == StringDecoder.opj("h6Of54mp")))
+						{
+							if (!(text2 == StringDecoder.opj("iJyo5p2Q")))
+							{
+								if (!(text2 == StringDecoder.opj("h5O25Lik")))
+								{
+									if (context.icn().records.jcc(text2, num2) == null)
+									{
+										context.df.lsk(null, text2 + StringDecoder.opj("iriN6Laz"), true);
+										return;
+									}
+								}
+								else if (context.icm().isu() < num2)
+								{
+									context.df.lsk(null, StringDecoder.opj(""), true);
+									return;
+								}
+							}
+							else if (context.icm().isw() < num2)
+							{
+								context.df.lsk(null, StringDecoder.opj(""), true);
+								return;
+							}
+						}
+						else if (context.icm().isv() < num2)
+						{
+							context.df.lsk(null, StringDecoder.opj(""), true);
+							return;
+						}
+					}
+					else if (context.icm().isx() < num2)
+					{
+						context.df.lsk(null, StringDecoder.opj(""), true);
+						return;
+					}
+				}
+				for (int j = 0; j < array.Length; j++)
+				{
+					string[] array2 = array[j].Split('×');
+					string text2 = array2[0];
+					int num2 = int.Parse(array2[1]);
+					if (!(text2 == StringDecoder.opj("")))
+					{
+						if (!(text2 == StringDecoder.opj("h6Of54mp")))
+						{
+							if (!(text2 == StringDecoder.opj("iJyo5p2Q")))
+							{
+								if (!(text2 == StringDecoder.opj("h5O25Lik")))
+								{
+									context.icn().records.jcd(text2, num2);
+									continue;
+								}
+								context.icm().iug(-num2, true);
+								continue;
+							}
+							else
+							{
+								context.icm().ium(-num2, true);
+								continue;
+							}
+						}
+						else
+						{
+							context.icm().iuf(-num2, true);
+							continue;
+						}
+					}
+					else
+					{
+						context.icm().iun(-num2, true);
+						continue;
+					}
+				}
+				context.icm().iug(-int.Parse(upgrade.requiredLevelText), true);
+				TaskManager.Instance().TriggerTasksByName(context.dy.ljm().GetCityId(), upgrade.upgradeName, 1);
+				context.icn().records.jbh(context, upgrade.upgradeName, upgrade.quantity);
+				context.cd.hq.hyb();
+			});
+            gameObject.transform.GetComponent<Button>().onClick.AddListener(() =>
+            {
+                NativeAudio.GetInstance().PlayCue(StringDecoder.opk(""), null);
+                context.df.lsk(upgrade.entry.name, upgrade.entry.GetDisplayText(), true);
+            });
+        }
+    }
+	void RefreshAfterConfirm(int i)
+	{
+        context.cd.hq.hyb();
+    }
+
+	private sealed class BuildingRow
+	{
+		public string buildingName;
+		public string costText;
+		public ItemBase catalogEntry;
+		public MenuListPanel panel;
+
+		internal void StartTimedJob()
+		{
+			NativeAudio.GetInstance().PlayCue(StringDecoder.ope(""), null);
+			panel.context.ed.mau(50, buildingName, StringDecoder.ope("rJO25LikXw==") + costText, new bao(panel.RefreshAfterConfirm));
+		}
+
+		internal void ShowInfo()
+		{
+			NativeAudio.GetInstance().PlayCue(StringDecoder.opf(""), null);
+			panel.context.df.lsk(catalogEntry.name, catalogEntry.GetDisplayText(), true);
+		}
+	}
+
+	private sealed class RecipeRow
+	{
+		public int cost;
+		public ItemBase entry;
+		public string itemName;
+		public int quantity;
+	}
+
+	private sealed class UpgradeRow
+	{
+		public string requiredLevelText;
+		public ItemBase entry;
+		public string upgradeName;
+		public int quantity;
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ReserveEffect : StatusEffect {
+
+	public override void OnActivate()
+	{
+		base.InitView (StringDecoder.nqk("nZiO"));
+	}
+}

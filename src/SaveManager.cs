@@ -1,0 +1,876 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using LitJson;
+using Core.Utils;
+using UnityEngine;
+using Object = System.Object;
+
+public class SaveManager
+{
+	private SaveManager()
+	{
+	}
+
+	public String GetSaveDirectory()
+	{
+		String result = null;
+		if (Application.platform == RuntimePlatform.WindowsEditor)
+		{
+			result = Application.dataPath + StringDecoder.nhz("");
+		}
+		else
+		{
+			result = Application.persistentDataPath;
+		}
+		return result;
+	}
+
+	public static SaveManager GetInstance()
+	{
+		return SaveManager.instance ?? (SaveManager.instance = new SaveManager());
+	}
+
+	public PlayerSave GetSaveData()
+	{
+		return this.saveData;
+	}
+
+	public void LoadSlot(GameScreen screen)
+	{
+		var text = this.ReadSaveFile(screen);
+		if (text == null || text == "")
+		{
+			this.saveData = new PlayerSave();
+			this.saveData.InitializeNewGame(screen);
+		}
+		else
+		{
+			JsonMapper.RegisterImporter<String, JsonData>((String value) => (JsonData) value);
+			this.saveData = PlayerSave.FromHashtable(JsonMapper.ToObject<Hashtable>(text));
+		}
+		this.saveData.ApplyCode(screen);
+	}
+
+	public void SaveSlot(GameScreen screen)
+	{
+		this.WriteSaveFile(screen, JsonMapper.ToJson(this.saveData.ToHashtable()), true, -1);
+	}
+
+	public String WriteSaveFile(GameScreen screen, String content, bool encrypt, int slotIndex = -1)
+	{
+		if (encrypt)
+		{
+			content = StringCipher.Encrypt(content, StringCipher.SecretKey);
+			content = content.Replace(StringDecoder.nib("uA=="), this.replacementTokens[int.Parse(this.tokenIndices[0])]);
+			content = content.Replace(StringDecoder.nib("vg=="), this.replacementTokens[int.Parse(this.tokenIndices[1])]);
+			content = content.Replace(StringDecoder.nib("vA=="), this.replacementTokens[int.Parse(this.tokenIndices[3])]);
+			content = content.Replace(StringDecoder.nib("vQ=="), this.replacementTokens[int.Parse(this.tokenIndices[4])]);
+			content = content.Replace(StringDecoder.nib("vA=="), this.replacementTokens[int.Parse(this.tokenIndices[5])]);
+			content = content.Replace(StringDecoder.nib("sQ=="), this.replacementTokens[int.Parse(this.tokenIndices[6])]);
+			content = content.Replace(StringDecoder.nib("qQ=="), this.replacementTokens[int.Parse(this.tokenIndices[7])]);
+			content = content.Replace(StringDecoder.nib("sA=="), this.replacementTokens[int.Parse(this.tokenIndices[8])]);
+			content = content.Replace(StringDecoder.nib("sg=="), this.replacementTokens[int.Parse(this.tokenIndices[9])]);
+			content = content.Replace(StringDecoder.nib("tA=="), this.replacementTokens[int.Parse(this.tokenIndices[10])]);
+			content = StringCipher.Encrypt(content, StringCipher.SecretKey);
+		}
+		String text;
+		if (slotIndex == -1)
+		{
+			text = this.GetSaveDirectory() + StringDecoder.nib("9S8=") + GameUtils.Md5Hex(screen.UserId + StringDecoder.nib("9VhYREhf") + (screen.Version + 1));
+		}
+		else
+		{
+			text = this.GetSaveDirectory() + StringDecoder.nib("9S8=") + GameUtils.Md5Hex(screen.UserId + StringDecoder.nib("9VhYREhf") + (slotIndex + 1));
+		}
+		var fileInfo = new FileInfo(text);
+		if (fileInfo.Exists)
+		{
+			fileInfo.Delete();
+		}
+		this.writer = fileInfo.CreateText();
+		this.writer.WriteLine(content);
+		this.writer.Close();
+		this.writer.Dispose();
+		return content;
+	}
+
+	public String ReadSaveFile(GameScreen screen)
+	{
+		string text = this.GetSaveDirectory() + StringDecoder.nic("zC8=") + GameUtils.Md5Hex(screen.UserId + StringDecoder.nic("zFhYREhf") + (screen.Version + 1));
+		if (!new FileInfo(text).Exists)
+		{
+			return null;
+		}
+		string text2 = "";
+		this.reader = new StreamReader(text, Encoding.UTF8);
+		string text3;
+		while ((text3 = this.reader.ReadLine()) != null)
+		{
+			text2 += text3;
+		}
+		this.reader.Dispose();
+		this.reader.Close();
+		text2 = StringCipher.Decrypt(text2, StringCipher.SecretKey);
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[0])], StringDecoder.nic("gQ=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[1])], StringDecoder.nic("hw=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[3])], StringDecoder.nic("hQ=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[4])], StringDecoder.nic("hA=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[5])], StringDecoder.nic("hQ=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[6])], StringDecoder.nic("iA=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[7])], StringDecoder.nic("kA=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[8])], StringDecoder.nic("iQ=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[9])], StringDecoder.nic("iw=="));
+		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[10])], StringDecoder.nic("jQ=="));
+		return StringCipher.Decrypt(text2, StringCipher.SecretKey);
+	}
+
+	public static String Encrypt(String text)
+	{
+		text = StringCipher.Encrypt(text, StringCipher.SecretKey);
+		text = text.Replace(StringDecoder.nid("bw=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[0])]);
+		text = text.Replace(StringDecoder.nid("ag=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[1])]);
+		text = text.Replace(StringDecoder.nid("aA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[3])]);
+		text = text.Replace(StringDecoder.nid("bQ=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[4])]);
+		text = text.Replace(StringDecoder.nid("aA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[5])]);
+		text = text.Replace(StringDecoder.nid("ZQ=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[6])]);
+		text = text.Replace(StringDecoder.nid("fQ=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[7])]);
+		text = text.Replace(StringDecoder.nid("ZA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[8])]);
+		text = text.Replace(StringDecoder.nid("Zg=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[9])]);
+		text = text.Replace(StringDecoder.nid("YA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[10])]);
+		return StringCipher.Encrypt(text, StringCipher.SecretKey);
+	}
+
+	public static String Decrypt(String text)
+	{
+		text = StringCipher.Decrypt(text, StringCipher.SecretKey);
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[0])], StringDecoder.nie("dQ=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[1])], StringDecoder.nie("cA=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[3])], StringDecoder.nie("cg=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[4])], StringDecoder.nie("dw=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[5])], StringDecoder.nie("cg=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[6])], StringDecoder.nie("fw=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[7])], StringDecoder.nie("Zw=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[8])], StringDecoder.nie("fg=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[9])], StringDecoder.nie("fA=="));
+		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[10])], StringDecoder.nie("eg=="));
+		return StringCipher.Decrypt(text, StringCipher.SecretKey);
+	}
+
+	private static SaveManager instance;
+
+	private PlayerSave saveData;
+
+	private String[] replacementTokens = new String[]
+	{
+		StringDecoder.nia("k5W1"), StringDecoder.nia("k5W4"), StringDecoder.nia("kp+b"), StringDecoder.nia("nIKK"), StringDecoder.nia("kLCN"), StringDecoder.nia("kI+j"), StringDecoder.nia("kq+E"), StringDecoder.nia("kbiA"), StringDecoder.nia("nLue"), StringDecoder.nia("k5yo"),
+		StringDecoder.nia("nbO0")
+	};
+
+	private String[] tokenIndices = new String[]
+	{
+		StringDecoder.nia("TQ=="), StringDecoder.nia("Rw=="), StringDecoder.nia("QQ=="), StringDecoder.nia("RA=="), StringDecoder.nia("RQ=="), StringDecoder.nia("RDA="), StringDecoder.nia("Rg=="), StringDecoder.nia("QA=="), StringDecoder.nia("TA=="), StringDecoder.nia("Qw=="),
+		StringDecoder.nia("Qg==")
+	};
+
+	private StreamWriter writer;
+
+	private StreamReader reader;
+
+	public static String[] cipherKeys = new String[]
+	{
+		StringDecoder.nif("gIe6"), StringDecoder.nif("g6iT"), StringDecoder.nif("jbO8"), StringDecoder.nif("jL2j"), StringDecoder.nif("jKuu"), StringDecoder.nif("gICL"), StringDecoder.nif("gJm0"), StringDecoder.nif("jbK7"), StringDecoder.nif("gJuW"), StringDecoder.nif("gJqE"),
+		StringDecoder.nif("jIyi")
+	};
+
+	public static String[] cipherKeyIndices = new String[]
+	{
+		StringDecoder.nif("XQ=="), StringDecoder.nif("Vw=="), StringDecoder.nif("UQ=="), StringDecoder.nif("VA=="), StringDecoder.nif("VQ=="), StringDecoder.nif("VDA="), StringDecoder.nif("Vg=="), StringDecoder.nif("UA=="), StringDecoder.nif("XA=="), StringDecoder.nif("Uw=="),
+		StringDecoder.nif("Ug==")
+	};
+}
+
+public class TextLoader : MonoBehaviour
+{
+	public String GetDataDirectory()
+	{
+		String result = null;
+		if (Application.platform == RuntimePlatform.IPhonePlayer)
+		{
+			result = Application.persistentDataPath;
+		}
+		else
+		{
+			result = Application.dataPath + StringDecoder.nii("");
+		}
+		return result;
+	}
+
+	private void Start()
+	{
+		this.AppendToFile(StringDecoder.nij(""), StringDecoder.nij(""));
+		base.StartCoroutine(this.DelayedLoad());
+	}
+
+	private void Update()
+	{
+	}
+
+	private void OnGUI()
+	{
+		GUI.Label(new Rect(10f, 10f, 500f, 20f), this.labelText);
+	}
+
+	private void SetLabel(String text)
+	{
+		this.labelText = text;
+	}
+
+	private IEnumerator DelayedLoad()
+	{
+		yield return new WaitForSeconds(0.5f);
+		base.StartCoroutine(this.LoadFile(StringDecoder.nig("")));
+		yield break;
+	}
+
+	private IEnumerator LoadFile(string fileName)
+	{
+		var path = StringDecoder.nih("") + this.GetDataDirectory() + fileName;
+		Debug.LogError(StringDecoder.nih("") + path);
+		var www = new WWW(path);
+		yield return www;
+		Debug.LogError(StringDecoder.nih(""));
+		this.SetLabel(www.text);
+		yield break;
+	}
+
+	private void AppendToFile(String line, String fileName)
+	{
+		StreamWriter streamWriter;
+		var fileInfo = new FileInfo(this.GetDataDirectory() + StringDecoder.nik("7i8=") + fileName);
+		if (!fileInfo.Exists)
+		{
+			streamWriter = fileInfo.CreateText();
+		}
+		else
+		{
+			streamWriter = fileInfo.AppendText();
+		}
+		streamWriter.WriteLine(line);
+		streamWriter.Close();
+		streamWriter.Dispose();
+	}
+
+	private String labelText = StringDecoder.nil("dm90IHR4dCBoYXMgYmVlbiBsb2FkZWQh");
+}
+
+public class ResourceCache
+{
+	private ResourceCache()
+	{
+		this.prefabs = new Dictionary<String, GameObject>();
+		this.audioClips = new Dictionary<String, AudioClip>();
+		var array = Resources.LoadAll<GameObject>(StringDecoder.nim(""));
+		for (var i = 0; i < array.Length; i++)
+		{
+			this.prefabs.Add(array[i].name, array[i]);
+			this.prefabTemplates.Add(array[i].name, array[i]);
+		}
+		this.LoadAudioClips();
+	}
+
+	private void LoadAudioClips()
+	{
+		var array = Resources.LoadAll<AudioClip>(StringDecoder.nin(""));
+		for (var i = 0; i < array.Length; i++)
+		{
+			try
+			{
+				this.audioClips.Add(array[i].name, array[i]);
+			}
+			catch
+			{
+			}
+		}
+	}
+
+	public AudioClip GetAudioClip(String name)
+	{
+		if (!this.audioEnabled)
+		{
+			return null;
+		}
+		AudioClip result;
+		try
+		{
+			result = this.audioClips[name];
+		}
+		catch
+		{
+			result = null;
+		}
+		return result;
+	}
+
+	public static ResourceCache GetInstance()
+	{
+		return ResourceCache.instance ?? (ResourceCache.instance = new ResourceCache());
+	}
+
+	public GameObject SpawnPrefab(String name)
+	{
+		return UnityEngine.Object.Instantiate<GameObject>(this.prefabTemplates[name]);
+	}
+
+	public Sprite GetSprite(String name)
+	{
+		if (this.sprites.ContainsKey(name))
+		{
+			return this.sprites[name];
+		}
+		var sprite = Resources.Load(StringDecoder.nio("") + name, typeof(Sprite)) as Sprite;
+		this.sprites.Add(name, sprite);
+		return sprite;
+	}
+
+	public Sprite GetAlternateSprite(String name)
+	{
+		if (this.sprites.ContainsKey(name))
+		{
+			return this.sprites[name];
+		}
+		var sprite = Resources.Load(StringDecoder.nip("") + name, typeof(Sprite)) as Sprite;
+		this.sprites.Add(name, sprite);
+		return sprite;
+	}
+
+	public Sprite GetOtherSprite(String name)
+	{
+		if (this.sprites.ContainsKey(name))
+		{
+			return this.sprites[name];
+		}
+		var sprite = Resources.Load(StringDecoder.niq("") + name, typeof(Sprite)) as Sprite;
+		this.sprites.Add(name, sprite);
+		return sprite;
+	}
+
+	private Dictionary<String, ButtonBase> buttons = new Dictionary<String, ButtonBase>();
+
+	private Dictionary<String, GameObject> prefabTemplates = new Dictionary<String, GameObject>();
+
+	private Dictionary<String, Sprite> sprites = new Dictionary<String, Sprite>();
+
+	public bool audioEnabled = true;
+
+	private static ResourceCache instance;
+
+	private Dictionary<String, GameObject> prefabs;
+
+	private Dictionary<String, AudioClip> audioClips;
+}
+
+public class PlayerDataStore
+{
+	private PlayerDataStore()
+	{
+	}
+
+	public static PlayerDataStore GetInstance()
+	{
+		return PlayerDataStore.instance ?? (PlayerDataStore.instance = new PlayerDataStore());
+	}
+
+	public void init()
+	{
+		if (this.team == null)
+		{
+			this.LoadFromPrefs();
+		}
+	}
+
+	public void LoadFromPrefs()
+	{
+		var @string = PlayerPrefs.GetString(StringDecoder.nis(""));
+		this.coins = string.Concat(PlayerPrefs.GetInt(StringDecoder.nis(""), 0));
+		this.gems = string.Concat(PlayerPrefs.GetInt(StringDecoder.nis("Snk="), 0));
+		this.progressLevel = PlayerPrefs.GetInt(StringDecoder.nis("RGhydA=="), 0);
+		this.soundOn = (PlayerPrefs.GetInt(StringDecoder.nis("UXV0bw=="), 1) == 1);
+		NativeAudio.GetInstance().soundEnabled = (PlayerPrefs.GetInt(StringDecoder.nis(""), 1) == 1);
+		this.isUseZY = (PlayerPrefs.GetInt(StringDecoder.nis("WXNVc2VaWQ=="), 0) == 1);
+		this.ZyLevel = PlayerPrefs.GetInt(StringDecoder.nis(""), 0);
+		GearItem.IsReady = (PlayerPrefs.GetInt(StringDecoder.nis("U25tYjE="), 0) == 1);
+		this.time = PlayerPrefs.GetInt(StringDecoder.nis(""), 0);
+		string text = @string;
+		if (text == null || text == "")
+		{
+			this.saveData = new PlayerSave();
+		}
+		else
+		{
+			JsonMapper.RegisterImporter<string, JsonData>((string value) => (JsonData) value);
+			this.saveData = PlayerSave.FromHashtable(JsonMapper.ToObject<Hashtable>(text));
+			this.saveData.AddPrimaryStat(0, true);
+		}
+	}
+
+	public PlayerSave GetSaveData()
+	{
+		return this.saveData;
+	}
+
+	public bool IsSoundEnabled()
+	{
+		return this.soundOn;
+	}
+
+	public void SetSoundEnabled(bool enabled)
+	{
+		this.soundOn = enabled;
+		PlayerPrefs.SetInt(StringDecoder.nit(""), enabled ? 1 : 0);
+	}
+
+	public String GetStoredText()
+	{
+		var @string = PlayerPrefs.GetString(StringDecoder.niu(""));
+		if (@string == null || @string.Length == 0)
+		{
+			return null;
+		}
+		return @string;
+	}
+
+	public void SetStoredText(String text)
+	{
+		PlayerPrefs.SetString(StringDecoder.niv("225lbXlUZWFt"), text);
+	}
+
+	public List<String> GetOwnedItems()
+	{
+		return this.ownedItems ?? (this.ownedItems = JsonMapper.ToObject<List<String>>(PlayerPrefs.GetString(StringDecoder.niw(""))));
+	}
+
+	public void AddSeenItem(String id)
+	{
+		if (this.seenItems == null)
+		{
+			this.seenItems = new List<string>();
+		}
+		this.seenItems.Add(id);
+		PlayerPrefs.SetString(StringDecoder.nix(""), JsonMapper.ToJson(this.seenItems));
+	}
+
+	public bool HasSeenItem(String id)
+	{
+		if (this.seenItems == null && PlayerPrefs.HasKey(StringDecoder.niy("")))
+		{
+			this.seenItems = JsonMapper.ToObject<List<string>>(PlayerPrefs.GetString(StringDecoder.niy("")));
+		}
+		return this.seenItems != null && this.seenItems.Contains(id);
+	}
+
+	public void AddUnlockedItem(String id)
+	{
+		if (this.unlockedItems == null)
+		{
+			this.unlockedItems = new List<string>();
+		}
+		this.unlockedItems.Add(id);
+		PlayerPrefs.SetString(StringDecoder.niz(""), JsonMapper.ToJson(this.unlockedItems));
+	}
+
+	public bool HasUnlockedItem(String id)
+	{
+		if (this.unlockedItems == null && PlayerPrefs.HasKey(StringDecoder.nja("")))
+		{
+			this.unlockedItems = JsonMapper.ToObject<List<string>>(PlayerPrefs.GetString(StringDecoder.nja("")));
+		}
+		return this.unlockedItems != null && this.unlockedItems.Contains(id);
+	}
+
+	public void AddOwnedItem(String id)
+	{
+		if (this.ownedItems == null)
+		{
+			this.ownedItems = new List<String>();
+		}
+		this.ownedItems.Add(id);
+		PlayerPrefs.SetString(StringDecoder.njb(""), JsonMapper.ToJson(this.ownedItems));
+	}
+
+	public bool HasOwnedItem(String id)
+	{
+		if (this.ownedItems == null && PlayerPrefs.HasKey(StringDecoder.njc("")))
+		{
+			this.ownedItems = JsonMapper.ToObject<List<string>>(PlayerPrefs.GetString(StringDecoder.njc("")));
+		}
+		return this.ownedItems != null && this.ownedItems.Contains(id);
+	}
+
+	public void SetLevelProgress(int value)
+	{
+		PlayerPrefs.SetInt(StringDecoder.njd(""), value);
+	}
+
+	public int GetLevelProgress()
+	{
+		return PlayerPrefs.GetInt(StringDecoder.nje(""), 0);
+	}
+
+	public void SetHighScore(int value)
+	{
+		PlayerPrefs.SetInt(StringDecoder.njf(""), value);
+	}
+
+	public int GetHighScore()
+	{
+		return PlayerPrefs.GetInt(StringDecoder.njg("LGJnbDEx"), 0);
+	}
+
+	public int GetTotalPoints()
+	{
+		return int.Parse(this.totalPoints);
+	}
+
+	public void SetRank(int value)
+	{
+		PlayerPrefs.SetInt(StringDecoder.njh("9kpC"), value);
+	}
+
+	public int GetRank()
+	{
+		return PlayerPrefs.GetInt(StringDecoder.nji("60pC"), 0);
+	}
+
+	public void SetZyLevel(int value)
+	{
+		this.ZyLevel = value;
+		PlayerPrefs.SetInt(StringDecoder.njj(""), value);
+	}
+
+	public void SetZyEnabled(bool enabled)
+	{
+		this.isUseZY = enabled;
+		PlayerPrefs.SetInt(StringDecoder.njk("jXNVc2VaWQ=="), this.isUseZY ? 1 : 0);
+	}
+
+	public int GetCoinCount()
+	{
+		return int.Parse(this.coins);
+	}
+
+	public int GetGemCount()
+	{
+		return int.Parse(this.gems);
+	}
+
+	public void SetProgressLevel(int value)
+	{
+		this.progressLevel = value;
+		PlayerPrefs.SetInt(StringDecoder.njl("XWhydA=="), this.progressLevel);
+	}
+
+	public void SaveItemIds()
+	{
+		PlayerPrefs.SetString(StringDecoder.njm("u3M="), JsonMapper.ToJson(this.ItemIds));
+	}
+
+	public int GetProgressLevelValue()
+	{
+		return this.progressLevel;
+	}
+
+	public void AddTotalPoints(int amount)
+	{
+		int num = int.Parse(this.totalPoints);
+		num += amount;
+		this.totalPoints = string.Concat(num);
+		PlayerPrefs.SetInt(StringDecoder.njn(""), num);
+		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code67, num);
+	}
+
+	public int AddCoins(int amount)
+	{
+		int num = int.Parse(this.coins);
+		if (num > int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA==")))
+		{
+			num = int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA=="));
+		}
+		else
+		{
+			num += amount;
+			if (num > int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA==")))
+			{
+				num = int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA=="));
+			}
+		}
+		this.coins = string.Concat(num);
+		PlayerPrefs.SetInt(StringDecoder.njo(""), int.Parse(this.coins));
+		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code66, this.coins);
+		return int.Parse(this.coins);
+	}
+
+	public int AddGems(int amount)
+	{
+		int num = int.Parse(this.gems);
+		num += amount;
+		if (num < 0)
+		{
+			num = 0;
+		}
+		this.gems = string.Concat(num);
+		PlayerPrefs.SetInt(StringDecoder.njp("gHk="), int.Parse(this.gems));
+		return int.Parse(this.gems);
+	}
+
+	public void SetLastLoginTime(long value)
+	{
+		PlayerPrefs.SetString(StringDecoder.njq(""), value.ToString());
+	}
+
+	public void SetLastSaveTime(long value)
+	{
+		var text = value.ToString();
+		PlayerPrefs.SetString(StringDecoder.njr(""), text);
+	}
+
+	public long GetLastLoginTime()
+	{
+		var @string = PlayerPrefs.GetString(StringDecoder.njs(""));
+		if (@string == null || @string == "")
+		{
+			return 0L;
+		}
+		return long.Parse(@string);
+	}
+
+	public void SetLastRewardTime(long value)
+	{
+		var text = value.ToString();
+		PlayerPrefs.SetString(StringDecoder.njt(""), text);
+	}
+
+	public long GetLastRewardTime()
+	{
+		var @string = PlayerPrefs.GetString(StringDecoder.nju(""));
+		if (@string == null || @string == "")
+		{
+			return 0L;
+		}
+		return long.Parse(@string);
+	}
+
+	public void SetUserName(String name)
+	{
+		PlayerPrefs.SetString(StringDecoder.njv("OGltZVRUVA=="), name);
+	}
+
+	public String GetUserName()
+	{
+		var @string = PlayerPrefs.GetString(StringDecoder.njw("xGltZVRUVA=="));
+		if (@string == null || @string == "")
+		{
+			return null;
+		}
+		return @string;
+	}
+
+	public void SetConsumableId(String id)
+	{
+		PlayerPrefs.SetString(StringDecoder.njx("PFRUQ29uc3VtZTI="), id);
+	}
+
+	public String GetConsumableId()
+	{
+		var @string = PlayerPrefs.GetString(StringDecoder.njy(""));
+		if (@string == null || @string.Length == 0)
+		{
+			return StringDecoder.njy("gzA=");
+		}
+		return @string;
+	}
+
+	public void SetMusicEnabled(bool enabled)
+	{
+		NativeAudio.GetInstance().soundEnabled = enabled;
+		PlayerPrefs.SetInt(StringDecoder.njz(""), enabled ? 1 : 0);
+	}
+
+	public bool IsMusicEnabled()
+	{
+		return PlayerPrefs.GetInt(StringDecoder.nka(""), 1) == 1;
+	}
+
+	public int GetBonusCount()
+	{
+		return PlayerPrefs.GetInt(StringDecoder.nkb(""), 0);
+	}
+
+	public void SetBonusCount(int value)
+	{
+		PlayerPrefs.SetInt(StringDecoder.nkc(""), value);
+	}
+
+	public int GetStageCount()
+	{
+		return PlayerPrefs.GetInt(StringDecoder.nkd(""), 0);
+	}
+
+	public void SaveTime()
+	{
+		PlayerPrefs.SetInt(StringDecoder.nke("42ltZQ=="), (int)this.time);
+	}
+
+	public float LoadTime()
+	{
+		this.time = PlayerPrefs.GetInt(StringDecoder.nkf(""), 0);
+		return this.time;
+	}
+
+	public void SetNickname(String name)
+	{
+		PlayerPrefs.SetString(StringDecoder.nkg("GGFu"), name);
+	}
+
+	public String GetNickname()
+	{
+		return PlayerPrefs.GetString(StringDecoder.nkh("JmFu"), StringDecoder.nkh("CW4="));
+	}
+
+	public void SetVibration(bool enabled)
+	{
+		PlayerPrefs.SetInt(StringDecoder.nki(""), enabled ? 1 : 0);
+	}
+
+	public bool IsVibrationEnabled()
+	{
+		return PlayerPrefs.GetInt(StringDecoder.nkj(""), 1) == 1;
+	}
+
+	public Team GetTeam(MainScreen screen)
+	{
+		this.mainScreen = screen;
+		if (this.team == null)
+		{
+			this.init();
+		}
+		return this.team;
+	}
+
+	public void FlushPendingStats()
+	{
+		foreach (var combatant in this.pendingSaveItems)
+		{
+			this.SaveStat(combatant);
+		}
+		this.pendingSaveItems.Clear();
+	}
+
+	public void SaveStat(Combatant combatant)
+	{
+		PlayerPrefs.SetString(combatant.name, JsonMapper.ToJson(combatant.ToTable(false)));
+	}
+
+	public void FlushPendingRecords()
+	{
+		foreach (var item in this.pendingSaveRecords)
+		{
+			this.SaveRecord(item);
+		}
+		this.pendingSaveRecords.Clear();
+	}
+
+	public void SaveRecord(ItemBase item)
+	{
+	}
+
+	public ItemBase FindRecord(String id)
+	{
+		return null;
+	}
+
+	public void SaveTeamData()
+	{
+		if (this.team.bai)
+		{
+			var value = this.team.jeb();
+			PlayerPrefs.SetString(StringDecoder.nkk(""), JsonMapper.ToJson(value));
+			this.team.bai = false;
+		}
+	}
+
+	public void SaveItemFlags()
+	{
+		if (this.IsDirty)
+		{
+			var text = "";
+			foreach (var member in this.team.jcv())
+			{
+				text = string.Concat(new object[]
+				{
+					text,
+					member.name,
+					StringDecoder.nkl("qQ=="),
+					member.isLocked ? StringDecoder.nkl("xw==") : StringDecoder.nkl("xg=="),
+					StringDecoder.nkl("ig==")
+				});
+			}
+			PlayerPrefs.SetString(StringDecoder.nkl(""), text);
+			this.IsDirty = false;
+		}
+	}
+
+	public void ExportSaveData()
+	{
+		this.saveData.ToHashtable();
+	}
+
+	private Team team;
+
+	private String coins;
+
+	private String gems;
+
+	private String totalPoints = StringDecoder.nir("/A==");
+
+	public bool isUseZY;
+
+	public int ZyLevel;
+
+	private int weaponCount;
+
+	private int progressLevel;
+
+	private List<String> extraNames;
+
+	public bool IsDirty;
+
+	private MainScreen mainScreen;
+
+	public List<int> ItemIds;
+
+	public bool IsActive;
+
+	private bool soundOn;
+
+	public float time;
+
+	private PlayerSave saveData;
+
+	private List<String> ownedItems;
+
+	private List<String> seenItems;
+
+	private List<String> unlockedItems;
+
+	private readonly String prefsTag = StringDecoder.nir("qWxuJA==");
+
+	public HashSet<Combatant> pendingSaveItems = new HashSet<Combatant>();
+
+	public HashSet<ItemBase> pendingSaveRecords = new HashSet<ItemBase>();
+
+	private static PlayerDataStore instance;
+}

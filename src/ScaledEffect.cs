@@ -1,0 +1,26 @@
+using UnityEngine.UI;
+using DG.Tweening;
+using UnityEngine;
+using LitJson;
+
+public class ScaledEffect : LayeredEffect
+{
+
+    public override void OnActivate()
+    {
+        base.InitView(StringDecoder.nqp("lLm7"));
+    }
+
+    public override void AddStacks(int amount)
+    {
+        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.ming).IsEmpty())
+        {
+            return;
+        }
+        base.AddStacks(amount);
+
+        PowerRate = 0.15f * Stacks;
+    }
+
+
+}

@@ -1,0 +1,25 @@
+using UnityEngine.UI;
+using UnityEngine;
+using LitJson;
+
+public class ScalingDamageEffect : LayeredEffect
+{
+    public override void OnActivate()
+    {
+        base.InitView(StringDecoder.nqq("GZyp"));
+    }
+
+    public override int GetBonus()
+    {
+        return this.Stacks * 5;
+    }
+
+    public override void AddStacks(int amount)
+    {
+        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.ming).IsEmpty())
+        {
+            return;
+        }
+        base.AddStacks(amount);
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class ScreenBehaviour : MonoBehaviour
+{
+	protected void Awake()
+	{
+	}
+
+	public virtual void HandleEvent(EventBus.EventKind kind, object data)
+	{
+	}
+
+	protected void Update()
+	{
+	}
+
+	protected void OnDestroy()
+	{
+		EventBus.GetInstance().RemoveListener(this.registrationHandle);
+	}
+
+	protected EventRegistration registrationHandle;
+
+	public MainScreen Hud;
+
+	public GameScreen Profile;
+}

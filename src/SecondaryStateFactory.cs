@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SecondaryStateFactory : ShopItemButton {
+    public override DialogFlow GetAction(DialogFlow previous = null) {
+        return new ShopPanel5(owner, this, previous);
+    }
+}

@@ -1,0 +1,40 @@
+public class ShowMultiHandler : DialogFlow
+{
+    private sealed class MultiActions
+    {
+        public ShowMultiHandler Owner;
+        public MainScreen Context;
+
+        internal void ShowOne()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.obe("")
+            });
+        }
+
+        internal void ShowTwo()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.obf("")
+            });
+        }
+
+        internal void ShowThree()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.obg("MIav5Y+z5Liw"),
+                StringDecoder.obg(""),
+                StringDecoder.obg("")
+            });
+        }
+
+        internal void EndMulti()
+        {
+            this.Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}

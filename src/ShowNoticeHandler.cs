@@ -1,0 +1,24 @@
+public class ShowNoticeHandler : DialogFlow
+{
+    private sealed class NoticeActions
+    {
+        public ShowNoticeHandler Owner;
+        public MainScreen Context;
+
+        internal void ShowNotice()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.oam("/ZmI5pet"),
+                StringDecoder.oam(""),
+                StringDecoder.oam("")
+            });
+        }
+
+        internal void EndNotice()
+        {
+            this.Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+public class ShowSingleHandler : DialogFlow
+{
+    private sealed class SingleActions
+    {
+        public ShowSingleHandler Owner;
+        public MainScreen Context;
+
+        internal void ShowSingle()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.oau("5YWz6Zet5peg5biu")
+            });
+        }
+
+        internal void EndSingle()
+        {
+            this.Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}

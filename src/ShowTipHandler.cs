@@ -1,0 +1,22 @@
+public class ShowTipHandler : DialogFlow
+{
+    private sealed class TipActions
+    {
+        public ShowTipHandler Owner;
+        public MainScreen Context;
+
+        internal void ShowTip()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.oao("aF/pu5HooaPkuro=")
+            });
+        }
+
+        internal void EndTip()
+        {
+            this.Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+public class ShowTripleHandler : DialogFlow
+{
+    private sealed class TripleActions
+    {
+        public ShowTripleHandler Owner;
+        public MainScreen Context;
+
+        internal void ShowFirst()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.oaq("wV/pu5HooaPkuro=")
+            });
+        }
+
+        internal void ShowSecond()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.oar("qF/pu5HooaPkuro=")
+            });
+        }
+
+        internal void ShowThird()
+        {
+            this.Owner.ShowTeamPanel(3, new string[]
+            {
+                StringDecoder.oas("BF/pu5HooaPkuro=")
+            });
+        }
+
+        internal void EndTriple()
+        {
+            this.Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}

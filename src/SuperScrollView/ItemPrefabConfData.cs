@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace SuperScrollView
+{
+	[System.Serializable]
+	public class ItemPrefabConfData
+	{
+		public GameObject mItemPrefab;
+
+		public float mPadding;
+
+		public int mInitCreateCount;
+
+		public float mStartPosOffset;
+	}
+}

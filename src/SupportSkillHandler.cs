@@ -1,0 +1,174 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class SupportSkillHandler : UnitActor
+{
+    public SupportSkillHandler(Combatant2 owner) : base(owner)
+    {
+    }
+
+    protected override void MoveToFront()
+    {
+        if (CurrentAction.Category == WeaponType.Hidden)
+        {
+            RecordUnlock(CurrentAction.name);
+            CurrentAction.Charges = CurrentAction.GetMaxCharges(null);
+            ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
+            CurrentAction.ApplyCrit(((BattleUnit)Owner).GetStats(false).CritStrike());
+        }
+
+        ShowMarker(((BattleUnit)Owner).GetSlot().GetDisplayName());
+    }
+
+    private int RangeAtk(Combatant2 target, float weight = 1f)
+    {
+        int hurt = 0;
+        if (((BattleUnit)target).GetStats(false) != null)
+        {
+            int damage = (int)(((BattleUnit)target).GetStats(false).GetDefWithBuff() * (1f + ((BattleUnit)Owner).GetStats(false).GetAqRatio()));
+            string itemName = ((BattleUnit)Owner).GetSlot().GetDisplayName();
+
+            if (itemName == StringDecoder.DecodeA("UJy56Zuz5by5"))
+            {
+                NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA("32lyZWJvbWI="), null);
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+                if (((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() < 10)
+                {
+                    damage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * 0.7f);
+                    hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Critical, AttackType.Ranged, CurrentAction, false);
+                }
+                else
+                {
+                    hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+                }
+            }
+            else if (itemName == StringDecoder.DecodeA("XbiD5pif5by5"))
+            {
+                NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA("32lyZWJvbWI="), null);
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+                if (((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() < 10)
+                {
+                    damage = (int)(((BattleUnit)target).GetStats(false).GetHp() * ((BattleUnit)Owner).GetSlot().OffsetX);
+                }
+                hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+            }
+            else if (itemName == StringDecoder.DecodeA("UKOe6ZWW"))
+            {
+                hurt = target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * weight * (1f + ((BattleUnit)Owner).GetStats(false).GetAqRatio())), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+                if (hurt > 0)
+                {
+                    NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA(""), null);
+                }
+            }
+            else if (itemName == StringDecoder.DecodeA(""))
+            {
+                hurt = target.ApplyDamage(Owner, 0, HitType.Miss, AttackType.Ranged, null, false);
+            }
+            else if (itemName == StringDecoder.DecodeA("X6+S6KKW6ZKI"))
+            {
+                NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA(""), null);
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+                hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+            }
+            else if (itemName == StringDecoder.DecodeA("UJOB56CC57KJ"))
+            {
+                NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA(""), null);
+                hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+            }
+            else if (itemName == StringDecoder.DecodeA("UbWk57+O"))
+            {
+                hurt = target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * (1f + ((BattleUnit)Owner).GetStats(false).GetAqRatio()) * 0.5f), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+            }
+        }
+
+        return hurt;
+    }
+
+    protected override int Strike()
+    {
+        int hurt = 0;
+        switch (CurrentAction.Effect)
+        {
+            case SkillEffect.Chain:
+                if (CurrentAction.Charges > 0)
+                {
+                    ReturnSpeed = BaseSpeed;
+                    if (Target != Owner)
+                    {
+                        hurt = RangeAtk(Target, 1f - CurrentAction.GetDecay());
+                    }
+                    else
+                    {
+                        Owner.ChangeHealth(CurrentAction.GetAmount(null), null, null, true, HitType.Normal, false, false);
+                    }
+                    Target = ((BattleUnit)Target).tile.NextTarget(Target, Owner, true);
+                    RotateMarker();
+                    ConsumeAction(CurrentAction);
+                    CurrentAction.Cooldown += CurrentAction.GetCooldown(null);
+                }
+                break;
+
+            case SkillEffect.Volley:
+                float weight = 1f - CurrentAction.GetDecay();
+                if (weight < 0.1f)
+                {
+                    weight = 0.1f;
+                }
+                hurt = RangeAtk(Target, weight);
+                break;
+
+            default:
+                hurt = RangeAtk(Target, 1f);
+                break;
+        }
+
+        return hurt;
+    }
+
+    protected override void OnMarkerCleared()
+    {
+        if (CanAct())
+        {
+            return;
+        }
+
+        switch (CurrentAction.Effect)
+        {
+            case SkillEffect.Chain:
+                if (CurrentAction.Charges == 0)
+                {
+                    base.OnMarkerCleared();
+                }
+                break;
+
+            case SkillEffect.Volley:
+                if (((BattleUnit)Owner).GetSlot().GetQuantity() > 0 && CurrentAction.Charges > 0)
+                {
+                    Object.Destroy(Marker.gameObject);
+                    ((BattleUnit)Owner).GetSlot().AddQuantity(-1);
+                    ConsumeAction(CurrentAction);
+                    CurrentAction.Cooldown += CurrentAction.GetCooldown(null);
+                    Target = ((BattleUnit)Owner).GetTile().FindTarget(Owner, false);
+                    ShowMarker(((BattleUnit)Owner).GetSlot().GetDisplayName());
+                    return;
+                }
+                if (((BattleUnit)Owner).GetSlot().GetQuantity() <= 0)
+                {
+                    ((BattleUnit)Owner).DetachUnit(((BattleUnit)Owner).keepObjects, ((BattleUnit)Owner).GetSlot());
+                }
+                base.OnMarkerCleared();
+                break;
+
+            default:
+                base.OnMarkerCleared();
+                break;
+        }
+    }
+
+    protected override void OnTick()
+    {
+        UpdateMarker();
+    }
+}

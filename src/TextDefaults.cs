@@ -1,0 +1,7 @@
+public class TextDefaults
+{
+	public static string GetDefaultText()
+	{
+		return StringDecoder.nqw("Mmnkqa");
+	}
+}

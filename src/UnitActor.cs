@@ -1,0 +1,571 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+
+public class UnitActor
+{
+	public UnitActor(Combatant2 owner)
+	{
+		this.Owner = owner;
+		this.OwnerRect = ((BattleUnit)this.Owner).GetRectTransform ();
+	}
+
+	public void Start(Building action, Combatant2 target)
+	{
+		this.AttemptCount = 0;
+		if (action.Owner == CharacterClass.Necromancer && !(this is SummonSkillHandler))
+		{
+			SummonSkillHandler summonHandler = (SummonSkillHandler)((BattleUnit)this.Owner).GetAttributes () [CharacterClass.Necromancer];
+			if (summonHandler == null) {
+				((BattleUnit)this.Owner).GetAttributes ().Add (CharacterClass.Necromancer, summonHandler = new SummonSkillHandler (this.Owner));
+			}
+			((BattleUnit)this.Owner).activeEffect = summonHandler;
+			summonHandler.Start (action, target);
+			return;
+		}
+		this.Target = target;
+		this.Origin = target;
+		this.MoveSpeed = this.BaseSpeed;
+		this.ReturnSpeed = this.BaseSpeed;
+		this.IsStarted = true;
+		this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+		if (!action.IsReady) {
+			((BattleUnit)this.Owner).isHovered = true;
+			action.MarkReady ();
+			this.CurrentAction = action;
+		} else {
+			this.CurrentAction = this.IdleAction;
+		}
+		if (this.CurrentAction != this.IdleAction && (int)this.CurrentAction.Owner == 0 && this.CurrentAction.Visuals != SkillType.SilverSickle && !(this is SupportSkillHandler) && !(this is RangedAttack)) {
+			((BattleUnit)this.Owner).jumper.Jump (Palette.Orange, 1f, this.CurrentAction.name);
+			this.CurrentAction.AddExperience (((BattleUnit)this.Owner).GetStats (false).GetUserId ());
+			this.RecordUnlock (this.CurrentAction.name);
+		}
+		this.CurrentAction.ResourceB = 0;
+		this.CurrentAction.BonusPercent = 0;
+		if ((int)this.CurrentAction.Owner == 0) {
+			this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
+			switch (this.CurrentAction.Visuals)
+			{
+			case SkillType.WaterSpirit:
+				{
+					List<Combatant2> units = ((BattleUnit)this.Owner).battle.units;
+					int totalWeight = 0;
+					foreach (Combatant2 unit in units)
+					{
+						if (((BattleUnit)unit).GetStats (false) != null && unit.Side != this.Owner.Side)
+						{
+							((BattleUnit)unit).aura.GetModule (ModuleManager.ModuleKind.Healer).SetCap (this.CurrentAction.GetOutputF (null));
+						}
+					}
+					foreach (Combatant2 unit in units)
+					{
+						if (((BattleUnit)unit).GetStats (false) != null)
+						{
+							totalWeight += ((BattleUnit)unit).aura.ComputeWeight ();
+						}
+					}
+					((BattleUnit)this.Owner).GetStats (false).ChangeCost (this.CostDelta = (int)(((BattleUnit)this.Owner).GetStats (false).GetBaseCost () * this.CurrentAction.GetOutputARatio (null)));
+					((BattleUnit)this.Owner).AddAttack (totalWeight * this.CurrentAction.GetOutputH (null));
+					break;
+				}
+			case SkillType.Longinus:
+				{
+					int count = 0;
+					foreach (Combatant2 occupant in ((BattleUnit)this.Owner).GetTile ().occupants)
+					{
+						if (((BattleUnit)occupant).GetStats (false) != null)
+						{
+							count++;
+						}
+					}
+					this.CurrentAction.ResourceA = count;
+					break;
+				}
+			case SkillType.Stitching:
+				if (1f - ((BattleUnit)this.Owner).GetStats (false).GetHealthRatio () > UnityEngine.Random.Range (0f, 1f)) {
+					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
+					break;
+				}
+				this.CurrentAction.ResourceA = 0;
+				break;
+			case SkillType.HerbBreeding:
+				if (((BattleUnit)target).battle.turn % 2 == 0) {
+					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
+					break;
+				}
+				this.CurrentAction.ResourceA = 0;
+				break;
+			case SkillType.FaerieBoots:
+				{
+					int enemyCount = 0;
+					foreach (Combatant2 unit in ((BattleUnit)this.Owner).battle.units)
+					{
+						((BattleUnit)unit).GetStats (false);
+						if (this.Owner.Side != unit.Side)
+						{
+							enemyCount++;
+						}
+					}
+					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null) + enemyCount;
+					break;
+				}
+			case SkillType.SwordSwallower:
+				this.CurrentAction.ResourceA = ((BattleUnit)this.Owner).GetStats (false).GetPower () / this.CurrentAction.GetOutputF (null);
+				break;
+			case SkillType.Wolfblood:
+				this.CurrentAction.ResourceA = 999;
+				break;
+			}
+		}
+		this.MoveToFront ();
+		this.IdleAction.ResetCounters ();
+	}
+
+	protected virtual void MoveToFront()
+	{
+		this.originalSiblingIndex = this.Owner.transform.GetSiblingIndex ();
+		this.Owner.transform.SetSiblingIndex (5);
+	}
+
+	public void Update()
+	{
+		this.IdleAction.ResetCounters ();
+		OnTick();
+	}
+
+	protected virtual void OnTick ()
+	{
+	}
+
+	public Building GetAction(SkillType skillType)
+	{
+		if (this.CurrentAction != null && this.CurrentAction.Visuals == skillType) {
+			return this.CurrentAction;
+		}
+		return this.IdleAction;
+	}
+
+	private int ResolveHit()
+	{
+		if ((int)this.CurrentAction.Owner == 0)
+		{
+			switch (this.CurrentAction.Visuals)
+			{
+			case SkillType.BloodedSickle:
+				{
+					int stolen = (int)(((BattleUnit)this.Target).GetStats (false).GetDefense () * this.CurrentAction.GetOutputARatio (null));
+					this.CurrentAction.ResourceB += stolen;
+					((BattleUnit)this.Target).AddDefense (-stolen);
+					((BattleUnit)this.Owner).AddAttack (stolen);
+					break;
+				}
+			case SkillType.FaerieBoots:
+				if (this.Target == this.Owner)
+				{
+					((BattleUnit)this.Owner).AddAttack (this.CurrentAction.GetOutputF (null));
+					((BattleUnit)this.Owner).AddSpeed (this.CurrentAction.GetOutputF (null));
+				}
+				break;
+			}
+		}
+		else if (this.CurrentAction.Visuals == SkillType.WaterBobby && this.Target == this.Owner)
+		{
+			this.CurrentAction.BonusPercent += this.CurrentAction.GetOutputA (null);
+		}
+		int result = (this.Target == this.Owner) ? 0 : this.Strike ();
+		this.AttemptCount++;
+		if (this.AttemptCount >= 12)
+		{
+			this.CurrentAction.ResourceA = 0;
+		}
+		return result;
+	}
+
+	protected bool CanAct()
+	{
+		return false;
+	}
+
+	protected void UpdateMovement()
+	{
+		switch (((BattleUnit)this.Owner).state)
+		{
+		case BattleState.Advancing:
+			{
+				this.OwnerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.OwnerRect.anchoredPosition3D, this.TargetPosition, this.MoveSpeed);
+				((BattleUnit)this.Owner).SetFacing (this.TargetPosition.x < this.OwnerRect.anchoredPosition3D.x);
+				if (!(Vector2.Distance (this.OwnerRect.anchoredPosition3D, this.TargetPosition) < 50f))
+				{
+					return;
+				}
+				int damage = 0;
+				SkillType kind = this.CurrentAction.Visuals;
+				if (kind == SkillType.FaerieBoots)
+				{
+					if (this.CurrentAction.ResourceA > 1)
+					{
+						this.MoveSpeed = this.BaseSpeed * 1.5f;
+						damage = this.ResolveHit ();
+						this.Target = ((BattleUnit)this.Target).tile.FindNextTarget (this.Target, this.Owner, true);
+						this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+						this.ConsumeAction (this.CurrentAction);
+						return;
+					}
+					this.MoveSpeed = this.BaseSpeed;
+					damage = this.ResolveHit ();
+					this.ReturnToStart ();
+					return;
+				}
+				if (kind == SkillType.WaterBobby)
+				{
+					if (this.CurrentAction.Owner != CharacterClass.Ball)
+					{
+						return;
+					}
+					if (this.CurrentAction.ResourceA > 0)
+					{
+						this.MoveSpeed = this.BaseSpeed * 1.5f;
+						damage = this.ResolveHit ();
+						if (this.CurrentAction.ResourceA > 0)
+						{
+							this.Target = ((BattleUnit)this.Target).tile.FindNextTarget (this.Target, this.Owner, true);
+							this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+							this.ConsumeAction (this.CurrentAction);
+							return;
+						}
+					}
+					this.MoveSpeed = this.BaseSpeed;
+					damage = this.ResolveHit ();
+					this.ReturnToStart ();
+					return;
+				}
+				kind = this.CurrentAction.Visuals;
+				if (kind == SkillType.WaterSpirit || kind == SkillType.Longinus)
+				{
+					List<Combatant2> units = ((BattleUnit)this.Owner).battle.units;
+					Combatant2 savedTarget = this.Target;
+					foreach (Combatant2 unit in units)
+					{
+						if (((BattleUnit)unit).GetStats (false) != null && unit.Side != this.Owner.Side)
+						{
+							this.Target = unit;
+							damage += this.ResolveHit ();
+						}
+					}
+					this.Target = savedTarget;
+				}
+				else
+				{
+					damage = this.ResolveHit ();
+				}
+				switch (this.CurrentAction.Visuals)
+				{
+				case SkillType.EliteLaser:
+					{
+						Combatant2 next = ((BattleUnit)this.Target).GetTile ().GetNextOccupant ();
+						if (next != null && next.Side != this.Owner.Side)
+						{
+							this.Target = next;
+						}
+						else
+						{
+							this.CurrentAction.ResourceA = 0;
+						}
+						break;
+					}
+				case SkillType.PiercingLance:
+					{
+						Combatant2 previous = ((BattleUnit)this.Target).GetTile ().GetPreviousOccupant ();
+						if (previous != null && previous.Side != this.Owner.Side)
+						{
+							this.Target = previous;
+						}
+						else
+						{
+							this.CurrentAction.ResourceA = 0;
+						}
+						break;
+					}
+				case SkillType.SwordSwallower:
+					this.Target = ((BattleUnit)this.Owner).GetTile ().GetRandomUnit (this.Owner, false);
+					break;
+				case SkillType.SilverSickle:
+					this.Target = ((BattleUnit)this.Owner).GetTile ().GetRandomUnit (this.Owner, false);
+					break;
+				case SkillType.Wolfblood:
+					if (UnityEngine.Random.Range (0, 100) < 40)
+					{
+						this.Target = this.Origin;
+					}
+					else
+					{
+						this.Target = ((BattleUnit)this.Owner).GetTile ().GetRandomUnit (this.Owner, false);
+					}
+					if (this.Origin == this.Target)
+					{
+						this.CurrentAction.ResourceB++;
+					}
+					if (this.CurrentAction.ResourceB >= this.CurrentAction.GetOutputF (null))
+					{
+						this.CurrentAction.ResourceA = 0;
+					}
+					break;
+				}
+				if (this.CurrentAction.ResourceA == 0)
+				{
+					this.ReturnToStart ();
+				}
+				else
+				{
+					this.Knockback (this.Target);
+				}
+				return;
+			}
+		case BattleState.Recoiling:
+			this.OwnerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.OwnerRect.anchoredPosition3D, this.TargetPosition, this.MoveSpeed * 0.9f);
+			if (Vector2.Distance (this.OwnerRect.anchoredPosition3D, this.TargetPosition) < 20f)
+			{
+				((BattleUnit)this.Owner).state = BattleState.Advancing;
+				this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+			}
+			break;
+		}
+	}
+
+	public void ReturnToStart ()
+	{
+		((BattleUnit)this.Owner).state = BattleState.Returning;
+		this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+		if (!((BattleUnit)this.Target).IsDefeated () && (int)((BattleUnit)this.Owner).GetStats (false).GetState () == 0)
+		{
+			this.Owner.transform.DOLocalRotate (new Vector3 (0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate {
+				this.Owner.transform.localEulerAngles = Vector2.zero;
+			};
+			NativeAudio.GetInstance ().PlayCue (StringDecoder.Decode (""), null);
+		}
+		((BattleUnit)this.Owner).isSelected = true;
+		if (((BattleUnit)this.Target).IsDefeated ())
+		{
+			((BattleUnit)this.Owner).isSelected = false;
+			((BattleUnit)this.Owner).AssignZone (((BattleUnit)this.Target).zone);
+			((BattleUnit)this.Owner).GetRectTransform ().anchoredPosition = ((BattleUnit)this.Owner).homePosition;
+			if (this.Owner.Side == ((BattleUnit)this.Owner).battle.GetPlayer ().Side || ((BattleUnit)this.Owner).battle.card.Kind == Card.CardKind.Passive)
+			{
+				((BattleUnit)this.Owner).zone.ShowUnit (this.Owner, true);
+			}
+			this.Owner.transform.DOLocalRotate (new Vector3 (0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate {
+				this.Owner.transform.localEulerAngles = Vector2.zero;
+				this.ResetState ();
+			};
+			return;
+		}
+		this.OwnerRect.DOAnchorPos3D (((BattleUnit)this.Owner).homePosition, 0.5f, false).onComplete += delegate {
+			((BattleUnit)this.Owner).isSelected = false;
+			((BattleUnit)this.Owner).GetRectTransform ().anchoredPosition = ((BattleUnit)this.Owner).GetHomePosition ();
+			if (this.GetAction (SkillType.Stitching).ResourceA > 0)
+			{
+				this.ConsumeAction (this.GetAction (SkillType.Stitching));
+				((BattleUnit)this.Owner).state = BattleState.Advancing;
+			}
+			else
+			{
+				this.ResetState ();
+			}
+		};
+	}
+
+	protected virtual void ResetState()
+	{
+		if (this.Owner == null)
+		{
+			return;
+		}
+		((BattleUnit)this.Owner).GetStats (false).ChangeStat (-this.StatOffset);
+		((BattleUnit)this.Owner).GetStats (false).ChangeCost (-this.CostDelta);
+		if (this.CurrentAction.Visuals == SkillType.BloodedSickle)
+		{
+			((BattleUnit)this.Owner).AddAttack (-this.CurrentAction.ResourceB);
+			((BattleUnit)this.Target).AddDefense (this.CurrentAction.ResourceB);
+		}
+		this.Owner.transform.SetSiblingIndex (this.originalSiblingIndex);
+		((BattleUnit)this.Owner).ResetState (false);
+	}
+
+	protected virtual int Strike()
+	{
+		return this.Target.ApplyDamage (this.Owner, ((BattleUnit)this.Owner).GetStats (false).GetPower (), DamageKind.Physical, AttackType.Melee, this.CurrentAction, false);
+	}
+
+	private void DestroyMarker()
+	{
+		if (this.Marker != null)
+		{
+			UnityEngine.Object.Destroy (this.Marker.gameObject);
+			this.Marker = null;
+			((BattleUnit)this.Owner).ResetState (false);
+		}
+	}
+
+	protected virtual void OnMarkerCleared()
+	{
+		this.DestroyMarker ();
+	}
+
+	protected void UpdateMarker()
+	{
+		if (((BattleUnit)this.Owner).state == BattleState.Advancing && this.Marker != null)
+		{
+			this.markerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.markerRect.anchoredPosition3D, ((BattleUnit)this.Target).GetRectTransform ().anchoredPosition3D, this.ReturnSpeed);
+			if (Vector2.Distance (this.markerRect.anchoredPosition3D, ((BattleUnit)this.Target).GetRectTransform ().anchoredPosition3D) < 40f)
+			{
+				this.Strike ();
+				this.OnMarkerCleared ();
+			}
+		}
+	}
+
+	public void ResetRemaining()
+	{
+		this.CurrentAction.ResourceA = 0;
+	}
+
+	public void ShowMarker(string type)
+	{
+		NativeAudio.GetInstance ().PlayCue (StringDecoder.DecodeText (""), null);
+		Image image = null;
+		if (type == (StringDecoder.DecodeText ("7aOe6ZWW"))) {
+			image = ResourceCache.GetInstance ().SpawnPrefab (StringDecoder.DecodeText ("")).GetComponent<Image> ();
+		} else if (type == (StringDecoder.DecodeText ("7Zy56Zuz5by5"))) {
+			image = ResourceCache.GetInstance ().SpawnPrefab (StringDecoder.DecodeText ("")).GetComponent<Image> ();
+		} else if (type == (StringDecoder.DecodeText ("4LiD5pif5by5"))) {
+			image = ResourceCache.GetInstance ().SpawnPrefab (StringDecoder.DecodeText ("")).GetComponent<Image> ();
+		} else if (type == (StringDecoder.DecodeText ("7ZOB56CC57KJ"))) {
+			image = ResourceCache.GetInstance ().SpawnPrefab (StringDecoder.DecodeText ("")).GetComponent<Image> ();
+		} else if (type == (StringDecoder.DecodeText ("4q+S6KKW6ZKI"))) {
+			image = ResourceCache.GetInstance ().SpawnPrefab (StringDecoder.DecodeText ("")).GetComponent<Image> ();
+		} else {
+			image = ResourceCache.GetInstance ().SpawnPrefab (type).GetComponent<Image> ();
+		}
+		this.Marker = image.transform;
+		this.Marker.SetParent (this.Owner.transform.parent);
+		this.markerRect = this.Marker.GetComponent<RectTransform> ();
+		this.markerRect.anchoredPosition3D = this.OwnerRect.anchoredPosition3D;
+		this.RotateMarker ();
+	}
+
+	public void RotateMarker()
+	{
+		Vector3 to = this.Target.transform.position - this.Marker.transform.position;
+		to.z = 0f;
+		float num = Vector2.Angle (Vector2.right, to);
+		if (to.y < 0f)
+		{
+			num = 360f - num;
+		}
+		Quaternion rotation = Quaternion.Euler (0f, 0f, num);
+		this.Marker.rotation = (rotation);
+	}
+
+	public void ShowPopup(Combatant2 target, string tag, float scale = 1.5f)
+	{
+		UnitActor.PopupData popup = new UnitActor.PopupData ();
+		popup.Image = ResourceCache.GetInstance ().SpawnPrefab (tag).GetComponent<Image> ();
+		popup.Image.transform.SetParent (this.Owner.transform.parent);
+		int num = ((BattleUnit)this.Owner).GetHomePosition ().x < ((BattleUnit)target).GetHomePosition ().x ? 1 : -1;
+		popup.Image.transform.localScale = (new Vector2 ((float)num, 1f));
+		popup.Image.transform.position = target.transform.position;
+		popup.Image.rectTransform.DOScale (new Vector2 (num * scale, scale), 0.5f);
+		popup.Image.DOFade (0f, 2f).onComplete = new TweenCallback (popup.DestroyPopup);
+	}
+
+	protected void OnIdle()
+	{
+	}
+
+	protected void ConsumeAction(Building action)
+	{
+		if (((BattleUnit)this.Owner).IsDefeated ()) {
+			action.ResourceA = 0;
+			return;
+		}
+		action.ResourceA--;
+	}
+
+	protected void Knockback(Combatant2 unit)
+	{
+		this.ConsumeAction (this.GetAction (this.CurrentAction.Visuals));
+		this.MoveSpeed = this.BaseSpeed * 1.3f;
+		float num = 260f;
+		float f = ((BattleUnit)unit).GetFacing () > 0f ? UnityEngine.Random.Range (0f, 1.5707964f) : UnityEngine.Random.Range (1.5707964f, 3.1415927f);
+		if (((BattleUnit)unit).GetFacing () > 0f)
+		{
+			this.TargetPosition.x = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.x + num * Mathf.Sin (f);
+			this.TargetPosition.y = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.y + num * Mathf.Cos (f);
+		}
+		else
+		{
+			this.TargetPosition.x = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.x - num * Mathf.Sin (f);
+			this.TargetPosition.y = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.y - num * Mathf.Cos (f);
+		}
+		((BattleUnit)this.Owner).state = BattleState.Recoiling;
+	}
+
+	protected void RecordUnlock(string actionName)
+	{
+		string unlockData = ((BattleUnit)this.Owner).battle.context.GetProfile ().unlockData;
+		if (this.Owner.IsPreview && unlockData != null && unlockData.StartsWith (((BattleUnit)this.Owner).GetStats (false).name) && !((BattleUnit)this.Owner).battle.unlockedNames.Contains (actionName))
+		{
+			((BattleUnit)this.Owner).battle.unlockedNames.Add (actionName);
+		}
+	}
+
+	protected Combatant2 Owner;
+
+	protected RectTransform OwnerRect;
+
+	protected Combatant2 Target;
+
+	protected Combatant2 Origin;
+
+	protected Vector3 TargetPosition;
+
+	protected Transform Marker;
+
+	protected Building CurrentAction;
+
+	protected float MoveSpeed;
+
+	protected float ReturnSpeed;
+
+	protected bool IsStarted;
+
+	protected int StatOffset;
+
+	protected int CostDelta;
+
+	protected int AttemptCount;
+
+	private int originalSiblingIndex;
+
+	private RectTransform markerRect;
+
+	public int Priority = 1;
+
+	public readonly int BaseSpeed = 16;
+
+	protected Building IdleAction = new Building ();
+
+	private sealed class PopupData
+	{
+		public UnityEngine.UI.Image Image;
+
+		internal void DestroyPopup()
+		{
+			UnityEngine.Object.Destroy (this.Image.gameObject);
+		}
+	}
+
+}

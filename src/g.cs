@@ -1,0 +1,866 @@
+public class RewardClaimDialog : DialogFlow {
+    private sealed class ClaimActions {
+        public MainScreen Context;
+        public ClaimActions() {
+        }
+        internal void ClaimReward() {
+            Context.DialogPanel.lsh(StringDecoder.obi(""), true);
+            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.obi("RbKJ6aao5YS/"));
+            combatant.HealMaxHp(200, false);
+            combatant.AddAtkBuff(20);
+            combatant.AddDefBuff(15);
+            combatant.AddSpdBuff(20);
+            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class WarningDialog : DialogFlow {
+    private sealed class WarningActions {
+        public WarningDialog Owner;
+        public MainScreen Context;
+        public WarningActions() {
+        }
+        internal void ShowWarningText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.obk(""), true);
+        }
+        internal void ConfirmWarning() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code62, 1);
+        }
+    }
+}
+public class NoticeDialog : DialogFlow {
+    private sealed class NoticeActions {
+        public NoticeDialog Owner;
+        public MainScreen Context;
+        public NoticeActions() {
+        }
+        internal void ShowNoticeText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.obm(""), true);
+        }
+        internal void CloseNotice() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class BatchRequestPanel : DialogFlow {
+    private sealed class BatchRequestActions {
+        public MainScreen Context;
+        public BatchRequestPanel Owner;
+        public BatchRequestActions() {
+        }
+        internal void SendBatchHeaders() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.obo("iJ2o6LaK"), StringDecoder.obo(""), StringDecoder.obo("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.obo("")});
+        }
+        internal void SendBatchPayloadA() {
+            Owner.ShowTeamPanel(3, new string[]{StringDecoder.obp("")});
+        }
+        internal void SendBatchPayloadB() {
+            Owner.ShowTeamPanel(3, new string[]{StringDecoder.obq("")});
+        }
+        internal void SendTokenRequest() {
+            Context.GetCurrentTeam().jdr(null, new string[]{StringDecoder.obr("IKKB56yZ"), StringDecoder.obr("")}, null);
+            Context.DialogPanel.lsh(StringDecoder.obr(""), true);
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.obr(""), StringDecoder.obr("LYav5Y+z5Liw"), StringDecoder.obr("")});
+        }
+        internal void CloseBatchPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class SimpleClosePanel : DialogFlow {
+    private sealed class SimpleCloseActions {
+        public MainScreen Context;
+        public SimpleCloseActions() {
+        }
+        internal void CloseSimplePanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ListRequestPanel : DialogFlow {
+    private sealed class ListRequestActions {
+        public MainScreen Context;
+        public ListRequestPanel Owner;
+        public ListRequestActions() {
+        }
+        internal void SendListQuery() {
+            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.obu("T4KF6YC4")}, null, null);
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.obu("")});
+        }
+        internal void CloseListPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class EmptyClosePanel : DialogFlow {
+    private sealed class EmptyCloseActions {
+        public MainScreen Context;
+        public EmptyCloseActions() {
+        }
+        internal void CloseEmptyPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class PlainClosePanel : DialogFlow {
+    private sealed class PlainCloseActions {
+        public MainScreen Context;
+        public PlainCloseActions() {
+        }
+        internal void ClosePlainPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class DetailRequestPanel : DialogFlow {
+    private sealed class DetailRequestActions {
+        public MainScreen Context;
+        public DetailRequestPanel Owner;
+        public DetailRequestActions() {
+        }
+        internal void SendDetailQuery() {
+            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.oby("KIKF6YC4")}, null, null);
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oby("o1/ni67lrZA="), StringDecoder.oby("o1/ogIHomY4="), StringDecoder.oby("o1/ogIHomY4=")});
+        }
+        internal void SendDetailFilter() {
+            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.obz("ioKF6YC4")}, null, null);
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.obz("")});
+        }
+        internal void CloseDetailPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class StatusClosePanel : DialogFlow {
+    private sealed class StatusCloseActions {
+        public MainScreen Context;
+        public StatusCloseActions() {
+        }
+        internal void CloseStatusPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ItemQueryPanel : DialogFlow {
+    private sealed class ItemQueryActions {
+        public MainScreen Context;
+        public ItemQueryPanel Owner;
+        public ItemQueryActions() {
+        }
+        internal void SendItemQuery() {
+            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.occ("g4KF6YC4")}, null, null);
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.occ("CF/nmb3omY4=")});
+        }
+        internal void SendItemFilter() {
+            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.ocd("dIKF6YC4")}, null, null);
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.ocd("")});
+        }
+        internal void CloseItemPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ConfirmDeletePanel : DialogFlow {
+    private sealed class ConfirmDeleteActions {
+        public ConfirmDeletePanel Owner;
+        public MainScreen Context;
+        public ConfirmDeleteActions() {
+        }
+        internal void ShowDeleteText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.ocf(""), true);
+        }
+        internal void CloseDeletePanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class SettingsSavePanel : DialogFlow {
+    private sealed class SettingsSaveActions {
+        public SettingsSavePanel Owner;
+        public MainScreen Context;
+        public SettingsSaveActions() {
+        }
+        internal void SaveSettings() {
+            Owner.host.LoadingOverlay.ljy(string.Concat(StringDecoder.och(""), 1, StringDecoder.och("")), 1, new string[]{StringDecoder.och(""), StringDecoder.och(""), StringDecoder.och(""), StringDecoder.och("")}, null);
+            Context.ProgressTracker.ior();
+        }
+        internal void ShowSettingsText() {
+            Context.DialogPanel.lsh(StringDecoder.oci(""), true);
+        }
+    }
+    [System.Serializable]
+    private sealed class StaticCloseActions {
+        public static yn SharedHandler;
+        public static readonly SettingsSavePanel.StaticCloseActions Instance = new SettingsSavePanel.StaticCloseActions();
+        public StaticCloseActions() {
+        }
+        internal void CloseStaticPanel() {
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class HelpClosePanel : DialogFlow {
+    private sealed class HelpCloseActions {
+        public MainScreen Context;
+        public HelpCloseActions() {
+        }
+        internal void CloseHelpPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class AccountPanel : DialogFlow {
+    private sealed class AccountActions {
+        public MainScreen Context;
+        public AccountPanel Owner;
+        public AccountActions() {
+        }
+        internal void SendAccountQuery() {
+            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.ocl("LYKF6YC4")}, null, null);
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ocl(""), StringDecoder.ocl(""), StringDecoder.ocl("")});
+        }
+        internal void SaveAccountName() {
+            Context.DialogPanel.lsh(StringDecoder.ocm(""), true);
+            Context.GetCurrentTeam().jds(StringDecoder.ocm(""));
+        }
+        internal void ShowAccountText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.ocn(""), true);
+        }
+        internal void CloseAccountPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ProfilePanel : DialogFlow {
+    private sealed class ProfileActions {
+        public MainScreen Context;
+        public ProfilePanel Owner;
+        public ProfileActions() {
+        }
+        internal void SendProfileQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ocp("jbKJ6aao5YS/"), StringDecoder.ocp("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ocp("jbWB5YWJ"), StringDecoder.ocp("jq2k5pif"), StringDecoder.ocp("")});
+        }
+        internal void CloseProfilePanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class PromptClosePanel : DialogFlow {
+    private sealed class PromptCloseActions {
+        public MainScreen Context;
+        public PromptCloseActions() {
+        }
+        internal void ClosePromptPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class TipClosePanel : DialogFlow {
+    private sealed class TipCloseActions {
+        public MainScreen Context;
+        public TipCloseActions() {
+        }
+        internal void CloseTipPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class InfoClosePanel : DialogFlow {
+    private sealed class InfoCloseActions {
+        public MainScreen Context;
+        public InfoCloseActions() {
+        }
+        internal void CloseInfoPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class MessageClosePanel : DialogFlow {
+    private sealed class MessageCloseActions {
+        public MainScreen Context;
+        public MessageCloseActions() {
+        }
+        internal void CloseMessagePanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class SearchPanel : DialogFlow {
+    private sealed class SearchActions {
+        public MainScreen Context;
+        public SearchPanel Owner;
+        public SearchActions() {
+        }
+        internal void SendSearchQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ocv("O4KF6YC4"), StringDecoder.ocv("OJ2o6LaK")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ocv("NouP6Iul5qe/"), StringDecoder.ocv(""), StringDecoder.ocv("")});
+        }
+        internal void CloseSearchPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ExportPanel : DialogFlow {
+    private sealed class ExportActions {
+        public ExportPanel Owner;
+        public MainScreen Context;
+        public ExportActions() {
+        }
+        internal void ShowExportText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.ocx(""), true);
+        }
+        internal void CloseExportPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ReportClosePanel : DialogFlow {
+    private sealed class ReportCloseActions {
+        public MainScreen Context;
+        public ReportCloseActions() {
+        }
+        internal void CloseReportPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ImportPanel : DialogFlow {
+    private sealed class ImportActions {
+        public ImportPanel Owner;
+        public MainScreen Context;
+        public ImportActions() {
+        }
+        internal void SendImportData() {
+            Owner.ShowTeamPanel(3, new string[]{StringDecoder.oda("")});
+        }
+        internal void SendImportName() {
+            Context.DialogPanel.lsh(StringDecoder.odb(""), true);
+            Context.GetCurrentTeam().jds(StringDecoder.odb("rLKJ6aao5YS/"));
+        }
+        internal void CloseImportPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class LevelRequestPanel : DialogFlow {
+    private sealed class LevelRequestActions {
+        public MainScreen Context;
+        public LevelRequestPanel Owner;
+        public LevelRequestActions() {
+        }
+        internal void SendLevelQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odd("24mn5oOFX+aYk+WuieeruQ==")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odd("24mn5oOFX+WIuuWuog==")});
+        }
+        internal void CloseLevelPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class CodeRequestPanel : DialogFlow {
+    private sealed class CodeRequestActions {
+        public MainScreen Context;
+        public CodeRequestPanel Owner;
+        public CodeRequestActions() {
+        }
+        internal void SendCodeQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odf("trKJ56OQ")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odf("")});
+        }
+        internal void SendCodeDetails() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odg("rbKJ56OQ"), StringDecoder.odg("roKF6YC4"), StringDecoder.odg("rZ2o6LaK")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.odg(""), StringDecoder.odg(""), StringDecoder.odg("oq2P6KW/6aOO")});
+        }
+        internal void CloseCodePanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class RetryClosePanel : DialogFlow {
+    private sealed class RetryCloseActions {
+        public MainScreen Context;
+        public RetryCloseActions() {
+        }
+        internal void CloseRetryPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ErrorClosePanel : DialogFlow {
+    private sealed class ErrorCloseActions {
+        public MainScreen Context;
+        public ErrorCloseActions() {
+        }
+        internal void CloseErrorPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class LinkPanel : DialogFlow {
+    private sealed class LinkActions {
+        public LinkPanel Owner;
+        public MainScreen Context;
+        public LinkActions() {
+        }
+        internal void ShowLinkText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.odk(""), true);
+        }
+        internal void CloseLinkPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class LogClosePanel : DialogFlow {
+    private sealed class LogCloseActions {
+        public MainScreen Context;
+        public LogCloseActions() {
+        }
+        internal void CloseLogPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ServerSelectPanel : DialogFlow {
+    private sealed class ServerSelectActions {
+        public MainScreen Context;
+        public ServerSelectPanel Owner;
+        public ServerSelectActions() {
+        }
+        internal void SendServerList() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odn(""), StringDecoder.odn("LpegX+ijtOaWueaAnQ==")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.odn("pl/lt6jnhoo=")});
+        }
+        internal void SendServerPing() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odo("")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odo("f5egX+ijtOaWueaAnQ==")});
+        }
+        internal void SendServerRegion() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odp("UZ2o6LaK")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odp("UZegX+ijtOaWueaAnQ==")});
+        }
+        internal void ShowServerText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.odq(""), true);
+        }
+        internal void CloseServerPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class HistoryPanel : DialogFlow {
+    private sealed class HistoryActions {
+        public MainScreen Context;
+        public HistoryActions() {
+        }
+        internal void SendHistoryQuery() {
+            Context.GetCurrentTeam().jds(StringDecoder.ods("iqO05pa55oCd"));
+            Context.DialogPanel.lsh(StringDecoder.ods(""), true);
+        }
+        internal void CloseHistoryPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class RankPanel2 : DialogFlow {
+    private sealed class RankActions {
+        public MainScreen Context;
+        public RankActions() {
+        }
+        internal void SendRankQuery() {
+            Context.GetCurrentTeam().jds(StringDecoder.odu("n4eV5769"));
+            Context.DialogPanel.lsh(StringDecoder.odu(""), true);
+        }
+        internal void CloseRankPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class FriendPanel : DialogFlow {
+    private sealed class FriendActions {
+        public MainScreen Context;
+        public FriendPanel Owner;
+        public FriendActions() {
+        }
+        internal void SendFriendQuery() {
+            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.odw("H4KF6YC4"), StringDecoder.odw("HJ6X5aaC57Wu")}, null, null);
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.odw("Hril5pyU"), StringDecoder.odw(""), StringDecoder.odw("")});
+        }
+        internal void CloseFriendPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class DelayPanel : DialogFlow {
+    private sealed class DelayActions {
+        public MainScreen Context;
+        public DelayActions() {
+        }
+        internal void ApplyDelay() {
+            Context.DialogPanel.lsh(StringDecoder.ody(""), true);
+            Context.GetCurrentTeam().jdx(-300);
+        }
+        internal void CloseDelayPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class GuildPanel : DialogFlow {
+    private sealed class GuildActions {
+        public MainScreen Context;
+        public GuildPanel Owner;
+        public GuildActions() {
+        }
+        internal void SendGuildQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oea(""), StringDecoder.oea("WJ6X5aaC57Wu"), StringDecoder.oea("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oea("Wr2Z5YeM"), StringDecoder.oea("W5SQ54eD"), StringDecoder.oea("")});
+        }
+        internal void SendGuildDetails() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeb("46OO5Yed"), StringDecoder.oeb("")});
+            Owner.ShowAndRecordTeam(2, new string[]{StringDecoder.oeb(""), StringDecoder.oeb("")});
+        }
+        internal void CloseGuildPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class GiftClosePanel : DialogFlow {
+    private sealed class GiftCloseActions {
+        public MainScreen Context;
+        public GiftCloseActions() {
+        }
+        internal void CloseGiftPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class MailClosePanel : DialogFlow {
+    private sealed class MailCloseActions {
+        public MainScreen Context;
+        public MailCloseActions() {
+        }
+        internal void CloseMailPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class TaskClosePanel : DialogFlow {
+    private sealed class TaskCloseActions {
+        public MainScreen Context;
+        public TaskCloseActions() {
+        }
+        internal void CloseTaskPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class EventClosePanel : DialogFlow {
+    private sealed class EventCloseActions {
+        public MainScreen Context;
+        public EventCloseActions() {
+        }
+        internal void CloseEventPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class BannerPanel : DialogFlow {
+    private sealed class BannerActions {
+        public MainScreen Context;
+        public BannerPanel Owner;
+        public BannerActions() {
+        }
+        internal void SendBannerQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeh(""), StringDecoder.oeh("/aO05pa55oCd")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oeh("/YGC5qKm"), StringDecoder.oeh("/YGC6a2F"), StringDecoder.oeh("")});
+        }
+        internal void CloseBannerPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class TrophyClosePanel : DialogFlow {
+    private sealed class TrophyCloseActions {
+        public MainScreen Context;
+        public TrophyCloseActions() {
+        }
+        internal void CloseTrophyPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ItemCreatePanel : DialogFlow {
+    private sealed class ItemCreateActions {
+        public MainScreen Context;
+        public ItemCreateActions() {
+        }
+        internal void CreateItem() {
+            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.oek("joeV5769"));
+            combatant.imgName = StringDecoder.oek("EGFueXUy");
+            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            SaveManager2.GetInstance().SaveAll();
+        }
+        internal void CloseItemCreatePanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class MarketPanel : DialogFlow {
+    private sealed class MarketActions {
+        public MainScreen Context;
+        public MarketPanel Owner;
+        public MarketActions() {
+        }
+        internal void SendMarketQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oem(""), StringDecoder.oem("uKO05pa55oCd")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.oem("Pl/pu5Hnjovom4c=")});
+        }
+        internal void CloseMarketPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ChatPanel : DialogFlow {
+    private sealed class ChatActions {
+        public MainScreen Context;
+        public ChatPanel Owner;
+        public ChatActions() {
+        }
+        internal void SendChatQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeo("252o6LaK"), StringDecoder.oeo("2oeV5769"), StringDecoder.oeo("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oeo("1YuP6Iul5qe/"), StringDecoder.oeo("1Yqx6Ze06JG1"), StringDecoder.oeo("")});
+        }
+        internal void CloseChatPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ShopClosePanel : DialogFlow {
+    private sealed class ShopCloseActions {
+        public MainScreen Context;
+        public ShopCloseActions() {
+        }
+        internal void CloseShopPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class CreditClosePanel : DialogFlow {
+    private sealed class CreditCloseActions {
+        public MainScreen Context;
+        public CreditCloseActions() {
+        }
+        internal void CloseCreditPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class OptionsPanel2 : DialogFlow {
+    private sealed class OptionsActions {
+        public MainScreen Context;
+        public OptionsPanel2 Owner;
+        public OptionsActions() {
+        }
+        internal void SendOptionQueryA() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oes(""), StringDecoder.oes("aKO05pa55oCd")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oes("")});
+        }
+        internal void SendOptionQueryB() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oet(""), StringDecoder.oet("UaO05pa55oCd")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oet("")});
+        }
+        internal void SendOptionQueryC() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeu(""), StringDecoder.oeu("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oeu("")});
+        }
+        internal void SendOptionQueryD() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oev("oqO05pa55oCd"), StringDecoder.oev(""), StringDecoder.oev("raem6Z+z")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oev("rril5pyU"), StringDecoder.oev(""), StringDecoder.oev("")});
+        }
+        internal void SendOptionQueryE() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew("")});
+        }
+        internal void ShowOptionsText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.oex(""), true);
+        }
+        internal void CloseOptionsPanel() {
+            AppConfig.IsMusicEnabled = true;
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ArchiveClosePanel : DialogFlow {
+    private sealed class ArchiveCloseActions {
+        public MainScreen Context;
+        public ArchiveCloseActions() {
+        }
+        internal void CloseArchivePanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class CouponPanel : DialogFlow {
+    private sealed class CouponActions {
+        public MainScreen Context;
+        public CouponPanel Owner;
+        public CouponActions() {
+        }
+        internal void SendCouponQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ofa("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ofa(""), StringDecoder.ofa(""), StringDecoder.ofa("")}).jct(new string[]{StringDecoder.ofa(""), StringDecoder.ofa("")});
+        }
+        internal void SendCouponCode() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ofb("rous5a2k6KeJ")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.ofb("rIa354OI")}).jct(new string[]{StringDecoder.ofb("r4qk6IWVLeawuOS5hQ==")});
+        }
+        internal void CloseCouponPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class ProgressClosePanel : DialogFlow {
+    private sealed class ProgressCloseActions {
+        public MainScreen Context;
+        public ProgressCloseActions() {
+        }
+        internal void CloseProgressPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class SaveRecordPanel : DialogFlow {
+    private sealed class SaveRecordActions {
+        public MainScreen Context;
+        public SaveRecordActions() {
+        }
+        internal void SaveRecord() {
+            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.ofe("PoKF6YC4"));
+            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            Context.DialogPanel.lsh(StringDecoder.ofe(""), true);
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class UpdateRecordPanel : DialogFlow {
+    private sealed class UpdateRecordActions {
+        public MainScreen Context;
+        public UpdateRecordActions() {
+        }
+        internal void UpdateRecord() {
+            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.ofg(""));
+            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            Context.DialogPanel.lsh(StringDecoder.ofg(""), true);
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class DeleteRecordPanel : DialogFlow {
+    private sealed class DeleteRecordActions {
+        public MainScreen Context;
+        public DeleteRecordActions() {
+        }
+        internal void DeleteRecord() {
+            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.ofi("B7KJ6aao5YS/"));
+            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            Context.DialogPanel.lsh(StringDecoder.ofi(""), true);
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class LoadingClosePanel : DialogFlow {
+    private sealed class LoadingCloseActions {
+        public MainScreen Context;
+        public LoadingCloseActions() {
+        }
+        internal void CloseLoadingPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class WaitClosePanel : DialogFlow {
+    private sealed class WaitCloseActions {
+        public MainScreen Context;
+        public WaitCloseActions() {
+        }
+        internal void CloseWaitPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}
+public class VersionPanel : DialogFlow {
+    private sealed class VersionActions {
+        public MainScreen Context;
+        public VersionPanel Owner;
+        public VersionActions() {
+        }
+        internal void SendVersionQuery() {
+            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ofm("z4KF6YC4")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.ofm("zLGf5oqk6Zmi")});
+        }
+        internal void ShowVersionText() {
+            Owner.host.DialogPanel.lsh(StringDecoder.ofn(""), true);
+        }
+        internal void CloseVersionPanel() {
+            Context.ProgressTracker.ior();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
+        }
+    }
+}

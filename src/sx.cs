@@ -1,0 +1,844 @@
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+public class AttackSkill : UnitActor
+{
+    private int move;
+    public AttackSkill(Combatant2 _fsm) : base(_fsm)
+    {
+    }
+
+    protected override void MoveToFront()
+    {
+        base.MoveToFront();
+
+        move = 0;
+        #region 特殊类型战斗处理
+        if (CurrentAction.cls == sp.bcb)
+        {
+            RecordUnlock(CurrentAction.name);
+            CurrentAction.bil = CurrentAction.kap(null);
+            ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
+            CurrentAction.kac(((BattleUnit)Owner).GetStats(false).ktc());
+        }
+        #endregion
+
+        #region 受击索敌类型驱动
+        sr aim = CurrentAction.wm;
+        switch (aim)
+        {
+            case sr.bef:
+                move = (int)((((BattleUnit)Owner).GetStats(false).kro() - ((BattleUnit)Owner).GetStats(false).krp()) * CurrentAction.kae(null));
+                break;
+            case sr.bej:
+                move = -(int)(((BattleUnit)Owner).GetStats(false).ksw() * CurrentAction.kae(null));
+
+                int c = 0;
+                foreach (Combatant2 item in ((BattleUnit)Owner).battle.hh)
+                {
+                    if (item.Side != Owner.Side) { c++; }
+                }
+                if (c == 0) { c = 1; }
+                CurrentAction.bil = UnityEngine.Random.Range(CurrentAction.kap(null), CurrentAction.kap(null) + c);
+                break;
+            case sr.bhh:
+                move = (int)(((BattleUnit)Owner).GetStats(false).ksx() * CurrentAction.kae(null));
+                break;
+            case sr.bdy:
+                move = (int)(((BattleUnit)Target).GetStats(false).ksz() * CurrentAction.kae(null));
+                break;
+        }
+        #endregion
+    }
+
+    protected override void OnTick()
+    {
+        UpdateMovement();
+    }
+    int hurtCul(Combatant2 m)
+    {
+        int hu = 0;
+        sr aim = CurrentAction.wm;
+        switch (aim)
+        {
+            case sr.beg:
+                move = (int)((((BattleUnit)m).GetTotalAttack() + ((BattleUnit)Owner).GetTotalAttack()) * CurrentAction.kae(null));
+                break;
+            case sr.bdz:
+                move = (int)(((BattleUnit)Owner).GetStats(false).ksz() * (1f + ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).iyj() * CurrentAction.kae(null)));
+                break;
+            case sr.bec:
+                move = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyj() * CurrentAction.kan(null);
+                break;
+            case sr.bed:
+                int t = GameUtils.MaxOf(new int[] { ((BattleUnit)m).GetStats(false).ksw(), ((BattleUnit)m).GetStats(false).ksx(), ((BattleUnit)m).GetStats(false).ksy(), ((BattleUnit)m).GetStats(false).ksz() });
+                move = (int)(t * CurrentAction.kae(null));
+                break;
+            case sr.bef:
+                move = CurrentAction.kan(null);
+                break;
+            case sr.beh:
+                move = (int)(((BattleUnit)Owner).GetStats(false).ksy() * CurrentAction.kae(null));
+                break;
+        }
+        hu = m.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).kqz())) + move, qg.tx, AttackType.uj, CurrentAction, false);
+
+        if (hu > 0)
+        {
+            NativeAudio.GetInstance().PlayCue(StringDecoder.nya("5Lq65Y+j"), null);
+            ShowPopup(m, StringDecoder.nya("5Lq65Y+j"), 1.5f);
+
+            if (((BattleUnit)Owner).GetSlot().izp() > UnityEngine.Random.Range(0, 100))
+                Owner.ChangeHealth((int)((((BattleUnit)Owner).GetStats(false).kro() - ((BattleUnit)Owner).GetStats(false).krp()) * ((BattleUnit)Owner).GetSlot().xz), null, null, true, qg.tx, false, false);
+            else
+                ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().izr());
+            #region 打击效果类型
+
+            if (CurrentAction != null)
+            {
+                aim = CurrentAction.wm;
+                BattleUnit target = (BattleUnit)m;
+                BattleUnit self = (BattleUnit)Owner;
+                switch (aim)
+                {
+                    case sr.bee:
+                        int b = CurrentAction.kam(null);
+                        int g = 0, p = 0, t = 0, n = 0, l = 0;
+                        if (target.GetStats(false).ksx() > 0)
+                        {
+                            g = target.GetStats(false).ksx() > b ? b : target.GetStats(false).ksx();
+                            target.AddDefense(-g);
+                            p = g;
+                        }
+                        if (target.GetStats(false).ksw() > 0)
+                        {
+                            g = target.GetStats(false).ksw() > b ? b : target.GetStats(false).ksw();
+                            target.AddAttack(-g);
+                            t = g;
+                        }
+                        if (target.GetStats(false).ksy() > 0)
+                        {
+                            g = target.GetStats(false).ksy() > b ? b : target.GetStats(false).ksy();
+                            target.AddSpeed(-g);
+                            n = g;
+                        }
+                        if (target.GetStats(false).ksz() > 0)
+                        {
+                            g = target.GetStats(false).ksz() > b ? b : target.GetStats(false).ksz();
+                            target.AddAgility(-g);
+                            l = g;
+                        }
+                        self.AddAttack(p + t + n + l);
+                        break;
+                    case sr.beg:
+                        switch (UnityEngine.Random.Range(0, 4))
+                        {
+                            case 0: target.AddAttack(-CurrentAction.kam(null)); break;
+                            case 1: target.AddDefense(-CurrentAction.kam(null)); break;
+                            case 2: target.AddSpeed(-CurrentAction.kam(null)); break;
+                            case 3: target.AddAgility(-CurrentAction.kam(null)); break;
+                        }
+                        break;
+                    case sr.beh:
+                        int d = CurrentAction.kam(null);
+                        if (target.GetStats(false).ksy() <= 0) { break; }
+                        d = target.GetStats(false).ksy() > d ? d : target.GetStats(false).ksy();
+                        target.AddSpeed(-d);
+                        self.AddSpeed(d);
+                        break;
+                    case sr.bdy:
+                        target.aura.GetModule(ModuleManager.ModuleKind.Archer).iyn(CurrentAction.kam(null));
+                        break;
+                    case sr.bea:
+                        int h = (int)(GetAction(sr.bea).kae(null) * hu);
+                        self.AddDefense(h < 1 ? 1 : h);
+                        break;
+                    case sr.bdz:
+                        target.aura.GetModule(ModuleManager.ModuleKind.Rogue).iyn(CurrentAction.kam(null));
+                        break;
+                    case sr.bed:
+                        Owner.ChangeHealth(move, null, null, true, qg.tx, false, false);
+                        break;
+                    case sr.beb:
+                        target.aura.GetModule(ModuleManager.ModuleKind.Ranged).iyn(CurrentAction.kam(null));
+                        int t1 = target.aura.GetModule(ModuleManager.ModuleKind.Ranged).iyj();
+                        self.AddDefense(t1 * CurrentAction.kan(null));
+                        break;
+                }
+            }
+            #endregion
+        }
+        return hu;
+    }
+    protected override int Strike()
+    {
+        int hurt = 0;
+        List<Combatant2> roles = ((BattleUnit)Owner).battle.hh;
+        sr aim = CurrentAction.wm;
+        switch (aim)
+        {
+            case sr.bec:
+                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyn(CurrentAction.kam(null));
+                hurt = hurtCul(Target);
+                break;
+            case sr.bej:
+                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyn(CurrentAction.kam(null));
+                int v = (int)(((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyj() * CurrentAction.kag(null) * ((BattleUnit)Owner).GetStats(false).ksz() * 0.5f);
+                ((BattleUnit)Owner).GetStats(false).ktj(v);
+                hurt = hurtCul(Target);
+                ((BattleUnit)Owner).GetStats(false).ktj(-v);
+                break;
+            case sr.beg:
+            case sr.beh:
+                hurt = hurtCul(Target);
+                Target = ((BattleUnit)Owner).GetTile().kyy(Owner, false);
+                break;
+            case sr.bef:
+                foreach (var item in roles)
+                {
+                    if (((BattleUnit)item).GetStats(false) != null && item.Side != Owner.Side)
+                    {
+                        int r = hurtCul(item);
+                        hurt += r;
+                    }
+                }
+                break;
+            case sr.bee:
+                for (int i = 0; i < roles.Count; i++)
+                {
+                    if (((BattleUnit)roles[i]).GetStats(false) != null && roles[i].Side != Owner.Side)
+                    {
+                        int r = hurtCul(roles[i]);
+                        hurt += r;
+                    }
+                }
+                break;
+            default:
+                hurt = hurtCul(Target);
+                break;
+
+        }
+        return hurt;
+    }
+}
+
+public class StageController
+{
+    protected LinkedListNode<FlagHolder> currentNode;
+    protected DialogView board;
+    protected GameScreen owner;
+    protected FlagHolder pendingEvent;
+    public int posLevel;
+    protected List<DialogLine> buttonItems = new List<DialogLine>();
+    protected LinkedList<FlagHolder> eventQueue = new LinkedList<FlagHolder>();
+    public int maxLevel = 2;
+    public List<string> optionLabels = new List<string>();
+    public StageController(GameScreen manager)
+    {
+        owner = manager;
+        if (NativeAudio.GetInstance().region != null && NativeAudio.GetInstance().region != StringDecoder.nyc(""))
+        {
+            pendingEvent = new FlagHolder();
+        }
+        board = owner.StatsPanel;
+    }
+    public DialogView GetBoard()
+    {
+        return board;
+    }
+    public virtual void PickRandomOption()
+    {
+        SelectOption(optionLabels[UnityEngine.Random.Range(0, optionLabels.Count)], 1);
+    }
+
+    public virtual void RunUntilReady()
+    {
+        while (buttonItems.Count < 3)
+        {
+            PickRandomOption();
+        }
+    }
+    protected virtual string FormatLabel(string headImage)
+    {
+        return headImage;
+    }
+
+    public virtual void AddOptions(params string[] names)
+    {
+        foreach (var item in names)
+        {
+            optionLabels.Add(item);
+        }
+    }
+    public virtual void OnTurnStart(int time)
+    {
+
+    }
+    public void ShuffleAndVisit(int time, int count)
+    {
+        List<int> indexs = new List<int>();
+        for (int i = 0; i < count; i++)
+        {
+            indexs.Add(i);
+        }
+        int x;
+        int y;
+        for (int i = 0; i < count / 2 + 1; i++)
+        {
+            x = indexs[i];
+            y = UnityEngine.Random.Range(0, indexs.Count);
+            indexs[i] = indexs[y];
+            indexs[y] = x;
+        }
+        foreach (var item in indexs)
+        {
+            VisitCell(item);
+        }
+    }
+
+    public virtual void VisitCell(int index)
+    {
+
+    }
+
+    public void ShowMessage(int index, params string[] ems)
+    {
+
+    }
+
+    public DialogLine AddItem(qd pos, int _selOpStyle, string _fName, string _lbStr, params string[] strs)
+    {
+        DialogLine so = new DialogLine();
+        so.speaker = _fName;
+        so.content = _lbStr;
+        so.effect = this;
+        string[] strL = new string[strs.Length + 1];
+        for (int i = 0; i < strs.Length; i++)
+            strL[i] = strs[i];
+        strL[strs.Length] = StringDecoder.nyd("jaa75byA");
+        so.options = strL;
+        so.level = _selOpStyle;
+        so.owner = pos;
+        buttonItems.Add(so);
+        board.lmc(so, null);
+        return so;
+    }
+    public DialogLine AddItemFromSlot(qd pos, SaveData r, params string[] strs)
+    {
+        DialogLine so = new DialogLine();
+        so.speaker = r.Id;
+        so.content = r.GetDialogue();
+        so.effect = this;
+        so.options = new string[]
+        {
+                StringDecoder.nye(""),
+                StringDecoder.nye(""),
+                StringDecoder.nye("Yq+m5oOF")
+        };
+        so.owner = pos;
+        buttonItems.Add(so);
+        owner.StatsPanel.gameObject.SetActive(true);
+        owner.StatsPanel.llo(this);
+        board.lmc(so, r);
+        return so;
+    }
+
+    public void ShowDialog(SaveData r, params string[] strs)
+    {
+        if (r.Active)
+        {
+            int num = r.GetDialogue().IndexOf(StringDecoder.nyf(""));
+            if (num < 0)
+            {
+                num = r.GetDialogue().IndexOf(StringDecoder.nyf(""));
+            }
+            r.Title = StringDecoder.nyf("") + r.GetDialogue().Substring(num, r.GetDialogue().Length - 1 - num) + StringDecoder.nyf("");
+        }
+        AddPromptEvent(r.GetImageName(), r.GetDialogue(), true);
+        if (!r.Id.EndsWith(StringDecoder.nyf("")))
+        {
+            AddChoiceEvent(StringDecoder.nyf(""), StringDecoder.nyf(""), StringDecoder.nyf("")).bab += delegate (int id, List<Button> btns)
+            {
+                switch (id)
+                {
+                    case 0:
+                        {
+                            if (owner.GetCurrentCity().kqo() < r.GetProLevel())
+                            {
+                                owner.Dialog.lsh(string.Format(StringDecoder.nyb(""), UnitCatalog.GetInstance().ResolveCode(owner.GetCurrentCity().menPai, r.GetProLevel())), true);
+                                break;
+                            }
+                            if (owner.GetCurrentCity().kqs() < r.GetStage())
+                            {
+                                owner.Dialog.lsh(string.Format(StringDecoder.nyb(""), r.GetStage()), true);
+                                break;
+                            }
+                            if (r.GetNpc().stats.kqk() * 100f < r.GetSlot())
+                            {
+                                owner.Dialog.lsh(string.Format(StringDecoder.nyb(""), r.GetSlot()), true);
+                                break;
+                            }
+                            if (r.Active && TaskManager.Instance().AutoTasks().Count >= owner.GetSession().iti())
+                            {
+                                owner.Dialog.lsh(StringDecoder.nyb("") + owner.GetSession().iti() + StringDecoder.nyb(""), true);
+                            }
+                            else if (!r.Active && TaskManager.Instance().ActiveTasks().Count >= owner.GetSession().iti())
+                            {
+                                owner.Dialog.lsh(StringDecoder.nyb("") + owner.GetSession().iti() + StringDecoder.nyb(""), true);
+                            }
+                            else
+                            {
+                                if (TaskManager.Instance().HasTaskOrAuto(r.Id))
+                                {
+                                    owner.Dialog.lsh(StringDecoder.nyb(""), true);
+                                    break;
+                                }
+                                TaskManager.Instance().AddTask(r);
+                                r.GetNpc().lgo();
+                            }
+                            break;
+                        }
+                    case 2:
+                        if (r.Active)
+                        {
+                            owner.Dialog.lsh(r.Title, true);
+                            break;
+                        }
+                        owner.Dialog.lsh(r.Title + StringDecoder.nyb("") + r.JoinFlags(), true);
+                        break;
+                }
+            };
+            return;
+        }
+        AddPromptEvent(owner.GetSession().ise().imgName, StringDecoder.nyf(""), isLoadBG: false, act: delegate
+        {
+            TaskManager.Instance().AddTask(r);
+        });
+    }
+
+    /// <summary>
+    /// 获取所有选项
+    /// </summary>
+    public List<DialogLine> GetItems()
+    {
+        return buttonItems;
+    }
+
+    /// <summary>
+    /// 清除所有选项
+    /// </summary>
+    public void ClearItems()
+    {
+        buttonItems.Clear();
+    }
+    public virtual bool IsFinished()
+    {
+        return false;
+    }
+    public DialogEntry CreateRecord(string fName, string text)
+    {
+        DialogEntry rv = new DialogEntry();
+        rv.SoundId = fName;
+        rv.content = text;
+        board.llv(rv);
+        return rv;
+    }
+
+    private void InsterNode(FlagHolder node)
+    {
+        if (currentNode == null)
+            currentNode = eventQueue.AddFirst(node);
+        else
+            currentNode = eventQueue.AddAfter(currentNode, node);
+    }
+
+    public DialogEntry AddDialogEvent(string fName, string text, yn act = null)
+    {
+        DialogEntry rv = new DialogEntry();
+        rv.SoundId = fName;
+        rv.content = text;
+        rv.Speaker = act;
+        InsterNode(rv);
+        return rv;
+    }
+    public DialogEntry AddPromptEvent(string fName, string text, bool isLoadBG, yn act = null)
+    {
+        DialogEntry fileNode = new DialogEntry();
+        fileNode.SoundId = fName;
+        fileNode.content = text;
+        fileNode.Speaker = act;
+        fileNode.IsRead = isLoadBG;
+        InsterNode(fileNode);
+        return fileNode;
+    }
+    public ChoiceNode AddChoiceEvent(params string[] strs)
+    {
+        ChoiceNode sn = new ChoiceNode();
+        sn.bap = strs;
+        if (strs[0] == StringDecoder.nyg("raa75byA"))
+            sn.IsEnabled = false;
+        InsterNode(sn);
+        return sn;
+    }
+    public ChoiceNode AddFixedChoiceEvent(params string[] strs)
+    {
+        ChoiceNode select = AddChoiceEvent(strs);
+        select.IsEnabled = false;
+        return select;
+    }
+    /// <summary>
+    /// 获得对话所有结点
+    /// </summary>
+    public LinkedList<FlagHolder> GetEventQueue()
+    {
+        return eventQueue;
+    }
+    /// <summary>
+    /// 获得当前对话结点
+    /// </summary>
+    public FlagHolder PeekEvent()
+    {
+        if (eventQueue.First == null) return null; else return eventQueue.First.Value;
+    }
+
+    public void ShowBoard()
+    {
+        owner.StatsPanel.lls();
+    }
+
+    /// <summary>
+    /// 移除当前节点
+    /// </summary>
+    public void DequeueEvent()
+    {
+        eventQueue.RemoveFirst();
+        currentNode = eventQueue.First;
+    }
+
+    /// <summary>
+    /// 移除节点列表
+    /// </summary>
+    public void ClearEvents()
+    {
+        while (eventQueue.First != null) eventQueue.RemoveFirst();
+        currentNode = null;
+    }
+
+    public void RefreshBoard()
+    {
+        owner.StatsPanel.llo(this);
+        owner.StatsPanel.llp();
+    }
+
+    public virtual void SelectOption(string headImage, int id = 1)
+    {
+    }
+    public virtual void HandleSetting(EventBus.EventKind eventName, object param)
+    {
+        if (eventName == EventBus.EventKind.Code7)
+        {
+            var isGetMapInfo = (bool)param;
+        }
+    }
+}
+
+public class RetryStage : DialogFlow
+{
+    private DialogFlow parentFlow;
+    public override void OnStep(int id)
+    {
+    }
+    public override bool TryAdvance()
+    {
+        AddChoice(new string[] { StringDecoder.nyi("Kqa75byA"), StringDecoder.nyi("") }).bab += OnRetryChoice;
+        return true;
+    }
+    private void OnRetryChoice(int id, List<Button> btns)
+    {
+        if (id == 0)
+        {
+            ((StageNavigator)(object)parentFlow).OfferNavigation();
+        }
+        else
+        {
+            AppConfig.CurrentStage = qc.tt;
+            host.MapView.ljo(true);
+        }
+    }
+}
+
+public class StageNavigator : DialogFlow
+{
+    private DialogFlow currentStage;
+    int i;
+    public StageNavigator(MainScreen manager, ShopItemButton button) : base(manager, button, null)
+    {
+        i = host.GetCurrentTeam().baf;
+        IniWeb(false);
+
+    }
+    private void IniWeb(bool isClickNext = true)
+    {
+        if (isClickNext)
+        {
+            host.GetCurrentTeam().jde(0);
+            host.GetCurrentTeam().jdd(0);
+            host.GetCurrentTeam().jdg(0);
+        }
+        speaker = host.GetItemSlots()[i];
+        host.GetCurrentTeam().bae = ((ButtonBase)speaker).GetCityId();
+        currentStage = speaker.GetAction(this);
+        if (isClickNext)
+        {
+            host.GetCurrentTeam().jdf(((UnityEngine.Component)speaker).gameObject.name, host);
+        }
+        currentStage.sequenceIndex = host.GetCurrentTeam().posLv;
+        if (isClickNext)
+            SaveManager2.GetInstance().SaveAll();
+    }
+
+    public override bool TryAdvance()
+    {
+        if (host.GetCurrentTeam().eventCount > 0 && host.GetCurrentTeam().eventCount % GameTuning.RoundLimit == 0)
+        {
+            int preIndex = i == 0 ? host.GetItemSlots().Count - 1 : i - 1;
+            int next = i == host.GetItemSlots().Count - 1 ? 0 : i + 1;
+            if (currentStage.sequenceIndex + 1 > currentStage.retryLimit)
+            {
+                AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId(), (host.GetItemSlots()[next] as ButtonBase).GetCityId() }).bab += delegate (int id, List<Button> btns)
+                {
+                    switch (id)
+                    {
+                        case 0:
+                            SaveManager2.GetInstance().SetFlagB(true);
+                            i = preIndex;
+                            IniWeb();
+                            break;
+                        case 1:
+                            SaveManager2.GetInstance().SetFlagB(true);
+                            i = next;
+                            IniWeb();
+                            break;
+                    }
+                };
+            }
+            else
+            {
+                AddChoice(new string[] { string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pgIbml7bpkogp"), (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId()), StringDecoder.nyj("Srun57ut"), string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pobrml7bpkogp"), (host.GetItemSlots()[next] as ButtonBase).GetCityId()) }).bab += delegate (int id, List<Button> btns)
+                {
+                    switch (id)
+                    {
+                        case 0:
+                            SaveManager2.GetInstance().SetFlagB(true);
+                            i = preIndex;
+                            IniWeb();
+                            break;
+                        case 1:
+                            {
+                                currentStage.sequenceIndex++;
+                                host.GetCurrentTeam().posLv = currentStage.sequenceIndex;
+                                host.GetCurrentTeam().jdd(host.GetCurrentTeam().eventCount + 1);
+                                currentStage.TryAdvance();
+                                break;
+                            }
+                        case 2:
+                            SaveManager2.GetInstance().SetFlagB(true);
+                            i = next;
+                            IniWeb();
+                            break;
+                    }
+                };
+            }
+        }
+        else
+        {
+            currentStage.TryAdvance();
+            host.GetCurrentTeam().jdd(host.GetCurrentTeam().eventCount + 1);
+        }
+
+        return true;
+    }
+    public void OfferNavigation()
+    {
+        int preIndex = i == 0 ? host.GetItemSlots().Count - 1 : i - 1;
+        int next = i == host.GetItemSlots().Count - 1 ? 0 : i + 1;
+        AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId() + StringDecoder.nyk(""), (host.GetItemSlots()[next] as ButtonBase).GetCityId() + StringDecoder.nyk("") }).bab += delegate (int id, List<Button> btns)
+        {
+            switch (id)
+            {
+                case 0:
+                    SaveManager2.GetInstance().SetFlagB(true);
+                    i = preIndex;
+                    IniWeb();
+                    break;
+                case 1:
+                    SaveManager2.GetInstance().SetFlagB(true);
+                    i = next;
+                    IniWeb();
+                    break;
+            }
+        };
+    }
+    public override void OnPhaseChanged(EventBus.EventKind eventName, object param)
+    {
+        switch (eventName)
+        {
+            case EventBus.EventKind.Code17:
+                if (AppConfig.IsDebugMode)
+                {
+                    AppConfig.IsDebugMode = false;
+                    AppConfig.IsMusicEnabled = true;
+                    SaveManager2.GetInstance().SaveAll();
+                    ClearNodes();
+                    if (currentStage is BattleStageBase)
+                        (currentStage as BattleStageBase).TryEnterStage();
+                    view.lln(this);
+                }
+                else
+                {
+                    currentStage.OnPhaseChanged(eventName, param);
+                    EventBus.GetInstance().Dispatch(EventBus.EventKind.Code77, null);
+                }
+                break;
+            case EventBus.EventKind.Code62:
+                ClearNodes();
+                i = (int)param;
+                IniWeb();
+                view.lln(this);
+                break;
+            case EventBus.EventKind.Code20:
+                ClearNodes();
+                SaveManager2.GetInstance().SetFlagB(false);
+                if (currentStage is BattleStageBase)
+                    (currentStage as BattleStageBase).TryEnterStage();
+                break;
+        }
+        currentStage.OnPhaseChanged(eventName, param);
+    }
+}
+
+public class BasicTrainingStage : BattleStageBase
+{
+    public BasicTrainingStage(MainScreen manager, ShopItemButton button, DialogFlow parent = null) : base(manager, button, parent)
+    {
+        stageLevel = 3;
+        requiredLevel = 20;
+        HandleAction(StringDecoder.nyl(""), string.Format(StringDecoder.nyl(""), stageLevel));
+        speakerName = StringDecoder.nyl("");
+        emptySlot = StringDecoder.nyl("");
+        footerText = StringDecoder.nyl("");
+        difficulty = 12;
+        goldDelta = -30;
+        reward = 230;
+        TryEnterStage();
+        giftAmount = 2;
+        for (int i = 0; i < 3; i++)
+        {
+            AddOptionSet(new string[] { MakeEnemyName(StringDecoder.nyl("")), MakeEnemyName(StringDecoder.nyl("")), MakeEnemyName(StringDecoder.nyl("")), MakeEnemyName(StringDecoder.nyl("")), MakeEnemyName(StringDecoder.nyl("")) });
+        }
+
+    }
+    protected override void BuildTeams()
+    {
+        AddTeam(new string[] { StringDecoder.nym("coav5Y+z5Liw"), emptySlot, emptySlot });
+        AddTeam(new string[] { StringDecoder.nym(""), StringDecoder.nym("coav5Y+z5Liw"), emptySlot });
+        AddTeam(new string[] { StringDecoder.nym(""), StringDecoder.nym(""), StringDecoder.nym("coav5Y+z5Liw") });
+        AddTeam(new string[] { StringDecoder.nym(""), StringDecoder.nym(""), StringDecoder.nym("coav5Y+z5Liw") });
+        AddTeam(new string[] { StringDecoder.nym(""), StringDecoder.nym(""), StringDecoder.nym("") });
+    }
+}
+
+public class AdvancedStage : BattleStageBase
+{
+    public AdvancedStage(MainScreen manager, ShopItemButton button, DialogFlow parent = null) : base(manager, button, parent)
+    {
+        stageLevel = 5;
+        requiredLevel = 48;
+        HandleAction(StringDecoder.nyn(""), string.Format(StringDecoder.nyn(""), stageLevel));
+
+        speakerName = StringDecoder.nyn("");
+        emptySlot = StringDecoder.nyn("");
+        footerText = StringDecoder.nyn("");
+        difficulty = 20;
+        goldDelta = -30;
+        reward = 300;
+        TryEnterStage();
+        giftAmount = 1;
+        for (int i = 0; i < 3; i++)
+        {
+            AddOptionSet(new string[] { MakeEnemyName(StringDecoder.nyn("JLyf5a2Q")), MakeEnemyName(StringDecoder.nyn("KYGC6a2F")), MakeEnemyName(StringDecoder.nyn("KYGC5qKm")), MakeEnemyName(StringDecoder.nyn("")), MakeEnemyName(StringDecoder.nyn("Jbil5pyU")), MakeEnemyName(StringDecoder.nyn("")), MakeEnemyName(StringDecoder.nyn("JIa354OI")) });
+        }
+    }
+    protected override void BuildTeams()
+    {
+        AddTeam(new string[] { StringDecoder.nyo("LYGC6a2F"), emptySlot, emptySlot });
+        AddTeam(new string[] { StringDecoder.nyo("LYGC6a2F"), StringDecoder.nyo("LYGC5qKm"), StringDecoder.nyo("") });
+        AddTeam(new string[] { StringDecoder.nyo("IbqO5p6t"), StringDecoder.nyo("LYGC6a2F"), StringDecoder.nyo("LYGC5qKm") });
+        AddTeam(new string[] { StringDecoder.nyo("Ibil5pyU"), StringDecoder.nyo("IbqO5p6t"), StringDecoder.nyo("LYGC6a2F") });
+        AddTeam(new string[] { StringDecoder.nyo(""), StringDecoder.nyo(""), StringDecoder.nyo("") });
+        AddTeam(new string[] { StringDecoder.nyo(""), StringDecoder.nyo("Ibil5pyU"), StringDecoder.nyo("IbqO5p6t") });
+    }
+}
+
+public class PlainsStage : BattleStageBase
+{
+    public PlainsStage(MainScreen manager, ShopItemButton button, DialogFlow parent = null) : base(manager, button, parent)
+    {
+        stageLevel = 5;
+        requiredLevel = 6;
+        HandleAction(StringDecoder.nyp(""), string.Format(StringDecoder.nyp(""), stageLevel));
+        speakerName = StringDecoder.nyp("sXlzemRpemk=");
+        emptySlot = StringDecoder.nyp("");
+        footerText = StringDecoder.nyp("");
+        difficulty = 20;
+        goldDelta = 70;
+        reward = 300;
+        TryEnterStage();
+        giftAmount = 3;
+        for (int i = 0; i < 3; i++)
+        {
+            AddOptionSet(new string[] { MakeEnemyName(StringDecoder.nyp("PLyf5a2Q")), MakeEnemyName(StringDecoder.nyp("MJmI5pet")), MakeEnemyName(StringDecoder.nyp("")), MakeEnemyName(StringDecoder.nyp("")), MakeEnemyName(StringDecoder.nyp("MJyN6LaF")), MakeEnemyName(StringDecoder.nyp("MaKB56yZ")), MakeEnemyName(StringDecoder.nyp("")) });
+        }
+
+    }
+    protected override void BuildTeams()
+    {
+        AddTeam(new string[] { StringDecoder.nyq("qpmI5pet"), StringDecoder.nyq(""), emptySlot });
+        AddTeam(new string[] { StringDecoder.nyq("qpyN6LaF"), StringDecoder.nyq("qpmI5pet"), StringDecoder.nyq("") });
+        AddTeam(new string[] { StringDecoder.nyq(""), StringDecoder.nyq("qpyN6LaF"), StringDecoder.nyq("qpmI5pet") });
+        AddTeam(new string[] { StringDecoder.nyq("q6KB56yZ"), StringDecoder.nyq(""), StringDecoder.nyq("qpyN6LaF") });
+        AddTeam(new string[] { StringDecoder.nyq(""), StringDecoder.nyq("q6KB56yZ"), StringDecoder.nyq("") });
+    }
+}
+
+public class ForestStage : BattleStageBase
+{
+    public ForestStage(MainScreen manager, ShopItemButton button, DialogFlow parent = null) : base(manager, button, parent)
+    {
+        stageLevel = 2;
+        requiredLevel = 9;
+        HandleAction(StringDecoder.nyr(""), string.Format(StringDecoder.nyr(""), stageLevel));
+        emptySlot = StringDecoder.nyr("");
+        speakerName = StringDecoder.nyr("");
+        footerText = StringDecoder.nyr("");
+        difficulty = 5;
+        goldDelta = 50;
+        reward = 180;
+        TryEnterStage();
+        giftAmount = 1;
+        for (int i = 0; i < 3; i++)
+        {
+            AddOptionSet(new string[] { MakeEnemyName(StringDecoder.nyr("cLyf5a2Q")), MakeEnemyName(StringDecoder.nyr("fZme5q2m")), MakeEnemyName(StringDecoder.nyr("")), MakeEnemyName(StringDecoder.nyr("fYuP5rOJ")), MakeEnemyName(StringDecoder.nyr("")), MakeEnemyName(StringDecoder.nyr("faKB5Yia")) });
+        }
+
+
+    }
+    protected override void BuildTeams()
+    {
+        AddTeam(new string[] { StringDecoder.nys("+Zme5q2m"), emptySlot, emptySlot });
+        AddTeam(new string[] { StringDecoder.nys("+YuP5rOJ"), StringDecoder.nys("+Zme5q2m"), emptySlot });
+        AddTeam(new string[] { StringDecoder.nys(""), StringDecoder.nys("+YuP5rOJ"), StringDecoder.nys("+Zme5q2m") });
+        AddTeam(new string[] { StringDecoder.nys("+aKB5Yia"), StringDecoder.nys(""), StringDecoder.nys("+YuP5rOJ") });
+        AddTeam(new string[] { StringDecoder.nys(""), StringDecoder.nys("+aKB5Yia"), StringDecoder.nys("") });
+    }
+}
