@@ -4,7 +4,6 @@ using System.Linq;
 using App.Core;
 using App.Utilities;
 using DG.Tweening;
-using DG.Tweening.Plugins.Options;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Events;

@@ -40,13 +40,13 @@ public class ItemSlot : MonoBehaviour
 	{
 		slotImage = base.GetComponent<Image>();
 		base.GetComponent<Button>().onClick.AddListener(OnLeftClick);
-		Transform buttonTransform = base.transform.Find(bcc.onv(""));
+		Transform buttonTransform = base.transform.Find(StringDecoder.onv(""));
 		if (buttonTransform != null)
 		{
 			actionButton = buttonTransform.GetComponent<Button>();
 			string label = buttonTransform.GetComponentInChildren<Text>().text;
 			actionButton.enabled = false;
-			AlwaysAllowed = label == bcc.onv("Soe65Y+j");
+			AlwaysAllowed = label == StringDecoder.onv("Soe65Y+j");
 			actionButton.onClick.AddListener(delegate()
 			{
 				RunButtonAction(label);
@@ -56,40 +56,40 @@ public class ItemSlot : MonoBehaviour
 
 	private void RunButtonAction(string label)
 	{
-		NativeAudio.GetInstance().PlayCue(bcc.ont("mXV0dG9u"), null);
-		if (label == bcc.ont("EpOB"))
+		NativeAudio.GetInstance().PlayCue(StringDecoder.ont("mXV0dG9u"), null);
+		if (label == StringDecoder.ont("EpOB"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code29, Board.CurrentStage);
 		}
-		else if (label == bcc.ont("EpuG"))
+		else if (label == StringDecoder.ont("EpuG"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code30, Board.CurrentStage);
 		}
-		else if (label == bcc.ont("EpO4"))
+		else if (label == StringDecoder.ont("EpO4"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code31, Board.CurrentStage);
 		}
-		else if (label == bcc.ont("E42v"))
+		else if (label == StringDecoder.ont("E42v"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code32, Board.CurrentStage);
 		}
-		else if (label == bcc.ont("EqOf"))
+		else if (label == StringDecoder.ont("EqOf"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code33, Board.CurrentStage);
 		}
-		else if (label == bcc.ont("Hoi2"))
+		else if (label == StringDecoder.ont("Hoi2"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code34, Board.CurrentStage);
 		}
-		else if (label == bcc.ont("HLuP"))
+		else if (label == StringDecoder.ont("HLuP"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code35, Board.CurrentStage);
 		}
-		else if (label == bcc.ont("Hoe65Y+j"))
+		else if (label == StringDecoder.ont("Hoe65Y+j"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code12, this);
 		}
-		else if (label == bcc.ont("H7+u"))
+		else if (label == StringDecoder.ont("H7+u"))
 		{
 			Board.Profile.je.luw();
 		}
@@ -107,7 +107,7 @@ public class ItemSlot : MonoBehaviour
 			actionButton.enabled = true;
 			actionButton.GetComponent<Image>().color = new Color(1f, 0.78039217f, 0.53333336f);
 		}
-		if (_unit.GetStats(false) != null && _unit.GetStats(false).name != bcc.onw(""))
+		if (_unit.GetStats(false) != null && _unit.GetStats(false).name != StringDecoder.onw(""))
 		{
 			slotImage.color = new Color(slotImage.color.r, slotImage.color.g, slotImage.color.b, 0.55f);
 		}
@@ -133,40 +133,40 @@ public class ItemSlot : MonoBehaviour
 		Board.ReserveUnits.Add(this);
 		if (Board.CurrentStage.Kind == Card.CardKind.Locked)
 		{
-			popup = ResourceCache.GetInstance().SpawnPrefab(bcc.onx(""));
+			popup = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.onx(""));
 			popup.transform.parent = base.transform;
 			popup.GetComponent<RectTransform>().anchoredPosition = new Vector2(GetRect().rect.width / 3f, GetRect().rect.height / 3f);
 			string cardName = matchedCards[matchedCards.Count - 1].name;
-			if (cardName.StartsWith(bcc.onx("s5yf5YWD")))
+			if (cardName.StartsWith(StringDecoder.onx("s5yf5YWD")))
 			{
-				if (cardName.Contains(bcc.onx("fw==")))
+				if (cardName.Contains(StringDecoder.onx("fw==")))
 				{
 					string[] array = cardName.Split(new char[]
 					{
 						'+'
 					});
-					popup.transform.Find(bcc.onx("AGV4dA==")).GetComponent<Text>().text = array[1];
+					popup.transform.Find(StringDecoder.onx("AGV4dA==")).GetComponent<Text>().text = array[1];
 					popup.GetComponent<Image>().color = GameUtils.ColorFromBytes(42, 114, 255, 1f);
 				}
-				else if (cardName.Contains(bcc.onx("eQ==")))
+				else if (cardName.Contains(StringDecoder.onx("eQ==")))
 				{
 					string[] array = cardName.Split(new char[]
 					{
 						'-'
 					});
-					popup.transform.Find(bcc.onx("AGV4dA==")).GetComponent<Text>().text = array[1];
+					popup.transform.Find(StringDecoder.onx("AGV4dA==")).GetComponent<Text>().text = array[1];
 					popup.GetComponent<Image>().color = GameUtils.ColorFromBytes(255, 42, 66, 1f);
 				}
 				else
 				{
-					popup.transform.Find(bcc.onx("AGV4dA==")).GetComponent<Text>().text = bcc.onx("aw==");
+					popup.transform.Find(StringDecoder.onx("AGV4dA==")).GetComponent<Text>().text = StringDecoder.onx("aw==");
 					popup.GetComponent<Image>().color = GameUtils.ColorFromBytes(153, 42, 255, 1f);
 				}
 			}
 		}
 		else if (popup == null)
 		{
-			popup = ResourceCache.GetInstance().SpawnPrefab(bcc.onx("IGFuaGFv"));
+			popup = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.onx("IGFuaGFv"));
 			popup.transform.parent = base.transform;
 			popup.GetComponent<RectTransform>().anchoredPosition = new Vector2(GetRect().rect.width / 3f, GetRect().rect.height / 3f);
 		}
@@ -193,7 +193,7 @@ public class ItemSlot : MonoBehaviour
 	public void TryCollectCards(string cardClass)
 	{
 		bool flag = false;
-		if (cardClass == bcc.ony("NrC0") && UnityEngine.Random.Range(0, 100) > 20)
+		if (cardClass == StringDecoder.ony("NrC0") && UnityEngine.Random.Range(0, 100) > 20)
 		{
 			flag = true;
 		}
@@ -205,7 +205,7 @@ public class ItemSlot : MonoBehaviour
 		for (int i = Board.CurrentStage.Cards.Count - 1; i >= 0; i--)
 		{
 			ItemBase item = Board.CurrentStage.Cards[i];
-			if (item.ClassName == cardClass || item.ClassName == bcc.ony("NYWD"))
+			if (item.ClassName == cardClass || item.ClassName == StringDecoder.ony("NYWD"))
 			{
 				matchedCards.Add(item);
 				Board.CurrentStage.Cards.Remove(item);
@@ -245,116 +245,116 @@ public class ItemSlot : MonoBehaviour
 
 	public void ConfigureByName()
 	{
-		if (base.name.StartsWith(bcc.onz("sGhp")))
+		if (base.name.StartsWith(StringDecoder.onz("sGhp")))
 		{
 			attackBonus = 20 + GameUtils.SignedOffsets[4];
 			speedBonus = -20 + GameUtils.SignedOffsets[4];
-			TryCollectCards(bcc.onz("JJ+z"));
+			TryCollectCards(StringDecoder.onz("JJ+z"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("")))
+		if (base.name.StartsWith(StringDecoder.onz("")))
 		{
 			speedBonus = 20 + GameUtils.SignedOffsets[4];
 			defenseBonus = 20 + GameUtils.SignedOffsets[4];
-			TryCollectCards(bcc.onz("JJ+z"));
+			TryCollectCards(StringDecoder.onz("JJ+z"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("sGh1")))
+		if (base.name.StartsWith(StringDecoder.onz("sGh1")))
 		{
-			rewardType = bcc.onz("JZyo5p2Q");
+			rewardType = StringDecoder.onz("JZyo5p2Q");
 			healthBonus = 20 + GameUtils.SignedOffsets[4];
 			magicBonus = 30 + GameUtils.SignedOffsets[4];
-			TryCollectCards(bcc.onz("JZyo"));
+			TryCollectCards(StringDecoder.onz("JZyo"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("pXNodQ==")))
+		if (base.name.StartsWith(StringDecoder.onz("pXNodQ==")))
 		{
-			rewardType = bcc.onz("JZyo5p2Q");
+			rewardType = StringDecoder.onz("JZyo5p2Q");
 			healthBonus = 20 + GameUtils.SignedOffsets[4];
 			magicBonus = 30 + GameUtils.SignedOffsets[4];
-			TryCollectCards(bcc.onz("JZyo"));
+			TryCollectCards(StringDecoder.onz("JZyo"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("")))
+		if (base.name.StartsWith(StringDecoder.onz("")))
 		{
-			rewardType = ((UnityEngine.Random.Range(0, 100) > 50) ? bcc.onz("KpO25Lik") : bcc.onz("KqOf54mp"));
-			TryCollectCards(bcc.onz("JYi/"));
+			rewardType = ((UnityEngine.Random.Range(0, 100) > 50) ? StringDecoder.onz("KpO25Lik") : StringDecoder.onz("KqOf54mp"));
+			TryCollectCards(StringDecoder.onz("JYi/"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("pG5GYW5n")))
+		if (base.name.StartsWith(StringDecoder.onz("pG5GYW5n")))
 		{
-			rewardType = bcc.onz("KpO25Lik");
-			TryCollectCards(bcc.onz("JYi/"));
+			rewardType = StringDecoder.onz("KpO25Lik");
+			TryCollectCards(StringDecoder.onz("JYi/"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("oGFv")))
+		if (base.name.StartsWith(StringDecoder.onz("oGFv")))
 		{
-			rewardType = bcc.onz("");
+			rewardType = StringDecoder.onz("");
 			wisdomBonus = 25 + GameUtils.SignedOffsets[4];
-			TryCollectCards(bcc.onz("K42J"));
+			TryCollectCards(StringDecoder.onz("K42J"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("")))
+		if (base.name.StartsWith(StringDecoder.onz("")))
 		{
-			rewardType = bcc.onz("KrKc6Iqx");
+			rewardType = StringDecoder.onz("KrKc6Iqx");
 			wisdomBonus = 25 + GameUtils.SignedOffsets[4];
-			TryCollectCards(bcc.onz("K4qx"));
+			TryCollectCards(StringDecoder.onz("K4qx"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.onz("s3VidQ==")))
+		if (base.name.StartsWith(StringDecoder.onz("s3VidQ==")))
 		{
-			rewardType = bcc.onz("KqOf54mp");
+			rewardType = StringDecoder.onz("KqOf54mp");
 			luckBonus = 2 + GameUtils.SignedOffsets[4];
 			agilityBonus = 5 + GameUtils.SignedOffsets[4];
-			TryCollectCards(bcc.onz("JbC0"));
+			TryCollectCards(StringDecoder.onz("JbC0"));
 		}
 	}
 
 	public void CollectByName()
 	{
-		if (base.name.StartsWith(bcc.ooa("Bmhp")))
+		if (base.name.StartsWith(StringDecoder.ooa("Bmhp")))
 		{
-			TryCollectCards(bcc.ooa("kp+z"));
+			TryCollectCards(StringDecoder.ooa("kp+z"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("")))
+		if (base.name.StartsWith(StringDecoder.ooa("")))
 		{
-			TryCollectCards(bcc.ooa("kp+z"));
+			TryCollectCards(StringDecoder.ooa("kp+z"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("Bmh1")))
+		if (base.name.StartsWith(StringDecoder.ooa("Bmh1")))
 		{
-			TryCollectCards(bcc.ooa("k5yo"));
+			TryCollectCards(StringDecoder.ooa("k5yo"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("E3NodQ==")))
+		if (base.name.StartsWith(StringDecoder.ooa("E3NodQ==")))
 		{
-			TryCollectCards(bcc.ooa("k5yo"));
+			TryCollectCards(StringDecoder.ooa("k5yo"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("E2FuZw==")))
+		if (base.name.StartsWith(StringDecoder.ooa("E2FuZw==")))
 		{
-			TryCollectCards(bcc.ooa("k4i/"));
+			TryCollectCards(StringDecoder.ooa("k4i/"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("Em5GYW5n")))
+		if (base.name.StartsWith(StringDecoder.ooa("Em5GYW5n")))
 		{
-			TryCollectCards(bcc.ooa("k4i/"));
+			TryCollectCards(StringDecoder.ooa("k4i/"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("FmFv")))
+		if (base.name.StartsWith(StringDecoder.ooa("FmFv")))
 		{
-			TryCollectCards(bcc.ooa("nY2J"));
+			TryCollectCards(StringDecoder.ooa("nY2J"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("")))
+		if (base.name.StartsWith(StringDecoder.ooa("")))
 		{
-			TryCollectCards(bcc.ooa("nYqx"));
+			TryCollectCards(StringDecoder.ooa("nYqx"));
 			return;
 		}
-		if (base.name.StartsWith(bcc.ooa("BXVidQ==")))
+		if (base.name.StartsWith(StringDecoder.ooa("BXVidQ==")))
 		{
-			TryCollectCards(bcc.ooa("k7C0"));
+			TryCollectCards(StringDecoder.ooa("k7C0"));
 		}
 	}
 
@@ -499,7 +499,7 @@ public class ItemSlot : MonoBehaviour
 	{
 		if (positionAnchor == null)
 		{
-			positionAnchor = base.transform.Find(bcc.oob("kW9z")).GetComponent<RectTransform>();
+			positionAnchor = base.transform.Find(StringDecoder.oob("kW9z")).GetComponent<RectTransform>();
 		}
 		return GetRect().anchoredPosition3D + positionAnchor.anchoredPosition3D;
 	}
@@ -592,7 +592,7 @@ public class ItemSlot : MonoBehaviour
 			combatant.ReplaceZone(this);
 			combatant.isSelected = true;
 			combatant.transform.DOLocalRotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd);
-			NativeAudio.GetInstance().PlayCue(bcc.ooc(""), null);
+			NativeAudio.GetInstance().PlayCue(StringDecoder.ooc(""), null);
 			combatant.GetRectTransform().DOAnchorPos3D(GetAnchorPosition(), 0.5f, false).onComplete = delegate()
 			{
 				StartCoroutine(RunPickup(combatant, true));
@@ -617,7 +617,7 @@ public class ItemSlot : MonoBehaviour
 				if (target.GetStats(false).bal.jck().Count < 8)
 				{
 					string cardName = matchedCards[index].name;
-					if (cardName == bcc.onu("MKOe6ZWW") || cardName == bcc.onu("P6+S6KKW6ZKI") || cardName == bcc.onu("MJy56Zuz5by5") || cardName == bcc.onu("PbiD5pif5by5") || cardName == bcc.onu("MJOB56CC57KJ"))
+					if (cardName == StringDecoder.onu("MKOe6ZWW") || cardName == StringDecoder.onu("P6+S6KKW6ZKI") || cardName == StringDecoder.onu("MJy56Zuz5by5") || cardName == StringDecoder.onu("PbiD5pif5by5") || cardName == StringDecoder.onu("MJOB56CC57KJ"))
 					{
 						target.GetStats(false).bal.jbg(matchedCards[index].name, 10);
 					}
@@ -627,7 +627,7 @@ public class ItemSlot : MonoBehaviour
 					}
 					if (target == Board.GetPlayerUnit())
 					{
-						Board.HudController.hyd(bcc.onu("MY635b6X") + matchedCards[index].name, 1.5f);
+						Board.HudController.hyd(StringDecoder.onu("MY635b6X") + matchedCards[index].name, 1.5f);
 					}
 					popup.SetActive(false);
 					Board.ReserveUnits.Remove(this);
@@ -636,7 +636,7 @@ public class ItemSlot : MonoBehaviour
 				}
 				else if (target == Board.GetPlayerUnit())
 				{
-					Board.HudController.hyd(bcc.onu("MYOM5YyF5bey5ruh"), 1.5f);
+					Board.HudController.hyd(StringDecoder.onu("MYOM5YyF5bey5ruh"), 1.5f);
 				}
 			}
 			else if (kind == Card.CardKind.Locked)
@@ -644,27 +644,27 @@ public class ItemSlot : MonoBehaviour
 				if (target == Board.GetPlayerUnit())
 				{
 					string cardName = matchedCards[index].name;
-					if (cardName.StartsWith(bcc.onu("Ppyf5YWD")))
+					if (cardName.StartsWith(StringDecoder.onu("Ppyf5YWD")))
 					{
-						string stat = (cardName.Contains(bcc.onu("8g==")) ? cardName.Split(new char[] { '+' }) : cardName.Split(new char[] { '-' }))[1];
+						string stat = (cardName.Contains(StringDecoder.onu("8g==")) ? cardName.Split(new char[] { '+' }) : cardName.Split(new char[] { '-' }))[1];
 						Combatant2 player = Board.GetPlayerUnit();
-						if (stat == bcc.onu("P5S7"))
+						if (stat == StringDecoder.onu("P5S7"))
 						{
 							player.AddAttack((int)(player.GetStats(false).ksw() * matchedCards[index].OffsetX));
 						}
-						else if (stat == bcc.onu("MJiy"))
+						else if (stat == StringDecoder.onu("MJiy"))
 						{
 							player.AddDefense((int)(player.GetStats(false).ksx() * matchedCards[index].OffsetX));
 						}
-						else if (stat == bcc.onu("MICf"))
+						else if (stat == StringDecoder.onu("MICf"))
 						{
 							player.AddSpeed((int)(player.GetStats(false).ksy() * matchedCards[index].OffsetX));
 						}
-						else if (stat == bcc.onu("PIaF"))
+						else if (stat == StringDecoder.onu("PIaF"))
 						{
 							player.AddAgility((int)(player.GetStats(false).ksz() * matchedCards[index].OffsetX));
 						}
-						else if (stat == bcc.onu("PpSf"))
+						else if (stat == StringDecoder.onu("PpSf"))
 						{
 							if (matchedCards[index].OffsetX > 0f)
 							{
@@ -691,9 +691,9 @@ public class ItemSlot : MonoBehaviour
 					popup.SetActive(false);
 					Board.HudController.hyd(string.Concat(new object[]
 					{
-						bcc.onu("MY635b6X"),
+						StringDecoder.onu("MY635b6X"),
 						matchedCards[index].name,
-						bcc.onu("Gpc="),
+						StringDecoder.onu("Gpc="),
 						1
 					}), 1.5f);
 					Board.ReserveUnits.Remove(this);
@@ -704,7 +704,7 @@ public class ItemSlot : MonoBehaviour
 			else
 			{
 				popup.SetActive(false);
-				Board.HudController.hyd(bcc.onu("MY635b6X") + matchedCards[index].name + bcc.onu(""), 1.5f);
+				Board.HudController.hyd(StringDecoder.onu("MY635b6X") + matchedCards[index].name + StringDecoder.onu(""), 1.5f);
 				Board.ReserveUnits.Remove(this);
 				matchedCards.RemoveAt(index);
 				Board.WaveSize -= 1;
@@ -719,7 +719,7 @@ public class ItemSlot : MonoBehaviour
 			string pendingName = pendingNames[UnityEngine.Random.Range(0, pendingNames.Count)];
 			if (TaskManager.Instance().TriggerTasksByName(Board.CurrentStage.GetKey(), pendingName, 1) <= 0)
 			{
-				Board.HudController.hyd(bcc.onu("MY635b6X") + pendingName + bcc.onu(""), 1.5f);
+				Board.HudController.hyd(StringDecoder.onu("MY635b6X") + pendingName + StringDecoder.onu(""), 1.5f);
 			}
 		}
 		else if (UnityEngine.Random.Range(0, 100) < currentChance)
@@ -728,31 +728,31 @@ public class ItemSlot : MonoBehaviour
 			int level = Board.Profile.dy.ljm().sequenceIndex;
 			int amount = UnityEngine.Random.Range(1 + level * 5, 10 + level * 10);
 			string reward = rewardType;
-			if (reward == bcc.onu("MLKc6Iqx"))
+			if (reward == StringDecoder.onu("MLKc6Iqx"))
 			{
 				int count = UnityEngine.Random.Range(1, 4);
-				Board.Profile.icn().bal.jbg(bcc.onu("MLKc6Iqx"), count);
-				Board.HudController.hyd(bcc.onu("MLKc6Iqxw5c=") + count, 1.5f);
+				Board.Profile.icn().bal.jbg(StringDecoder.onu("MLKc6Iqx"), count);
+				Board.HudController.hyd(StringDecoder.onu("MLKc6Iqxw5c=") + count, 1.5f);
 			}
-			else if (reward == bcc.onu("MJO25Lik"))
+			else if (reward == StringDecoder.onu("MJO25Lik"))
 			{
 				Board.Profile.icm().iug(amount, true);
-				Board.HudController.hyd(bcc.onu("MJO25LikKw==") + amount, 1.5f);
+				Board.HudController.hyd(StringDecoder.onu("MJO25LikKw==") + amount, 1.5f);
 			}
-			else if (reward == bcc.onu("MKOf54mp"))
+			else if (reward == StringDecoder.onu("MKOf54mp"))
 			{
 				Board.Profile.icm().iuf(amount, true);
-				Board.HudController.hyd(bcc.onu("MKOf54mpKw==") + amount, 1.5f);
+				Board.HudController.hyd(StringDecoder.onu("MKOf54mpKw==") + amount, 1.5f);
 			}
-			else if (reward == bcc.onu(""))
+			else if (reward == StringDecoder.onu(""))
 			{
 				Board.Profile.icm().ium(amount, true);
-				Board.HudController.hyd(bcc.onu("") + amount, 1.5f);
+				Board.HudController.hyd(StringDecoder.onu("") + amount, 1.5f);
 			}
-			else if (reward == bcc.onu(""))
+			else if (reward == StringDecoder.onu(""))
 			{
 				Board.Profile.icm().iun(amount, true);
-				Board.HudController.hyd(bcc.onu("") + amount, 1.5f);
+				Board.HudController.hyd(StringDecoder.onu("") + amount, 1.5f);
 			}
 		}
 		if (clearFlag)

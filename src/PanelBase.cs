@@ -14,12 +14,12 @@ public class PanelBase : MonoBehaviour
 	{
 	}
 
-	protected void OnDisable()
+	protected virtual void OnDisable()
 	{
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code77, null);
 	}
 
-	protected void OnEnable()
+	protected virtual void OnEnable()
 	{
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code76, null);
 	}

@@ -19,6 +19,6 @@ public class SavedCredentials
 
 		public static string LoadAccount()
 		{
-				return PlayerPrefs.GetString("");
+				return PlayerPrefs.GetString(StringDecoder.nrx("OGZwc2R3"));
 		}
 }

@@ -12,7 +12,7 @@ public class StringCipher
 		}
 		byte[] bytes = Encoding.UTF8.GetBytes(plainText);
 		RijndaelManaged rijndaelManaged = new RijndaelManaged();
-		rijndaelManaged.Key = Encoding.UTF8.GetBytes(key);
+		rijndaelManaged.Key = Encoding.UTF8.GetBytes(key.PadRight(32, '\0').Substring(0, 32));
 		rijndaelManaged.Mode = CipherMode.ECB;
 		rijndaelManaged.Padding = PaddingMode.PKCS7;
 		byte[] array = rijndaelManaged.CreateEncryptor().TransformFinalBlock(bytes, 0, bytes.Length);
@@ -27,7 +27,7 @@ public class StringCipher
 		}
 		byte[] array = Convert.FromBase64String(cipherText);
 		RijndaelManaged rijndaelManaged = new RijndaelManaged();
-		rijndaelManaged.Key = Encoding.UTF8.GetBytes(key);
+		rijndaelManaged.Key = Encoding.UTF8.GetBytes(key.PadRight(32, '\0').Substring(0, 32));
 		rijndaelManaged.Mode = CipherMode.ECB;
 		rijndaelManaged.Padding = PaddingMode.PKCS7;
 		byte[] bytes = rijndaelManaged.CreateDecryptor().TransformFinalBlock(array, 0, array.Length);

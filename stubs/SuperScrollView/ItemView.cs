@@ -1,0 +1,30 @@
+// Stand-in for SuperScrollView's list item (renamed in this build: ItemView): the members that src/ calls.
+using UnityEngine;
+
+public class ItemView : MonoBehaviour
+{
+	public float Padding;
+	public int ItemId;
+	public string PrefabName;
+	public float StartPosOffset;
+
+	public void mxo(float padding)
+	{
+		this.Padding = padding;
+	}
+
+	public void mxv(int itemId)
+	{
+		this.ItemId = itemId;
+	}
+
+	public void mxr(string prefabName)
+	{
+		this.PrefabName = prefabName;
+	}
+
+	public void mxk(float startPosOffset)
+	{
+		this.StartPosOffset = startPosOffset;
+	}
+}
