@@ -29,13 +29,13 @@ public class ActionCostChecker
         string kind = parts[0];
         if (kind == StringDecoder.nmy("VZO25Lik"))
         {
-            if (game.GetSession().isu() >= amount)
+            if (game.GetSession().GetPrimaryStat() >= amount)
             {
-                game.GetSession().iug(-amount, true);
+                game.GetSession().AddPrimaryStat(-amount, true);
             }
             else
             {
-                game.Dialog.lsh(StringDecoder.nmy(""), true);
+                game.Dialog.ShowDialog(StringDecoder.nmy(""), true);
                 return false;
             }
         }
@@ -46,11 +46,11 @@ public class ActionCostChecker
     {
         if (amount < 0)
         {
-            game.Dialog.lsh(name + StringDecoder.nmz("HueUn+WRvS0=") + amount, true);
+            game.Dialog.ShowDialog(name + StringDecoder.nmz("HueUn+WRvS0=") + amount, true);
         }
         else
         {
-            game.Dialog.lsh(name + StringDecoder.nmz("HueUn+WRvSs=") + amount, true);
+            game.Dialog.ShowDialog(name + StringDecoder.nmz("HueUn+WRvSs=") + amount, true);
         }
         game.GetCurrentCity().Heal(-amount);
         return true;

@@ -23,32 +23,32 @@ public class AndroidPlayerListener : AndroidJavaProxy
 
 	public void OnPlayerClosed()
 	{
-		screen.Dialog.lss(false);
+		screen.Dialog.HideDialog(false);
 	}
 
 	public void OnPlayerStopped()
 	{
-		screen.Dialog.lss(false);
+		screen.Dialog.HideDialog(false);
 	}
 
 	public void OnPlayerMessage(string message)
 	{
-		screen.Dialog.lsh(message, true);
+		screen.Dialog.ShowDialog(message, true);
 	}
 
 	public void OnPlayerCancelled()
 	{
-		screen.Dialog.lss(false);
+		screen.Dialog.HideDialog(false);
 	}
 
 	public void OnPlayerError()
 	{
-		screen.Dialog.lss(false);
+		screen.Dialog.HideDialog(false);
 	}
 
 	public void CheckTimeout()
 	{
-		screen.Dialog.lss(false);
+		screen.Dialog.HideDialog(false);
 		// The callback fires only when more than the configured interval has passed since
 		// construction; otherwise the dialog closes with no reward.
 		if (screen.GetServerTime() - StartTime > long.Parse(StringDecoder.pik("STAwMDA=")))

@@ -87,7 +87,7 @@ public class BattleController
         switch (a.Kind)
         {
             case Card.CardKind.Standard:
-                if (this.screen.GetSession().ivs(this.view.CurrentRecord.mk).zf == 0)
+                if (this.screen.GetSession().GetSect(this.view.CurrentRecord.mk).zf == 0)
                 {
                     this.introImage = CardFactory.GetInstance().CreateCard(a.Label, 0, -1, false, 1f).imgName;
                     this.view.Dialogue.kbv(this.screen.GetCurrentCity().imgName, "", null);
@@ -177,12 +177,12 @@ public class BattleController
                 {
                     if (this.view.ActionMenu.IsEmpty(false))
                     {
-                        if (this.screen.GetSession().ivs(a.GetStats(false).menPai).zf == 0)
+                        if (this.screen.GetSession().GetSect(a.GetStats(false).menPai).Score == 0)
                         {
-                            this.screen.GetSession().ivs(a.GetStats(false).menPai).zf = 1;
-                            this.screen.GetCurrentCity().bal.jbg("First Defeat", 2);
+                            this.screen.GetSession().GetSect(a.GetStats(false).menPai).Score = 1;
+                            this.screen.GetCurrentCity().records.AddItem("First Defeat", 2);
                             this.view.Dialogue.kbv(this.view.GetPlayerUnit().GetStats(false).imgName, "", null);
-                            if (TimedMessageController.Instance().PrimaryMessage != null && TimedMessageController.Instance().PrimaryMessage.sb == this.view.CurrentStage.GetKey())
+                            if (TimedMessageController.Instance().PrimaryMessage != null && TimedMessageController.Instance().PrimaryMessage.Message == this.view.CurrentStage.GetKey())
                             {
                                 TimedMessageController.Instance().ClearPrimary();
                             }
@@ -206,9 +206,9 @@ public class BattleController
                         if (this.pendingTarget.GetStats(false).menPai == this.screen.GetCurrentCity().menPai)
                         {
                             SaveData task = TaskManager.Instance().GetPendingTask();
-                            if (task != null && task.Id == StringDecoder.nbw("RoiH56OLLemXqOa0vg==") && this.pendingTarget.GetStats(false).kqo() >= this.view.GetPlayerUnit().GetStats(false).kqo())
+                            if (task != null && task.Id == StringDecoder.nbw("RoiH56OLLemXqOa0vg==") && this.pendingTarget.GetStats(false).GetProLevel() >= this.view.GetPlayerUnit().GetStats(false).kqo())
                             {
-                                this.screen.Dialog.lsl(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags(), new zn(this.OnArenaRewardClosed));
+                                this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags(), new zn(this.OnArenaRewardClosed));
                                 task.ApplyFlags(this.screen);
                                 TaskManager.Instance().RemoveTask(task);
                             }
@@ -221,7 +221,7 @@ public class BattleController
                 {
                     this.view.GetPlayerUnit().GetStats(false).kqn(1);
                     SaveData task = TaskManager.Instance().GetPendingTask();
-                    this.screen.Dialog.lsl(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags() + "Scaled Up by " + this.view.CurrentStage.GetTooltip(), new zn(this.OnTrophyRewardClosed));
+                    this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags() + "Scaled Up by " + this.view.CurrentStage.GetTooltip(), new zn(this.OnTrophyRewardClosed));
                     task.ApplyFlags(this.screen);
                     TaskManager.Instance().RemoveTask(task);
                     this.activeUnit.isSequenced = false;
@@ -248,9 +248,9 @@ public class BattleController
             this.view.Menus.Remove(this.activeUnit);
             this.view.Enemies.Clear();
             this.activeUnit = null;
-            this.screen.Dialog.lsl(null, string.Format("Oops, the enemy team have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
+            this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy team have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
             {
-                this.screen.GetSession().iun(-a / 2, true);
+                this.screen.GetSession().AddQuaternaryStat(-a / 2, true);
                 this.view.RestoreFromBackup();
                 return false;
             }));
@@ -260,9 +260,9 @@ public class BattleController
         {
             this.view.Menus[1].DestroyItem(this.pendingTarget);
             this.pendingTarget = null;
-            this.screen.Dialog.lsl(null, string.Format("Oops, the enemy unit have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
+            this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy unit have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
             {
-                this.screen.GetSession().iun(-a / 2, true);
+                this.screen.GetSession().AddQuaternaryStat(-a / 2, true);
                 this.view.RestoreFromBackup();
                 return false;
             }));
@@ -302,7 +302,7 @@ public class BattleController
 
     private void ShowFirstDefeat()
     {
-        this.screen.Dialog.lsh("First Defeat", true);
+        this.screen.Dialog.ShowDialog("First Defeat", true);
     }
 
 

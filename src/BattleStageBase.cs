@@ -50,7 +50,7 @@ public class BattleStageBase : DialogFlow
     {
         for (int i = 0; i < names.Length; ++i)
         {
-            if (host.GetCurrentTeam().jdn(names[i]))
+            if (host.GetCurrentTeam().HasMember(names[i]))
             {
                 names[i] = emptySlot;
             }
@@ -85,7 +85,7 @@ public class BattleStageBase : DialogFlow
             if (item.StartsWith(StringDecoder.nzg("")))
             {
                 string clothingID = item.Substring(4, item.IndexOf(StringDecoder.nzg("cw==")) - 4);
-                if(host.GetCurrentTeam().jdn(clothingID))
+                if(host.GetCurrentTeam().HasMember(clothingID))
                 {
                     flag = false;
                 }
@@ -139,7 +139,7 @@ public class BattleStageBase : DialogFlow
                 string item = itemNames[Random.Range(0, itemNames.Count)];
                 AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), item), null);
                 AddMessage(StringDecoder.nzi(""), StringDecoder.nzi(""), null);
-                host.GetCurrentTeam().jdq().jbg(item, 1);
+                host.GetCurrentTeam().GetBackpack().AddItem(item, 1);
                 return;
             }
             else
@@ -191,7 +191,7 @@ public class BattleStageBase : DialogFlow
                     AddMessage(StringDecoder.nzi(""), StringDecoder.nzi(""), null);
                     int con = stageLevel * 2 + 4 + SaveManager2.GetInstance().GetLevelValue() * (stageLevel / 2 + 1);
                     AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), con), null);
-                    host.GetCurrentTeam().jdy(con);
+                    host.GetCurrentTeam().AddGems(con);
                 }
                 else
                 {
@@ -203,15 +203,15 @@ public class BattleStageBase : DialogFlow
             {
                 int currentMushrom = stageLevel * 3 + 4 + SaveManager2.GetInstance().GetLevelValue() * stageLevel;
                 AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), currentMushrom), null);
-                host.GetCurrentTeam().jdi(currentMushrom);
-                host.GetCurrentTeam().jdj(currentMushrom);
+                host.GetCurrentTeam().AddMedals(currentMushrom);
+                host.GetCurrentTeam().AddTickets(currentMushrom);
                 return;
             }
             case "cờ hoa sen":
             {
                 float sTime = stageLevel * 0.04f + 0.3f;
                 AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), sTime * 100), null);
-                host.GetCurrentTeam().jdu(sTime,false);
+                host.GetCurrentTeam().HealAll(sTime,false);
                 return;
             }
             case "khân chữ T+ màu xanh dương":
@@ -221,7 +221,7 @@ public class BattleStageBase : DialogFlow
                     int listCoin = Random.Range(currentCoin, (int)(currentCoin * 2f));
                     AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), listCoin), null);
                     AddMessage(StringDecoder.nzi(""), StringDecoder.nzi(""), null);
-                    host.GetCurrentTeam().jdx(listCoin);
+                    host.GetCurrentTeam().AddGold(listCoin);
                 }
                 else
                 {
@@ -286,7 +286,7 @@ public class BattleStageBase : DialogFlow
             {
                 if (resultIndex > 0)
                 {
-                    host.LoadingOverlay.ljy(StringDecoder.nze("") + (lastResults.Length / 2) + StringDecoder.nze(""), lastResults.Length / 2, lastResults, null);
+                    host.LoadingOverlay.Show(StringDecoder.nze("") + (lastResults.Length / 2) + StringDecoder.nze(""), lastResults.Length / 2, lastResults, null);
                 }
             }));
             EnterStage();
@@ -343,15 +343,15 @@ public class BattleStageBase : DialogFlow
                     switch (choice)
                     {
                         case 0:
-                            if (host.GetCurrentTeam().jcw() >= goldCost)
+                            if (host.GetCurrentTeam().GetGold() >= goldCost)
                             {
-                                host.GetCurrentTeam().jdx(-goldCost);
+                                host.GetCurrentTeam().AddGold(-goldCost);
                                 currentTeamIndex = 1;
                                 AppConfig.IsSoundMuted = true;
                                 AddMessage(StringDecoder.nza(""), StringDecoder.nza(""), new yn(refreshTeam));
                                 return;
                             }
-                            host.DialogPanel.lsh(StringDecoder.nza(""), true);
+                            host.DialogPanel.ShowDialog(StringDecoder.nza(""), true);
                             return;
                         case 1:
                             AddMessage(StringDecoder.nza(""), StringDecoder.nza(""), null);
@@ -372,13 +372,13 @@ public class BattleStageBase : DialogFlow
         switch (aneventType)
         {
             case 0:
-                if (host.GetCurrentTeam().jcw() >= reward)
+                if (host.GetCurrentTeam().GetGold() >= reward)
                 {
-                    host.GetCurrentTeam().jdx(-reward);
-                    host.GetCurrentTeam().jde(1);
+                    host.GetCurrentTeam().AddGold(-reward);
+                    host.GetCurrentTeam().SetIsEnter(1);
                     return;
                 }
-                host.DialogPanel.lsh(StringDecoder.nzl(""), true);
+                host.DialogPanel.ShowDialog(StringDecoder.nzl(""), true);
                 this.EnterStage();
                 return;
             case 1:
@@ -397,7 +397,7 @@ public class BattleStageBase : DialogFlow
 
     private void addNPCDialogueText()
     {
-        host.LoadingOverlay.ljy(StringDecoder.nzm("") + (lastResults.Length / 2) + StringDecoder.nzm(""), lastResults.Length / 2, lastResults, null);
+        host.LoadingOverlay.Show(StringDecoder.nzm("") + (lastResults.Length / 2) + StringDecoder.nzm(""), lastResults.Length / 2, lastResults, null);
         int randomCoin = int.Parse(lastResults[1].Split(new char[] { '+' })[1]) / 10 + 1;
         SaveManager2.GetInstance().AddCoins(randomCoin);
         SaveManager2.GetInstance().AddRecentName(((ButtonBase)speaker).GetCityId());
@@ -406,10 +406,10 @@ public class BattleStageBase : DialogFlow
             SaveManager2.GetInstance().ClearRecentNames();
             SaveManager2.GetInstance().AddLevelValue(1);
             SaveManager2.GetInstance().AddCoins(150 * SaveManager2.GetInstance().GetLevelValue());
-            host.DialogPanel.lsh(string.Format(StringDecoder.nzm(""), randomCoin, (150 * SaveManager2.GetInstance().GetLevelValue())), true);
+            host.DialogPanel.ShowDialog(string.Format(StringDecoder.nzm(""), randomCoin, (150 * SaveManager2.GetInstance().GetLevelValue())), true);
             return;
         }
-        host.DialogPanel.lsh(StringDecoder.nzm("IY635b6X") + randomCoin + StringDecoder.nzm("LK6d55+z"), true);
+        host.DialogPanel.ShowDialog(StringDecoder.nzm("IY635b6X") + randomCoin + StringDecoder.nzm("LK6d55+z"), true);
     }
     private void getNPCDialogueText()
     {

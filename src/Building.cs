@@ -613,7 +613,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxy("W5Sf")]) * GetLevel();
                             str += StringDecoder.nxy("") + add;
                             screen.GetCurrentCity()
-                                .ksa(-add, false);
+                                .HealMaxHp(-add, false);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -625,7 +625,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxy("WpS7")]) * GetLevel();
                             str = str + StringDecoder.nxy("tuWfuuehgOaUu+WHuy0=") + add;
                             screen.GetCurrentCity()
-                                .ksc(-add);
+                                .AddAtk(-add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -637,7 +637,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxy("VZiy")]) * GetLevel();
                             str = str + StringDecoder.nxy("tuWfuuehgOmYsuW+oS0=") + add;
                             screen.GetCurrentCity()
-                                .ksd(-add);
+                                .AddDef(-add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -649,7 +649,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxy("VYCf")]) * GetLevel();
                             str = str + StringDecoder.nxy("tuWfuuehgOmAn+W6pi0=") + add;
                             screen.GetCurrentCity()
-                                .kse(-add);
+                                .AddSpd(-add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -661,7 +661,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxy("WYaF")]) * GetLevel();
                             str = str + StringDecoder.nxy("tuWfuuehgOWGheWKmy0=") + add;
                             screen.GetCurrentCity()
-                                .ksf(-add);
+                                .AddNl(-add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -671,22 +671,22 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("WYWo")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("WYWo")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str += StringDecoder.nxy("5oiY5aOr5LiO5aW95Y+L5aKe5aSnK0E=") + FormatValue((int) Values[StringDecoder.nxy("WYWo")], GetLevel());
                             screen.GetCurrentCity()
-                                .kre(-add, false);
+                                .AddSwordMastery(-add, false);
                             screen.GetCurrentCity()
-                                .krf(-add, false);
+                                .AddBladeMastery(-add, false);
                             screen.GetCurrentCity()
-                                .krg(-add, false);
+                                .AddSpearMastery(-add, false);
                             screen.GetCurrentCity()
-                                .krh(-add, false);
+                                .AddStaffMastery(-add, false);
                             screen.GetCurrentCity()
-                                .kri(-add, false);
+                                .AddFireMastery(-add, false);
                             screen.GetCurrentCity()
-                                .krj(-add, false);
+                                .AddBowMastery(-add, false);
                             screen.GetCurrentCity()
-                                .krk(-add, false);
+                                .AddWaterMastery(-add, false);
                         }
 
                         break;
@@ -694,10 +694,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("WYmR")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("WYmR")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str = str + StringDecoder.nxy("tuWJkeWkqei1iy0=") + FormatValue((int) Values[StringDecoder.nxy("WYmR")], GetLevel());
                             screen.GetCurrentCity()
-                                .kre(-add, false);
+                                .AddSwordMastery(-add, false);
                         }
 
                         break;
@@ -705,10 +705,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("WYiA")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("WYiA")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str = str + StringDecoder.nxy("tuWIgOWkqei1iy0=") + FormatValue((int) Values[StringDecoder.nxy("WYiA")], GetLevel());
                             screen.GetCurrentCity()
-                                .krf(-add, false);
+                                .AddBladeMastery(-add, false);
                         }
 
                         break;
@@ -716,10 +716,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("Wp6q")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("Wp6q")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str = str + StringDecoder.nxy("tuaequWkqei1iy0=") + FormatValue((int) Values[StringDecoder.nxy("Wp6q")], GetLevel());
                             screen.GetCurrentCity()
-                                .krg(-add, false);
+                                .AddSpearMastery(-add, false);
                         }
 
                         break;
@@ -727,10 +727,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("Wouz")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("Wouz")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str = str + StringDecoder.nxy("tuaLs+Wll+Wkqei1iy0=") + FormatValue((int) Values[StringDecoder.nxy("Wouz")], GetLevel());
                             screen.GetCurrentCity()
-                                .kri(-add, false);
+                                .AddFireMastery(-add, false);
                         }
 
                         break;
@@ -738,10 +738,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("WomL")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("WomL")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str = str + StringDecoder.nxy("tuaJi+Wll+Wkqei1iy0=") + FormatValue((int) Values[StringDecoder.nxy("WomL")], GetLevel());
                             screen.GetCurrentCity()
-                                .krh(-add, false);
+                                .AddStaffMastery(-add, false);
                         }
 
                         break;
@@ -749,10 +749,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("WbyT")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("WbyT")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str += StringDecoder.nxy("5oiY5ZC45bSO5aOr5aKe5aSnK0E=") + FormatValue((int) Values[StringDecoder.nxy("WbyT")], GetLevel());
                             screen.GetCurrentCity()
-                                .krj(-add, false);
+                                .AddBowMastery(-add, false);
                         }
 
                         break;
@@ -760,17 +760,17 @@ public class Building
                         if (Values.Contains(StringDecoder.nxy("WpqX")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxy("WpqX")]) * GetLevel() * screen.GetCurrentCity()
-                                                                                .kpv());
+                                                                                .GetStatCap());
                             str = str + StringDecoder.nxy("tuaal+WZqOWkqei1iy0=") + FormatValue((int) Values[StringDecoder.nxy("WpqX")], GetLevel());
                             screen.GetCurrentCity()
-                                .krk(-add, false);
+                                .AddWaterMastery(-add, false);
                         }
 
                         break;
                 }
             }
 
-            screen.Dialog.lsh(str, true);
+            screen.Dialog.ShowDialog(str, true);
         }
     }
 
@@ -791,7 +791,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxz("NZSf")]) * levels;
                             msg += StringDecoder.nxz("") + add;
                             screen.GetCurrentCity()
-                                .ksa(add, false);
+                                .HealMaxHp(add, false);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -803,7 +803,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxz("NJS7")]) * levels;
                             msg = msg + StringDecoder.nxz("2OWfuuehgOaUu+WHuys=") + add;
                             screen.GetCurrentCity()
-                                .ksc(add);
+                                .AddAtk(add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -815,7 +815,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxz("O5iy")]) * levels;
                             msg = msg + StringDecoder.nxz("2OWfuuehgOmYsuW+oSs=") + add;
                             screen.GetCurrentCity()
-                                .ksd(add);
+                                .AddDef(add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -827,7 +827,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxz("O4Cf")]) * levels;
                             msg = msg + StringDecoder.nxz("2OWfuuehgOmAn+W6pis=") + add;
                             screen.GetCurrentCity()
-                                .kse(add);
+                                .AddSpd(add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -839,7 +839,7 @@ public class Building
                             add = Decode((int) Values[StringDecoder.nxz("N4aF")]) * levels;
                             msg = msg + StringDecoder.nxz("2OWfuuehgOWGheWKmys=") + add;
                             screen.GetCurrentCity()
-                                .ksf(add);
+                                .AddNl(add);
                             EventBus.GetInstance()
                                 .Dispatch(EventBus.EventKind.Code72, null);
                         }
@@ -849,22 +849,22 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("N4Wo")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("N4Wo")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg += StringDecoder.nxz("2OWFqOatpuWZqOWkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("N4Wo")], levels);
                             screen.GetCurrentCity()
-                                .kre(add, false);
+                                .AddSwordMastery(add, false);
                             screen.GetCurrentCity()
-                                .krf(add, false);
+                                .AddBladeMastery(add, false);
                             screen.GetCurrentCity()
-                                .krg(add, false);
+                                .AddSpearMastery(add, false);
                             screen.GetCurrentCity()
-                                .krh(add, false);
+                                .AddStaffMastery(add, false);
                             screen.GetCurrentCity()
-                                .kri(add, false);
+                                .AddFireMastery(add, false);
                             screen.GetCurrentCity()
-                                .krj(add, false);
+                                .AddBowMastery(add, false);
                             screen.GetCurrentCity()
-                                .krk(add, false);
+                                .AddWaterMastery(add, false);
                         }
 
                         break;
@@ -872,10 +872,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("N4mR")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("N4mR")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg = msg + StringDecoder.nxz("2OWJkeWkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("N4mR")], levels);
                             screen.GetCurrentCity()
-                                .kre(add, false);
+                                .AddSwordMastery(add, false);
                         }
 
                         break;
@@ -883,10 +883,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("N4iA")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("N4iA")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg = msg + StringDecoder.nxz("2OWIgOWkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("N4iA")], levels);
                             screen.GetCurrentCity()
-                                .krf(add, false);
+                                .AddBladeMastery(add, false);
                         }
 
                         break;
@@ -894,10 +894,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("NJ6q")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("NJ6q")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg = msg + StringDecoder.nxz("2OaequWkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("NJ6q")], levels);
                             screen.GetCurrentCity()
-                                .krg(add, false);
+                                .AddSpearMastery(add, false);
                         }
 
                         break;
@@ -905,10 +905,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("NIuz")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("NIuz")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg = msg + StringDecoder.nxz("2OaLs+Wll+Wkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("NIuz")], levels);
                             screen.GetCurrentCity()
-                                .kri(add, false);
+                                .AddFireMastery(add, false);
                         }
 
                         break;
@@ -916,10 +916,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("NImL")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("NImL")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg = msg + StringDecoder.nxz("2OaJi+Wll+Wkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("NImL")], levels);
                             screen.GetCurrentCity()
-                                .krh(add, false);
+                                .AddStaffMastery(add, false);
                         }
 
                         break;
@@ -927,10 +927,10 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("N7yT")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("N7yT")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg += StringDecoder.nxz("2OW8k+Wkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("N7yT")], levels);
                             screen.GetCurrentCity()
-                                .krj(add, false);
+                                .AddBowMastery(add, false);
                         }
 
                         break;
@@ -938,17 +938,17 @@ public class Building
                         if (Values.Contains(StringDecoder.nxz("NJqX")))
                         {
                             add = (int) (DecodeRatio((int) Values[StringDecoder.nxz("NJqX")]) * levels * screen.GetCurrentCity()
-                                                                                 .kpv());
+                                                                                 .GetStatCap());
                             msg = msg + StringDecoder.nxz("2Oaal+WZqOWkqei1iys=") + FormatValue((int) Values[StringDecoder.nxz("NJqX")], levels);
                             screen.GetCurrentCity()
-                                .krk(add, false);
+                                .AddWaterMastery(add, false);
                         }
 
                         break;
                 }
             }
 
-            screen.Dialog.lsh(msg, true);
+            screen.Dialog.ShowDialog(msg, true);
         }
     }
 

@@ -431,8 +431,8 @@ public class Card
 				break;
 			case CardKind.Special:
 				card.AddSuiconGroup(screen.GetSession());
-				card.AddGroup(TimedMessageController.Instance().BuildLines(TimedMessageController.Instance().SecondaryMessage.sb, false, 0));
-				TimedMessageController.Instance().SecondaryMessage.sd = true;
+				card.AddGroup(TimedMessageController.Instance().BuildLines(TimedMessageController.Instance().SecondaryMessage.Message, false, 0));
+				TimedMessageController.Instance().SecondaryMessage.Paused = true;
 				break;
 			default:
 				if (UnitCatalog.GetInstance().IsSlot(name) || kind == CardKind.Passive || kind == CardKind.Quick || kind == CardKind.Swift)
@@ -451,7 +451,7 @@ public class Card
 					{
 						List<string> group = new List<string>();
 						group.Add(parts[0]);
-						if (screen.GetCurrentCity().kqs() > 6 && Random.Range(0, 100) < 30 + screen.GetCurrentCity().kqs())
+						if (screen.GetCurrentCity().GetExperienceLevel() > 6 && Random.Range(0, 100) < 30 + screen.GetCurrentCity().GetExperienceLevel())
 						{
 							int rank = CardFactory.GetInstance().CreateCard(parts[0], 0, -1, false, 1f).kqv();
 							foreach (string line in TimedMessageController.Instance().BuildLines(StringDecoder.npg("/Iyh5aSp55uf"), true, rank))

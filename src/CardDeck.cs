@@ -44,7 +44,7 @@ public class CardDeck : Card
         int fillers = 0;
         for (int i = 0; i < units.Count; i++)
         {
-            if (screen.GetSession().isl() < 10 && fillers < 3)
+            if (screen.GetSession().GetTime() < 10 && fillers < 3)
             {
                 chosen[i] = this.FillerCard;
                 fillers++;
@@ -215,7 +215,7 @@ public class CardDeck : Card
 
     public void RollRewards(int tier, int rounds)
     {
-        int num = Owner.GetSession().itk();
+        int num = Owner.GetSession().GetRecruitCount();
         List<string> list = (List<string>)CardsByTier[tier];
         Hashtable hashtable = new Hashtable();
         for (int i = 0; i < rounds; i++)
@@ -244,9 +244,9 @@ public class CardDeck : Card
                 (int)dictionaryEntry.Value,
                 StringDecoder.nqa("tg==")
             });
-            Owner.GetCurrentCity().records.jbg((string)dictionaryEntry.Key, (int)dictionaryEntry.Value);
+            Owner.GetCurrentCity().records.AddItem((string)dictionaryEntry.Key, (int)dictionaryEntry.Value);
         }
-        Owner.Dialog.lsh(text2, true);
+        Owner.Dialog.ShowDialog(text2, true);
     }
     public void ClearHand()
     {

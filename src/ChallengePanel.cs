@@ -169,23 +169,23 @@ public class ChallengePanel : PanelBase
 		this.useButton.onClick.AddListener(delegate
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.pbt(""), null);
-			bool flag = this.context.icm().itj() > 0;
+			bool flag = this.context.GetSession().GetIdleCount() > 0;
 			if (flag)
 			{
-				this.context.icm().iud(-1);
+				this.context.GetSession().AddIdleCount(-1);
 				this.RollCodes();
-				this.countText.text = string.Format(StringDecoder.pbt(""), this.context.icm().itj());
-				this.context.ick();
+				this.countText.text = string.Format(StringDecoder.pbt(""), this.context.GetSession().GetIdleCount());
+				this.context.ScheduleRefresh();
 			}
 			else
 			{
-				this.context.df.lsh(StringDecoder.pbt(""), true);
+				this.context.Dialog.ShowDialog(StringDecoder.pbt(""), true);
 			}
 		});
 		this.helpButton.onClick.AddListener(delegate
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.pbu("YHV0dG9u"), null);
-			this.context.df.lsh(StringDecoder.pbu(""), true);
+			this.context.Dialog.ShowDialog(StringDecoder.pbu(""), true);
 		});
 		this.closeButton.onClick.AddListener(delegate
 		{
@@ -198,7 +198,7 @@ public class ChallengePanel : PanelBase
 			bool flag = PlayerPrefs.GetString(StringDecoder.pbw("jmlja05hbWU=")).Length > 0;
 			if (flag)
 			{
-				this.context.jl.lnn(null, StringDecoder.pbw(""), new string[]
+				this.context.PromptPanel.ShowDialog(null, StringDecoder.pbw(""), new string[]
 				{
 					StringDecoder.pbw("Bp6B5piT"),
 					StringDecoder.pbw(""),
@@ -212,7 +212,7 @@ public class ChallengePanel : PanelBase
 					{
 						this.gameObject.SetActive(false);
 						Card component = Card.Create(this.context, StringDecoder.pbx(""), Card.CardKind.Legendary);
-						component.AddSuiconGroup(this.context.icm());
+						component.AddSuiconGroup(this.context.GetSession());
 						component.Stats = this.currentSave;
 						component.Stats.SetRowY(n);
 						EventBus.GetInstance().Dispatch(EventBus.EventKind.Code62, component);
@@ -232,11 +232,11 @@ public class ChallengePanel : PanelBase
 			{
 				PlayerPrefs.SetString(StringDecoder.pby("H2lja05hbWU="), this.nameInput.text);
 				this.namePanel.gameObject.SetActive(false);
-				this.context.df.lsh(StringDecoder.pby(""), true);
+				this.context.Dialog.ShowDialog(StringDecoder.pby(""), true);
 			}
 			else
 			{
-				this.context.df.lsh(StringDecoder.pby(""), true);
+				this.context.Dialog.ShowDialog(StringDecoder.pby(""), true);
 			}
 		});
 		this.editNameButton.onClick.AddListener(delegate
@@ -250,7 +250,7 @@ public class ChallengePanel : PanelBase
 	private IEnumerator FetchRoutine(string url)
 	{
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add(StringDecoder.pbe(""), StringDecoder.pbe("") + this.context.ke);
+		dictionary.Add(StringDecoder.pbe(""), StringDecoder.pbe("") + this.context.AuthToken);
 		WWW www = new WWW(url, null, dictionary);
 		yield return www;
 		bool flag2 = www.error != null;
@@ -259,8 +259,8 @@ public class ChallengePanel : PanelBase
 			bool flag3 = www.error.Contains(StringDecoder.pbe("0DAx"));
 			if (flag3)
 			{
-				this.context.df.lss(false);
-				this.context.df.lsi(StringDecoder.pbe(""));
+				this.context.Dialog.HideDialog(false);
+				this.context.Dialog.ShowSilent(StringDecoder.pbe(""));
 			}
 			else
 			{
@@ -270,7 +270,7 @@ public class ChallengePanel : PanelBase
 		else
 		{
 			JsonData jsonData = JsonMapper.ToObject(www.text);
-			this.context.df.lss(false);
+			this.context.Dialog.HideDialog(false);
 			string code = jsonData[StringDecoder.pbe("h29kZQ==")].ToString();
 			if (!(code == StringDecoder.pbe("1jAw")))
 			{
@@ -278,17 +278,17 @@ public class ChallengePanel : PanelBase
 				{
 					if (!(code == StringDecoder.pbe("1jAwNg==")))
 					{
-						this.context.df.lsh(jsonData[StringDecoder.pbe("iXNn")].ToString(), true);
+						this.context.Dialog.ShowDialog(jsonData[StringDecoder.pbe("iXNn")].ToString(), true);
 						base.gameObject.SetActive(false);
 					}
 					else
 					{
-						this.context.df.lsi(StringDecoder.pbe(""));
+						this.context.Dialog.ShowSilent(StringDecoder.pbe(""));
 					}
 				}
 				else
 				{
-					this.context.df.lsi(StringDecoder.pbe(""));
+					this.context.Dialog.ShowSilent(StringDecoder.pbe(""));
 				}
 			}
 			else
@@ -318,14 +318,14 @@ public class ChallengePanel : PanelBase
 	public void Refresh()
 	{
 		this.fetchRetried = false;
-		this.context.df.lsi(StringDecoder.pbj(""));
+		this.context.Dialog.ShowSilent(StringDecoder.pbj(""));
 		base.StartCoroutine(this.FetchRoutine(StringDecoder.pbj("")));
 	}
 
 	private IEnumerator SubmitRoutine(string url, string content)
 	{
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		dictionary.Add(StringDecoder.pbf(""), StringDecoder.pbf("") + this.context.ke);
+		dictionary.Add(StringDecoder.pbf(""), StringDecoder.pbf("") + this.context.AuthToken);
 		dictionary[StringDecoder.pbf("")] = StringDecoder.pbf("");
 		dictionary[StringDecoder.pbf("")] = StringDecoder.pbf("");
 		JsonData jsonData = new JsonData();
@@ -339,8 +339,8 @@ public class ChallengePanel : PanelBase
 			bool flag3 = www.error.Contains(StringDecoder.pbf("fDAx"));
 			if (flag3)
 			{
-				this.context.df.lss(false);
-				this.context.df.lsi(StringDecoder.pbf(""));
+				this.context.Dialog.HideDialog(false);
+				this.context.Dialog.ShowSilent(StringDecoder.pbf(""));
 			}
 			else
 			{
@@ -350,7 +350,7 @@ public class ChallengePanel : PanelBase
 		else
 		{
 			JsonData jsonData2 = JsonMapper.ToObject(www.text);
-			this.context.df.lss(false);
+			this.context.Dialog.HideDialog(false);
 			string code = jsonData2[StringDecoder.pbf("K29kZQ==")].ToString();
 			if (!(code == StringDecoder.pbf("ejAw")))
 			{
@@ -358,39 +358,39 @@ public class ChallengePanel : PanelBase
 				{
 					if (!(code == StringDecoder.pbf("ejAwNg==")))
 					{
-						this.context.df.lsh(jsonData2[StringDecoder.pbf("JXNn")].ToString(), true);
+						this.context.Dialog.ShowDialog(jsonData2[StringDecoder.pbf("JXNn")].ToString(), true);
 					}
 					else
 					{
-						this.context.df.lss(false);
-						this.context.df.lsi(StringDecoder.pbf(""));
+						this.context.Dialog.HideDialog(false);
+						this.context.Dialog.ShowSilent(StringDecoder.pbf(""));
 					}
 				}
 				else
 				{
-					this.context.df.lss(false);
-					this.context.df.lsi(StringDecoder.pbf(""));
+					this.context.Dialog.HideDialog(false);
+					this.context.Dialog.ShowSilent(StringDecoder.pbf(""));
 				}
 			}
 			else
 			{
 				string text = "";
-				this.context.icm().isg(StringDecoder.pbf("OWQ="), this.BuildClaimStamp());
-				code = this.context.icm().lzCjMap[StringDecoder.pbf("OWQ=")].ToString().Split(new char[]
+				this.context.GetSession().UpdateLzRecord(StringDecoder.pbf("OWQ="), this.BuildClaimStamp());
+				code = this.context.GetSession().lzCjMap[StringDecoder.pbf("OWQ=")].ToString().Split(new char[]
 				{
 					'|'
 				})[0];
-				bool flag4 = code == StringDecoder.pbf("eQ==") && this.context.icm().isg(StringDecoder.pbf("OWQ="), StringDecoder.pbf("enw=") + GameUtils.UnixToLocalDate(this.context.dm));
+				bool flag4 = code == StringDecoder.pbf("eQ==") && this.context.GetSession().UpdateLzRecord(StringDecoder.pbf("OWQ="), StringDecoder.pbf("enw=") + GameUtils.UnixToLocalDate(this.context.pendingSeconds));
 				if (flag4)
 				{
 					text = StringDecoder.pbf("");
-					this.context.icm().iud(12);
-					this.countText.text = string.Format(StringDecoder.pbf(""), this.context.icm().itj());
+					this.context.GetSession().AddIdleCount(12);
+					this.countText.text = string.Format(StringDecoder.pbf(""), this.context.GetSession().GetIdleCount());
 				}
-				this.context.df.lsh(StringDecoder.pbf("") + (this.storedLevel - GameUtils.SignedOffsets[2]) + text, true);
+				this.context.Dialog.ShowDialog(StringDecoder.pbf("") + (this.storedLevel - GameUtils.SignedOffsets[2]) + text, true);
 				this.GrantRewards(this.storedLevel - GameUtils.SignedOffsets[2]);
 				this.ShowDetails(this.pendingContent, this.EncodeLevel(this.storedLevel - GameUtils.SignedOffsets[2]));
-				this.context.ick();
+				this.context.ScheduleRefresh();
 			}
 		}
 		yield break;
@@ -406,8 +406,8 @@ public class ChallengePanel : PanelBase
 		}
 		else
 		{
-			this.context.df.lss(false);
-			this.context.df.lsh(error, true);
+			this.context.Dialog.HideDialog(false);
+			this.context.Dialog.ShowDialog(error, true);
 		}
 	}
 
@@ -415,7 +415,7 @@ public class ChallengePanel : PanelBase
 	{
 		this.storedLevel = level + GameUtils.SignedOffsets[2];
 		this.pendingContent = content;
-		this.context.df.lsi(StringDecoder.pbl(""));
+		this.context.Dialog.ShowSilent(StringDecoder.pbl(""));
 		this.fetchRetried = false;
 		base.StartCoroutine(this.SubmitRoutine(StringDecoder.pbl(""), content));
 	}
@@ -433,10 +433,10 @@ public class ChallengePanel : PanelBase
 
 	public void TryEnter()
 	{
-		bool flag = this.context.dm <= 0L;
+		bool flag = this.context.pendingSeconds <= 0L;
 		if (flag)
 		{
-			this.context.df.lsh(StringDecoder.pbo(""), true);
+			this.context.Dialog.ShowDialog(StringDecoder.pbo(""), true);
 		}
 		else
 		{
@@ -450,7 +450,7 @@ public class ChallengePanel : PanelBase
 	{
 		base.gameObject.SetActive(true);
 		this.resultPanel.gameObject.SetActive(true);
-		this.countText.text = string.Format(StringDecoder.pbp(""), this.context.icm().itj());
+		this.countText.text = string.Format(StringDecoder.pbp(""), this.context.GetSession().GetIdleCount());
 		bool flag = content != null;
 		if (flag)
 		{
@@ -465,7 +465,7 @@ public class ChallengePanel : PanelBase
 			{
 				this.currentSave.nickName,
 				this.currentSave.Profile.menPai,
-				UnitCatalog.GetInstance().ResolveCode(this.currentSave.Profile.menPai, this.currentSave.Profile.kqo()),
+				UnitCatalog.GetInstance().ResolveCode(this.currentSave.Profile.menPai, this.currentSave.Profile.GetProLevel()),
 				this.currentSave.GetColumnX(),
 				this.currentSave.GetDepthZ(),
 				this.currentSave.GetLevelIndex()
@@ -476,7 +476,7 @@ public class ChallengePanel : PanelBase
 
 	private string BuildClaimStamp()
 	{
-		return 1 + StringDecoder.pbq("2A==") + GameUtils.UnixToLocalDate(this.context.dm);
+		return 1 + StringDecoder.pbq("2A==") + GameUtils.UnixToLocalDate(this.context.pendingSeconds);
 	}
 
 	public void GrantRewards(int score)
@@ -486,7 +486,7 @@ public class ChallengePanel : PanelBase
 			bool flag = score > 5000 + (5000 + i * 1500) * i;
 			if (flag)
 			{
-				this.context.icm().isg(i + "", this.BuildClaimStamp());
+				this.context.GetSession().UpdateLzRecord(i + "", this.BuildClaimStamp());
 			}
 		}
 	}
@@ -512,14 +512,14 @@ public class ChallengePanel : PanelBase
 			string key = i + "";
 			Button btn = transform.Find(StringDecoder.pbr("hHV0dG9u")).GetComponent<Button>();
 			transform.Find(StringDecoder.pbr("")).GetComponent<Text>().text = string.Format(StringDecoder.pbr("vTB95oqK6ZKl5YyZCuadoeS7tu+8muivhOWIhuWIsOi+vnsxfQ=="), slotNumber, 5000 + (5000 + i * 1500) * i);
-			bool flag5 = this.context.icm().lzCjMap.Contains(key);
+			bool flag5 = this.context.GetSession().lzCjMap.Contains(key);
 			if (flag5)
 			{
-				string[] array2 = this.context.icm().lzCjMap[key].ToString().Split(new char[]
+				string[] array2 = this.context.GetSession().lzCjMap[key].ToString().Split(new char[]
 				{
 					'|'
 				});
-				bool flag6 = array2[1] != GameUtils.UnixToLocalDate(this.context.dm);
+				bool flag6 = array2[1] != GameUtils.UnixToLocalDate(this.context.pendingSeconds);
 				if (flag6)
 				{
 					array2[0] = StringDecoder.pbr("9g==");
@@ -557,14 +557,14 @@ public class ChallengePanel : PanelBase
 			{
 				NativeAudio.GetInstance().PlayCue(StringDecoder.pbg(""), null);
 				this.needsSave = true;
-				bool flag7 = this.context.icm().isg(key, StringDecoder.pbg("s3w=") + GameUtils.UnixToLocalDate(this.context.dm));
+				bool flag7 = this.context.GetSession().UpdateLzRecord(key, StringDecoder.pbg("s3w=") + GameUtils.UnixToLocalDate(this.context.pendingSeconds));
 				if (flag7)
 				{
 					btn.GetComponentInChildren<Text>().text = StringDecoder.pbg("ZLey6aKG");
 					btn.interactable = false;
-					this.context.df.lsh(StringDecoder.pbg("") + slotNumber, true);
-					this.context.icm().iud(slotNumber);
-					this.countText.text = string.Format(StringDecoder.pbg(""), this.context.icm().itj());
+					this.context.Dialog.ShowDialog(StringDecoder.pbg("") + slotNumber, true);
+					this.context.GetSession().AddIdleCount(slotNumber);
+					this.countText.text = string.Format(StringDecoder.pbg(""), this.context.GetSession().GetIdleCount());
 				}
 			});
 		}
@@ -596,19 +596,19 @@ public class ChallengePanel : PanelBase
 		{
 			DictionaryEntry dictionaryEntry = (DictionaryEntry)obj;
 			text = text + (string)dictionaryEntry.Key + StringDecoder.pbs("zZc=") + (int)dictionaryEntry.Value + StringDecoder.pbs("BA==");
-			this.context.icn().bal.jbg((string)dictionaryEntry.Key, (int)dictionaryEntry.Value);
+			this.context.GetCurrentCity().records.AddItem((string)dictionaryEntry.Key, (int)dictionaryEntry.Value);
 		}
-		this.context.df.lsh(text, true);
+		this.context.Dialog.ShowDialog(text, true);
 	}
 
 	protected override void OnDisable()
 	{
 		base.OnDisable();
-		bool flag = !this.context.cd.gameObject.activeSelf && this.needsSave;
+		bool flag = !this.context.Board.gameObject.activeSelf && this.needsSave;
 		if (flag)
 		{
 			this.needsSave = false;
-			this.context.ick();
+			this.context.ScheduleRefresh();
 		}
 	}
 }

@@ -304,7 +304,7 @@ public class Combatant
 
 	public int GainExperience(int amount)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this || this.GetHp() <= 0)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this || this.GetHp() <= 0)
 		{
 			return 0;
 		}
@@ -436,7 +436,7 @@ public class Combatant
 
 	public int GetPower()
 	{
-		int power = this.GetSkillPower() * (int)(1f + (float)(UnitCatalog.GetInstance().GetContext().icm().GetWordLevel() - 1) * 0.15f);
+		int power = this.GetSkillPower() * (int)(1f + (float)(UnitCatalog.GetInstance().GetContext().GetSession().GetWordLevel() - 1) * 0.15f);
 		qh currentMode = this.mode;
 		if (currentMode == qh.uq)
 		{
@@ -511,12 +511,12 @@ public class Combatant
 
 	private int ScaleMasteryGain(int amount)
 	{
-		return (int)((1f + (float)(UnitCatalog.GetInstance().GetContext().icm().GetWordLevel() - 1) * 0.2f) * (float)amount);
+		return (int)((1f + (float)(UnitCatalog.GetInstance().GetContext().GetSession().GetWordLevel() - 1) * 0.2f) * (float)amount);
 	}
 
 	public void AddSwordMastery(int amount, bool scaled)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this)
 		{
 			return;
 		}
@@ -525,7 +525,7 @@ public class Combatant
 
 	public void AddBladeMastery(int amount, bool scaled)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this)
 		{
 			return;
 		}
@@ -534,7 +534,7 @@ public class Combatant
 
 	public void AddSpearMastery(int amount, bool scaled)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this)
 		{
 			return;
 		}
@@ -543,7 +543,7 @@ public class Combatant
 
 	public void AddStaffMastery(int amount, bool scaled)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this)
 		{
 			return;
 		}
@@ -552,7 +552,7 @@ public class Combatant
 
 	public void AddFireMastery(int amount, bool scaled)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this)
 		{
 			return;
 		}
@@ -561,7 +561,7 @@ public class Combatant
 
 	public void AddBowMastery(int amount, bool scaled)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this)
 		{
 			return;
 		}
@@ -570,7 +570,7 @@ public class Combatant
 
 	public void AddWaterMastery(int amount, bool scaled)
 	{
-		if (UnitCatalog.GetInstance().GetContext().icn() != this)
+		if (UnitCatalog.GetInstance().GetContext().GetCurrentCity() != this)
 		{
 			return;
 		}
@@ -847,7 +847,7 @@ public class Combatant
 
 	private int ValidateStat(int value)
 	{
-		if (this == UnitCatalog.GetInstance().GetCurrentItem() && !UnitCatalog.GetInstance().GetContext().icm().IsEntertainment)
+		if (this == UnitCatalog.GetInstance().GetCurrentItem() && !UnitCatalog.GetInstance().GetContext().GetSession().IsEntertainment)
 		{
 			if (value >= 9012)
 			{
@@ -865,7 +865,7 @@ public class Combatant
 
 	private int ValidateHp(int value)
 	{
-		if (this == UnitCatalog.GetInstance().GetCurrentItem() && !UnitCatalog.GetInstance().GetContext().icm().IsEntertainment)
+		if (this == UnitCatalog.GetInstance().GetCurrentItem() && !UnitCatalog.GetInstance().GetContext().GetSession().IsEntertainment)
 		{
 			if (value >= 150012)
 			{
@@ -1423,12 +1423,12 @@ public class Combatant
 		hashtable.Add(StringDecoder.ojn(""), secondaryLinkText);
 		if (!compact)
 		{
-			hashtable.Add(StringDecoder.ojn(""), this.records.jcr());
-			hashtable.Add(StringDecoder.ojn(""), this.records.jcq());
-			hashtable.Add(StringDecoder.ojn(""), this.records.jcs());
-			hashtable.Add(StringDecoder.ojn(""), this.records.jcp());
+			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeStorage());
+			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeMaterials());
+			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeTemplates());
+			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeUsables());
 		}
-		hashtable.Add(StringDecoder.ojn(""), this.records.jco());
+		hashtable.Add(StringDecoder.ojn(""), this.records.SerializeBag());
 		return hashtable;
 	}
 
@@ -1593,29 +1593,29 @@ public class Combatant
 		string firstRecords = table[StringDecoder.ojo("QWFja0J0bA==")].ToString();
 		if (firstRecords != null && firstRecords != "")
 		{
-			combatant.records.zq = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(firstRecords);
+			combatant.records.bagData = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(firstRecords);
 		}
 		string secondRecords = table[StringDecoder.ojo("")].ToString();
 		if (secondRecords != null && secondRecords != "")
 		{
-			combatant.records.zr = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(secondRecords);
+			combatant.records.storageData = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(secondRecords);
 		}
 		string thirdRecords = table[StringDecoder.ojo("")].ToString();
 		if (thirdRecords != null && thirdRecords != "")
 		{
-			combatant.records.zs = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(thirdRecords);
+			combatant.records.materialData = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(thirdRecords);
 		}
 		string fourthRecords = table[StringDecoder.ojo("QWFja0Jvb2s=")].ToString();
 		if (fourthRecords != null && fourthRecords != "")
 		{
-			combatant.records.zt = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(fourthRecords);
+			combatant.records.templateData = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(fourthRecords);
 		}
 		string fifthRecords = table[StringDecoder.ojo("")].ToString();
 		if (fifthRecords != null && fifthRecords != "")
 		{
-			combatant.records.zu = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(fifthRecords);
+			combatant.records.usableData = LitJson.JsonMapper.ToObject<System.Collections.Generic.List<string>>(fifthRecords);
 		}
-		combatant.records.jbf(save);
+		combatant.records.Load(save);
 		return combatant;
 	}
 }

@@ -35,13 +35,13 @@ public class CountdownTimer : PanelBase
         int hour, minute, second;
         string sMinute;
         string sSecond;
-        if (endTime > game.dl)
+        if (endTime > game.ActiveTicks)
         {
             CountdownView.gameObject.SetActive(true);
             ExpiredView.gameObject.SetActive(false);
-            game.er.gameObject.SetActive(false);
+            game.BadgeText.gameObject.SetActive(false);
             finished = false;
-            long time = endTime - game.dl;
+            long time = endTime - game.ActiveTicks;
 
             hour = (int)(time % (3600 * 24) / 3600);
             minute = (int)(time % 3600 / 60);

@@ -40,9 +40,9 @@ public class CraftListPanel : PanelBase
 			gameObject.transform.Find(StringDecoder.owo("/HV0dG9u")).GetComponent<Button>().onClick.AddListener(delegate()
 			{
 				NativeAudio.GetInstance().PlayCue(StringDecoder.owm(""), null);
-				if (this.context.icm().isu() < cost)
+				if (this.context.GetSession().GetPrimaryStat() < cost)
 				{
-					this.context.df.lsh(StringDecoder.owm(""), true);
+					this.context.Dialog.ShowDialog(StringDecoder.owm(""), true);
 					return;
 				}
 				string[] array = recipe.Category.Split(new char[]
@@ -57,9 +57,9 @@ public class CraftListPanel : PanelBase
 					});
 					string text3 = array2[0];
 					int num3 = int.Parse(array2[1]);
-					if (this.context.icn().records.jcc(text3, num3) == null)
+					if (this.context.GetCurrentCity().records.FindAny(text3, num3) == null)
 					{
-						this.context.df.lsk(null, text3 + StringDecoder.owm("jLiN6Laz"), true);
+						this.context.Dialog.ShowPrompt(null, text3 + StringDecoder.owm("jLiN6Laz"), true);
 						return;
 					}
 				}
@@ -71,15 +71,15 @@ public class CraftListPanel : PanelBase
 					});
 					string text4 = array3[0];
 					int num4 = int.Parse(array3[1]);
-					this.context.icn().records.jcd(text4, num4);
+					this.context.GetCurrentCity().records.RemoveAny(text4, num4);
 				}
-				this.context.icm().iug(-cost, true);
-				this.context.icn().records.jbh(this.context, recipeId, quantity);
+				this.context.GetSession().AddPrimaryStat(-cost, true);
+				this.context.GetCurrentCity().records.AddItemWithNotice(this.context, recipeId, quantity);
 			});
 			gameObject.transform.GetComponent<Button>().onClick.AddListener(delegate()
 			{
 				NativeAudio.GetInstance().PlayCue(StringDecoder.own("mXV0dG9u"), null);
-				this.context.df.lsk(recipe.name, recipe.GetDisplayText(), true);
+				this.context.Dialog.ShowPrompt(recipe.name, recipe.GetDisplayText(), true);
 			});
 		}
 	}

@@ -16,7 +16,7 @@ public class DeviceCodePanel : PanelBase
     void Start()
     {
         teTemp = new TextEditor();
-        tools = new RsaCipher(game.hym());
+        tools = new RsaCipher(game.GetNameHashSum());
         idTips = SystemInfo.deviceUniqueIdentifier;
         IdLabel.text = StringDecoder.owp(string.Empty) + idTips;
         ConfirmButton.onClick.AddListener(OnClickOk);
@@ -30,14 +30,14 @@ public class DeviceCodePanel : PanelBase
         teTemp.content = new GUIContent(idTips);
         teTemp.SelectAll();
         teTemp.Copy();
-        game.df.lsh(StringDecoder.owq(""), true);
+        game.DialogPanel.ShowDialog(StringDecoder.owq(""), true);
     }
 
     private void OnClickOk()
     {
         if (CodeInput.text == null || CodeInput.text.Length == 0)
         {
-            game.df.lsh(StringDecoder.owr(""), true);
+            game.DialogPanel.ShowDialog(StringDecoder.owr(""), true);
             return;
         }
 
@@ -59,26 +59,26 @@ public class DeviceCodePanel : PanelBase
             }
             catch (System.Exception e)
             {
-                game.df.lsh(StringDecoder.owr(""), true);
+                game.DialogPanel.ShowDialog(StringDecoder.owr(""), true);
                 return;
             }
         }
 
         if (!str.Contains(StringDecoder.owr("GQ==")))
         {
-            game.df.lsh(StringDecoder.owr(""), true);
+            game.DialogPanel.ShowDialog(StringDecoder.owr(""), true);
             return;
         }
         else
         {
             if(str.Substring(str.IndexOf('_')+1) != idTips)
             {
-                game.df.lsh(StringDecoder.owr(""), true);
+                game.DialogPanel.ShowDialog(StringDecoder.owr(""), true);
                 return;
             }
             if (SaveManager2.GetInstance().HasHistory(CodeInput.text))
             { //使用过
-                game.df.lsh(StringDecoder.owr("rqej5Yaz56CB5bey55So"), true);
+                game.DialogPanel.ShowDialog(StringDecoder.owr("rqej5Yaz56CB5bey55So"), true);
                 return;
             }
             else
@@ -92,19 +92,19 @@ public class DeviceCodePanel : PanelBase
                 {
                     if (SaveManager2.GetInstance().HasClaimedId(CodeInput.text))
                     { //使用过
-                        game.df.lsh(StringDecoder.owr("rqej5Yaz56CB5bey55So"), true);
+                        game.DialogPanel.ShowDialog(StringDecoder.owr("rqej5Yaz56CB5bey55So"), true);
                         return;
                     }
                     int num = int.Parse(kj.Substring(3));
                     SaveManager2.GetInstance().AddCoins(num);
-                    game.df.lsh(StringDecoder.owr("ro635b6X")+ num + StringDecoder.owr("o66d55+z"), true);
+                    game.DialogPanel.ShowDialog(StringDecoder.owr("ro635b6X")+ num + StringDecoder.owr("o66d55+z"), true);
                     SaveManager2.GetInstance().AddClaimedId(CodeInput.text);
                     return;
                 }else
                 {
                     int num = int.Parse(kj);
                     SaveManager2.GetInstance().AddCoins(num);
-                    game.df.lsh(StringDecoder.owr("ro635b6X") + num + StringDecoder.owr("o66d55+z"), true);
+                    game.DialogPanel.ShowDialog(StringDecoder.owr("ro635b6X") + num + StringDecoder.owr("o66d55+z"), true);
                     RedeemCodePanel.GrantMilestoneReward(game, num, false);
                     SaveManager2.GetInstance().AddHistory(CodeInput.text);
                 }

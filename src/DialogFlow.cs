@@ -29,7 +29,7 @@ public class DialogFlow
         {
             this.nodes = this.parent.GetNodes();
         }
-        this.stats = screen.GetCurrentTeam().jdq();
+        this.stats = screen.GetCurrentTeam().GetBackpack();
         if (NativeAudio.GetInstance().region != null && NativeAudio.GetInstance().region != StringDecoder.oip(""))
         {
             this.pendingNode = new FlagHolder();
@@ -54,7 +54,7 @@ public class DialogFlow
     }
     public void HandleAction(string soundId, string content)
     {
-        bool flag = this.speaker != null && this.host.ProgressTracker.ioq() == ((ButtonBase)this.speaker).GetCityId() && SaveManager2.GetInstance().IsFlagB();
+        bool flag = this.speaker != null && this.host.ProgressTracker.CurrentLine() == ((ButtonBase)this.speaker).GetCityId() && SaveManager2.GetInstance().IsFlagB();
         if (this.host.GetCurrentTeam().eventCount == 0)
         {
             if (!flag)
@@ -69,7 +69,7 @@ public class DialogFlow
         if (flag)
         {
             AppConfig.IsDebugMode = true;
-            this.host.ProgressTracker.ioo(this.host, this.speaker, this);
+            this.host.ProgressTracker.CreateScene(this.host, this.speaker, this);
         }
     }
     public virtual void AddOptionSet(params string[] names)
@@ -252,21 +252,21 @@ public class DialogFlow
         switch (level)
         {
             case 1:
-                this.host.LoadingOverlay.ljy(StringDecoder.oit("") + 1 + StringDecoder.oit(""), 1, new string[]
+                this.host.LoadingOverlay.Show(StringDecoder.oit("") + 1 + StringDecoder.oit(""), 1, new string[]
                 {
                     StringDecoder.oit(""),
                     StringDecoder.oit("")
                 }, null);
                 return;
             case 2:
-                this.host.LoadingOverlay.ljy(StringDecoder.oit("") + 1 + StringDecoder.oit(""), 1, new string[]
+                this.host.LoadingOverlay.Show(StringDecoder.oit("") + 1 + StringDecoder.oit(""), 1, new string[]
                 {
                     StringDecoder.oit(""),
                     StringDecoder.oit("")
                 }, null);
                 return;
             case 3:
-                this.host.LoadingOverlay.ljy(StringDecoder.oit("") + 2 + StringDecoder.oit(""), 2, new string[]
+                this.host.LoadingOverlay.Show(StringDecoder.oit("") + 2 + StringDecoder.oit(""), 2, new string[]
                 {
                     StringDecoder.oit(""),
                     StringDecoder.oit(""),
@@ -275,7 +275,7 @@ public class DialogFlow
                 }, null);
                 return;
             case 4:
-                this.host.LoadingOverlay.ljy(StringDecoder.oit("") + 3 + StringDecoder.oit(""), 3, new string[]
+                this.host.LoadingOverlay.Show(StringDecoder.oit("") + 3 + StringDecoder.oit(""), 3, new string[]
                 {
                     StringDecoder.oit(""),
                     StringDecoder.oit(""),
@@ -286,7 +286,7 @@ public class DialogFlow
                 }, null);
                 return;
             case 5:
-                this.host.LoadingOverlay.ljy(StringDecoder.oit("") + 3 + StringDecoder.oit(""), 3, new string[]
+                this.host.LoadingOverlay.Show(StringDecoder.oit("") + 3 + StringDecoder.oit(""), 3, new string[]
                 {
                     StringDecoder.oit(""),
                     StringDecoder.oit(""),
@@ -297,7 +297,7 @@ public class DialogFlow
                 }, null);
                 return;
             case 6:
-                this.host.LoadingOverlay.ljy(StringDecoder.oit("") + 4 + StringDecoder.oit(""), 4, new string[]
+                this.host.LoadingOverlay.Show(StringDecoder.oit("") + 4 + StringDecoder.oit(""), 4, new string[]
                 {
                     StringDecoder.oit(""),
                     StringDecoder.oit(""),

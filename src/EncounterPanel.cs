@@ -63,7 +63,7 @@ public class EncounterPanel : PanelBase
                 case 0:
                     card.FillLinesFrom(random, 10, new string[] { StringDecoder.ore("sF/ni7w="), StringDecoder.ore("sF/mr5Lom4c="), StringDecoder.ore("sF/lpKnngavng4jpuJ8="), StringDecoder.ore("sF/nhoo="), StringDecoder.ore("sF/lt6jnhoo="), StringDecoder.ore("sF/pm4TpubA="), StringDecoder.ore(""), StringDecoder.ore(""), StringDecoder.ore("sF/ogIHomY4="), StringDecoder.ore("sF/ni67njos="), StringDecoder.ore("sF/ni67lrZA="), StringDecoder.ore("sF/pu5Hnjovom4c="), StringDecoder.ore(""), StringDecoder.ore(""), StringDecoder.ore(""), StringDecoder.ore("sF/onZnonaA="), StringDecoder.ore(""), StringDecoder.ore("") });
                     card.FillCardsFrom(random, 15, new string[] { StringDecoder.ore("OZyf5YWDK+aUuw=="), StringDecoder.ore("OZyf5YWDLeaUuw=="), StringDecoder.ore("OZyf5YWDK+mYsg=="), StringDecoder.ore("OZyf5YWDLemYsg=="), StringDecoder.ore("OZyf5YWDK+eUnw=="), StringDecoder.ore("OZyf5YWDLeeUnw==") });
-                    card.AddRandomSuiconGroup(context.icm(), 1, null);
+                    card.AddRandomSuiconGroup(context.GetSession(), 1, null);
                     break;
                 case 1:
                     string firstKey = encounterPools[3][random.Next(0, encounterPools[3].Length)];
@@ -77,13 +77,13 @@ public class EncounterPanel : PanelBase
                         }
                     }
                     card.FillCardsFrom(random, 15, new string[] { StringDecoder.ore("OZyf5YWDK+aUuw=="), StringDecoder.ore("OZyf5YWDLeaUuw=="), StringDecoder.ore("OZyf5YWDK+mYsg=="), StringDecoder.ore("OZyf5YWDLemYsg=="), StringDecoder.ore("OZyf5YWDK+eUnw=="), StringDecoder.ore("OZyf5YWDLeeUnw==") });
-                    card.AddRandomSuiconGroup(context.icm(), 1, null);
+                    card.AddRandomSuiconGroup(context.GetSession(), 1, null);
                     card.AddGroup(UnitCatalog.GetInstance().GetSortedUnits(random, 6, firstKey));
                     card.AddGroup(UnitCatalog.GetInstance().GetSortedUnits(random, 6, secondKey));
                     break;
                 case 3:
                     string key = card.Key;
-                    card.AddRandomSuiconGroup(context.icm(), 3, random);
+                    card.AddRandomSuiconGroup(context.GetSession(), 3, random);
                     List<string> units = UnitCatalog.GetInstance().GetSortedUnits(random, 6 + GetCount() / 10, key);
                     units.Insert(0, StringDecoder.ore("sF/lu7rnrZE="));
                     card.AddGroup(units);
@@ -176,7 +176,7 @@ public class EncounterPanel : PanelBase
     {
         this.gameObject.SetActive(true);
         string[] parts = steps[GetStageIndex()].Split('_');
-        context.jl.ShowDialog(null, string.Format(StringDecoder.orc(""), parts[2], parts[1]), new string[] { StringDecoder.orc("BI2i5LiA5Liq"), StringDecoder.orc("") }, delegate (int choice)
+        context.PromptPanel.ShowDialog(null, string.Format(StringDecoder.orc(""), parts[2], parts[1]), new string[] { StringDecoder.orc("BI2i5LiA5Liq"), StringDecoder.orc("") }, delegate (int choice)
         {
             if (choice != 0)
             {
@@ -184,7 +184,7 @@ public class EncounterPanel : PanelBase
             }
             if (GetStageIndex() + 1 >= steps.Count)
             {
-                context.df.lsh(StringDecoder.orf("9Ley5ruhMTLmrKE="), true);
+                context.Dialog.ShowDialog(StringDecoder.orf("9Ley5ruhMTLmrKE="), true);
                 return;
             }
             AdvanceStage(1);

@@ -6,7 +6,7 @@ public class EndOnlyHandler : DialogFlow
 
         internal void EndOnly()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

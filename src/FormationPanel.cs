@@ -22,25 +22,25 @@ public class FormationPanel : PanelBase
 		healButton.onClick.AddListener(() => {
 			NativeAudio.GetInstance().PlayCue("DtTypeButton", null);
 			if(AppConfig.IsFirstLaunch){
-				game.df.lsh("还不能切换队伍噢亲!", true);
+				game.DialogPanel.ShowDialog("还不能切换队伍噢亲!", true);
 				return;
 			}
 			if(DoublingGamble.IsPlaying){
-				game.df.lsh("功能暂未开放!", true);
+				game.DialogPanel.ShowDialog("功能暂未开放!", true);
 				return;
 			}
 			if(!AppConfig.IsMusicEnabled){
-				game.df.lsh("功能暂未开放!", true);
+				game.DialogPanel.ShowDialog("功能暂未开放!", true);
 				return;
 			}
-			Team _team=game.hyv();
-			if (_team.jcx() <= 0) {
-				game.df.lsk(null, "饼干有限，无法恢复", true);
+			Team _team=game.GetCurrentTeam();
+			if (_team.GetGems() <= 0) {
+				game.DialogPanel.ShowPrompt(null, "饼干有限，无法恢复", true);
 				return;
 			}
 			int totalDeltHealth=0;
-			for(int i=0;i<_team.jcu().Count;i++){
-				Combatant _role=_team.jcu()[i];
+			for(int i=0;i<_team.GetActiveMembers().Count;i++){
+				Combatant _role=_team.GetActiveMembers()[i];
 				int delthealth=_role.GetMaxHp()-_role.GetHp();
 				if(delthealth>0){
 					int demandNum=delthealth/5;
@@ -51,22 +51,22 @@ public class FormationPanel : PanelBase
 					}
 					int num=demandNum+reqiredBiscuit;
 
-					Team _myteam=game.hyv();
+					Team _myteam=game.GetCurrentTeam();
 					// 无饼干
-					if(_myteam.jcx()<=0){
+					if(_myteam.GetGems()<=0){
 						break;
 					}
-					else if(_myteam.jcx()<num){
-						num=_myteam.jcx();
+					else if(_myteam.GetGems()<num){
+						num=_myteam.GetGems();
 					}
 					totalDeltHealth+=num;
-					_myteam.jdy(-num);
+					_myteam.AddGems(-num);
 					_role.Heal(num*5);
 					SaveManager2.GetInstance().dirtyHeroes.Add(_role);
 					(teamCardDic[_role] as GameObject).transform.Find("HpSlider").GetComponent<Slider>().value=_role.GetHpRatio();
 				}
 			}
-			game.df.lsk(null, "已使用"+totalDeltHealth+"个提拉米苏为全队恢复血量"
+			game.DialogPanel.ShowPrompt(null, "已使用"+totalDeltHealth+"个提拉米苏为全队恢复血量"
 				, true);
 		});
 
@@ -79,9 +79,9 @@ public class FormationPanel : PanelBase
 				return;
 			}
 			if(AppConfig.IsFirstLaunch){
-				foreach(Combatant ss in game.hyv().jcu()){
+				foreach(Combatant ss in game.GetCurrentTeam().GetActiveMembers()){
 					if(ss.isLocked && ss.GetHp()<=0){
-						game.df.lsk(null, StringDecoder.oox("eZSf5ZG95Li6MOS4jeiDveWGjeasoeWHuuaImA=="), true);
+						game.DialogPanel.ShowPrompt(null, StringDecoder.oox("eZSf5ZG95Li6MOS4jeiDveWGjeasoeWHuuaImA=="), true);
 						return;
 					}
 				}
@@ -89,13 +89,13 @@ public class FormationPanel : PanelBase
 			if(lastEntryType == EventBus.EventKind.Code3){
 				if(reserveSlots.childCount>1)
 				{
-					game.df.lsk(null,"请等待侧翼单位离场后开始本周战斗！"
+					game.DialogPanel.ShowPrompt(null,"请等待侧翼单位离场后开始本周战斗！"
 						, true);
 					return;
 				}
 			}
 			if(reserveSlots.childCount==0){
-				game.df.lsk(null, StringDecoder.oox("doez5bCRMeS6uuWHuuaImA=="), true);
+				game.DialogPanel.ShowPrompt(null, StringDecoder.oox("doez5bCRMeS6uuWHuuaImA=="), true);
 				return;
 			}
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code4,paramsObj);
@@ -149,7 +149,7 @@ public class FormationPanel : PanelBase
 
 	public void RebuildSlots()
 	{
-		Team _team = game.hyv();
+		Team _team = game.GetCurrentTeam();
 
 		if (shouldReload) {
 			GameUtils.DestroyAllChildren(reserveSlots);
@@ -163,8 +163,8 @@ public class FormationPanel : PanelBase
 			return;
 		}
 
-		for (int i = 0; i < _team.jcu().Count; i++) {
-			Combatant info = _team.jcu() [i];
+		for (int i = 0; i < _team.GetActiveMembers().Count; i++) {
+			Combatant info = _team.GetActiveMembers() [i];
 			GameObject card =  ResourceCache.GetInstance().SpawnPrefab ("");
 			if (info.isLocked && reserveSlots.childCount < 3) {
 				card.transform.SetParent (reserveSlots);
@@ -174,8 +174,8 @@ public class FormationPanel : PanelBase
 				card.transform.SetParent (benchRoot);
 				card.transform.Find ("RestButtonTapImage").GetComponentInChildren<Text> ().text = StringDecoder.oos ("rYe65oiY");
 			}
-			RefreshUnitCard (card, _team.jcu() [i]);
-			Combatant temp=_team.jcu()[i];
+			RefreshUnitCard (card, _team.GetActiveMembers() [i]);
+			Combatant temp=_team.GetActiveMembers()[i];
 			card.transform.Find("RestButtonTapImage").GetComponent<Button>().onClick.AddListener(()=>{
 				NativeAudio.GetInstance().PlayCue(StringDecoder.oon("QXV0dG9u"), null);
 				changePalce(card.transform,temp);
@@ -197,10 +197,10 @@ public class FormationPanel : PanelBase
 	private void changePalce(Transform g, Combatant r)
 	{
 		NativeAudio.GetInstance().PlayCue(StringDecoder.oot("QXV0dG9u"), null);
-		Team _team = game.hyv();
+		Team _team = game.GetCurrentTeam();
 		if (g.parent == benchRoot) {
 			if (reserveSlots.childCount == 3) {
-				game.df.lsh ("", true);
+				game.DialogPanel.ShowDialog ("", true);
 				return;
 			}
 			r.isLocked = true;
@@ -227,15 +227,15 @@ public class FormationPanel : PanelBase
 		}
 		card.transform.Find ("CardHead").GetComponent<Button> ().onClick.AddListener (() => {
 			if(AppConfig.IsFirstLaunch){
-				game.df.lsh("该功能暂不开放", true);
+				game.DialogPanel.ShowDialog("该功能暂不开放", true);
 				return;
 			}
 			if(DoublingGamble.IsPlaying){
-				game.df.lsh("特训功能正在猛烈研发中，敬请期待", true);
+				game.DialogPanel.ShowDialog("特训功能正在猛烈研发中，敬请期待", true);
 				return;
 			}
 			if(!AppConfig.IsMusicEnabled){
-				game.df.lsh("支援角色无法特训", true);
+				game.DialogPanel.ShowDialog("支援角色无法特训", true);
 				return;
 			}
 			int totalDeltHealth=r.GetMaxHp()-r.GetHp();
@@ -247,20 +247,20 @@ public class FormationPanel : PanelBase
 					reqiredBiscuit=1;
 				}
 				int num=demandNum+reqiredBiscuit;
-				Team _myteam=game.hyv();
+				Team _myteam=game.GetCurrentTeam();
 				// 无饼干
-				if(_myteam.jcx()<=0){
-					game.df.lsk(null, "饼干不足", true);
+				if(_myteam.GetGems()<=0){
+					game.DialogPanel.ShowPrompt(null, "饼干不足", true);
 					return;
 				}
-				else if(_myteam.jcx()<num){
-					num=_myteam.jcx();
+				else if(_myteam.GetGems()<num){
+					num=_myteam.GetGems();
 				}
-				_myteam.jdy(-num);
+				_myteam.AddGems(-num);
 				r.Heal(num*5);
 				SaveManager2.GetInstance().dirtyHeroes.Add(r);
 
-				game.df.lsk(null, "该角色已恢复"+num+"点血量"
+				game.DialogPanel.ShowPrompt(null, "该角色已恢复"+num+"点血量"
 					, true);
 				card.transform.Find("HpSlider").GetComponent<Slider>().value=(float)r.GetHp()/(float)r.GetMaxHp();
 			}

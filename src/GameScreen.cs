@@ -277,8 +277,8 @@ public class GameScreen : ScreenBehaviour
         string school = leader.menPai;
         if (school == StringDecoder.neq(""))
         {
-            leader.records.jbg(StringDecoder.neq("75OB5ouz5aWX"), 1);
-            leader.records.jbg(StringDecoder.neq(""), 1);
+            leader.records.AddItem(StringDecoder.neq("75OB5ouz5aWX"), 1);
+            leader.records.AddItem(StringDecoder.neq(""), 1);
             leader.AddAtk(15);
             leader.AddDef(30);
             leader.AddFireMastery((int)(leader.GetStatCap() * 0.18f), false);
@@ -287,8 +287,8 @@ public class GameScreen : ScreenBehaviour
         }
         else if (school == StringDecoder.neq(""))
         {
-            leader.records.jbg(StringDecoder.neq("4Zqu5ouz5aWX"), 1);
-            leader.records.jbg(StringDecoder.neq(""), 1);
+            leader.records.AddItem(StringDecoder.neq("4Zqu5ouz5aWX"), 1);
+            leader.records.AddItem(StringDecoder.neq(""), 1);
             leader.AddAtk(30);
             leader.AddBladeMastery((int)(leader.GetStatCap() * 0.15f), false);
             leader.AddSwordMastery((int)(leader.GetStatCap() * 0.15f), false);
@@ -299,17 +299,17 @@ public class GameScreen : ScreenBehaviour
         }
         else if (school == StringDecoder.neq(""))
         {
-            leader.records.jbg(StringDecoder.neq("75W/5byT"), 1);
-            leader.records.jbg(StringDecoder.neq("47yv5byT"), 1);
+            leader.records.AddItem(StringDecoder.neq("75W/5byT"), 1);
+            leader.records.AddItem(StringDecoder.neq("47yv5byT"), 1);
             leader.LearnSkills(new string[] { StringDecoder.neq("") });
             leader.AddBowMastery((int)(leader.GetStatCap() * 0.2f), false);
             leader.AddSpd(40);
         }
         else if (school == StringDecoder.neq(""))
         {
-            leader.records.jbg(StringDecoder.neq(""), 1);
-            leader.records.jbg(StringDecoder.neq("47yv5YiA"), 1);
-            leader.records.jbg(StringDecoder.neq(""), 1);
+            leader.records.AddItem(StringDecoder.neq(""), 1);
+            leader.records.AddItem(StringDecoder.neq("47yv5YiA"), 1);
+            leader.records.AddItem(StringDecoder.neq(""), 1);
             leader.LearnSkills(new string[] { StringDecoder.neq("") });
             leader.AddBladeMastery((int)(leader.GetStatCap() * 0.08f), false);
             leader.AddSwordMastery((int)(leader.GetStatCap() * 0.08f), false);
@@ -325,8 +325,8 @@ public class GameScreen : ScreenBehaviour
         }
         else if (school == StringDecoder.neq(""))
         {
-            leader.records.jbg(StringDecoder.neq(""), 1);
-            leader.records.jbg(StringDecoder.neq("75OB5YiA"), 1);
+            leader.records.AddItem(StringDecoder.neq(""), 1);
+            leader.records.AddItem(StringDecoder.neq("75OB5YiA"), 1);
             leader.LearnSkills(new string[] { StringDecoder.neq("") });
             leader.AddBladeMastery((int)(leader.GetStatCap() * 0.18f), false);
             leader.AddStaffMastery((int)(leader.GetStatCap() * 0.18f), false);
@@ -335,13 +335,13 @@ public class GameScreen : ScreenBehaviour
         }
         else if (school == StringDecoder.neq(""))
         {
-            leader.records.jbg(StringDecoder.neq("75W/5YmR"), 1);
-            leader.records.jbg(StringDecoder.neq("75iU5YmR"), 1);
+            leader.records.AddItem(StringDecoder.neq("75W/5YmR"), 1);
+            leader.records.AddItem(StringDecoder.neq("75iU5YmR"), 1);
             leader.LearnSkills(new string[] { StringDecoder.neq("") });
             leader.AddSwordMastery((int)(leader.GetStatCap() * 0.2f), false);
             leader.AddNl(30);
         }
-        leader.records.jbg(StringDecoder.neq(""), 4);
+        leader.records.AddItem(StringDecoder.neq(""), 4);
         RefreshBuild();
         StatsPanel.lls();
     }
@@ -584,9 +584,9 @@ public class GameScreen : ScreenBehaviour
                     ShowNoticeResult(notice);
                     return;
                 case 1:
-                    if (GetCurrentCity().records.jcc(StringDecoder.nev(""), cost) != null)
+                    if (GetCurrentCity().records.FindAny(StringDecoder.nev(""), cost) != null)
                     {
-                        GetCurrentCity().records.jch(StringDecoder.nev(""), cost);
+                        GetCurrentCity().records.RemoveUsable(StringDecoder.nev(""), cost);
                         TimedMessageController.Instance().ClearAll();
                         return;
                     }

@@ -39,7 +39,7 @@ public class GradeProfile : CardDeck
 
     public override string GetSubtitle()
     {
-        switch (Owner.GetCurrentCity().kqo())
+        switch (Owner.GetCurrentCity().GetProLevel())
         {
             case 0:
                 return StringDecoder.npn("hqKG6ZifXzEwMA==");
@@ -60,7 +60,7 @@ public class GradeProfile : CardDeck
 
     public override string GetTooltip()
     {
-        return LookupTierLabel(Owner.GetCurrentCity().kqo());
+        return LookupTierLabel(Owner.GetCurrentCity().GetProLevel());
     }
 
     public static string LookupTierLabel(int level)

@@ -6,13 +6,13 @@ public class GrantStatHandler : DialogFlow
 
         internal void GrantStat()
         {
-            this.Context.GetCurrentTeam().jds(StringDecoder.obc("J52o6LaK"));
-            this.Context.DialogPanel.lsh(StringDecoder.obc(""), true);
+            this.Context.GetCurrentTeam().AddMemberByName(StringDecoder.obc("J52o6LaK"));
+            this.Context.DialogPanel.ShowDialog(StringDecoder.obc(""), true);
         }
 
         internal void EndGrantStat()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

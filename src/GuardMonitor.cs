@@ -39,127 +39,127 @@ public class GuardMonitor : MonoBehaviour
                 }
                 this.checkTimer = 0f;
                 this.checkInterval = UnityEngine.Random.Range(10, 20);
-                int num = this.gameHub.GetSession().isv();
+                int num = this.gameHub.GetSession().GetSecondaryStat();
                 ns icm = this.gameHub.GetSession();
                 int num2 = 1032;
                 bool tes = true;
                 icm.iuf(-num2, tes);
-                bool flag5 = this.gameHub.GetSession().isv() >= num;
+                bool flag5 = this.gameHub.GetSession().GetSecondaryStat() >= num;
                 if (flag5)
                 {
                     this.FlagTampering();
                 }
-                this.gameHub.GetSession().iuf(1032, true);
-                num = this.gameHub.GetSession().isu();
+                this.gameHub.GetSession().AddStamina(1032, true);
+                num = this.gameHub.GetSession().GetPrimaryStat();
                 ns icm2 = this.gameHub.GetSession();
                 int num3 = 1032;
                 bool tes2 = true;
                 icm2.iug(-num3, tes2);
-                bool flag6 = this.gameHub.GetSession().isu() >= num;
+                bool flag6 = this.gameHub.GetSession().GetPrimaryStat() >= num;
                 if (flag6)
                 {
                     this.FlagTampering();
                 }
-                this.gameHub.GetSession().iug(1032, true);
-                num = this.gameHub.GetSession().isw();
+                this.gameHub.GetSession().AddPrimaryStat(1032, true);
+                num = this.gameHub.GetSession().GetTertiaryStat();
                 ns icm3 = this.gameHub.GetSession();
                 int num4 = 1032;
                 bool tes3 = true;
                 icm3.ium(-num4, tes3);
-                bool flag7 = this.gameHub.GetSession().isw() >= num;
+                bool flag7 = this.gameHub.GetSession().GetTertiaryStat() >= num;
                 if (flag7)
                 {
                     this.FlagTampering();
                 }
-                this.gameHub.GetSession().ium(1032, true);
-                num = this.gameHub.GetSession().isx();
+                this.gameHub.GetSession().AddTertiaryStat(1032, true);
+                num = this.gameHub.GetSession().GetQuaternaryStat();
                 ns icm4 = this.gameHub.GetSession();
                 int num5 = 1032;
                 bool tes4 = true;
                 icm4.iun(-num5, tes4);
-                bool flag8 = this.gameHub.GetSession().isx() >= num;
+                bool flag8 = this.gameHub.GetSession().GetQuaternaryStat() >= num;
                 if (flag8)
                 {
                     this.FlagTampering();
                 }
-                this.gameHub.GetSession().iun(1032, true);
-                num = this.gameHub.GetSession().ist();
+                this.gameHub.GetSession().AddQuaternaryStat(1032, true);
+                num = this.gameHub.GetSession().GetTrainingPoints();
                 ns icm5 = this.gameHub.GetSession();
                 int num6 = 1032;
                 icm5.iul(-num6);
-                bool flag9 = this.gameHub.GetSession().ist() >= num;
+                bool flag9 = this.gameHub.GetSession().GetTrainingPoints() >= num;
                 if (flag9)
                 {
                     this.FlagTampering();
                 }
-                this.gameHub.GetSession().iul(1032);
-                num = this.gameHub.GetSession().isn();
+                this.gameHub.GetSession().AddTrainingPoints(1032);
+                num = this.gameHub.GetSession().GetGold();
                 ns icm6 = this.gameHub.GetSession();
                 int num7 = 1032;
                 bool tes5 = true;
                 icm6.iue(-num7, tes5);
-                bool flag10 = this.gameHub.GetSession().isn() >= num;
+                bool flag10 = this.gameHub.GetSession().GetGold() >= num;
                 if (flag10)
                 {
                     this.FlagTampering();
                 }
-                this.gameHub.GetSession().iue(1032, true);
-                bool flag11 = this.gameHub.GetSession().dhm == null || this.gameHub.GetSession().dhm.Length == 0;
+                this.gameHub.GetSession().AddGold(1032, true);
+                bool flag11 = this.gameHub.GetSession().LastProcessedCode == null || this.gameHub.GetSession().LastProcessedCode.Length == 0;
                 if (flag11)
                 {
-                    bool flag12 = this.gameHub.GetSession().itl() > 150;
+                    bool flag12 = this.gameHub.GetSession().GetCapacityLevel() > 150;
                     if (flag12)
                     {
                         this.FlagTampering();
                     }
                     else
                     {
-                        bool flag13 = this.gameHub.GetSession().isl() < 36 && this.IsWithinEarlyRange();
+                        bool flag13 = this.gameHub.GetSession().GetTime() < 36 && this.IsWithinEarlyRange();
                         if (flag13)
                         {
-                            bool flag14 = this.gameHub.GetSession().ith() > 2 && this.gameHub.GetSession().tf < 10;
+                            bool flag14 = this.gameHub.GetSession().GetBookLevel() > 2 && this.gameHub.GetSession().ExpUseCount < 10;
                             if (flag14)
                             {
                                 this.FlagTampering();
                             }
                             else
                             {
-                                bool flag15 = this.gameHub.GetSession().isv() > int.Parse(StringDecoder.oxn("LTAwMDA="));
+                                bool flag15 = this.gameHub.GetSession().GetSecondaryStat() > int.Parse(StringDecoder.oxn("LTAwMDA="));
                                 if (flag15)
                                 {
                                     this.FlagTampering();
                                 }
                                 else
                                 {
-                                    bool flag16 = this.gameHub.GetSession().isu() > int.Parse(StringDecoder.oxn("LTAwMDA="));
+                                    bool flag16 = this.gameHub.GetSession().GetPrimaryStat() > int.Parse(StringDecoder.oxn("LTAwMDA="));
                                     if (flag16)
                                     {
                                         this.FlagTampering();
                                     }
                                     else
                                     {
-                                        bool flag17 = this.gameHub.GetSession().isx() > int.Parse(StringDecoder.oxn("LTAwMDA="));
+                                        bool flag17 = this.gameHub.GetSession().GetQuaternaryStat() > int.Parse(StringDecoder.oxn("LTAwMDA="));
                                         if (flag17)
                                         {
                                             this.FlagTampering();
                                         }
                                         else
                                         {
-                                            bool flag18 = this.gameHub.GetSession().isw() > int.Parse(StringDecoder.oxn("LTAwMDA="));
+                                            bool flag18 = this.gameHub.GetSession().GetTertiaryStat() > int.Parse(StringDecoder.oxn("LTAwMDA="));
                                             if (flag18)
                                             {
                                                 this.FlagTampering();
                                             }
                                             else
                                             {
-                                                bool flag19 = this.gameHub.GetSession().isn() > int.Parse(StringDecoder.oxn("KjAwMA=="));
+                                                bool flag19 = this.gameHub.GetSession().GetGold() > int.Parse(StringDecoder.oxn("KjAwMA=="));
                                                 if (flag19)
                                                 {
                                                     this.FlagTampering();
                                                 }
                                                 else
                                                 {
-                                                    bool flag20 = this.gameHub.GetSession().ist() > int.Parse(StringDecoder.oxn("KjAw"));
+                                                    bool flag20 = this.gameHub.GetSession().GetTrainingPoints() > int.Parse(StringDecoder.oxn("KjAw"));
                                                     if (flag20)
                                                     {
                                                         this.FlagTampering();
@@ -190,7 +190,7 @@ public class GuardMonitor : MonoBehaviour
 
     private bool IsWithinEarlyRange()
     {
-        bool flag = this.gameHub.GetSession().te > 1544;
+        bool flag = this.gameHub.GetSession().ElapsedMinutes > 1544;
         bool result;
         if (flag)
         {

@@ -241,7 +241,7 @@ public class ConsumableItem : ItemBase
         }
         else if (this.PercentHeal > 0)
         {
-            int amount = (int)((unit.GetStats(false).kro() - unit.GetStats(false).krp()) * (this.PercentHeal / 100f));
+            int amount = (int)((unit.GetStats(false).GetMaxHp() - unit.GetStats(false).GetHp()) * (this.PercentHeal / 100f));
             unit.jumper.Jump(Palette.Green, 1f, this.name);
             target.ChangeHealth(amount, null, null, true, qg.tx, false, false);
             result = true;
@@ -262,31 +262,31 @@ public class ConsumableItem : ItemBase
         {
             unit.jumper.Jump(Palette.Red, 1f, this.name);
             result = true;
-            unit.aura.GetModule(ModuleManager.ModuleKind.Guard).iyp(this.HpBonus);
-            unit.aura.GetModule(ModuleManager.ModuleKind.Guard).iyn(this.GetDuration());
+            unit.aura.GetModule(ModuleManager.ModuleKind.Guard).ApplyDuration(this.HpBonus);
+            unit.aura.GetModule(ModuleManager.ModuleKind.Guard).AddStacks(this.GetDuration());
         }
         else if (this.StaminaBonus > 0)
         {
             unit.jumper.Jump(Palette.Green, 1f, StringDecoder.nrb("aKej6Zmk"));
             result = true;
-            unit.aura.GetModule(ModuleManager.ModuleKind.Journal).iyp(this.StaminaBonus);
-            unit.aura.GetModule(ModuleManager.ModuleKind.Ranged).iyq();
+            unit.aura.GetModule(ModuleManager.ModuleKind.Journal).ApplyDuration(this.StaminaBonus);
+            unit.aura.GetModule(ModuleManager.ModuleKind.Ranged).Reset();
         }
         else if (this.ManaBonus > 0)
         {
             unit.jumper.Jump(Palette.Green, 1f, StringDecoder.nrb("aKej6Zmk"));
             result = true;
             unit.aura.GetModule(ModuleManager.ModuleKind.ming).iyp(this.ManaBonus);
-            unit.aura.GetModule(ModuleManager.ModuleKind.Fire).iyq();
-            unit.aura.GetModule(ModuleManager.ModuleKind.Archer).iyq();
+            unit.aura.GetModule(ModuleManager.ModuleKind.Fire).Reset();
+            unit.aura.GetModule(ModuleManager.ModuleKind.Archer).Reset();
         }
         else if (this.SpiritBonus > 0)
         {
             unit.jumper.Jump(Palette.Green, 1f, StringDecoder.nrb("aKej6Zmk"));
             result = true;
-            unit.aura.GetModule(ModuleManager.ModuleKind.Hand).iyp(this.SpiritBonus);
-            unit.aura.GetModule(ModuleManager.ModuleKind.Mage).iyq();
-            unit.aura.GetModule(ModuleManager.ModuleKind.Rogue).iyq();
+            unit.aura.GetModule(ModuleManager.ModuleKind.Hand).ApplyDuration(this.SpiritBonus);
+            unit.aura.GetModule(ModuleManager.ModuleKind.Mage).Reset();
+            unit.aura.GetModule(ModuleManager.ModuleKind.Rogue).Reset();
         }
         return result;
     }
@@ -375,7 +375,7 @@ public class GearItem : ItemBase
         bool flag = this.pets != null && position != -888;
         if (flag)
         {
-            num = this.pets.SectSlots[position].iwe();
+            num = this.pets.SectSlots[position].GetAttackBonus();
         }
         return this.countByBattleCount((int)(((float)this.atkBonus + (float)GameUtils.SignedOffsets[2]) * this.getBaseOnTeamNum())) + num;
     }
@@ -392,7 +392,7 @@ public class GearItem : ItemBase
         bool flag = this.pets != null && position != -888;
         if (flag)
         {
-            num = this.pets.SectSlots[position].iwf();
+            num = this.pets.SectSlots[position].GetMagicBonus();
         }
         return this.mAtkBonus + GameUtils.SignedOffsets[1] + num;
     }
@@ -409,7 +409,7 @@ public class GearItem : ItemBase
         bool flag = this.pets != null && position != -888;
         if (flag)
         {
-            num = this.pets.SectSlots[position].iwc();
+            num = this.pets.SectSlots[position].GetDefenseBonus();
         }
         return this.pDefBonus + GameUtils.SignedOffsets[3] + num;
     }
@@ -426,7 +426,7 @@ public class GearItem : ItemBase
         bool flag = this.pets != null && position != -888;
         if (flag)
         {
-            num = this.pets.SectSlots[position].iwg();
+            num = this.pets.SectSlots[position].GetSpeedBonus();
         }
         return this.mDefBonus + GameUtils.SignedOffsets[4] + num;
     }
@@ -448,7 +448,7 @@ public class GearItem : ItemBase
         bool flag = this.pets != null && position != -888;
         if (flag)
         {
-            num = this.pets.SectSlots[position].iwd();
+            num = this.pets.SectSlots[position].GetLuckBonus();
         }
         return this.countByBattleCount((int)(((float)this.pRedBonus + (float)GameUtils.SignedOffsets[5]) * this.getBaseOnTeamNum())) + num;
     }

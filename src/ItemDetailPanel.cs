@@ -62,18 +62,18 @@ public class ItemDetailPanel : PanelBase
 				this.FormatPercent(this.combatant.GetHwRatio()),
 				this.FormatPercent(this.combatant.GetAqRatio())
 			});
-			this.context.df.lsh(text2, true);
+			this.context.Dialog.ShowDialog(text2, true);
 		});
 		this.ShareButton.onClick.AddListener(delegate()
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.ovw(""), null);
-			List<ItemBase> list = this.combatant.records.jck();
+			List<ItemBase> list = this.combatant.records.GetBagItems();
 			string text2 = StringDecoder.ovw("");
 			for (int i = 0; i < list.Count; i++)
 			{
 				text2 = text2 + StringDecoder.ovw("Zg==") + list[i].GetDisplayName();
 			}
-			this.context.df.lsh(text2, true);
+			this.context.Dialog.ShowDialog(text2, true);
 		});
 	}
 
@@ -94,7 +94,7 @@ public class ItemDetailPanel : PanelBase
 		this.SpeedText.text = StringDecoder.ovu("") + unit.GetSpdWithBuff();
 		this.SkillText.text = StringDecoder.ovu("") + unit.GetFocusWithBuff();
 		this.ValueText.gameObject.SetActive(this.combatant.GetProLevel() > 0);
-		if (unit.GetMode() == 0 && unit != this.context.icn())
+		if (unit.GetMode() == 0 && unit != this.context.GetCurrentCity())
 		{
 			this.UpgradeCostText.gameObject.SetActive(true);
 			this.ValueText.gameObject.SetActive(true);
@@ -129,7 +129,7 @@ public class ItemDetailPanel : PanelBase
 				this.ParentText.text = "";
 			}
 			this.LocationText.text = StringDecoder.ovu("hIGM5L2NIA==") + UnitCatalog.GetInstance().ResolveCode(this.combatant.menPai, this.combatant.GetProLevel());
-			if (this.combatant == this.context.icn() && this.context.icm().isMz)
+			if (this.combatant == this.context.GetCurrentCity() && this.context.GetSession().isMz)
 			{
 				this.LocationText.text = StringDecoder.ovu("hIGM5L2NIOatpuael+ebn+S4uw==");
 			}
@@ -140,7 +140,7 @@ public class ItemDetailPanel : PanelBase
 			this.ParentText.text ="";
 			this.LocationText.text = "";
 		}
-		if (this.combatant != this.context.icn())
+		if (this.combatant != this.context.GetCurrentCity())
 		{
 			this.SortByMaxAccumulated(this.combatant.GetPrimaryLinks());
 		}
@@ -156,7 +156,7 @@ public class ItemDetailPanel : PanelBase
 				this.ItemSlots[i].GetComponent<Button>().onClick.AddListener(delegate()
 				{
 					NativeAudio.GetInstance().PlayCue(StringDecoder.ovr(""), null);
-					this.context.df.lsk(building.name, building.GetDisplayText(null), true);
+					this.context.Dialog.ShowPrompt(building.name, building.GetDisplayText(null), true);
 				});
 			}
 		}
@@ -171,7 +171,7 @@ public class ItemDetailPanel : PanelBase
 				this.SkillSlots[k].GetComponent<Button>().onClick.AddListener(delegate()
 				{
 					NativeAudio.GetInstance().PlayCue(StringDecoder.ovs("ZHV0dG9u"), null);
-					this.context.df.lsk(building2.name, building2.GetDisplayText(null), true);
+					this.context.Dialog.ShowPrompt(building2.name, building2.GetDisplayText(null), true);
 				});
 			}
 		}

@@ -32,7 +32,7 @@ public class ItemLearnPanel : PanelBase
     public void ShowItems(TemplateItem item)
     {
         GameUtils.DestroyAllChildren(itemContainer);
-        List<Combatant> heroes = game.hyv().jcv();
+        List<Combatant> heroes = game.GetCurrentTeam().GetMembers();
         for (int i = 0; i < heroes.Count; i++)
         {
             Combatant hero = heroes[i];
@@ -47,9 +47,9 @@ public class ItemLearnPanel : PanelBase
                 {
                     NativeAudio.GetInstance().PlayCue(StringDecoder.oqw(""), null);
                     hero.AddSkill(ItemFactory.BuildSettingsByName(item.name, 1));
-                    game.df.lsh(StringDecoder.oqw("") + item.name, true);
-                    game.hyv().jdq().jbv(item.name, 1);
-                    game.de.loz();
+                    game.DialogPanel.ShowDialog(StringDecoder.oqw("") + item.name, true);
+                    game.GetCurrentTeam().GetBackpack().RemoveTemplate(item.name, 1);
+                    game.TaskPanel.RefreshContainers();
                     SaveManager2.GetInstance().dirtyHeroes.Add(hero);
                     this.gameObject.SetActive(false);
                 }

@@ -28,7 +28,7 @@ public class ItemListPanel : PanelBase
             }
             gameObject.SetActive(true);
             BuildItemRows();
-            DescriptionText.text = StringDecoder.oys("") + context.icm().isq() + StringDecoder.oys("HeatpuWZqOeyvueCvOiDveWinuWKoOivpeexu+atpuWZqOeahOmZhOWKoOWxnuaAp++8jOatpuWZqOeyvueCvOavj+aPkOWNh+S4gOe6p+S+v+S8mumaj+acuuWinuWKoOWFtuS4reS4gOS4quWxnuaAp+eahOWAvOOAgueyvueCvOacgOWkp+etiee6p+avjzE157qn77yM6aKd5aSW5o+Q5Y2HNTAl57uP6aqM5YC844CC");
+            DescriptionText.text = StringDecoder.oys("") + context.GetSession().GetMaxEnergy() + StringDecoder.oys("HeatpuWZqOeyvueCvOiDveWinuWKoOivpeexu+atpuWZqOeahOmZhOWKoOWxnuaAp++8jOatpuWZqOeyvueCvOavj+aPkOWNh+S4gOe6p+S+v+S8mumaj+acuuWinuWKoOWFtuS4reS4gOS4quWxnuaAp+eahOWAvOOAgueyvueCvOacgOWkp+etiee6p+avjzE157qn77yM6aKd5aSW5o+Q5Y2HNTAl57uP6aqM5YC844CC");
         }
     }
 
@@ -39,7 +39,7 @@ public class ItemListPanel : PanelBase
 
     public void BuildItemRows()
     {
-        List<HeroProgress> talkMsgs = context.icm().sx;
+        List<HeroProgress> talkMsgs = context.GetSession().SectSlots;
         bool isCreate = ItemContainer.childCount > 0 ? true : false;
         for (int i = 0; i < talkMsgs.Count; i++)
         {
@@ -61,12 +61,12 @@ public class ItemListPanel : PanelBase
                     EventBus.GetInstance().Dispatch(EventBus.EventKind.Code40, Index);
                 });
             }
-            goOne.transform.Find(StringDecoder.oyt("/HV0dG9u")).GetComponent<Button>().gameObject.SetActive(talkData.GetLevel() < context.icm().isq());
+            goOne.transform.Find(StringDecoder.oyt("/HV0dG9u")).GetComponent<Button>().gameObject.SetActive(talkData.GetLevel() < context.GetSession().GetMaxEnergy());
             Text textName = goOne.transform.Find(StringDecoder.oyt("袕JGE05a095a2X5ZCN")).GetComponent<Text>();
             Text textTitle = goOne.transform.Find(StringDecoder.oyt("袕JGG05Yqx77yaIA==")).GetComponent<Text>();
             Text textGiftName = goOne.transform.Find(StringDecoder.oyt("袕JGI005aW95Y+L5aWW5ZykIA==")).GetComponent<Text>();
             textName.text = talkData.name;
-            if (talkData.GetLevel() >= context.icm().isq()) {
+            if (talkData.GetLevel() >= context.GetSession().GetMaxEnergy()) {
                 textTitle.text = string.Format(StringDecoder.oyt("口BDCw797pGq77yaCg=="), talkData.GetLevel());
             }
             else

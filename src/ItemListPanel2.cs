@@ -40,7 +40,7 @@ public class ItemListPanel2 : PanelBase
 				{
 					Callbacks.cachedEquipDone = new zn(Callbacks.Instance.SkipEquipDone);
 				}
-				context.panel.context.df.lsr(message, obj, Callbacks.cachedEquipDone, false);
+				context.panel.context.Dialog.ShowChoiceWithHandlers(message, obj, Callbacks.cachedEquipDone, false);
 			}
 			else
 			{
@@ -50,7 +50,7 @@ public class ItemListPanel2 : PanelBase
 				{
 					Callbacks.cachedEquipKeep = new zn(Callbacks.Instance.SkipEquipKeep);
 				}
-				context.panel.context.df.lsr(message2, obj2, Callbacks.cachedEquipKeep, false);
+				context.panel.context.Dialog.ShowChoiceWithHandlers(message2, obj2, Callbacks.cachedEquipKeep, false);
 			}
 		}
 
@@ -72,7 +72,7 @@ public class ItemListPanel2 : PanelBase
 		internal void OnDetailClicked()
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.otj("AnV0dG9u"), null);
-			context.panel.context.df.lsh(item.GetDisplayText(null), true);
+			context.panel.context.Dialog.ShowDialog(item.GetDisplayText(null), true);
 		}
 	}
 
@@ -92,11 +92,11 @@ public class ItemListPanel2 : PanelBase
 			action.row = this;
 			NativeAudio.GetInstance().PlayCue(StringDecoder.otk("C3XQ6BLnoX3wg4V/gmD/g4N834Nz"), null);
 			action.costText = "" + (int)((itemEntry.item.GetLevel() - 7) * 1.5f);
-			if (!itemEntry.item.Label.Contains(itemEntry.context.panel.context.icn().menPai))
+			if (!itemEntry.item.Label.Contains(itemEntry.context.panel.context.GetCurrentCity().menPai))
 			{
 				action.costText = "" + int.Parse(action.costText) * 2;
 			}
-			itemEntry.context.panel.context.df.lsr(string.Format(StringDecoder.otk("fA"), action.costText, itemEntry.item.name), new zn(action.TryUpgrade), Callbacks.cachedUpgrade ?? (Callbacks.cachedUpgrade = new zn(Callbacks.Instance.SkipUpgrade)), false);
+			itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otk("fA"), action.costText, itemEntry.item.name), new zn(action.TryUpgrade), Callbacks.cachedUpgrade ?? (Callbacks.cachedUpgrade = new zn(Callbacks.Instance.SkipUpgrade)), false);
 		}
 
 		internal void OnEquipClicked()
@@ -128,9 +128,9 @@ public class ItemListPanel2 : PanelBase
 				break;
 			}
 			case BuildingCategory.bcn:
-				if (itemEntry.context.panel.context.cd.gameObject.activeSelf)
+				if (itemEntry.context.panel.context.Board.gameObject.activeSelf)
 				{
-					itemEntry.context.panel.context.df.lsh(StringDecoder.otl(""), true);
+					itemEntry.context.panel.context.Dialog.ShowDialog(StringDecoder.otl(""), true);
 					itemEntry.context.panel.gameObject.SetActive(value: false);
 					break;
 				}
@@ -149,7 +149,7 @@ public class ItemListPanel2 : PanelBase
 			case BuildingCategory.ut:
 				sell.price = itemEntry.item.ComputeIncome();
 				sell.price = (int)(sell.price * (1f - float.Parse(itemEntry.item.GetLevelProgressText()) / 100f));
-				itemEntry.context.panel.context.df.lsr(string.Format(StringDecoder.otl(""), sell.price), new zn(sell.TryBuy), Callbacks.cachedSell ?? (Callbacks.cachedSell = new zn(Callbacks.Instance.SkipSell)), false);
+				itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otl(""), sell.price), new zn(sell.TryBuy), Callbacks.cachedSell ?? (Callbacks.cachedSell = new zn(Callbacks.Instance.SkipSell)), false);
 				break;
 			}
 		}
@@ -164,19 +164,19 @@ public class ItemListPanel2 : PanelBase
 		internal bool TryUpgrade()
 		{
 			int num = row.itemEntry.item.GetLevel() - 6;
-			if (row.itemEntry.context.panel.context.icm().GetWordLevel() < num)
+			if (row.itemEntry.context.panel.context.GetSession().GetWordLevel() < num)
 			{
-				row.itemEntry.context.panel.context.df.lsh(string.Format(StringDecoder.otm("IIfD9gvk1ajF3YDrrI570bSjxpn/s5fxo7XU4JjC5mdz9KDekojRjWddz4/efzM="), num), true);
+				row.itemEntry.context.panel.context.Dialog.ShowDialog(string.Format(StringDecoder.otm("IIfD9gvk1ajF3YDrrI570bSjxpn/s5fxo7XU4JjC5mdz9KDekojRjWddz4/efzM="), num), true);
 				return false;
 			}
-			if (row.itemEntry.context.panel.context.ico().jby(row.itemEntry.item.name, int.Parse(costText)) == null)
+			if (row.itemEntry.context.panel.context.GetResources().FindTemplate(row.itemEntry.item.name, int.Parse(costText)) == null)
 			{
-				row.itemEntry.context.panel.context.df.lsh(string.Format(StringDecoder.otm("J4j80RP8w5I/go7dfo5jhGBnxI7T1LnJFr3DnZI3KELr8PD67S9xsmD7kKPfCKBEhqD9IXc="), row.itemEntry.item.name), true);
+				row.itemEntry.context.panel.context.Dialog.ShowDialog(string.Format(StringDecoder.otm("J4j80RP8w5I/go7dfo5jhGBnxI7T1LnJFr3DnZI3KELr8PD67S9xsmD7kKPfCKBEhqD9IXc="), row.itemEntry.item.name), true);
 				return false;
 			}
-			row.itemEntry.context.panel.context.ico().jbv(row.itemEntry.item.name, int.Parse(costText));
+			row.itemEntry.context.panel.context.GetResources().RemoveTemplate(row.itemEntry.item.name, int.Parse(costText));
 			row.itemEntry.item.SetExperience(row.itemEntry.item.GetLevel() + 1);
-			row.itemEntry.context.panel.context.df.lsh(row.itemEntry.item.name + StringDecoder.otm("2oGW552E"), true);
+			row.itemEntry.context.panel.context.Dialog.ShowDialog(row.itemEntry.item.name + StringDecoder.otm("2oGW552E"), true);
 			if (row.itemEntry.item.GetLevel() >= row.itemEntry.item.GetLevelCap())
 			{
 				row.upgradeButton.gameObject.SetActive(value: false);
@@ -197,10 +197,10 @@ public class ItemListPanel2 : PanelBase
 		{
 			price = row.itemEntry.item.ComputeIncome();
 			price = (int)(price * (1f - float.Parse(row.itemEntry.item.GetLevelProgressText()) / 100f));
-			if (row.itemEntry.context.panel.context.icm().GetGold() >= price)
+			if (row.itemEntry.context.panel.context.GetSession().GetGold() >= price)
 			{
-				row.itemEntry.context.panel.context.icm().AddGold(-price, true);
-				row.itemEntry.context.panel.context.df.lsh(StringDecoder.otn("2ZGN5oWd5ba45q+s8czihJ3sudDyv4Hr"), true);
+				row.itemEntry.context.panel.context.GetSession().AddGold(-price, true);
+				row.itemEntry.context.panel.context.Dialog.ShowDialog(StringDecoder.otn("2ZGN5oWd5ba45q+s8czihJ3sudDyv4Hr"), true);
 				row.itemEntry.item.SetExperience(row.itemEntry.item.GetLevel() + 1);
 				row.itemEntry.item.ApplyLevelGain(row.itemEntry.context.panel.context, 1);
 				if (row.itemEntry.item.GetLevel() >= row.itemEntry.item.GetLevelCap())
@@ -212,7 +212,7 @@ public class ItemListPanel2 : PanelBase
 			}
 			else
 			{
-				row.itemEntry.context.panel.context.df.lsh(StringDecoder.otn("y7by/8vB6vKH/IHy8H2x6oXUyW6uop2HzYiPpo23hLOHoIq66L6h509SZMeEbVnEY9lriVk="), true);
+				row.itemEntry.context.panel.context.Dialog.ShowDialog(StringDecoder.otn("y7by/8vB6vKH/IHy8H2x6oXUyW6uop2HzYiPpo23hLOHoIq66L6h509SZMeEbVnEY9lriVk="), true);
 			}
 			return false;
 		}
@@ -278,8 +278,8 @@ public class ItemListPanel2 : PanelBase
 		{
 			ShowItemList((Combatant)hashtable[StringDecoder.oto("M4y1pem62EK4waT6foiiR5i2+GHz")], (BuildingCategory)hashtable[StringDecoder.oto("AImhvOmHtK3Ih9Ct3ZSVwq6p5JTp")], (int)hashtable[StringDecoder.oto("o5ag7Y+Pw5a/0rbM04iMMc+52l8=")]);
 		}
-		PlayerSave playerSave = context.icm();
-		summaryText.text = "\u9b54\u529b X " + context.icn().CountSkills() + "   \u91d1\u5e01 X " + playerSave.GetRecruitLimit() + "  ";
+		PlayerSave playerSave = context.GetSession();
+		summaryText.text = "\u9b54\u529b X " + context.GetCurrentCity().CountSkills() + "   \u91d1\u5e01 X " + playerSave.GetRecruitLimit() + "  ";
 	}
 
 	private void Update()

@@ -14,7 +14,7 @@ public class ItemPanel : PanelBase
     private void Start()
     {
         this.CloseButton.onClick.AddListener(new UnityAction(this.OnCloseClicked));
-        this.CapacityText.text = StringDecoder.oru("") + base.context.icn().records.jbq() + StringDecoder.oru("Pg==") + GameTuning.BoardSize;
+        this.CapacityText.text = StringDecoder.oru("") + base.context.GetCurrentCity().records.GetBagCount() + StringDecoder.oru("Pg==") + GameTuning.BoardSize;
         this.CategoryButtons[0].onClick.AddListener(new UnityAction(this.OnOwnedTabClicked));
         this.CategoryButtons[1].onClick.AddListener(new UnityAction(this.OnFirstTabClicked));
         this.CategoryButtons[2].onClick.AddListener(new UnityAction(this.OnSecondTabClicked));
@@ -74,7 +74,7 @@ public class ItemPanel : PanelBase
 
     public void ResetSlots()
     {
-        Backpack inventory = base.context.icn().records;
+        Backpack inventory = base.context.GetCurrentCity().records;
         this.SelectCategory(false);
         switch (this.selectedCategory)
         {
@@ -92,8 +92,8 @@ public class ItemPanel : PanelBase
                     component2.gameObject.SetActive(true);
                     component2.GetComponentInChildren<Text>().text = StringDecoder.orw("");
                 }
-                inventory.zv = true;
-                inventory.zx = true;
+                inventory.gearDirty = true;
+                inventory.storageDirty = true;
                 return;
             }
             case 1:
@@ -104,7 +104,7 @@ public class ItemPanel : PanelBase
                     component3.gameObject.SetActive(true);
                     component3.GetComponentInChildren<Text>().text = StringDecoder.orw("");
                 }
-                inventory.zw = true;
+                inventory.templatesDirty = true;
                 return;
             }
             case 2:
@@ -115,7 +115,7 @@ public class ItemPanel : PanelBase
                     component4.gameObject.SetActive(true);
                     component4.GetComponentInChildren<Text>().text = StringDecoder.orw("");
                 }
-                inventory.zy = true;
+                inventory.materialsDirty = true;
                 return;
             }
             default:
@@ -134,7 +134,7 @@ public class ItemPanel : PanelBase
         {
             one = item.GetRarity();
         }
-        base.context.ed.mav(item.GetQuantity(), StringDecoder.orx("jpO25LikXw==") + (one / 2), delegate (int a)
+        base.context.MailPanel.mav(item.GetQuantity(), StringDecoder.orx("jpO25LikXw==") + (one / 2), delegate (int a)
         {
             base.context.icn().records.jcj(item, a);
             if (item != null && item.GetQuantity() <= 0)
@@ -154,11 +154,11 @@ public class ItemPanel : PanelBase
         this.ThirdCategoryRoot.parent.parent.gameObject.SetActive(false);
         this.OwnedListRoot.parent.parent.gameObject.SetActive(true);
         this.EquippedListRoot.parent.parent.gameObject.SetActive(true);
-        Backpack inventory = base.context.icn().records;
-        if (inventory.zv)
+        Backpack inventory = base.context.GetCurrentCity().records;
+        if (inventory.gearDirty)
         {
-            inventory.zv = false;
-            List<ItemBase> list = inventory.jck();
+            inventory.gearDirty = false;
+            List<ItemBase> list = inventory.GetBagItems();
             for (int i = 0; i < list.Count; i++)
             {
                 ItemBase item = list[i];
@@ -166,10 +166,10 @@ public class ItemPanel : PanelBase
             }
             this.HideExtraSlots(list.Count, this.OwnedListRoot);
         }
-        if (inventory.zx)
+        if (inventory.storageDirty)
         {
-            inventory.zx = false;
-            List<ItemBase> list2 = inventory.jcm();
+            inventory.storageDirty = false;
+            List<ItemBase> list2 = inventory.GetStorageItems();
             for (int j = 0; j < list2.Count; j++)
             {
                 ItemBase item2 = list2[j];
@@ -186,11 +186,11 @@ public class ItemPanel : PanelBase
         this.ThirdCategoryRoot.parent.parent.gameObject.SetActive(false);
         this.OwnedListRoot.parent.parent.gameObject.SetActive(false);
         this.EquippedListRoot.parent.parent.gameObject.SetActive(false);
-        Backpack inventory = base.context.icn().records;
-        if (inventory.zw)
+        Backpack inventory = base.context.GetCurrentCity().records;
+        if (inventory.templatesDirty)
         {
-            inventory.zw = false;
-            List<ItemBase> list = inventory.jbc();
+            inventory.templatesDirty = false;
+            List<ItemBase> list = inventory.GetTemplateItems();
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 ItemBase item = list[i];
@@ -207,11 +207,11 @@ public class ItemPanel : PanelBase
         this.ThirdCategoryRoot.parent.parent.gameObject.SetActive(false);
         this.OwnedListRoot.parent.parent.gameObject.SetActive(false);
         this.EquippedListRoot.parent.parent.gameObject.SetActive(false);
-        Backpack inventory = base.context.icn().records;
-        if (inventory.zy)
+        Backpack inventory = base.context.GetCurrentCity().records;
+        if (inventory.materialsDirty)
         {
-            inventory.zy = false;
-            List<ItemBase> list = inventory.jcl();
+            inventory.materialsDirty = false;
+            List<ItemBase> list = inventory.GetMaterialItems();
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 ItemBase item = list[i];
@@ -228,11 +228,11 @@ public class ItemPanel : PanelBase
         this.ThirdCategoryRoot.parent.parent.gameObject.SetActive(true);
         this.OwnedListRoot.parent.parent.gameObject.SetActive(false);
         this.EquippedListRoot.parent.parent.gameObject.SetActive(false);
-        Backpack inventory = base.context.icn().records;
-        if (inventory.zz)
+        Backpack inventory = base.context.GetCurrentCity().records;
+        if (inventory.usablesDirty)
         {
-            inventory.zz = false;
-            List<ItemBase> list = inventory.jcn();
+            inventory.usablesDirty = false;
+            List<ItemBase> list = inventory.GetUsableItems();
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 ItemBase item = list[i];
@@ -257,7 +257,7 @@ public class ItemPanel : PanelBase
 
     public void UpdateSlotCount(GameObject gameObject, TemplateItem rs, int number = 1)
     {
-        base.context.icn().records.jbv(rs.name, number);
+        base.context.GetCurrentCity().records.RemoveTemplate(rs.name, number);
         if (rs != null && rs.GetQuantity() <= 0)
         {
             UnityEngine.Object.Destroy(gameObject);
@@ -269,7 +269,7 @@ public class ItemPanel : PanelBase
 
     private void BuildSlot(int i, ItemBase item, Transform parent, string text)
     {
-        Backpack inventory = base.context.icn().records;
+        Backpack inventory = base.context.GetCurrentCity().records;
         Transform transform = (parent.childCount > i) ? parent.GetChild(i) : null;
         if (transform == null)
         {
@@ -331,7 +331,7 @@ public class ItemPanel : PanelBase
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.orn(""), null);
                 bool check = false;
-                List<Building> hashList = base.context.icn().GetAllSkills();
+                List<Building> hashList = base.context.GetCurrentCity().GetAllSkills();
                 using (List<Building>.Enumerator enumerator = hashList.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
@@ -342,15 +342,15 @@ public class ItemPanel : PanelBase
                             check = true;
                             if (building.Category != BuildingCategory.ut && building.GetLevel() >= 8)
                             {
-                                base.context.df.lsh(StringDecoder.orn("H4ub5byP5LiO57ud5oqA5Yiw6L6+OOe6p+WQju+8jOS4jeiDveWGjemAmui/h+atpOazleWinuWKoOe7j+mqjA=="), true);
+                                base.context.Dialog.ShowDialog(StringDecoder.orn("H4ub5byP5LiO57ud5oqA5Yiw6L6+OOe6p+WQju+8jOS4jeiDveWGjemAmui/h+atpOazleWinuWKoOe7j+mqjA=="), true);
                             }
                             else
                             {
-                                base.context.df.lsr(StringDecoder.orn(""), delegate ()
+                                base.context.Dialog.ShowChoiceWithHandlers(StringDecoder.orn(""), delegate ()
                                 {
                                     this.changed = true;
                                     int num = building.GetLevelCost();
-                                    base.context.df.lsh(building.name + StringDecoder.ors("") + ((building.GetLevel() >= building.MaxLevel) ? StringDecoder.ors("") : ""), true);
+                                    base.context.Dialog.ShowDialog(building.name + StringDecoder.ors("") + ((building.GetLevel() >= building.MaxLevel) ? StringDecoder.ors("") : ""), true);
                                     building.AddExperience(num);
                                     this.UpdateSlotCount(transform.gameObject, (TemplateItem)item, 1);
                                     return false;
@@ -365,18 +365,18 @@ public class ItemPanel : PanelBase
                     Building reward = ItemFactory.BuildSettingsByName(item.name, 1);
                     if (reward.Category == BuildingCategory.ut)
                     {
-                        if (base.context.icn().CountSkills() >= base.context.icm().itt())
+                        if (base.context.GetCurrentCity().CountSkills() >= base.context.GetSession().GetRecruitLimit())
                         {
-                            base.context.df.lsk(null, StringDecoder.orn(""), true);
+                            base.context.Dialog.ShowPrompt(null, StringDecoder.orn(""), true);
                             return;
                         }
                         else
                         {
-                            base.context.df.lsr(string.Format(StringDecoder.orn(""), item.name), delegate ()
+                            base.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.orn(""), item.name), delegate ()
                             {
                                 this.changed = true;
-                                base.context.df.lsh(StringDecoder.oro("") + item.name, true);
-                                base.context.icn().AddSkill(ItemFactory.BuildSettingsByName(item.name, 1));
+                                base.context.Dialog.ShowDialog(StringDecoder.oro("") + item.name, true);
+                                base.context.GetCurrentCity().AddSkill(ItemFactory.BuildSettingsByName(item.name, 1));
                                 this.UpdateSlotCount(transform.gameObject, (TemplateItem)item, 1);
                                 return false;
                             }, () => false, false);
@@ -385,25 +385,25 @@ public class ItemPanel : PanelBase
                     else
                     {
                         int cost = reward.GetLevelCost() / 10;
-                        base.context.df.lsr(StringDecoder.orn("HK2m5Lmg") + item.name + StringDecoder.orn("EJyA6KaB5raI6ICX") + cost + StringDecoder.orn(""), delegate ()
+                        base.context.Dialog.ShowChoiceWithHandlers(StringDecoder.orn("HK2m5Lmg") + item.name + StringDecoder.orn("EJyA6KaB5raI6ICX") + cost + StringDecoder.orn(""), delegate ()
                         {
-                            if (base.context.icn().CountSkills() >= base.context.icm().itt())
+                            if (base.context.GetCurrentCity().CountSkills() >= base.context.GetSession().GetRecruitLimit())
                             {
-                                base.context.df.lsk(null, StringDecoder.ort(""), true);
+                                base.context.Dialog.ShowPrompt(null, StringDecoder.ort(""), true);
                                 return false;
                             }
                             cost = reward.GetLevelCost() / 10;
-                            if (base.context.icm().isn() >= cost)
+                            if (base.context.GetSession().GetGold() >= cost)
                             {
                                 this.changed = true;
-                                base.context.icn().AddSkill(ItemFactory.BuildSettingsByName(item.name, 1));
-                                base.context.df.lsh(StringDecoder.ort("") + item.name, true);
+                                base.context.GetCurrentCity().AddSkill(ItemFactory.BuildSettingsByName(item.name, 1));
+                                base.context.Dialog.ShowDialog(StringDecoder.ort("") + item.name, true);
                                 this.UpdateSlotCount(transform.gameObject, (TemplateItem)item, 1);
-                                base.context.icm().iue(-cost, true);
+                                base.context.GetSession().AddGold(-cost, true);
                             }
                             else
                             {
-                                base.context.df.lsh(StringDecoder.ort(""), true);
+                                base.context.Dialog.ShowDialog(StringDecoder.ort(""), true);
                             }
                             return false;
                         }, () => false, false);
@@ -416,7 +416,7 @@ public class ItemPanel : PanelBase
             {
                 float ratio = ((TemplateItem)item).Ratio + 0.3f;
                 int price = (int)((item.name.EndsWith(StringDecoder.orp("z66L56ug")) ? ratio : ((TemplateItem)item).Level * ratio) * 15f);
-                base.context.ed.mav(item.GetQuantity(), StringDecoder.orp("") + price, delegate (int a)
+                base.context.MailPanel.mav(item.GetQuantity(), StringDecoder.orp("") + price, delegate (int a)
                 {
                     this.UpdateSlotCount(transform.gameObject, (TemplateItem)item, a);
                 });
@@ -442,15 +442,15 @@ public class ItemPanel : PanelBase
                 }
                 if (transform.transform.parent == this.OwnedListRoot)
                 {
-                    if (base.context.cd.gameObject.activeSelf && base.context.cd.bi.Kind == Card.CardKind.Passive)
+                    if (base.context.Board.gameObject.activeSelf && base.context.Board.bi.Kind == Card.CardKind.Passive)
                     {
-                        base.context.df.lsh(StringDecoder.orq(""), true);
+                        base.context.Dialog.ShowDialog(StringDecoder.orq(""), true);
                         return;
                     }
                     if (item is GearItem && !(item is RatedItem))
                     {
                         int num = 0;
-                        using (List<ItemBase>.Enumerator enumerator2 = inventory.jck().GetEnumerator())
+                        using (List<ItemBase>.Enumerator enumerator2 = inventory.GetBagItems().GetEnumerator())
                         {
                             while (enumerator2.MoveNext())
                             {
@@ -466,34 +466,34 @@ public class ItemPanel : PanelBase
                         }
                         if (num == 1)
                         {
-                            base.context.df.lsh(StringDecoder.orq(""), true);
+                            base.context.Dialog.ShowDialog(StringDecoder.orq(""), true);
                             return;
                         }
                     }
                     this.changed = true;
-                    inventory.jbs(item);
+                    inventory.MoveToStorage(item);
                     transform.transform.parent = this.EquippedListRoot;
                     button.GetComponentInChildren<Text>().text = StringDecoder.orq("uZay");
-                    this.CapacityText.text = StringDecoder.orq("") + base.context.icn().records.jbq() + StringDecoder.orq("dA==") + GameTuning.BoardSize;
+                    this.CapacityText.text = StringDecoder.orq("") + base.context.GetCurrentCity().records.GetBagCount() + StringDecoder.orq("dA==") + GameTuning.BoardSize;
                     return;
                 }
-                if (base.context.icn().records.jbq() < GameTuning.BoardSize)
+                if (base.context.GetCurrentCity().records.GetBagCount() < GameTuning.BoardSize)
                 {
-                    if (item is ScaledItem && base.context.icn().records.jbp() != null)
+                    if (item is ScaledItem && base.context.GetCurrentCity().records.FindScaledItem() != null)
                     {
-                        base.context.df.lsh(StringDecoder.orq(""), true);
+                        base.context.Dialog.ShowDialog(StringDecoder.orq(""), true);
                         return;
                     }
                     this.changed = true;
-                    inventory.jbr(item);
+                    inventory.MoveToBag(item);
                     transform.transform.parent = this.OwnedListRoot;
                     button.GetComponentInChildren<Text>().text = StringDecoder.orq("uZa8");
-                    this.CapacityText.text = StringDecoder.orq("") + base.context.icn().records.jbq() + StringDecoder.orq("dA==") + GameTuning.BoardSize;
+                    this.CapacityText.text = StringDecoder.orq("") + base.context.GetCurrentCity().records.GetBagCount() + StringDecoder.orq("dA==") + GameTuning.BoardSize;
                     return;
                 }
                 else
                 {
-                    base.context.df.lsh(StringDecoder.orq(""), true);
+                    base.context.Dialog.ShowDialog(StringDecoder.orq(""), true);
                 }
             });
         }
@@ -502,7 +502,7 @@ public class ItemPanel : PanelBase
         component.onClick.AddListener(delegate ()
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.orr(""), null);
-            base.context.df.lsk(item.GetDisplayName(), item.GetDisplayText(), true);
+            base.context.Dialog.ShowPrompt(item.GetDisplayName(), item.GetDisplayText(), true);
         });
     }
     /// <summary>
@@ -510,16 +510,16 @@ public class ItemPanel : PanelBase
     /// </summary>
     protected void OnDisable()
     {
-        if (context.cd.gameObject.activeSelf)
+        if (context.Board.gameObject.activeSelf)
         {
-            context.cd.hq.hyb();
+            context.Board.hq.hyb();
         }
         else
         {
             if (changed)
             {
                 changed = false;
-                context.ick();
+                context.ScheduleRefresh();
             }
         }
     }

@@ -614,16 +614,16 @@ public class ItemSlot : MonoBehaviour
 			Card.CardKind kind = Board.CurrentStage.Kind;
 			if (kind == Card.CardKind.Passive)
 			{
-				if (target.GetStats(false).bal.jck().Count < 8)
+				if (target.GetStats(false).records.GetBagItems().Count < 8)
 				{
 					string cardName = matchedCards[index].name;
 					if (cardName == StringDecoder.onu("MKOe6ZWW") || cardName == StringDecoder.onu("P6+S6KKW6ZKI") || cardName == StringDecoder.onu("MJy56Zuz5by5") || cardName == StringDecoder.onu("PbiD5pif5by5") || cardName == StringDecoder.onu("MJOB56CC57KJ"))
 					{
-						target.GetStats(false).bal.jbg(matchedCards[index].name, 10);
+						target.GetStats(false).records.AddItem(matchedCards[index].name, 10);
 					}
 					else
 					{
-						target.GetStats(false).bal.jbg(matchedCards[index].name, 1);
+						target.GetStats(false).records.AddItem(matchedCards[index].name, 1);
 					}
 					if (target == Board.GetPlayerUnit())
 					{
@@ -650,29 +650,29 @@ public class ItemSlot : MonoBehaviour
 						Combatant2 player = Board.GetPlayerUnit();
 						if (stat == StringDecoder.onu("P5S7"))
 						{
-							player.AddAttack((int)(player.GetStats(false).ksw() * matchedCards[index].OffsetX));
+							player.AddAttack((int)(player.GetStats(false).GetAtkWithBuff() * matchedCards[index].OffsetX));
 						}
 						else if (stat == StringDecoder.onu("MJiy"))
 						{
-							player.AddDefense((int)(player.GetStats(false).ksx() * matchedCards[index].OffsetX));
+							player.AddDefense((int)(player.GetStats(false).GetDefWithBuff() * matchedCards[index].OffsetX));
 						}
 						else if (stat == StringDecoder.onu("MICf"))
 						{
-							player.AddSpeed((int)(player.GetStats(false).ksy() * matchedCards[index].OffsetX));
+							player.AddSpeed((int)(player.GetStats(false).GetSpdWithBuff() * matchedCards[index].OffsetX));
 						}
 						else if (stat == StringDecoder.onu("PIaF"))
 						{
-							player.AddAgility((int)(player.GetStats(false).ksz() * matchedCards[index].OffsetX));
+							player.AddAgility((int)(player.GetStats(false).GetFocusWithBuff() * matchedCards[index].OffsetX));
 						}
 						else if (stat == StringDecoder.onu("PpSf"))
 						{
 							if (matchedCards[index].OffsetX > 0f)
 							{
-								player.ChangeHealth((int)((player.GetStats(false).kro() - player.GetStats(false).krp()) * matchedCards[index].OffsetX), null, null, true, qg.tx, false, false);
+								player.ChangeHealth((int)((player.GetStats(false).GetMaxHp() - player.GetStats(false).GetHp()) * matchedCards[index].OffsetX), null, null, true, qg.tx, false, false);
 							}
 							else
 							{
-								player.ChangeHealth((int)(player.GetStats(false).krp() * matchedCards[index].OffsetX), null, null, true, qg.tx, false, false);
+								player.ChangeHealth((int)(player.GetStats(false).GetHp() * matchedCards[index].OffsetX), null, null, true, qg.tx, false, false);
 							}
 						}
 						Board.HudController.hyd(matchedCards[index].GetDisplayText(), 1.5f);

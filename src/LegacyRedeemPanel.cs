@@ -47,7 +47,7 @@ public class LegacyRedeemPanel : PanelBase
         this.textEditor.content = new GUIContent(this.deviceId);
         this.textEditor.SelectAll();
         this.textEditor.Copy();
-        this.context.Dialog.lsh("复制成功！",  true);
+        this.context.Dialog.ShowDialog("复制成功！",  true);
     }
 
     private void Close()
@@ -60,7 +60,7 @@ public class LegacyRedeemPanel : PanelBase
         bool flag = this.codeInput.text == null || this.codeInput.text.Length == 0;
         if (flag)
         {
-            this.context.Dialog.lsh("请输入密钥!",  true);
+            this.context.Dialog.ShowDialog("请输入密钥!",  true);
         }
         else
         {
@@ -82,28 +82,28 @@ public class LegacyRedeemPanel : PanelBase
                 }
                 catch (Exception)
                 {
-                    this.context.Dialog.lsh("无效密钥!",  true);
+                    this.context.Dialog.ShowDialog("无效密钥!",  true);
                     return;
                 }
             }
             bool flag3 = !text.Contains(StringDecoder.oyb("5g=="));
             if (flag3)
             {
-                this.context.Dialog.lsh("无效密钥!",  true);
+                this.context.Dialog.ShowDialog("无效密钥!",  true);
             }
             else
             {
                 bool flag4 = text.Substring(text.IndexOf('_') + 1) != this.deviceId;
                 if (flag4)
                 {
-                    this.context.Dialog.lsh("无效密钥!",  true);
+                    this.context.Dialog.ShowDialog("无效密钥!",  true);
                 }
                 else
                 {
                     bool flag5 = SaveManager2.GetInstance().HasHistory(this.codeInput.text);
                     if (flag5)
                     {
-                        this.context.Dialog.lsh("你已经使用过该密钥!!",  true);
+                        this.context.Dialog.ShowDialog("你已经使用过该密钥!!",  true);
                     }
                     else
                     {
@@ -119,13 +119,13 @@ public class LegacyRedeemPanel : PanelBase
                             bool flag8 = SaveManager2.GetInstance().HasClaimedId(this.codeInput.text);
                             if (flag8)
                             {
-                                this.context.Dialog.lsh("已经添加过该VIP天数!",  true);
+                                this.context.Dialog.ShowDialog("已经添加过该VIP天数!",  true);
                             }
                             else
                             {
                                 int num = int.Parse(text2.Substring(3));
                                 SaveManager2.GetInstance().AddCoins(num);
-                                this.context.Dialog.lsh(string.Concat(new object[]
+                                this.context.Dialog.ShowDialog(string.Concat(new object[]
                                 {
                                     StringDecoder.oyb("UY635b6X"),
                                     num,
@@ -138,7 +138,7 @@ public class LegacyRedeemPanel : PanelBase
                         {
                             int num2 = int.Parse(text2);
                             SaveManager2.GetInstance().AddCoins(num2);
-                            this.context.Dialog.lsh(string.Concat(new object[]
+                            this.context.Dialog.ShowDialog(string.Concat(new object[]
                             {
                                 StringDecoder.oyb("UY635b6X"),
                                 num2,

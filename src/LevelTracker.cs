@@ -36,7 +36,7 @@ public class LevelTracker
         string cityId = button.GetCityId();
         if(cityId == StringDecoder.oaa("ZbSb5bee") && place == StringDecoder.oaa("ZbKJ6aao5YS/"))
         {
-            if (screen.GetCurrentTeam().jdl(StringDecoder.oaa("7WFtZQ==")) != null) { return false; }
+            if (screen.GetCurrentTeam().FindMember(StringDecoder.oaa("7WFtZQ==")) != null) { return false; }
             if(UnityEngine.Random.Range(0, 10) > 6)
             {
                 this.CreateHandler(screen, button, place, flow);

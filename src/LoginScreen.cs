@@ -62,11 +62,11 @@ public class LoginScreen : MonoBehaviour
         if (AppConfig.IsNotificationsEnabled)
         {
             LoadingOverlay.SetActive(false);
-            if (SavedCredentials.jeg() != null && SavedCredentials.jeg().Length > 0)
+            if (SavedCredentials.LoadPassword() != null && SavedCredentials.LoadPassword().Length > 0)
             {
-                MainUi.Dialog.lsi("化_危_讷_货_会");
-                account = SavedCredentials.jeg();
-                password = SavedCredentials.jeh();
+                MainUi.Dialog.ShowSilent("化_危_讷_货_会");
+                account = SavedCredentials.LoadPassword();
+                password = SavedCredentials.LoadAccount();
                 UsernameInput.text = account;
                 passwordHashed = true;
                 RetryRegister();
@@ -93,7 +93,7 @@ public class LoginScreen : MonoBehaviour
         }
         else
         {
-            MainUi.Dialog.lsi(name);
+            MainUi.Dialog.ShowSilent(name);
         }
     }
 
@@ -120,7 +120,7 @@ public class LoginScreen : MonoBehaviour
         }
         else
         {
-            MainUi.Dialog.lsi(name);
+            MainUi.Dialog.ShowSilent(name);
         }
     }
 
@@ -146,7 +146,7 @@ public class LoginScreen : MonoBehaviour
         }
         else
         {
-            MainUi.Dialog.lsh(name, true);
+            MainUi.Dialog.ShowDialog(name, true);
         }
     }
 
@@ -159,12 +159,12 @@ public class LoginScreen : MonoBehaviour
 
     IEnumerator JsonData(string url)
     {
-        MainUi.Dialog.lsi(StringDecoder.pam("1mUWgqqMLr"));
+        MainUi.Dialog.ShowSilent(StringDecoder.pam("1mUWgqqMLr"));
         WWW www = new WWW(url);
         yield return www;
         if (www.error != null)
         {
-            MainUi.Dialog.lss(false);
+            MainUi.Dialog.HideDialog(false);
             if (NoticePanel.activeSelf)
             {
                 SubmitPasswordReset(www.error);
@@ -176,13 +176,13 @@ public class LoginScreen : MonoBehaviour
         }
         else
         {
-            MainUi.Dialog.lss(false);
+            MainUi.Dialog.HideDialog(false);
             JsonData jsonData = JsonMapper.ToObject(www.text);
             if (int.Parse(jsonData[StringDecoder.pam("429kZQ==")].ToString()) == 200)
             {
                 if (NoticePanel.activeSelf)
                 {
-                    MainUi.Dialog.lsh(StringDecoder.pam("ZrOo5YaM5oiQ5Yqf"), true);
+                    MainUi.Dialog.ShowDialog(StringDecoder.pam("ZrOo5YaM5oiQ5Yqf"), true);
                     NoticePanel.SetActive(false);
                     passwordHashed = false;
                     RetryRegister();
@@ -206,7 +206,7 @@ public class LoginScreen : MonoBehaviour
 
                     if (int.Parse(currentVersion[0]) > int.Parse(lastVersion[0]))
                     {
-                        MainUi.Dialog.lsi(StringDecoder.pam("2I3gqqqMLr"));
+                        MainUi.Dialog.ShowSilent(StringDecoder.pam("2I3gqqqMLr"));
                     }
                     else
                     {
@@ -220,8 +220,8 @@ public class LoginScreen : MonoBehaviour
 
                         if (AppConfig.IsNotificationsEnabled)
                         {
-                            SavedCredentials.jee(account);
-                            SavedCredentials.jef(passwordHashed ? password : GameUtils.Md5Hash(password));
+                            SavedCredentials.SavePassword(account);
+                            SavedCredentials.SaveAccount(passwordHashed ? password : GameUtils.Md5Hash(password));
                         }
                         GameObject obj = MainUi.LoadingIndicator.transform.Find("Panel").Find("btn_home").Find("home").Find(StringDecoder.pam("w29udGVudA==")).Find(StringDecoder.pam("1GV4dA==")).gameObject;
                         obj.GetComponent<Text>().text = StringDecoder.pam("72piaw==");
@@ -232,7 +232,7 @@ public class LoginScreen : MonoBehaviour
             }
             else
             {
-                MainUi.Dialog.lsh(jsonData[StringDecoder.pam("7XNn")].ToString(), true);
+                MainUi.Dialog.ShowDialog(jsonData[StringDecoder.pam("7XNn")].ToString(), true);
             }
         }
     }
@@ -247,11 +247,11 @@ public class LoginScreen : MonoBehaviour
         NativeAudio.GetInstance().PlayCue(StringDecoder.pau("wXV0dG9u"), null);
         if (UsernameInput.text == null || UsernameInput.text.Length == 0)
         {
-            MainUi.Dialog.lsh(StringDecoder.pau("ZbGc5qGf6LiR5Yqo55m75b2V"), true);
+            MainUi.Dialog.ShowDialog(StringDecoder.pau("ZbGc5qGf6LiR5Yqo55m75b2V"), true);
         }
         else if (PasswordInput.text == null || PasswordInput.text.Length == 0)
         {
-            MainUi.Dialog.lsh(StringDecoder.pau(""), true);
+            MainUi.Dialog.ShowDialog(StringDecoder.pau(""), true);
         }
         else
         {
@@ -267,19 +267,19 @@ public class LoginScreen : MonoBehaviour
         NativeAudio.GetInstance().PlayCue(StringDecoder.pav("a1x0dG9u"), null);
         if (RegisterUsernameInput.text == null || RegisterUsernameInput.text.Length < 6)
         {
-            MainUi.Dialog.lsh(StringDecoder.pav("NpSo5oi35ZCN6Iez5bCRNuS4quWtl+espg=="), true);
+            MainUi.Dialog.ShowDialog(StringDecoder.pav("NpSo5oi35ZCN6Iez5bCRNuS4quWtl+espg=="), true);
         }
         else if (RegisterPasswordInput.text == null || RegisterPasswordInput.text.Length < 6)
         {
-            MainUi.Dialog.lsh(StringDecoder.pav("NK+G56CB6Iez5bCRNuS4quWtl+espg=="), true);
+            MainUi.Dialog.ShowDialog(StringDecoder.pav("NK+G56CB6Iez5bCRNuS4quWtl+espg=="), true);
         }
         else if (ConfirmPasswordInput.text != RegisterPasswordInput.text)
         {
-            MainUi.Dialog.lsh(StringDecoder.pav("M/6p5oiX56CB5LiN6LaK78Ow"), true);
+            MainUi.Dialog.ShowDialog(StringDecoder.pav("M/6p5oiX56CB5LiN6LaK78Ow"), true);
         }
         else if (ConfirmPasswordInput.text == StringDecoder.pav("4DIzNDU2"))
         {
-            MainUi.Dialog.lsh(StringDecoder.pav("f7ae5O2S5LiN6IO96YKA6K+3"), true);
+            MainUi.Dialog.ShowDialog(StringDecoder.pav("f7ae5O2S5LiN6IO96YKA6K+3"), true);
         }
         else
         {

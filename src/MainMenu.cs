@@ -48,21 +48,21 @@ public class MainMenu : PanelBase
                 if (SaveManager2.GetInstance().GetRebirthCount() != 1)
                 {
                     SaveManager2.GetInstance().SetRebirthCount(1);
-                    game.hyv().jdx(10000);
-                    game.hyv().jdy(2000);
-                    game.hyv().jdj(1000);
-                    game.hyv().jdi(1000);
+                    game.GetCurrentTeam().AddGold(10000);
+                    game.GetCurrentTeam().AddGems(2000);
+                    game.GetCurrentTeam().AddTickets(1000);
+                    game.GetCurrentTeam().AddMedals(1000);
 
                     var label = LabelProvider.GetInstance().PickRandomLabel(true);
                     var item = ResourceResolver.GetInstance().ResolveByTypes(label);
                     item.CustomName = label;
                     SaveManager2.GetInstance().RegisterItem(item);
-                    game.hyv().jdq().jbo(item, 1);
+                    game.GetCurrentTeam().GetBackpack().Store(item, 1);
 
 
                     if (data != null)
                     {
-                        game.df.lsh(StringDecoder.pab("RLSt5Lmw5oiQ5YqfCuWuneefsys=") + (string)data + StringDecoder.pab("pummluWFheekvOWMheW3suiHquWKqOS9v+eUqA=="), true);
+                        game.DialogPanel.ShowDialog(StringDecoder.pab("RLSt5Lmw5oiQ5YqfCuWuneefsys=") + (string)data + StringDecoder.pab("pummluWFheekvOWMheW3suiHquWKqOS9v+eUqA=="), true);
 
                     }
                     SaveAndRefreshGold();
@@ -170,7 +170,7 @@ public class MainMenu : PanelBase
 
                 if (itemName == StringDecoder.ozv("ZkxT"))
                 {
-                    game.ed.mau(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         SaveManager2.GetInstance().SetRebirthCount(1);
                         game.hyv().jdx(10000);
@@ -185,7 +185,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv(""))
                 {
-                    game.ed.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         game.hyv().jdx(1200 * count);
                         game.hyv().jdy(600 * count);
@@ -197,7 +197,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv(""))
                 {
-                    game.ed.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         game.hyv().jdq().jbg(StringDecoder.pai(""), count);
                         game.df.lsh(StringDecoder.pai("iI635b6X") + count + StringDecoder.pai(""), true);
@@ -206,7 +206,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv(""))
                 {
-                    game.ed.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         SaveManager2.GetInstance().AddDiamonds(count);
                         game.df.lsh(StringDecoder.paj("") + count, true);
@@ -215,7 +215,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv("ribbon"))
                 {
-                    game.ed.mau(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         game.hyv().jea(-(game.hyv().sed - int.Parse(StringDecoder.pak("szA="))));
                         game.df.lsh(StringDecoder.pak("55+z6plk"), true);
@@ -224,7 +224,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv("XpO25Lik"))
                 {
-                    game.ed.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         game.hyv().jdx(item.GetDuration() * count);
                         game.df.lsh(string.Format(StringDecoder.ozw("6Kej6b6ZIA=="), item.GetDuration() * count), true);
@@ -233,7 +233,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv("XqOf54mp"))
                 {
-                    game.ed.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         game.hyv().jdy(item.GetDuration() * count);
                         game.df.lsh(string.Format(StringDecoder.ozx("6Kej6Zeq"), item.GetDuration() * count), true);
@@ -242,7 +242,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv("y7OQ"))
                 {
-                    game.ed.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         game.hyv().jdi(item.GetDuration() * count);
                         game.df.lsh(string.Format(StringDecoder.ozy("64ig5pyv5Y+i"), item.GetDuration() * count), true);
@@ -251,7 +251,7 @@ public class MainMenu : PanelBase
                 }
                 else if (itemName == StringDecoder.ozv("y7Kf"))
                 {
-                    game.ed.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         game.hyv().jdj(item.GetDuration() * count);
                         game.df.lsh(string.Format(StringDecoder.ozz("5oiQ5ZCJ"), item.GetDuration() * count), true);
@@ -260,7 +260,7 @@ public class MainMenu : PanelBase
                 }
                 else
                 {
-                    game.ed.mau(10, item.name, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.mau(10, item.name, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         SaveAndRefreshGold();
                     }
@@ -280,7 +280,7 @@ public class MainMenu : PanelBase
             {
 
                 NativeAudio.GetInstance().PlayCue(StringDecoder.paa("7Lac5bGV"), null);
-                game.df.lsk(item.name, item.DisplayText, true);
+                game.DialogPanel.ShowPrompt(item.name, item.DisplayText, true);
             });
         }
     }
@@ -297,13 +297,13 @@ public class MainMenu : PanelBase
 
         var item = ResourceResolver.GetInstance().ResolveByTypes(StringDecoder.paf("Ipuf54mpxpPpuYag8Lyu"));
 
-        game.df.lsh(item.DisplayText, true);
+        game.DialogPanel.ShowDialog(item.DisplayText, true);
     }
 
     void OnLoadClicked()
     {
         NativeAudio.GetInstance().PlayCue(StringDecoder.pag("CXV0dG9u"), null);
         var item = ResourceResolver.GetInstance().ResolveByTypes(StringDecoder.pag("Ipuf54mpxpPphKY8Lg=="));
-        game.df.lsh(item.DisplayText, true);
+        game.DialogPanel.ShowDialog(item.DisplayText, true);
     }
 }

@@ -136,9 +136,9 @@ public class MainScreen : ScreenBehaviour
 
 	public int CalculateStepDistance(int targetIndex)
 	{
-		int direct = Mathf.Abs(this.GetCurrentTeam().baf - targetIndex);
-		int forward = this.GetItemSlots().Count - targetIndex + this.GetCurrentTeam().baf;
-		int backward = this.GetItemSlots().Count - this.GetCurrentTeam().baf + targetIndex;
+		int direct = Mathf.Abs(this.GetCurrentTeam().posIndex - targetIndex);
+		int forward = this.GetItemSlots().Count - targetIndex + this.GetCurrentTeam().posIndex;
+		int backward = this.GetItemSlots().Count - this.GetCurrentTeam().posIndex + targetIndex;
 		return GameUtils.MinOf(new int[]
 		{
 			direct,
@@ -222,7 +222,7 @@ public class MainScreen : ScreenBehaviour
 			this.DialogPanel.ShowDialog(StringDecoder.ndj(""), true);
 			return;
 		}
-		if (this.GetItemSlots()[this.GetCurrentTeam().baf].GetCityId() == this.ProgressTracker.CurrentLine())
+		if (this.GetItemSlots()[this.GetCurrentTeam().posIndex].GetCityId() == this.ProgressTracker.CurrentLine())
 		{
 			this.DialogPanel.ShowDialog(string.Format(StringDecoder.ndj("ioiwezB96YCb6YCbCu+8iOWmguaenOW3sue7j+WcqOW9k+WJjeWcsOeCueWImemcgOimgemHjeaWsOi/m+WFpeaJjeiDveinpuWPkeWJp+aDhe+8iQ=="), this.ProgressTracker.CurrentLine()), true);
 			return;
@@ -365,7 +365,7 @@ public class MainScreen : ScreenBehaviour
 		{
 			this.currentTeam.currPosFileName = this.itemSlots[0].gameObject.name;
 		}
-		this.currentTeam.baf = this.FindSlotByName(this.currentTeam.currPosFileName).GetComponent<ShopItemButton>().ItemIndex;
+		this.currentTeam.posIndex = this.FindSlotByName(this.currentTeam.currPosFileName).GetComponent<ShopItemButton>().ItemIndex;
 		this.TutorialButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnTutorialClick));
 		this.NavigationBar.lln(LevelTracker.GetInstance().CreateHandler(this, null, StringDecoder.ncz(""), null));
 		this.BackButton.onClick.AddListener(MainScreen.ButtonHandlers.OpenArenaAction ?? (MainScreen.ButtonHandlers.OpenArenaAction = new UnityEngine.Events.UnityAction(MainScreen.ButtonHandlers.Instance.OpenArenaPanel)));

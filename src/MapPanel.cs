@@ -262,23 +262,23 @@ public class MapPanel : PanelBase
 						if (text == StringDecoder.oog("ﹱ萾𭈗"))
 						{
 							flag = true;
-							if (this.context.GetCurrentCity().kqo() < 1)
+							if (this.context.GetCurrentCity().GetProLevel() < 1)
 							{
-								this.context.PromptPanel.lnn(null, StringDecoder.oog(""), new string[]
+								this.context.PromptPanel.ShowDialog(null, StringDecoder.oog(""), new string[]
 								{
 									StringDecoder.oog("2qa75byA")
 								}, new yx(choice => { }));
 							}
-							else if (num >= this.context.GetSession().isl())
+							else if (num >= this.context.GetSession().GetTime())
 							{
-								this.context.PromptPanel.lnn(null, string.Format(StringDecoder.oog("푶殭ᬫ偲㐣䅢䌰"), this.context.FormatAge(num - this.context.GetSession().isl())), new string[]
+								this.context.PromptPanel.ShowDialog(null, string.Format(StringDecoder.oog("푶殭ᬫ偲㐣䅢䌰"), this.context.FormatAge(num - this.context.GetSession().GetTime())), new string[]
 								{
 									StringDecoder.oog("2qa75byA")
 								}, new yx(choice => { }));
 							}
 							else
 							{
-								this.context.PromptPanel.lnn(null, this.currentCity.GetCityId() + StringDecoder.oog("孱"), new string[]
+								this.context.PromptPanel.ShowDialog(null, this.currentCity.GetCityId() + StringDecoder.oog("孱"), new string[]
 								{
 									StringDecoder.oog("2I+W5raI"),
 									StringDecoder.oog("2I+C5Yqg")
@@ -289,23 +289,23 @@ public class MapPanel : PanelBase
 					else
 					{
 						flag = true;
-						if (this.context.GetCurrentCity().kqo() < 2)
+						if (this.context.GetCurrentCity().GetProLevel() < 2)
 						{
-							this.context.PromptPanel.lnn(null, StringDecoder.oog(""), new string[]
+							this.context.PromptPanel.ShowDialog(null, StringDecoder.oog(""), new string[]
 							{
 								StringDecoder.oog("2qa75byA")
 							}, new yx(choice => { }));
 						}
-						else if (num >= this.context.GetSession().isl())
+						else if (num >= this.context.GetSession().GetTime())
 						{
-							this.context.PromptPanel.lnn(null, string.Format(StringDecoder.oog("覠寞ᴊ偿㐣剡䀺喀"), this.context.FormatAge(num - this.context.GetSession().isl())), new string[]
+							this.context.PromptPanel.ShowDialog(null, string.Format(StringDecoder.oog("覠寞ᴊ偿㐣剡䀺喀"), this.context.FormatAge(num - this.context.GetSession().GetTime())), new string[]
 							{
 								StringDecoder.oog("2qa75byA")
 							}, new yx(choice => { }));
 						}
 						else
 						{
-							this.context.PromptPanel.lnn(null, this.currentCity.GetCityId() + StringDecoder.oog("孱"), new string[]
+							this.context.PromptPanel.ShowDialog(null, this.currentCity.GetCityId() + StringDecoder.oog("孱"), new string[]
 							{
 								StringDecoder.oog("2I+W5raI"),
 								StringDecoder.oog("2I+C5Yqg")
@@ -316,23 +316,23 @@ public class MapPanel : PanelBase
 				else
 				{
 					flag = true;
-					if (this.context.GetCurrentCity().kqo() < 2)
+					if (this.context.GetCurrentCity().GetProLevel() < 2)
 					{
-						this.context.PromptPanel.lnn(null, StringDecoder.oog(""), new string[]
+						this.context.PromptPanel.ShowDialog(null, StringDecoder.oog(""), new string[]
 						{
 							StringDecoder.oog("2qa75byA")
 						}, new yx(choice => { }));
 					}
-					else if (num >= this.context.GetSession().isl())
+					else if (num >= this.context.GetSession().GetTime())
 					{
-						this.context.PromptPanel.lnn(null, string.Format(StringDecoder.oog("偹冿ᨯ偿㐣䪗ᬢ悬䌰"), this.context.FormatAge(num - this.context.GetSession().isl())), new string[]
+						this.context.PromptPanel.ShowDialog(null, string.Format(StringDecoder.oog("偹冿ᨯ偿㐣䪗ᬢ悬䌰"), this.context.FormatAge(num - this.context.GetSession().GetTime())), new string[]
 						{
 							StringDecoder.oog("2qa75byA")
 						}, new yx(choice => { }));
 					}
 					else
 					{
-						this.context.PromptPanel.lnn(null, this.currentCity.GetCityId() + StringDecoder.oog("孱"), new string[]
+						this.context.PromptPanel.ShowDialog(null, this.currentCity.GetCityId() + StringDecoder.oog("孱"), new string[]
 						{
 							StringDecoder.oog("2I+W5raI"),
 							StringDecoder.oog("2I+C5Yqg")
@@ -387,7 +387,7 @@ public class MapPanel : PanelBase
 		if (choice == 1)
 		{
 			Card.Consume(this.context, this.currentCity.GetCityId(), kind);
-			record.SetTimestamp(this.context.GetSession().isl() + 168);
+			record.SetTimestamp(this.context.GetSession().GetTime() + 168);
 		}
 	}
 

@@ -109,7 +109,7 @@ public class MenuListPanel :PanelBase
     {
         GameUtils.DestroyAllChildren(ContentRoot);
 		ownedNames.Clear();
-       Combatant roster = context.icn();
+       Combatant roster = context.GetCurrentCity();
         foreach (Building i in roster.GetPrimarySkills())
         {
             ownedNames.Add(i.name);
@@ -130,42 +130,42 @@ public class MenuListPanel :PanelBase
                 gameObject.transform.SetParent(ContentRoot);
                 gameObject.transform.localScale = Vector3.one;
                 gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = entry.name;
-                gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = String.Format(StringDecoder.opl(""), UnitCatalog.GetInstance().ResolveCode(context.icn().menPai, int.Parse(entry.Price)), entry.Effect);
+                gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = String.Format(StringDecoder.opl(""), UnitCatalog.GetInstance().ResolveCode(context.GetCurrentCity().menPai, int.Parse(entry.Price)), entry.Effect);
                 gameObject.transform.Find(StringDecoder.opl("")).GetComponentInChildren<Text>().text = StringDecoder.opl("") + entry.Category;
                 gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Button>().onClick.AddListener(() =>
                 {
                     NativeAudio.GetInstance().PlayCue(StringDecoder.opb(""), null);
                     if (roster.GetProLevel() < int.Parse(entry.Price))
                     {
-                        context.df.lsh(StringDecoder.opb(""), true);
+                        context.Dialog.ShowDialog(StringDecoder.opb(""), true);
                         return;
                     }
                     if (roster.GetExperienceLevel() < int.Parse(entry.Effect))
                     {
-                        context.df.lsh(StringDecoder.opb(""), true);
+                        context.Dialog.ShowDialog(StringDecoder.opb(""), true);
                         return;
                     }
-                    if (int.Parse(entry.Category) <= context.icm().isn())
+                    if (int.Parse(entry.Category) <= context.GetSession().GetGold())
                     {
                         Building skill = ItemFactory.BuildSettingsByName(entry.name, 1);
-                        if (context.icn().CountSkills() < context.icm().itt())
+                        if (context.GetCurrentCity().CountSkills() < context.GetSession().GetRecruitLimit())
                         {
-                            context.icm().iue(-int.Parse(entry.Category), true);
-                            context.icn().AddSkill(skill);
-                            context.df.lsk(null, StringDecoder.opb("") + entry.name, true);
-                            context.cd.hq.hxy();
+                            context.GetSession().AddGold(-int.Parse(entry.Category), true);
+                            context.GetCurrentCity().AddSkill(skill);
+                            context.Dialog.ShowPrompt(null, StringDecoder.opb("") + entry.name, true);
+                            context.Board.hq.hxy();
                             this.gameObject.SetActive(false);
                             return;
                         }
-                        context.df.lsk(null, StringDecoder.opb(""), true);
+                        context.Dialog.ShowPrompt(null, StringDecoder.opb(""), true);
                         return;
                     }
-                    context.df.lsk(null, StringDecoder.opb(""), true);
+                    context.Dialog.ShowPrompt(null, StringDecoder.opb(""), true);
                 });
                 gameObject.transform.GetComponent<Button>().onClick.AddListener(() =>
                 {
                     NativeAudio.GetInstance().PlayCue(StringDecoder.opc("KHV0dG9u"), null);
-                    context.df.lsk(entry.name, ItemFactory.BuildSettingsByName(entry.name, 1).GetDisplayText(null), true);
+                    context.Dialog.ShowPrompt(entry.name, ItemFactory.BuildSettingsByName(entry.name, 1).GetDisplayText(null), true);
                 });
             }
         }
@@ -233,9 +233,9 @@ public class MenuListPanel :PanelBase
             gameObject.transform.Find(StringDecoder.opn("gXV0dG9u")).GetComponent<Button>().onClick.AddListener(() =>
             {
 				NativeAudio.GetInstance().PlayCue(StringDecoder.opg(""), null);
-				if (context.icm().isw() < foodsMate.cost)
+				if (context.GetSession().GetTertiaryStat() < foodsMate.cost)
 				{
-					context.df.lsh(StringDecoder.opg(""), true);
+					context.Dialog.ShowDialog(StringDecoder.opg(""), true);
 					return;
 				}
 				string[] array = foodsMate.entry.Category.Split('+');
@@ -244,9 +244,9 @@ public class MenuListPanel :PanelBase
 					string[] array2 = array[a].Split('×');
 					string text = array2[0];
 					int num = int.Parse(array2[1]);
-					if (context.icn().records.jcc(text, num) == null)
+					if (context.GetCurrentCity().records.FindAny(text, num) == null)
 					{
-						context.df.lsk(null, text + StringDecoder.opg("kbiN6Laz"), true);
+						context.Dialog.ShowPrompt(null, text + StringDecoder.opg("kbiN6Laz"), true);
 						return;
 					}
 				}
@@ -255,15 +255,15 @@ public class MenuListPanel :PanelBase
 					string[] array2 = array[a].Split('×');
 					string text = array2[0];
 					int number = int.Parse(array2[1]);
-					context.icn().records.jcd(text, number);
+					context.GetCurrentCity().records.RemoveAny(text, number);
 				}
-				context.icm().ium(-foodsMate.cost, true);
-				context.icn().records.jbh(context, foodsMate.itemName, foodsMate.quantity);
+				context.GetSession().AddTertiaryStat(-foodsMate.cost, true);
+				context.GetCurrentCity().records.AddItemWithNotice(context, foodsMate.itemName, foodsMate.quantity);
 			});
             gameObject.transform.GetComponent<Button>().onClick.AddListener(() =>
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.oph("SHV0dG9u"), null);
-                context.df.lsk(foodsMate.entry.name, foodsMate.entry.GetDisplayText(), true);
+                context.Dialog.ShowPrompt(foodsMate.entry.name, foodsMate.entry.GetDisplayText(), true);
             });
             gameObject.transform.Find(StringDecoder.opn("gXV0dG9u")).Find(StringDecoder.opn("gXV0dG9uWlo=")).GetComponent<Button>().onClick.AddListener(() =>
 			{
@@ -286,7 +286,7 @@ public class MenuListPanel :PanelBase
 					string recipes = "";
 					for (int num = 0; num < array3.Length; num++)
 					{
-						ActionButton button = context.dy.ljk(array3[num]);
+						ActionButton button = context.Hud2.GetCityItem(array3[num]);
 						if (button != null)
 						{
 							int tier = button.tier;
@@ -308,7 +308,7 @@ public class MenuListPanel :PanelBase
 					}
 					text += string.Format("你有机会获得<color=#f129d8>{0}</color> 配方：{1}\n", name, recipes);
 				}
-				context.df.lsh(text, true);
+				context.Dialog.ShowDialog(text, true);
 			});
         }
     }
@@ -339,22 +339,22 @@ public class MenuListPanel :PanelBase
             gameObject.transform.localScale = Vector3.one;
             gameObject.transform.Find(StringDecoder.opo("")).GetComponent<Text>().text = upgrade.upgradeName;
             string text = StringDecoder.opo("") + upgrade.entry.Category.Replace(StringDecoder.opo("Ew=="), StringDecoder.opo("24CB"));
-            if (UnitCatalog.GetInstance().IsCurrentMenu(context.dy.ljm().GetCityId()))
+            if (UnitCatalog.GetInstance().IsCurrentMenu(context.Hud2.GetCurrentCityItem().GetCityId()))
             {
                 upgrade.requiredLevelText = "" + upgrade.entry.GetRarity() / 2;
             }
             else
             {
-                upgrade.requiredLevelText = "" + (int)((float)upgrade.entry.GetRarity() * context.icm().ivt(context.dy.ljm().GetCityId()));
+                upgrade.requiredLevelText = "" + (int)((float)upgrade.entry.GetRarity() * context.GetSession().GetSectFactor(context.Hud2.GetCurrentCityItem().GetCityId()));
             }
             text = text + StringDecoder.opo("Mu+8iOmcgOaUtumTtuS4pA==") + upgrade.requiredLevelText + StringDecoder.opo("17yJ");
             gameObject.transform.Find(StringDecoder.opo("")).GetComponent<Text>().text = text;
             gameObject.transform.Find(StringDecoder.opo("enV0dG9u")).GetComponent<Button>().onClick.AddListener(() =>
             {
 				NativeAudio.GetInstance().PlayCue(StringDecoder.opj("DHV0dG9u"), null);
-				if (context.icm().isu() < int.Parse(upgrade.requiredLevelText))
+				if (context.GetSession().GetPrimaryStat() < int.Parse(upgrade.requiredLevelText))
 				{
-					context.df.lsh(StringDecoder.opj(""), true);
+					context.Dialog.ShowDialog(StringDecoder.opj(""), true);
 					return;
 				}
 				string[] array = upgrade.entry.Category.Split('+');
@@ -371,33 +371,33 @@ public class MenuListPanel :PanelBase
 							{
 								if (!(text2 == StringDecoder.opj("h5O25Lik")))
 								{
-									if (context.icn().records.jcc(text2, num2) == null)
+									if (context.GetCurrentCity().records.FindAny(text2, num2) == null)
 									{
-										context.df.lsk(null, text2 + StringDecoder.opj("iriN6Laz"), true);
+										context.Dialog.ShowPrompt(null, text2 + StringDecoder.opj("iriN6Laz"), true);
 										return;
 									}
 								}
-								else if (context.icm().isu() < num2)
+								else if (context.GetSession().GetPrimaryStat() < num2)
 								{
-									context.df.lsk(null, StringDecoder.opj(""), true);
+									context.Dialog.ShowPrompt(null, StringDecoder.opj(""), true);
 									return;
 								}
 							}
-							else if (context.icm().isw() < num2)
+							else if (context.GetSession().GetTertiaryStat() < num2)
 							{
-								context.df.lsk(null, StringDecoder.opj(""), true);
+								context.Dialog.ShowPrompt(null, StringDecoder.opj(""), true);
 								return;
 							}
 						}
-						else if (context.icm().isv() < num2)
+						else if (context.GetSession().GetSecondaryStat() < num2)
 						{
-							context.df.lsk(null, StringDecoder.opj(""), true);
+							context.Dialog.ShowPrompt(null, StringDecoder.opj(""), true);
 							return;
 						}
 					}
-					else if (context.icm().isx() < num2)
+					else if (context.GetSession().GetQuaternaryStat() < num2)
 					{
-						context.df.lsk(null, StringDecoder.opj(""), true);
+						context.Dialog.ShowPrompt(null, StringDecoder.opj(""), true);
 						return;
 					}
 				}
@@ -414,45 +414,45 @@ public class MenuListPanel :PanelBase
 							{
 								if (!(text2 == StringDecoder.opj("h5O25Lik")))
 								{
-									context.icn().records.jcd(text2, num2);
+									context.GetCurrentCity().records.RemoveAny(text2, num2);
 									continue;
 								}
-								context.icm().iug(-num2, true);
+								context.GetSession().AddPrimaryStat(-num2, true);
 								continue;
 							}
 							else
 							{
-								context.icm().ium(-num2, true);
+								context.GetSession().AddTertiaryStat(-num2, true);
 								continue;
 							}
 						}
 						else
 						{
-							context.icm().iuf(-num2, true);
+							context.GetSession().AddStamina(-num2, true);
 							continue;
 						}
 					}
 					else
 					{
-						context.icm().iun(-num2, true);
+						context.GetSession().AddQuaternaryStat(-num2, true);
 						continue;
 					}
 				}
-				context.icm().iug(-int.Parse(upgrade.requiredLevelText), true);
-				TaskManager.Instance().TriggerTasksByName(context.dy.ljm().GetCityId(), upgrade.upgradeName, 1);
-				context.icn().records.jbh(context, upgrade.upgradeName, upgrade.quantity);
-				context.cd.hq.hyb();
+				context.GetSession().AddPrimaryStat(-int.Parse(upgrade.requiredLevelText), true);
+				TaskManager.Instance().TriggerTasksByName(context.Hud2.GetCurrentCityItem().GetCityId(), upgrade.upgradeName, 1);
+				context.GetCurrentCity().records.AddItemWithNotice(context, upgrade.upgradeName, upgrade.quantity);
+				context.Board.hq.hyb();
 			});
             gameObject.transform.GetComponent<Button>().onClick.AddListener(() =>
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.opk(""), null);
-                context.df.lsk(upgrade.entry.name, upgrade.entry.GetDisplayText(), true);
+                context.Dialog.ShowPrompt(upgrade.entry.name, upgrade.entry.GetDisplayText(), true);
             });
         }
     }
 	void RefreshAfterConfirm(int i)
 	{
-        context.cd.hq.hyb();
+        context.Board.hq.hyb();
     }
 
 	private sealed class BuildingRow
@@ -465,13 +465,13 @@ public class MenuListPanel :PanelBase
 		internal void StartTimedJob()
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.ope(""), null);
-			panel.context.ed.mau(50, buildingName, StringDecoder.ope("rJO25LikXw==") + costText, new bao(panel.RefreshAfterConfirm));
+			panel.context.MailPanel.mau(50, buildingName, StringDecoder.ope("rJO25LikXw==") + costText, new bao(panel.RefreshAfterConfirm));
 		}
 
 		internal void ShowInfo()
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.opf(""), null);
-			panel.context.df.lsk(catalogEntry.name, catalogEntry.GetDisplayText(), true);
+			panel.context.Dialog.ShowPrompt(catalogEntry.name, catalogEntry.GetDisplayText(), true);
 		}
 	}
 

@@ -61,7 +61,7 @@ public class MissionProfile : CardDeck
 
     public override string GetSubtitle()
     {
-        switch (Owner.GetCurrentCity().kqo())
+        switch (Owner.GetCurrentCity().GetProLevel())
         {
             case 0:
                 return StringDecoder.npq("+aKG6ZifXzEwMA==");
@@ -80,7 +80,7 @@ public class MissionProfile : CardDeck
 
     public override string GetTooltip()
     {
-        return LookupMissionLabel(Owner.GetCurrentCity().kqo());
+        return LookupMissionLabel(Owner.GetCurrentCity().GetProLevel());
     }
 
     public static string LookupMissionLabel(int level)

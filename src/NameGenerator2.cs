@@ -530,12 +530,12 @@ public class NameGenerator2
 			{
 				foreach (Building pk in list)
 				{
-					RoleInfo.records.jbg(GetName(pk.Owner, 1), 1);
+					RoleInfo.records.AddItem(GetName(pk.Owner, 1), 1);
 				}
 			}
 			else
 			{
-				RoleInfo.records.jbg(GetRandomName(1), 1);
+				RoleInfo.records.AddItem(GetRandomName(1), 1);
 			}
 		}
 	}
@@ -633,7 +633,7 @@ public class NameGenerator2
 		for (int i = 0; i < count; i++)
 		{
 			Combatant roleInfo = CardFactory.GetInstance().CreateCard((names.Length == 1) ? names[0] : names[i], 0, -1, false, 1f);
-			team.jcu().Add(roleInfo);
+			team.GetActiveMembers().Add(roleInfo);
 			roleInfo.isLocked = true;
 		}
 		return team;
@@ -645,7 +645,7 @@ public class NameGenerator2
 		for (int i = 0; i < count; i++)
 		{
 			Combatant roleInfo = CardFactory.GetInstance().CreateCard((names.Length == 1) ? names[0] : names[i], 0, -1, false, 1f);
-			team.jcu().Add(roleInfo);
+			team.GetActiveMembers().Add(roleInfo);
 			roleInfo.isLocked = true;
 		}
 		return team;
@@ -658,7 +658,7 @@ public class NameGenerator2
 		foreach (string text in nams)
 		{
 			Combatant roleInfo = CardFactory.GetInstance().CreateCard(text, 0, -1, false, 1f);
-			team.jcu().Add(roleInfo);
+			team.GetActiveMembers().Add(roleInfo);
 			roleInfo.isLocked = true;
 		}
 		return team;

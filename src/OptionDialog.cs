@@ -47,8 +47,8 @@ public class OptionDialog : PanelBase
 		if (option.Contains(StringDecoder.ooj("C5c=")))
 		{
 			string key = option.Split('×')[0];
-			string text = ResourceResolver.GetInstance().ResolveByTypes(key, Array.Empty<ResourceResolver.SourceKind>()).yi;
-			this.game.DialogPanel.lsk(null, text, true);
+			string text = ResourceResolver.GetInstance().ResolveByTypes(key, Array.Empty<ResourceResolver.SourceKind>()).DisplayText;
+			this.game.DialogPanel.ShowPrompt(null, text, true);
 			return;
 		}
 		if (option.Contains(StringDecoder.ooj("4w==")))
@@ -56,15 +56,15 @@ public class OptionDialog : PanelBase
 			string a2 = option.Split('+')[0];
 			if (a2 == StringDecoder.ooj("𨷳殰"))
 			{
-				this.game.DialogPanel.lsk(null, StringDecoder.ooj("卅吩"), true);
+				this.game.DialogPanel.ShowPrompt(null, StringDecoder.ooj("卅吩"), true);
 				return;
 			}
 			if (a2 == StringDecoder.ooj("䢲鍑"))
 			{
-				this.game.DialogPanel.lsk(null, StringDecoder.ooj("华吸"), true);
+				this.game.DialogPanel.ShowPrompt(null, StringDecoder.ooj("华吸"), true);
 				return;
 			}
-			this.game.DialogPanel.lsk(null, option, true);
+			this.game.DialogPanel.ShowPrompt(null, option, true);
 			return;
 		}
 		else
@@ -99,11 +99,11 @@ public class OptionDialog : PanelBase
 					string a = array[0];
 					if (a == StringDecoder.ook("gZO25Lik"))
 					{
-						this.game.GetCurrentTeam().jdx(int.Parse(array[1]));
+						this.game.GetCurrentTeam().AddGold(int.Parse(array[1]));
 					}
 					else if (a == StringDecoder.ook("gaOf54mp"))
 					{
-						this.game.GetCurrentTeam().jdy(int.Parse(array[1]));
+						this.game.GetCurrentTeam().AddGems(int.Parse(array[1]));
 					}
 					else if (a == StringDecoder.ook(""))
 					{
@@ -118,7 +118,7 @@ public class OptionDialog : PanelBase
 				{
 					string[] array2 = options[num].Split('×');
 					string arg = array2[0];
-					this.game.GetCurrentTeam().jdq().jbg(arg, int.Parse(array2[1]));
+					this.game.GetCurrentTeam().GetBackpack().AddItem(arg, int.Parse(array2[1]));
 				}
 			}
 		}
@@ -126,13 +126,13 @@ public class OptionDialog : PanelBase
 
 	private void ApplySelection(int a, bool b)
 	{
-		this.game.GetCurrentTeam().jcu();
+		this.game.GetCurrentTeam().GetActiveMembers();
 		if (b)
 		{
-			this.game.GetCurrentTeam().jdi(a);
+			this.game.GetCurrentTeam().AddMedals(a);
 			return;
 		}
-		this.game.GetCurrentTeam().jdj(a);
+		this.game.GetCurrentTeam().AddTickets(a);
 	}
 
 	public void OnTap(TouchPointInfo touch)

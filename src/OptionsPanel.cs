@@ -22,11 +22,11 @@ public class OptionsPanel : PanelBase
             SetMusicState(!GetMusicState());
             if (!GetMusicState())
             {
-                context.ki.Stop();
+                context.Speaker.Stop();
             }
             else
             {
-                context.ki.Play();
+                context.Speaker.Play();
             }
             RefreshMusicLabel();
         });

@@ -80,15 +80,15 @@ public class UseItem : ItemBase
             bool flag2 = this.GetQuantity() < 72;
             if (flag2)
             {
-                target.Dialog.lsh(StringDecoder.nrf(""), true);
+                target.Dialog.ShowDialog(StringDecoder.nrf(""), true);
             }
             else
             {
-                target.Dialog.lsh(StringDecoder.nrf(""), true);
-                target.GetCurrentCity().kqp(190000);
+                target.Dialog.ShowDialog(StringDecoder.nrf(""), true);
+                target.GetCurrentCity().GainExperience(190000);
                 target.GetSession().GainExperience(9990);
                 target.GetSession().GameProgress = 2;
-                target.GetCurrentCity().bal.jch(this.name, 72);
+                target.GetCurrentCity().records.RemoveUsable(this.name, 72);
                 target.EventHandler.ShowThirdCategory();
             }
         }
@@ -109,15 +109,15 @@ public class UseItem : ItemBase
                 || text == StringDecoder.nrf("");
             if (flag3)
             {
-                int num2 = target.GetSession().GetTeam().kqe() - target.GetSession().GetTeam().kqd();
+                int num2 = target.GetSession().GetTeam().GetMaxEndurance() - target.GetSession().GetTeam().GetEndurance();
                 if (num > num2)
                 {
                     num = num2;
                 }
-                bool flag4 = target.GetSession().GetTeam().kqd() >= target.GetSession().GetTeam().kqe();
+                bool flag4 = target.GetSession().GetTeam().GetEndurance() >= target.GetSession().GetTeam().GetMaxEndurance();
                 if (flag4)
                 {
-                    target.Dialog.lsh(StringDecoder.nrf("消息_精力已满"), true);
+                    target.Dialog.ShowDialog(StringDecoder.nrf("消息_精力已满"), true);
                     return;
                 }
             }
@@ -147,54 +147,54 @@ public class UseItem : ItemBase
             if (flag)
             {
                 this.Target.GetSession().AddStamina(num, true);
-                this.Target.Dialog.lsh(StringDecoder.nre("使用核心_加_") + num, true);
-                this.Target.GetCurrentCity().bal.jch(this.Owner.name, count);
+                this.Target.Dialog.ShowDialog(StringDecoder.nre("使用核心_加_") + num, true);
+                this.Target.GetCurrentCity().records.RemoveUsable(this.Owner.name, count);
                 this.Target.EventHandler.ShowThirdCategory();
                 return;
             }
-            bool flag2 = this.Target.GetSession().GetTeam().kqd() >= this.Target.GetSession().GetTeam().kqe();
+            bool flag2 = this.Target.GetSession().GetTeam().GetEndurance() >= this.Target.GetSession().GetTeam().GetMaxEndurance();
             if (flag2)
             {
-                this.Target.Dialog.lsh(StringDecoder.nre(""), true);
+                this.Target.Dialog.ShowDialog(StringDecoder.nre(""), true);
                 return;
             }
             text = this.Owner.name;
             if (text == StringDecoder.nre("") || text == StringDecoder.nre(""))
             {
-                this.Target.GetCurrentCity().ksa(num, false);
-                this.Target.Dialog.lsh(StringDecoder.nre("") + num, true);
+                this.Target.GetCurrentCity().HealMaxHp(num, false);
+                this.Target.Dialog.ShowDialog(StringDecoder.nre("") + num, true);
             }
             else if (text == StringDecoder.nre("") || text == StringDecoder.nre(""))
             {
-                this.Target.GetCurrentCity().ksc(num);
-                this.Target.Dialog.lsh(StringDecoder.nre("") + num, true);
+                this.Target.GetCurrentCity().AddAtk(num);
+                this.Target.Dialog.ShowDialog(StringDecoder.nre("") + num, true);
             }
             else if (text == StringDecoder.nre("") || text == StringDecoder.nre(""))
             {
-                this.Target.GetCurrentCity().ksd(num);
-                this.Target.Dialog.lsh(StringDecoder.nre("") + num, true);
+                this.Target.GetCurrentCity().AddDef(num);
+                this.Target.Dialog.ShowDialog(StringDecoder.nre("") + num, true);
             }
             else if (text == StringDecoder.nre("") || text == StringDecoder.nre(""))
             {
-                this.Target.GetCurrentCity().kse(num);
-                this.Target.Dialog.lsh(StringDecoder.nre("") + num, true);
+                this.Target.GetCurrentCity().AddSpd(num);
+                this.Target.Dialog.ShowDialog(StringDecoder.nre("") + num, true);
             }
             else if (text == StringDecoder.nre("") || text == StringDecoder.nre(""))
             {
-                this.Target.GetCurrentCity().ksf(num);
-                this.Target.Dialog.lsh(StringDecoder.nre("") + num, true);
+                this.Target.GetCurrentCity().AddNl(num);
+                this.Target.Dialog.ShowDialog(StringDecoder.nre("") + num, true);
             }
             else if (text == StringDecoder.nre(""))
             {
-                this.Target.GetCurrentCity().ksa(count * this.Owner.GetMaxDuration(), false);
-                this.Target.GetCurrentCity().ksc(num);
-                this.Target.GetCurrentCity().ksd(num);
-                this.Target.GetCurrentCity().kse(num);
-                this.Target.GetCurrentCity().ksf(num);
-                this.Target.Dialog.lsh(string.Format(StringDecoder.nre(""), count * this.Owner.GetMaxDuration(), num, num, num, num), true);
+                this.Target.GetCurrentCity().HealMaxHp(count * this.Owner.GetMaxDuration(), false);
+                this.Target.GetCurrentCity().AddAtk(num);
+                this.Target.GetCurrentCity().AddDef(num);
+                this.Target.GetCurrentCity().AddSpd(num);
+                this.Target.GetCurrentCity().AddNl(num);
+                this.Target.Dialog.ShowDialog(string.Format(StringDecoder.nre(""), count * this.Owner.GetMaxDuration(), num, num, num, num), true);
             }
-            this.Target.GetSession().GetTeam().ksi(count);
-            this.Target.GetCurrentCity().bal.jch(this.Owner.name, count);
+            this.Target.GetSession().GetTeam().AddEndurance(count);
+            this.Target.GetCurrentCity().records.RemoveUsable(this.Owner.name, count);
             this.Target.EventHandler.ShowThirdCategory();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code72, null);
         }

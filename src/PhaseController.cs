@@ -37,7 +37,7 @@ public class PhaseController : GuideStepBase
                     array[1] = "挑战佣兵之王，他把抓来的佣兵都养在里面。";
                     array[2] = "回到上一步";
                     array[3] = "回到前台";
-                    this.view.Dialogue.kbv("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.lnd()), null);
+                    this.view.Dialogue.kbv("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
                     this.view.Dialogue.kbv("寻找佣兵", "输入压寨夫人" + array[0], new yn(choice.context.OnRetry));
                     this.view.Dialogue.kce();
                     break;
@@ -49,7 +49,7 @@ public class PhaseController : GuideStepBase
                     choice.secondName = choice.context.round.ChoiceGroups[index][0];
                     choice.firstLabel = CardFactory.GetInstance().CreateCard(choice.firstName, 0, -1, false, 1f).menPai;
                     choice.secondLabel = CardFactory.GetInstance().CreateCard(choice.secondName, 0, -1, false, 1f).menPai;
-                    this.view.Dialogue.kbv("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.lnd()), null);
+                    this.view.Dialogue.kbv("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
                     this.view.Dialogue.kbv("选择派别", choice.firstLabel + "派" + choice.secondLabel + "派", null);
                     this.view.Dialogue.kbv("说明", string.Format("{0}派气血高,拥有养兵技能{1}  {2}派速度高,拥有长赢技能{3}", new object[]
                     {
@@ -71,8 +71,8 @@ public class PhaseController : GuideStepBase
                     string text = CardFactory.GetInstance().CreateCard(choice.context.round.ChoiceGroups[choice.context.round.ChoiceGroups.Count - 1][1], 0, -1, false, 1f).menPai;
                     this.view.PendingAttack = new LevelSettings(text);
                     this.view.PendingAttack.LevelName = this.view.Menus[2].groupId;
-                    this.view.Dialogue.kbv("当前音量", string.Format("当前音量{0}  ", this.screen.InfoPanel.lnd()), null);
-                    int num = this.screen.InfoPanel.lnc(text);
+                    this.view.Dialogue.kbv("当前音量", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
+                    int num = this.screen.InfoPanel.GetValue(text);
                     if (num < 60)
                     {
                         string[] array2 = this.LookupCode(text).Split(new char[]
@@ -97,7 +97,7 @@ public class PhaseController : GuideStepBase
 
     public void ShowResult()
     {
-        this.screen.Dialog.lsh(this.mentorName + "最后送给你一份礼物，她会突然出现嗑你后背！记得打死" + this.companionName + "哦!", true);
+        this.screen.Dialog.ShowDialog(this.mentorName + "最后送给你一份礼物，她会突然出现嗑你后背！记得打死" + this.companionName + "哦!", true);
     }
 
     public string LookupCode(string key)
@@ -198,18 +198,18 @@ public class PhaseController : GuideStepBase
                     {
                         ((BattleUnit)this.screen.Board.GetPlayerUnit()).GetStats(false).FullHeal();
                         this.screen.Board.EndStage();
-                        this.screen.Dialog.lsh("传授武功之王", true);
+                        this.screen.Dialog.ShowDialog("传授武功之王", true);
                     }
                     break;
                 case 3:
                     if (((BattleUnit)unit).GetStats(false).name == StringDecoder.nbs("Xl/lu7rnrZE="))
                     {
                         this.screen.Board.PendingAttack = null;
-                        this.screen.Dialog.lsh(this.mentorName + "赐你神技，继续杀怪吧", true);
+                        this.screen.Dialog.ShowDialog(this.mentorName + "赐你神技，继续杀怪吧", true);
                     }
                     if (this.IsBossCleared())
                     {
-                        this.screen.Dialog.lsh("杀死佣兵之王", true);
+                        this.screen.Dialog.ShowDialog("杀死佣兵之王", true);
                     }
                     break;
             }
@@ -229,7 +229,7 @@ public class PhaseController : GuideStepBase
             ((Component)this.screen.InfoPanel).gameObject.SetActive(true);
             return true;
         }
-        this.screen.InfoPanel.lnh();
+        this.screen.InfoPanel.ShowCurrentStep();
         return false;
     }
 
@@ -240,21 +240,21 @@ public class PhaseController : GuideStepBase
             case 0:
                 if (this.GetRemainingLives() > 0)
                 {
-                    this.screen.Dialog.lsh(string.Format("还有{0}个天赋点未分配!", this.GetRemainingLives()), true);
+                    this.screen.Dialog.ShowDialog(string.Format("还有{0}个天赋点未分配!", this.GetRemainingLives()), true);
                     return true;
                 }
                 break;
             case 1:
                 if (!this.view.Menus[1].IsEmpty(false))
                 {
-                    this.screen.Dialog.lsh("击杀武功之王!", true);
+                    this.screen.Dialog.ShowDialog("击杀武功之王!", true);
                     return true;
                 }
                 break;
             case 3:
                 if (!this.IsBossCleared())
                 {
-                    this.screen.Dialog.lsh("击杀佣兵之王", true);
+                    this.screen.Dialog.ShowDialog("击杀佣兵之王", true);
                     return true;
                 }
                 break;
@@ -342,7 +342,7 @@ public class PhaseController : GuideStepBase
                 }
                 this.context.Owner.view.Menus.Add(group);
             }
-            this.context.Owner.screen.Dialog.lsl(null, string.Format("按{0}派, 按{1}派, 压寨夫人只算这次任务，你已知道他的厉害，要归顺我们{0}派吗?", result.firstText, result.secondText), new zn(result.OnResultClosed));
+            this.context.Owner.screen.Dialog.ShowWithCallback(null, string.Format("按{0}派, 按{1}派, 压寨夫人只算这次任务，你已知道他的厉害，要归顺我们{0}派吗?", result.firstText, result.secondText), new zn(result.OnResultClosed));
         }
     }
 
@@ -351,8 +351,8 @@ public class PhaseController : GuideStepBase
         internal bool OnResultClosed()
         {
             this.choice.context.Owner.view.BeginWaitStep();
-            this.choice.context.Owner.screen.InfoPanel.lnb(this.firstText, 10);
-            this.choice.context.Owner.screen.InfoPanel.lnb(this.secondText, -15);
+            this.choice.context.Owner.screen.InfoPanel.AddValue(this.firstText, 10);
+            this.choice.context.Owner.screen.InfoPanel.AddValue(this.secondText, -15);
             return false;
         }
 

@@ -214,7 +214,7 @@ public class PlayerSave
                     {
                         this.SetBookLevel(2);
                     }
-                    a.Dialog.lsh(string.Format("\u5145\u8D39{0}M\u5E01\u83B7\u5F97{1}\u8461\u8404", amount, this.GetBookLevel()), true);
+                    a.Dialog.ShowDialog(string.Format("\u5145\u8D39{0}M\u5E01\u83B7\u5F97{1}\u8461\u8404", amount, this.GetBookLevel()), true);
                     this.LastProcessedCode = a.Channel;
                     SaveManager.GetInstance().SaveSlot(a);
                 }
@@ -262,7 +262,7 @@ public class PlayerSave
     {
         if (this.game.pendingSeconds <= 0L)
         {
-            this.game.Dialog.lsh("\u672A\u767B\u5F55", true);
+            this.game.Dialog.ShowDialog("\u672A\u767B\u5F55", true);
             return false;
         }
         if (!this.TargetMap.Contains(tgId))
@@ -292,7 +292,7 @@ public class PlayerSave
     {
         if (this.game.pendingSeconds <= 0L)
         {
-            this.game.Dialog.lsh("\u672A\u767B\u5F55", true);
+            this.game.Dialog.ShowDialog("\u672A\u767B\u5F55", true);
             return false;
         }
         if (!this.LzMap.Contains(gfId))
@@ -691,7 +691,7 @@ public class PlayerSave
         int num = int.Parse(this.bkExp);
         if (this.GetBookLevel() > 7)
         {
-            this.game.Dialog.lsj("\u65E0\u6CD5\u7EE7\u7EED\u5347\u7EA7\u80CC\u5305", true);
+            this.game.Dialog.ShowDialogOnce("\u65E0\u6CD5\u7EE7\u7EED\u5347\u7EA7\u80CC\u5305", true);
             return num;
         }
         this.ExpUseCount++;
@@ -702,11 +702,11 @@ public class PlayerSave
         {
             num = num3 - num2 + GameUtils.SignedOffsets[3];
             this.AddBookLevel(1);
-            this.game.Dialog.lsj("\u80CC\u5305\u5347\u7EA7 \u6781\u54C1" + this.GetBookLevel(), true);
+            this.game.Dialog.ShowDialogOnce("\u80CC\u5305\u5347\u7EA7 \u6781\u54C1" + this.GetBookLevel(), true);
         }
         else
         {
-            this.game.Dialog.lsj("\u80CC\u5305\u7ECF\u9A8C+" + amount, true);
+            this.game.Dialog.ShowDialogOnce("\u80CC\u5305\u7ECF\u9A8C+" + amount, true);
         }
         this.bkExp = num.ToString();
         return num;
@@ -921,7 +921,7 @@ public class PlayerSave
             if (array[0] == id)
             {
                 this.TaskRecords[i] = id + StringDecoder.nom("Fw==") + time + StringDecoder.nom("Fw==") + array[2] + ((array.Length > 3) ? (StringDecoder.nom("Fw==") + array[3]) : "");
-                this.game.TimerPanel.ccl = true;
+                this.game.TimerPanel.TasksRefreshPending = true;
                 break;
             }
         }
@@ -935,7 +935,7 @@ public class PlayerSave
             if (array[0] == id)
             {
                 this.TaskRecords[i] = id + StringDecoder.non("JA==") + array[1] + StringDecoder.non("JA==") + array[2] + StringDecoder.non("JA==") + zd;
-                this.game.TimerPanel.ccl = true;
+                this.game.TimerPanel.TasksRefreshPending = true;
                 break;
             }
         }
@@ -1043,7 +1043,7 @@ public class PlayerSave
         int num8 = this.GetSectLevel() - num3;
         if (num8 > 0)
         {
-            this.game.Dialog.lso("\u7B49\u7EA7\u63D0\u5347 \u540D\u5C06" + num8, null);
+            this.game.Dialog.QueueDialog("\u7B49\u7EA7\u63D0\u5347 \u540D\u5C06" + num8, null);
         }
         return num8;
     }
@@ -1192,7 +1192,7 @@ public class PlayerSave
         }
         else
         {
-            hashtable.Add("5LqM5oiY0", TimedMessageController.Instance().PrimaryMessage.sb);
+            hashtable.Add("5LqM5oiY0", TimedMessageController.Instance().PrimaryMessage.Message);
             hashtable.Add("5LqM5oiY3RpbWU=", TimedMessageController.Instance().PrimaryMessage.time);
         }
         hashtable.Add("5Zyw5Zu+5aKe5rqQ5pe26Ze0", this.mapTime);
@@ -1544,7 +1544,7 @@ public class PlayerSave
         if (save.team != null && save.team.GetProLevel() == 7 && !save.HasZhuishaTask)
         {
             save.HasZhuishaTask = true;
-            save.team.records.jbg("\u4E58\u52A9\u5C0F\u5B66\u5BB6", 2);
+            save.team.records.AddItem("\u4E58\u52A9\u5C0F\u5B66\u5BB6", 2);
         }
         return save;
     }
@@ -1592,7 +1592,7 @@ public class PlayerSave
         }
         if (tip && num > 0 && this.team.GetPrimaryLinks().Count > 0)
         {
-            this.game.Dialog.lsh("\u6B66\u5B66\u9AD8\u624B+" + num2, true);
+            this.game.Dialog.ShowDialog("\u6B66\u5B66\u9AD8\u624B+" + num2, true);
         }
         num2 = 0;
         foreach (Building item2 in this.team.GetSecondaryLinks())
@@ -1603,13 +1603,13 @@ public class PlayerSave
         }
         if (tip && num > 0 && this.team.GetSecondaryLinks().Count > 0)
         {
-            this.game.Dialog.lsh("\u8F7B\u529F\u9AD8\u624B+" + num2, true);
+            this.game.Dialog.ShowDialog("\u8F7B\u529F\u9AD8\u624B+" + num2, true);
         }
         int netWorth = TaskManager.Instance().GetBonusC() * num;
         this.game.GetCurrentCity().GainExperience(netWorth);
         if (tip && num > 0 && netWorth > 0)
         {
-            this.game.Dialog.lsh("\u5546\u8D38\u9AD8\u624B+" + netWorth, true);
+            this.game.Dialog.ShowDialog("\u5546\u8D38\u9AD8\u624B+" + netWorth, true);
         }
     }
 
@@ -1635,7 +1635,7 @@ public class PlayerSave
                 {
                     num2 = -1;
                 }
-                this.game.Dialog.lsh(StringDecoder.now("cKa757q/5L+u5Li6Kw==") + ((num2 < 0) ? StringDecoder.now("crey5ruh") : num2.ToString()), true);
+                this.game.Dialog.ShowDialog(StringDecoder.now("cKa757q/5L+u5Li6Kw==") + ((num2 < 0) ? StringDecoder.now("crey5ruh") : num2.ToString()), true);
             }
             num2 = 0;
             if (isMap)
@@ -1650,7 +1650,7 @@ public class PlayerSave
             }
             if (isMap && num > 0 && this.team.GetPrimaryLinks().Count > 0)
             {
-                this.game.Dialog.lsh(StringDecoder.now("cYub5byP57uP6aqMKw==") + num2, true);
+                this.game.Dialog.ShowDialog(StringDecoder.now("cYub5byP57uP6aqMKw==") + num2, true);
             }
             num2 = 0;
             foreach (Building item2 in this.team.GetSecondaryLinks())
@@ -1661,7 +1661,7 @@ public class PlayerSave
             }
             if (isMap && num > 0 && this.team.GetSecondaryLinks().Count > 0)
             {
-                this.game.Dialog.lsh(StringDecoder.now("cLud5oqA57uP6aqMKw==") + num2, true);
+                this.game.Dialog.ShowDialog(StringDecoder.now("cLud5oqA57uP6aqMKw==") + num2, true);
             }
         }
     }

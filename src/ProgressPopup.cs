@@ -32,7 +32,7 @@ public class ProgressPopup : PanelBase
         if (action == EventBus.EventKind.Code16)
         {
             if (gameObject.activeSelf) gameObject.SetActive(false);
-            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code62, context.Hud2.ljm());
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code62, context.Hud2.GetCurrentCityItem());
         }
     }
 

@@ -59,7 +59,7 @@ public class RaidProfile : CardDeck
 
     public override string GetSubtitle()
     {
-        switch (Owner.GetCurrentCity().kqo())
+        switch (Owner.GetCurrentCity().GetProLevel())
         {
             case 0:
                 return StringDecoder.npw("5KKG6ZifXzEwMA==");
@@ -78,7 +78,7 @@ public class RaidProfile : CardDeck
 
     public override string GetTooltip()
     {
-        return LookupRaidLabel(Owner.GetCurrentCity().kqo());
+        return LookupRaidLabel(Owner.GetCurrentCity().GetProLevel());
     }
 
     public static string LookupRaidLabel(int level)

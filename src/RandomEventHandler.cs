@@ -48,7 +48,7 @@ public class RandomEventHandler : DialogFlow
         if (text == StringDecoder.ogy("Iams6L2m"))
         {
             AppConfig.CurrentStage = qc.tu;
-            host.MapView.ljo(true);
+            host.MapView.Open(true);
         }
         else if (text == StringDecoder.ogy("LbGx6LS8"))
         {
@@ -211,13 +211,13 @@ public class RandomEventHandler : DialogFlow
             if (Random.Range(0, 10) > 2)
             {
                 AddMessage(StringDecoder.ogy(""), StringDecoder.ogy("") + 1, null);
-                stats.jbg(StringDecoder.ogy(""), 1);
+                stats.AddItem(StringDecoder.ogy(""), 1);
                 AddMessage(StringDecoder.ogy(""), StringDecoder.ogy("LaW95Lic6KW/"), null);
             }
             else
             {
                 AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), null);
-                host.GetCurrentTeam().jdh().krz(-20);
+                host.GetCurrentTeam().GetLeader().Heal(-20);
                 AddMessage(StringDecoder.ogy(""), StringDecoder.ogy("L5yf5YCS6ZyJ"), null);
             }
         }
@@ -261,19 +261,19 @@ public class RandomEventHandler : DialogFlow
             }
             if (item != null)
             {
-                stats.jbg(item, count);
+                stats.AddItem(item, count);
                 AddMessage(StringDecoder.ogy(""), string.Format(StringDecoder.ogy(""), item, count), null);
                 return;
             }
             AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), null);
             AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), null);
-            if (host.GetCurrentTeam().jcw() > 0)
+            if (host.GetCurrentTeam().GetGold() > 0)
             {
-                host.GetCurrentTeam().jdx(-(int)(host.GetCurrentTeam().jcw() * 0.01f));
+                host.GetCurrentTeam().AddGold(-(int)(host.GetCurrentTeam().GetGold() * 0.01f));
             }
-            if (host.GetCurrentTeam().jcx() > 0)
+            if (host.GetCurrentTeam().GetGems() > 0)
             {
-                host.GetCurrentTeam().jdy(-(int)(host.GetCurrentTeam().jcx() * 0.01f));
+                host.GetCurrentTeam().AddGems(-(int)(host.GetCurrentTeam().GetGems() * 0.01f));
             }
         }
         else if (text == StringDecoder.ogy("IIqx5Lib"))
@@ -292,7 +292,7 @@ public class RandomEventHandler : DialogFlow
                     flowerCount = 1;
                     break;
             }
-            stats.jbg(flower, flowerCount);
+            stats.AddItem(flower, flowerCount);
             AddMessage(StringDecoder.ogy(""), string.Format(StringDecoder.ogy(""), flower, flowerCount), null);
         }
         else if (text == StringDecoder.ogy("L5Sw6YeO"))
@@ -356,7 +356,7 @@ public class RandomEventHandler : DialogFlow
         {
             AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), () =>
             {
-                if (host.GetCurrentTeam().jdh().kti() < 0.4f)
+                if (host.GetCurrentTeam().GetLeader().GetHpRatio() < 0.4f)
                 {
                     AddMessage(StringDecoder.ogs(""), StringDecoder.ogs(""), null);
                     return;
@@ -381,8 +381,8 @@ public class RandomEventHandler : DialogFlow
             int silver = Random.Range(10, 36);
             int food = Random.Range(2, 8);
             AddMessage(StringDecoder.ogy(""), string.Format(StringDecoder.ogy("Lqyi6L+O5p2lNDM5Oea4uOaIj+ebkueOqea4uOaIj++8jOi/meaYr+aJk+i1j+S9oOeahO+8iOmTtuS4pCt7MH0g6aOf54mpK3sxfe+8iQ=="), silver, food), null);
-            host.GetCurrentTeam().jdx(silver);
-            host.GetCurrentTeam().jdy(food);
+            host.GetCurrentTeam().AddGold(silver);
+            host.GetCurrentTeam().AddGems(food);
         }
         else if (text == StringDecoder.ogy("ILSi5Li7"))
         {

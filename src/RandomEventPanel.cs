@@ -42,7 +42,7 @@ public class RandomEventPanel : DialogFlow
         if(text == StringDecoder.oin(""))
         {
             AppConfig.CurrentStage = qc.tu;
-            this.host.MapView.ljo(true);
+            this.host.MapView.Open(true);
         }
         else if(text == StringDecoder.oin(""))
         {
@@ -99,8 +99,8 @@ public class RandomEventPanel : DialogFlow
             int coins = UnityEngine.Random.Range(10, 36);
             int food = UnityEngine.Random.Range(2, 8);
             this.AddMessage(StringDecoder.oin("UHVqaWFnb25nemk="), string.Format(StringDecoder.oin("0Kyi6L+O5p2lNDM5Oea4uOaIj+ebkueOqea4uOaIj++8jOi/meaYr+aJk+i1j+S9oOeahO+8iOmTtuS4pCt7MH0g6aOf54mpK3sxfe+8iQ=="), coins, food), null);
-            this.host.GetCurrentTeam().jdx(coins);
-            this.host.GetCurrentTeam().jdy(food);
+            this.host.GetCurrentTeam().AddGold(coins);
+            this.host.GetCurrentTeam().AddGems(food);
         }
         else if(text == StringDecoder.oin("3rSi5Li7"))
         {
@@ -130,7 +130,7 @@ public class RandomEventPanel : DialogFlow
             {
                 int count = UnityEngine.Random.Range(1, 4);
                 this.Owner.AddMessage(StringDecoder.ohu(""), string.Concat(StringDecoder.ohu(""), count), null);
-                this.Owner.stats.jbg(StringDecoder.ohu(""), count);
+                this.Owner.stats.AddItem(StringDecoder.ohu(""), count);
                 this.Owner.AddMessage(StringDecoder.ohu(""), StringDecoder.ohu(""), null);
                 return;
             }
@@ -140,7 +140,7 @@ public class RandomEventPanel : DialogFlow
                 case 1:
                 {
                     this.Owner.AddMessage(StringDecoder.ohu(""), string.Concat(StringDecoder.ohu(""), 1), null);
-                    this.Owner.stats.jbg(StringDecoder.ohu(""), 1);
+                    this.Owner.stats.AddItem(StringDecoder.ohu(""), 1);
                     this.Owner.AddMessage(StringDecoder.ohu(""), StringDecoder.ohu(""), null);
                     return;
                 }
@@ -148,7 +148,7 @@ public class RandomEventPanel : DialogFlow
                 case 2:
                 {
                     this.Owner.AddMessage(StringDecoder.ohu(""), string.Concat(StringDecoder.ohu(""), 1), null);
-                    this.Owner.stats.jbg(StringDecoder.ohu(""), 1);
+                    this.Owner.stats.AddItem(StringDecoder.ohu(""), 1);
                     this.Owner.AddMessage(StringDecoder.ohu(""), StringDecoder.ohu(""), null);
                     return;
                 }
@@ -156,7 +156,7 @@ public class RandomEventPanel : DialogFlow
                 case 3:
                 {
                     this.Owner.AddMessage(StringDecoder.ohu(""), string.Concat(StringDecoder.ohu(""), 1), null);
-                    this.Owner.stats.jbg(StringDecoder.ohu(""), 1);
+                    this.Owner.stats.AddItem(StringDecoder.ohu(""), 1);
                     this.Owner.AddMessage(StringDecoder.ohu(""), StringDecoder.ohu(""), null);
                     return;
                 }
@@ -175,7 +175,7 @@ public class RandomEventPanel : DialogFlow
             {
                 int count = UnityEngine.Random.Range(1, 3);
                 this.Owner.AddMessage(StringDecoder.ohv(""), string.Concat(StringDecoder.ohv(""), count), null);
-                this.Owner.stats.jbg(StringDecoder.ohv(""), count);
+                this.Owner.stats.AddItem(StringDecoder.ohv(""), count);
                 this.Owner.AddMessage(StringDecoder.ohv(""), StringDecoder.ohv(""), null);
                 return;
             }
@@ -186,7 +186,7 @@ public class RandomEventPanel : DialogFlow
                 case 1:
                 {
                     this.Owner.AddMessage(StringDecoder.ohv(""), string.Concat(StringDecoder.ohv(""), 1), null);
-                    this.Owner.stats.jbg(StringDecoder.ohv(""), 1);
+                    this.Owner.stats.AddItem(StringDecoder.ohv(""), 1);
                     this.Owner.AddMessage(StringDecoder.ohv(""), StringDecoder.ohv(""), null);
                     return;
                 }
@@ -195,7 +195,7 @@ public class RandomEventPanel : DialogFlow
                 case 3:
                 {
                     this.Owner.AddMessage(StringDecoder.ohv(""), string.Concat(StringDecoder.ohv(""), 1), null);
-                    this.Owner.stats.jbg(StringDecoder.ohv(""), 1);
+                    this.Owner.stats.AddItem(StringDecoder.ohv(""), 1);
                     this.Owner.AddMessage(StringDecoder.ohv(""), StringDecoder.ohv(""), null);
                     return;
                 }
@@ -212,7 +212,7 @@ public class RandomEventPanel : DialogFlow
         {
             if(UnityEngine.Random.Range(0, 100) > 50)
             {
-                this.Owner.host.GetCurrentTeam().jdc(-20);
+                this.Owner.host.GetCurrentTeam().HealLeader(-20);
                 this.Owner.AddMessage(StringDecoder.ohw(""), StringDecoder.ohw(""), null);
                 this.Owner.AddMessage(StringDecoder.ohw(""), StringDecoder.ohw(""), null);
                 return;
@@ -220,7 +220,7 @@ public class RandomEventPanel : DialogFlow
 
             int count = UnityEngine.Random.Range(1, 3);
             this.Owner.AddMessage(StringDecoder.ohw(""), string.Concat(StringDecoder.ohw(""), count), null);
-            this.Owner.stats.jbg(StringDecoder.ohw(""), count);
+            this.Owner.stats.AddItem(StringDecoder.ohw(""), count);
             this.Owner.AddMessage(StringDecoder.ohw(""), StringDecoder.ohw(""), null);
         }
 
@@ -230,13 +230,13 @@ public class RandomEventPanel : DialogFlow
             {
                 this.Owner.AddMessage(StringDecoder.ohx(""), StringDecoder.ohx(""), null);
                 this.Owner.AddMessage(StringDecoder.ohx("Amh1anVl"), StringDecoder.ohx("nZWK77yB77yB"), null);
-                this.Owner.host.GetCurrentTeam().jdx(-20);
+                this.Owner.host.GetCurrentTeam().AddGold(-20);
                 return;
             }
 
             this.Owner.AddMessage(StringDecoder.ohx(""), StringDecoder.ohx(""), null);
             this.Owner.AddMessage(StringDecoder.ohx("Amh1anVl"), StringDecoder.ohx(""), null);
-            this.Owner.host.GetCurrentTeam().jdy(5);
+            this.Owner.host.GetCurrentTeam().AddGems(5);
         }
 
         internal void HandleFirstChoice(int index, List<UnityEngine.UI.Button> buttons)
@@ -435,7 +435,7 @@ public class RandomEventPanel : DialogFlow
 
                 case 1:
                 {
-                    this.Context.Owner.host.DialogPanel.lsh(StringDecoder.oik(""), true);
+                    this.Context.Owner.host.DialogPanel.ShowDialog(StringDecoder.oik(""), true);
                     this.Context.Owner.delay = GameUtils.CurrentMilliseconds();
                     NativeAudio.GetInstance().PlayCue(StringDecoder.oik("xm9jYW8="), this.CachedTickCallback ?? (this.CachedTickCallback = new ActionCallback(this.TickStage)));
                     return;
@@ -447,7 +447,7 @@ public class RandomEventPanel : DialogFlow
         {
             if(GameUtils.CurrentMilliseconds() - this.Context.Owner.delay > 3000d)
             {
-                this.Context.Owner.host.DialogPanel.lsh(string.Concat(StringDecoder.oil(""), this.Slot), true);
+                this.Context.Owner.host.DialogPanel.ShowDialog(string.Concat(StringDecoder.oil(""), this.Slot), true);
                 SaveManager2.GetInstance().AddCoins(this.Slot);
             }
 

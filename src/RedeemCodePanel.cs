@@ -162,7 +162,7 @@ public class RedeemCodePanel : PanelBase
         this.textEditor.content = new GUIContent("版本号：1-1780-1");
         this.textEditor.SelectAll();
         this.textEditor.Copy();
-        this.game.DialogPanel.lsh("复制成功!",  true);
+        this.game.DialogPanel.ShowDialog("复制成功!",  true);
     }
 
     private void CopyDeviceId()
@@ -170,7 +170,7 @@ public class RedeemCodePanel : PanelBase
         this.textEditor.content = new GUIContent(this.deviceId);
         this.textEditor.SelectAll();
         this.textEditor.Copy();
-        this.game.DialogPanel.lsh("复制成功!",  true);
+        this.game.DialogPanel.ShowDialog("复制成功!",  true);
     }
 
     private void Redeem()
@@ -178,7 +178,7 @@ public class RedeemCodePanel : PanelBase
         bool flag = this.codeInput.text == null || this.codeInput.text.Length == 0;
         if (flag)
         {
-            this.game.DialogPanel.lsh("输入密钥!",  true);
+            this.game.DialogPanel.ShowDialog("输入密钥!",  true);
         }
         else
         {
@@ -194,13 +194,13 @@ public class RedeemCodePanel : PanelBase
                     ((GearItem)item).OnDeath();
                     item.CustomName = currrentUserName;
                     SaveManager2.GetInstance().RegisterItem(item);
-                    this.game.GetCurrentTeam().jdq().jbo(item, 1);
-                    this.game.DialogPanel.lsk(null, StringDecoder.oxv("RI635b6X") + currrentUserName + StringDecoder.oxv("puW5tumaj+acuuino+mUgeaVsOmhueWxnuaApw=="), true);
+                    this.game.GetCurrentTeam().GetBackpack().Store(item, 1);
+                    this.game.DialogPanel.ShowPrompt(null, StringDecoder.oxv("RI635b6X") + currrentUserName + StringDecoder.oxv("puW5tumaj+acuuino+mUgeaVsOmhueWxnuaApw=="), true);
                     SaveManager2.GetInstance().SaveAll();
                 }
                 else
                 {
-                    this.game.DialogPanel.lsh("已解锁此功能!",  true);
+                    this.game.DialogPanel.ShowDialog("已解锁此功能!",  true);
                 }
             }
             else
@@ -223,14 +223,14 @@ public class RedeemCodePanel : PanelBase
                     }
                     catch (Exception)
                     {
-                        this.game.DialogPanel.lsh("密钥错误!",  true);
+                        this.game.DialogPanel.ShowDialog("密钥错误!",  true);
                         return;
                     }
                 }
                 bool flag5 = !text.Contains(StringDecoder.oxv("8w=="));
                 if (flag5)
                 {
-                    this.game.DialogPanel.lsh("密钥错误!",  true);
+                    this.game.DialogPanel.ShowDialog("密钥错误!",  true);
                 }
                 else
                 {
@@ -240,13 +240,13 @@ public class RedeemCodePanel : PanelBase
                         bool flag7 = SaveManager2.GetInstance().HasRewardId(this.codeInput.text);
                         if (flag7)
                         {
-                            this.game.DialogPanel.lsh("该血量密钥已经使用过!",  true);
+                            this.game.DialogPanel.ShowDialog("该血量密钥已经使用过!",  true);
                         }
                         else
                         {
                             int num = int.Parse(text.Substring(5, text.IndexOf('_') - 5));
                             SaveManager2.GetInstance().AddCoins(num);
-                            this.game.DialogPanel.lsh(string.Concat(new object[]
+                            this.game.DialogPanel.ShowDialog(string.Concat(new object[]
                             {
                                 StringDecoder.oxv("RI635b6X"),
                                 num,
@@ -260,14 +260,14 @@ public class RedeemCodePanel : PanelBase
                         bool flag8 = text.Substring(text.IndexOf('_') + 1) != this.deviceId;
                         if (flag8)
                         {
-                            this.game.DialogPanel.lsh("密钥错误!",  true);
+                            this.game.DialogPanel.ShowDialog("密钥错误!",  true);
                         }
                         else
                         {
                             bool flag9 = SaveManager2.GetInstance().HasHistory(this.codeInput.text);
                             if (flag9)
                             {
-                                this.game.DialogPanel.lsh("你已经使用过该密钥!!",  true);
+                                this.game.DialogPanel.ShowDialog("你已经使用过该密钥!!",  true);
                             }
                             else
                             {
@@ -283,13 +283,13 @@ public class RedeemCodePanel : PanelBase
                                     bool flag12 = SaveManager2.GetInstance().HasClaimedId(this.codeInput.text);
                                     if (flag12)
                                     {
-                                        this.game.DialogPanel.lsh("已经添加过该VIP天数!",  true);
+                                        this.game.DialogPanel.ShowDialog("已经添加过该VIP天数!",  true);
                                     }
                                     else
                                     {
                                         int num2 = int.Parse(text2.Substring(3));
                                         SaveManager2.GetInstance().AddCoins(num2);
-                                        this.game.DialogPanel.lsh(string.Concat(new object[]
+                                        this.game.DialogPanel.ShowDialog(string.Concat(new object[]
                                         {
                                             StringDecoder.oxv("RI635b6X"),
                                             num2,
@@ -302,7 +302,7 @@ public class RedeemCodePanel : PanelBase
                                 {
                                     int num3 = int.Parse(text2);
                                     SaveManager2.GetInstance().AddCoins(num3);
-                                    this.game.DialogPanel.lsh(string.Concat(new object[]
+                                    this.game.DialogPanel.ShowDialog(string.Concat(new object[]
                                     {
                                         StringDecoder.oxv("RI635b6X"),
                                         num3,

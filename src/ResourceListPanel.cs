@@ -37,19 +37,19 @@ public class ResourceListPanel : PanelBase
 
     private void InitLocalData()
     {
-        if (context.GetSession().tc == 0L)
+        if (context.GetSession().TimeStampA == 0L)
         {
-            context.GetSession().tc = context.pendingSeconds;
+            context.GetSession().TimeStampA = context.pendingSeconds;
         }
         else
         {
-            string p1 = GameUtils.UnixToLocalDate(context.GetSession().tc);
+            string p1 = GameUtils.UnixToLocalDate(context.GetSession().TimeStampA);
             if (context.pendingSeconds > 0L)
             {
                 string p2 = GameUtils.UnixToLocalDate(context.pendingSeconds);
                 if (p1 == null || p2 != p1)
                 {
-                    Hashtable p = context.GetSession().sz;
+                    Hashtable p = context.GetSession().StatMap;
                     for (int i = 0; i < mallList.Length; i++)
                     {
                         string[] mall = mallList[i].Split('_');
@@ -58,19 +58,19 @@ public class ResourceListPanel : PanelBase
                             p[mall[0]] = int.Parse(mall[2]);
                         }
                     }
-                    context.GetSession().tc = context.pendingSeconds;
+                    context.GetSession().TimeStampA = context.pendingSeconds;
                 }
             }
             else
             {
-                context.Dialog.lsh(StringDecoder.paz("1MHilYvo6Ix0"), true);
+                context.Dialog.ShowDialog(StringDecoder.paz("1MHilYvo6Ix0"), true);
             }
         }
     }
 
     public void BuildItemList()
     {
-        CountText.text = StringDecoder.pba("") + context.GetSession().ist();
+        CountText.text = StringDecoder.pba("") + context.GetSession().GetTrainingPoints();
         InitLocalData();
         GameUtils.DestroyAllChildren(ContentRoot);
         for (int i = 0; i < mallList.Length; i++)
@@ -90,7 +90,7 @@ public class ResourceListPanel : PanelBase
             {
                 mallItem.itemTransform.Find(StringDecoder.pba("ymV4dA==")).GetComponent<Text>().text = mallItem.parts[0] + StringDecoder.pba("lCs=") + mallItem.parts[1];
             }
-            mallItem.counts = context.GetSession().sz;
+            mallItem.counts = context.GetSession().StatMap;
             if (mallItem.counts.Contains(mallItem.parts[0]))
             {
                 mallItem.itemTransform.Find(StringDecoder.pba("0ZmdibGw=")).GetComponent<Text>().text = StringDecoder.pba("wDHRlbA==") + mallItem.counts[mallItem.parts[0]];
@@ -137,9 +137,9 @@ public class ResourceListPanel : PanelBase
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.pay("pHV0dG9u"), null);
             var session = owner.context.GetSession();
-            if (parts[0] == StringDecoder.pay("") && session.ise().kta() >= int.Parse(StringDecoder.pay("9zAwMA==")))
+            if (parts[0] == StringDecoder.pay("") && session.GetTeam().GetMorale() >= int.Parse(StringDecoder.pay("9zAwMA==")))
             {
-                owner.context.Dialog.lsh(StringDecoder.pay(""), true);
+                owner.context.Dialog.ShowDialog(StringDecoder.pay(""), true);
                 return;
             }
             if (!counts.Contains(parts[0]))
@@ -148,12 +148,12 @@ public class ResourceListPanel : PanelBase
             }
             if ((int)counts[parts[0]] <= 0)
             {
-                owner.context.Dialog.lsh(StringDecoder.pay(""), true);
+                owner.context.Dialog.ShowDialog(StringDecoder.pay(""), true);
                 return;
             }
-            if (session.ist() < int.Parse(parts[3]))
+            if (session.GetTrainingPoints() < int.Parse(parts[3]))
             {
-                owner.context.Dialog.lsh(StringDecoder.pay(""), true);
+                owner.context.Dialog.ShowDialog(StringDecoder.pay(""), true);
                 return;
             }
 
@@ -161,63 +161,63 @@ public class ResourceListPanel : PanelBase
             int amount = int.Parse(parts[1]);
             if (key == StringDecoder.pay("L5O25Lik"))
             {
-                session.iug(amount, true);
+                session.AddPrimaryStat(amount, true);
             }
             else if (key == StringDecoder.pay("L6Of54mp"))
             {
-                session.iuf(amount, true);
+                session.AddStamina(amount, true);
             }
             else if (key == StringDecoder.pay("IJyo5p2Q"))
             {
-                session.ium(amount, true);
+                session.AddTertiaryStat(amount, true);
             }
             else if (key == StringDecoder.pay(""))
             {
-                session.iun(amount, true);
+                session.AddQuaternaryStat(amount, true);
             }
             else if (key == StringDecoder.pay("Ir+u5Li6"))
             {
-                session.iue(amount, true);
+                session.AddGold(amount, true);
             }
             else if (key == StringDecoder.pay(""))
             {
-                session.ise().bal.jbg(StringDecoder.pay(""), amount);
+                session.GetTeam().records.AddItem(StringDecoder.pay(""), amount);
             }
             else if (key == StringDecoder.pay(""))
             {
-                session.ise().bal.jbg(StringDecoder.pay(""), amount);
+                session.GetTeam().records.AddItem(StringDecoder.pay(""), amount);
             }
             else if (key == StringDecoder.pay(""))
             {
-                session.ise().ksg(amount);
+                session.GetTeam().AddMorale(amount);
             }
             else if (key == StringDecoder.pay(""))
             {
-                session.ivj(amount);
+                session.GainExperience(amount);
             }
             else if (key == StringDecoder.pay(""))
             {
-                owner.context.GetCurrentCity().kri((int)(session.ise().kpv() * 0.02f), false);
-                owner.context.GetCurrentCity().krh((int)(session.ise().kpv() * 0.02f), false);
+                owner.context.GetCurrentCity().AddFireMastery((int)(session.GetTeam().GetStatCap() * 0.02f), false);
+                owner.context.GetCurrentCity().AddStaffMastery((int)(session.GetTeam().GetStatCap() * 0.02f), false);
             }
             else if (key == StringDecoder.pay(""))
             {
-                owner.context.GetCurrentCity().krj((int)(session.ise().kpv() * 0.02f), false);
-                owner.context.GetCurrentCity().krk((int)(session.ise().kpv() * 0.02f), false);
+                owner.context.GetCurrentCity().AddBowMastery((int)(session.GetTeam().GetStatCap() * 0.02f), false);
+                owner.context.GetCurrentCity().AddWaterMastery((int)(session.GetTeam().GetStatCap() * 0.02f), false);
             }
             else if (key == StringDecoder.pay(""))
             {
-                owner.context.GetCurrentCity().krf((int)(session.ise().kpv() * 0.02f), false);
-                owner.context.GetCurrentCity().kre((int)(session.ise().kpv() * 0.02f), false);
-                owner.context.GetCurrentCity().krg((int)(session.ise().kpv() * 0.02f), false);
+                owner.context.GetCurrentCity().AddBladeMastery((int)(session.GetTeam().GetStatCap() * 0.02f), false);
+                owner.context.GetCurrentCity().AddSwordMastery((int)(session.GetTeam().GetStatCap() * 0.02f), false);
+                owner.context.GetCurrentCity().AddSpearMastery((int)(session.GetTeam().GetStatCap() * 0.02f), false);
             }
 
             owner.canSave = true;
             counts[parts[0]] = (int)counts[parts[0]] - 1;
-            session.iul(-int.Parse(parts[3]));
-            owner.context.Dialog.lsh(parts[0] + StringDecoder.pay("7Q==") + parts[1], true);
+            session.AddTrainingPoints(-int.Parse(parts[3]));
+            owner.context.Dialog.ShowDialog(parts[0] + StringDecoder.pay("7Q==") + parts[1], true);
             itemTransform.Find(StringDecoder.pay("")).GetComponent<Text>().text = StringDecoder.pay("") + counts[parts[0]];
-            owner.CountText.text = StringDecoder.pay("") + session.ist();
+            owner.CountText.text = StringDecoder.pay("") + session.GetTrainingPoints();
         }
     }
 

@@ -45,7 +45,7 @@ public class ResourceLoader
         result.SetNpc(card);
         result.Id = name;
         result.SetImageName(card.imageName);
-        imageName = screen.GetSession().ise().imgName;
+        imageName = screen.GetSession().GetTeam().imgName;
         cached = result;
         stageName = name;
         target = null;

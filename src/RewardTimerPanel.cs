@@ -59,7 +59,7 @@ public class RewardTimerPanel : PanelBase
 	{
 		if (nextRewardTicks > DateTime.Now.Ticks)
 		{
-			game.er.gameObject.SetActive(value: false);
+			game.BadgeText.gameObject.SetActive(value: false);
 			canClaim = false;
 			TimeSpan timeSpan = new TimeSpan(DateTime.Now.Ticks);
 			TimeSpan t = new TimeSpan(nextRewardTicks);
@@ -72,7 +72,7 @@ public class RewardTimerPanel : PanelBase
 		}
 		else
 		{
-			game.er.gameObject.SetActive(value: true);
+			game.BadgeText.gameObject.SetActive(value: true);
 			canClaim = true;
 			TimerText.text = StringDecoder.otb("");
 		}
@@ -112,11 +112,11 @@ public class RewardTimerPanel : PanelBase
 			SaveManager2.GetInstance().SetTimestampA(nextRewardTicks);
 			UpdateTimer();
 			int num = UnityEngine.Random.Range(40, 91);
-			game.df.lsh(StringDecoder.otc("lZO25LikKw==") + num, true);
-			game.hyv().jdx(num);
+			game.DialogPanel.ShowDialog(StringDecoder.otc("lZO25LikKw==") + num, true);
+			game.GetCurrentTeam().AddGold(num);
 			break;
 		case GameSettings.Mode.Finished:
-			game.df.lsh(StringDecoder.otc(""), true);
+			game.DialogPanel.ShowDialog(StringDecoder.otc(""), true);
 			break;
 		}
 	}
@@ -137,11 +137,11 @@ public class RewardTimerPanel : PanelBase
 			SaveManager2.GetInstance().SetTimestampA(nextRewardTicks);
 			UpdateTimer();
 			int num = UnityEngine.Random.Range(1, 6);
-			game.df.lsh(StringDecoder.otd("") + num, true);
-			game.hyv().jdy(num);
+			game.DialogPanel.ShowDialog(StringDecoder.otd("") + num, true);
+			game.GetCurrentTeam().AddGems(num);
 			break;
 		case GameSettings.Mode.Finished:
-			game.df.lsh(StringDecoder.otd(""), true);
+			game.DialogPanel.ShowDialog(StringDecoder.otd(""), true);
 			break;
 		}
 	}

@@ -24,7 +24,7 @@ public class RoundController
 		case Card.CardKind.Swift:
 		{
 			card.ChoiceGroups[0].AddRange(UnitCatalog.GetInstance().GetUnitsShuffled(this.screen.GetCurrentCity().menPai));
-			foreach (string text in this.screen.GetSession().mps)
+			foreach (string text in this.screen.GetSession().MapNames)
 			{
 				if (text != this.screen.GetCurrentCity().menPai)
 				{
@@ -46,7 +46,7 @@ public class RoundController
 	public List<string> BuildPieceNames()
 	{
 		List<string> list = new List<string>();
-		foreach (string path in this.screen.GetSession().mps)
+		foreach (string path in this.screen.GetSession().MapNames)
 		{
 			list.AddRange(UnitCatalog.GetInstance().GetUnits(path));
 		}

@@ -118,12 +118,12 @@ public class RoundController2
                 {
                     this.view.HudController.hxp();
                     ((Component)this.screen.EventPanel).gameObject.SetActive(true);
-                    this.screen.EventPanel.lzq(GameSave.BuildSavePayload(this.screen, reward.Bonus), reward.Bonus);
+                    this.screen.EventPanel.StartSubmit(GameSave.BuildSavePayload(this.screen, reward.Bonus), reward.Bonus);
                     this.view.EndStage();
                     return;
                 }
                 this.view.HudController.hxp();
-                this.screen.Dialog.lsl(null, string.Format("是否确认输入山贼嘴中? 可获得{0}积分 {1}的对决!", text, reward.Bonus), new zn(reward.OnRewardClosed));
+                this.screen.Dialog.ShowWithCallback(null, string.Format("是否确认输入山贼嘴中? 可获得{0}积分 {1}的对决!", text, reward.Bonus), new zn(reward.OnRewardClosed));
             }
         }
     }
@@ -132,7 +132,7 @@ public class RoundController2
     {
         this.view.FooterText.text = "";
         this.screen.IsFrozen = false;
-        this.screen.Hud2.ljp();
+        this.screen.Hud2.UpdateCityStates();
     }
 
     public bool CanExit()
@@ -157,8 +157,8 @@ public class RoundController2
         internal bool OnRewardClosed()
         {
             ((Component)this.Owner.screen.EventPanel).gameObject.SetActive(true);
-            this.Owner.screen.EventPanel.lzy(this.Bonus);
-            this.Owner.screen.EventPanel.lzu();
+            this.Owner.screen.EventPanel.GrantRewards(this.Bonus);
+            this.Owner.screen.EventPanel.RefreshSlots();
             this.Owner.view.EndStage();
             return false;
         }

@@ -366,27 +366,27 @@ public class SaveData
 
             if (key == StringDecoder.oag("h5O25Lik"))
             {
-                screen.GetSession().iug(value, true);
+                screen.GetSession().AddPrimaryStat(value, true);
             }
             else if (key == StringDecoder.oag("h6Of54mp"))
             {
-                screen.GetSession().iuf(value, true);
+                screen.GetSession().AddStamina(value, true);
             }
             else if (key == StringDecoder.oag("iJyo5p2Q"))
             {
-                screen.GetSession().ium(value, true);
+                screen.GetSession().AddTertiaryStat(value, true);
             }
             else if (key == StringDecoder.oag(""))
             {
-                screen.GetSession().iun(value, true);
+                screen.GetSession().AddQuaternaryStat(value, true);
             }
             else if (key == StringDecoder.oag("ir+u5Li6"))
             {
-                screen.GetSession().iue(value, true);
+                screen.GetSession().AddGold(value, true);
             }
             else if (key == StringDecoder.oag(""))
             {
-                screen.GetSession().ivj(value);
+                screen.GetSession().GainExperience(value);
             }
         }
     }
@@ -414,7 +414,7 @@ public class SaveData
         {
             return;
         }
-        screen.Dialog.lsl(null, StringDecoder.oah("") + this.Id + StringDecoder.oah("qw==") + this.JoinFlags(), new zn(callback.Invoke));
+        screen.Dialog.ShowWithCallback(null, StringDecoder.oah("") + this.Id + StringDecoder.oah("qw==") + this.JoinFlags(), new zn(callback.Invoke));
         this.ApplyFlags(screen);
         TaskManager.Instance().RemoveTask(this);
 
@@ -433,12 +433,12 @@ public class SaveData
     {
         SaveData save = new SaveData();
         save.Id = StringDecoder.oai("X5ue5biI6Zeo5oql5ZGKLemXqOa0vg==");
-        save.LocationName = screen.GetSession().ise().menPai;
+        save.LocationName = screen.GetSession().GetTeam().menPai;
         save.Title = string.Format(StringDecoder.oai("7Y+35aOr6Zeo"), save.LocationName);
         save.Active = false;
         save.Completed = true;
         TaskManager.Instance().AddTask(save);
-        screen.Dialog.lsh(string.Format(StringDecoder.oai("7Y+35aOr6Zeo"), save.LocationName), true);
+        screen.Dialog.ShowDialog(string.Format(StringDecoder.oai("7Y+35aOr6Zeo"), save.LocationName), true);
         if (screen.Board.gameObject.activeSelf)
         {
             screen.Board.hzu();

@@ -794,11 +794,11 @@ public class PlayerDataStore
 
 	public void SaveTeamData()
 	{
-		if (this.team.bai)
+		if (this.team.changed)
 		{
-			var value = this.team.jeb();
+			var value = this.team.ToHashtable();
 			PlayerPrefs.SetString(StringDecoder.nkk(""), JsonMapper.ToJson(value));
-			this.team.bai = false;
+			this.team.changed = false;
 		}
 	}
 
@@ -807,7 +807,7 @@ public class PlayerDataStore
 		if (this.IsDirty)
 		{
 			var text = "";
-			foreach (var member in this.team.jcv())
+			foreach (var member in this.team.GetMembers())
 			{
 				text = string.Concat(new object[]
 				{

@@ -20,7 +20,7 @@ public class SelectionListPanel : PanelBase {
 			ItemBase entry = mstages [i];
 			child.transform.GetComponent<Button> ().onClick.AddListener (() => {
 				NativeAudio.GetInstance ().PlayCue ("", null);
-				game.df.lsh (entry.GetDisplayText (), true);
+				game.DialogPanel.ShowDialog (entry.GetDisplayText (), true);
 			});
 		}
 	}

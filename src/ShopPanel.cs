@@ -93,24 +93,24 @@ public class ShopPanel : PanelBase
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.ozs("CXV0dG9u"), null);
 
-                if (item.GetRarity() <= game.hyv().jcw())
+                if (item.GetRarity() <= game.GetCurrentTeam().GetGold())
                 {
-                    game.hyv().jdx(-item.GetRarity());
+                    game.GetCurrentTeam().AddGold(-item.GetRarity());
 
                     var bought = ResourceResolver.GetInstance().ResolveByTypes(item.name);
-                    game.hyv().jdq().jbo(bought, 1);
+                    game.GetCurrentTeam().GetBackpack().Store(bought, 1);
                     uigo.SetActive(false);
-                    game.df.lsk(null, StringDecoder.ozs("g4635b6XIA==") + item.name, true);
+                    game.DialogPanel.ShowPrompt(null, StringDecoder.ozs("g4635b6XIA==") + item.name, true);
                 }
                 else
                 {
-                    game.df.lsk(null, StringDecoder.ozs(""), true);
+                    game.DialogPanel.ShowPrompt(null, StringDecoder.ozs(""), true);
                 }
             });
             uigo.transform.GetComponent<Button>().onClick.AddListener(() =>
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.ozt("tukFirt"), null);
-                game.df.lsk(item.name, item.DisplayText, true);
+                game.DialogPanel.ShowPrompt(item.name, item.DisplayText, true);
             });
         }
     }

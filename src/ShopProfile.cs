@@ -58,7 +58,7 @@ public class ShopProfile : CardDeck
 
     public override string GetSubtitle()
     {
-        switch (Owner.GetCurrentCity().kqo())
+        switch (Owner.GetCurrentCity().GetProLevel())
         {
             case 0:
                 return StringDecoder.npt("a6KG6ZifXzEwMA==");
@@ -77,7 +77,7 @@ public class ShopProfile : CardDeck
 
     public override string GetTooltip()
     {
-        return LookupShopLabel(Owner.GetCurrentCity().kqo());
+        return LookupShopLabel(Owner.GetCurrentCity().GetProLevel());
     }
 
     public static string LookupShopLabel(int level)

@@ -14,8 +14,8 @@ public class ShowDialogueHandler : DialogFlow
             switch (index)
             {
                 case 0:
-                    this.Owner.host.GetCurrentTeam().jdx(-1800);
-                    this.Context.DialogPanel.lsh(StringDecoder.oaj("kaem5bW05oiR55qE5qyh5olT"), true);
+                    this.Owner.host.GetCurrentTeam().AddGold(-1800);
+                    this.Context.DialogPanel.ShowDialog(StringDecoder.oaj("kaem5bW05oiR55qE5qyh5olT"), true);
                     this.Owner.AddMessage(StringDecoder.oaj("56uL5Y2z5pON"), StringDecoder.oaj("MnxmeDB8"), null);
                     this.Owner.AddMessage(StringDecoder.oaj("566h55CG5qyh5Y2h"), StringDecoder.oaj("MnxlfTR8Mjl8NA=="), null);
                     return;
@@ -40,7 +40,7 @@ public class ShowDialogueHandler : DialogFlow
 
         internal void EndDialogue()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

@@ -33,7 +33,7 @@ public class ShowMultiHandler : DialogFlow
 
         internal void EndMulti()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

@@ -17,7 +17,7 @@ public class ShowNoticeHandler : DialogFlow
 
         internal void EndNotice()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

@@ -15,24 +15,24 @@ public class ShowRewardHandler : DialogFlow
 
         internal void GrantExp()
         {
-            this.Context.GetCurrentTeam().jdx(-800);
-            this.Context.DialogPanel.lsh(StringDecoder.oay("JruZ5LqGODAw5Lik"), true);
+            this.Context.GetCurrentTeam().AddGold(-800);
+            this.Context.DialogPanel.ShowDialog(StringDecoder.oay("JruZ5LqGODAw5Lik"), true);
         }
 
         internal void GrantItem()
         {
-            this.Context.GetCurrentTeam().jds(StringDecoder.oaz(""));
-            this.Context.DialogPanel.lsh(StringDecoder.oaz(""), true);
+            this.Context.GetCurrentTeam().AddMemberByName(StringDecoder.oaz(""));
+            this.Context.DialogPanel.ShowDialog(StringDecoder.oaz(""), true);
         }
 
         internal void ShowRewardNotice()
         {
-            this.Owner.host.DialogPanel.lsh(StringDecoder.oba(""), true);
+            this.Owner.host.DialogPanel.ShowDialog(StringDecoder.oba(""), true);
         }
 
         internal void EndReward()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

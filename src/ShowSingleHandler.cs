@@ -15,7 +15,7 @@ public class ShowSingleHandler : DialogFlow
 
         internal void EndSingle()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

@@ -15,7 +15,7 @@ public class ShowTipHandler : DialogFlow
 
         internal void EndTip()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

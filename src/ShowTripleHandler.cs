@@ -31,7 +31,7 @@ public class ShowTripleHandler : DialogFlow
 
         internal void EndTriple()
         {
-            this.Context.ProgressTracker.ior();
+            this.Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

@@ -22,13 +22,13 @@ public class SlotPickerPanel : PanelBase
         GameUtils.DestroyAllChildren(SlotRoot);
         types.Clear();
         types.Add(StringDecoder.oww("WLi76KeS"));
-        types.AddRange(context.icm().suicongs);
+        types.AddRange(context.GetSession().suicongs);
         RefreshChapters();
     }
 
     public void RefreshChapters()
     {
-        List<CharacterStats> skillbjs = context.icm().isi();
+        List<CharacterStats> skillbjs = context.GetSession().GetCompanions();
         bool needCreat = ListRoot.childCount == 0;
         for (int i = 0; i < skillbjs.Count; i++)
         {
@@ -56,9 +56,9 @@ public class SlotPickerPanel : PanelBase
             g.transform.Find(StringDecoder.owx("aW1hZGU=")).GetComponent<Button>().onClick.RemoveAllListeners();
             g.transform.Find(StringDecoder.owx("aW1hZGU=")).GetComponent<Button>().onClick.AddListener(delegate ()
             {
-                if (context.cd.gameObject.activeSelf)//是否装备
+                if (context.Board.gameObject.activeSelf)//是否装备
                 {
-                    context.df.lsh(StringDecoder.ows("6L+Z5piv6KOF5aSH57uE77yM6K+35YWI56e76aSo77yb"), true);
+                    context.Dialog.ShowDialog(StringDecoder.ows("6L+Z5piv6KOF5aSH57uE77yM6K+35YWI56e76aSo77yb"), true);
                     return;
                 }
                 indexType = index;
@@ -68,7 +68,7 @@ public class SlotPickerPanel : PanelBase
             g.transform.GetComponent<Button>().onClick.AddListener(delegate ()
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.owt("XHV0dG9u"), null);
-                context.df.lsh(temp.ToLocalizedText(), true);
+                context.Dialog.ShowDialog(temp.ToLocalizedText(), true);
             });
         }
     }
@@ -99,26 +99,26 @@ public class SlotPickerPanel : PanelBase
             g.transform.GetComponent<Button>().onClick.AddListener(delegate ()
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.owv(""), null);
-                context.iw.ltr(types[index] == StringDecoder.owv("abi76KeS") ? context.icn() : CardFactory.GetInstance().CreateCard(types[index], 0, -1, false, 1f), false);
+                context.HelpPanel.ShowDetail(types[index] == StringDecoder.owv("abi76KeS") ? context.GetCurrentCity() : CardFactory.GetInstance().CreateCard(types[index], 0, -1, false, 1f), false);
             });
         }
     }
 
     private void ApplySelection(CharacterStats slot, string type)
     {
-        CharacterStats temp = context.icm().ish(type);
+        CharacterStats temp = context.GetSession().FindCompanion(type);
         if (temp != null)
         {
             temp.SavedText = slot.SavedText;
             if (temp.SavedText == StringDecoder.owu("8bi76KeS"))
             {
-                context.icn().bnn = temp;
+                context.GetCurrentCity().gear = temp;
             }
         }
         slot.SavedText = type;
         if (slot.SavedText == StringDecoder.owu("8bi76KeS"))
         {
-            context.icn().bnn = slot;
+            context.GetCurrentCity().gear = slot;
         }
         RefreshChapters();
         OptionsPanel.SetActive(false);

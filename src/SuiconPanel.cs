@@ -22,7 +22,7 @@ public class SuiconPanel :PanelBase
             if (mainCount > 0)
             {
                 mainCount--;
-                followerNames.Remove(StringDecoder.opt("1F8=") + context.icn().menPai + StringDecoder.opt(""));
+                followerNames.Remove(StringDecoder.opt("1F8=") + context.GetCurrentCity().menPai + StringDecoder.opt(""));
                 mainCounter.Find(StringDecoder.opt("")).GetComponent<Text>().text = string.Empty + mainCount;
             }
         });
@@ -30,12 +30,12 @@ public class SuiconPanel :PanelBase
         {
             if (followerNames.Count >= maxFollowers)
             {
-                context.df.lsh("你一个人不可能教超过" + maxFollowers + StringDecoder.opu("tLiq6ZqP5LuO"), true);
+                context.Dialog.ShowDialog("你一个人不可能教超过" + maxFollowers + StringDecoder.opu("tLiq6ZqP5LuO"), true);
             }
             else
             {
                 mainCount++;
-                followerNames.Add(StringDecoder.opu("Pl8=") + context.icn().menPai + StringDecoder.opu("tbyf5a2Q"));
+                followerNames.Add(StringDecoder.opu("Pl8=") + context.GetCurrentCity().menPai + StringDecoder.opu("tbyf5a2Q"));
                 mainCounter.Find(StringDecoder.opu("BGV4dA==")).GetComponent<Text>().text = string.Empty + mainCount;
             }
         });
@@ -44,7 +44,7 @@ public class SuiconPanel :PanelBase
             if (secondaryCount > 0)
             {
                 secondaryCount--;
-                followerNames.Remove(StringDecoder.opv("kl8=") + context.icn().menPai + StringDecoder.opv("FaKG6Zif"));
+                followerNames.Remove(StringDecoder.opv("kl8=") + context.GetCurrentCity().menPai + StringDecoder.opv("FaKG6Zif"));
                 secondaryCounter.Find(StringDecoder.opv("qGV4dA==")).GetComponent<Text>().text = string.Empty + secondaryCount;
             }
         });
@@ -52,23 +52,23 @@ public class SuiconPanel :PanelBase
         {
             if (followerNames.Count >= maxFollowers)
             {
-                context.df.lsh("你一个人不可能教超过" + maxFollowers + StringDecoder.opw("rriq6ZqP5LuO"), true);
+                context.Dialog.ShowDialog("你一个人不可能教超过" + maxFollowers + StringDecoder.opw("rriq6ZqP5LuO"), true);
             }
-            else if (context.icn().GetProLevel() <= 1)
+            else if (context.GetCurrentCity().GetProLevel() <= 1)
             {
-                context.df.lsh("一个人只有在二转或者二转以上的阶段，才能教女徒弟。", true);
+                context.Dialog.ShowDialog("一个人只有在二转或者二转以上的阶段，才能教女徒弟。", true);
             }
             else
             {
                 secondaryCount++;
-                followerNames.Add(StringDecoder.opw("JF8=") + context.icn().menPai + StringDecoder.opw("o6KG6Zif"));
+                followerNames.Add(StringDecoder.opw("JF8=") + context.GetCurrentCity().menPai + StringDecoder.opw("o6KG6Zif"));
                 secondaryCounter.Find(StringDecoder.opw("")).GetComponent<Text>().text = string.Empty + secondaryCount;
             }
         });
-        this.SuiconToggle.isOn = context.icm().hasSuicong;
+        this.SuiconToggle.isOn = context.GetSession().hasSuicong;
         SuiconToggle.onValueChanged.AddListener(delegate (bool vl)
         {
-            this.context.icm().hasSuicong = vl;
+            this.context.GetSession().hasSuicong = vl;
         });
     }
 
@@ -76,8 +76,8 @@ public class SuiconPanel :PanelBase
     {
         if (kind == EventBus.EventKind.Code50)
         {
-            this.followerNames = context.icm().suicongs;
-            Combatant pc = context.icn();
+            this.followerNames = context.GetSession().suicongs;
+            Combatant pc = context.GetCurrentCity();
             switch (pc.GetProLevel())
             {
                 case 1:
@@ -105,7 +105,7 @@ public class SuiconPanel :PanelBase
             }
             if (this.maxFollowers == 0)
             {
-                context.df.lsh(StringDecoder.opr(""), true);
+                context.Dialog.ShowDialog(StringDecoder.opr(""), true);
                 return;
             }
             gameObject.SetActive(true);
@@ -122,7 +122,7 @@ public class SuiconPanel :PanelBase
         GameUtils.DestroyAllChildren(this.ToggleListRoot);
         this.mainCount = 0;
         this.secondaryCount = 0;
-        List<string> list = UnitCatalog.GetInstance().GetBetterUnits(context.icn());
+        List<string> list = UnitCatalog.GetInstance().GetBetterUnits(context.GetCurrentCity());
         for (int i = 0; i < this.followerNames.Count; i++)
         {
             Combatant pc = CardFactory.GetInstance().CreateCard(this.followerNames[i], 0, -1, false, 1f);
@@ -157,7 +157,7 @@ public class SuiconPanel :PanelBase
                 {
                     if (this.followerNames.Count >= this.maxFollowers)
                     {
-                        this.context.df.lsh("你一个人不可能教超过" + this.maxFollowers + StringDecoder.opp("WLiq6ZqP5LuO"), true);
+                        this.context.Dialog.ShowDialog("你一个人不可能教超过" + this.maxFollowers + StringDecoder.opp("WLiq6ZqP5LuO"), true);
                         toggle.isOn = false;
                     }
                     else
@@ -172,7 +172,7 @@ public class SuiconPanel :PanelBase
             });
             toggle.transform.Find(StringDecoder.ops("")).Find(StringDecoder.ops("")).GetComponent<Button>().onClick.AddListener(() =>
             {
-                context.iw.ltr(character, false);
+                context.HelpPanel.ShowDetail(character, false);
             });
         }
     }

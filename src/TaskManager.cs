@@ -202,39 +202,39 @@ public class TaskManager
             int gainD = this.GetGrowthD() * multiplier;
             if (gainA > 0)
             {
-                this.game.GetSession().iuf(gainA, false);
-                if (this.game.GetSession().isv() >= this.game.GetSession().ita())
+                this.game.GetSession().AddStamina(gainA, false);
+                if (this.game.GetSession().GetSecondaryStat() >= this.game.GetSession().GetSwCapacity())
                 {
                     gainA = -1;
                 }
             }
             if (gainB > 0)
             {
-                this.game.GetSession().iug(gainB, false);
-                if (this.game.GetSession().isu() >= this.game.GetSession().itc())
+                this.game.GetSession().AddPrimaryStat(gainB, false);
+                if (this.game.GetSession().GetPrimaryStat() >= this.game.GetSession().GetYlCapacity())
                 {
                     gainB = -1;
                 }
             }
             if (gainC > 0)
             {
-                this.game.GetSession().ium(gainC, false);
-                if (this.game.GetSession().isw() >= this.game.GetSession().ite())
+                this.game.GetSession().AddTertiaryStat(gainC, false);
+                if (this.game.GetSession().GetTertiaryStat() >= this.game.GetSession().GetMcCapacity())
                 {
                     gainC = -1;
                 }
             }
             if (gainD > 0)
             {
-                this.game.GetSession().iun(gainD, false);
-                if (this.game.GetSession().isx() >= this.game.GetSession().itg())
+                this.game.GetSession().AddQuaternaryStat(gainD, false);
+                if (this.game.GetSession().GetQuaternaryStat() >= this.game.GetSession().GetYcCapacity())
                 {
                     gainD = -1;
                 }
             }
             if (announce)
             {
-                this.game.Dialog.lsh(string.Format(StringDecoder.nnc(""), new object[]
+                this.game.Dialog.ShowDialog(string.Format(StringDecoder.nnc(""), new object[]
                 {
                     (gainA >= 0) ? gainA.ToString() : StringDecoder.nnc("Lbey5ruh"), (gainB >= 0) ? gainB.ToString() : StringDecoder.nnc("Lbey5ruh"), (gainC >= 0) ? gainC.ToString() : StringDecoder.nnc("Lbey5ruh"), (gainD >= 0) ? gainD.ToString() : StringDecoder.nnc("Lbey5ruh")
                 }), true);
@@ -446,7 +446,7 @@ public class TaskManager
 
     public bool HasTaskOrAuto(string id)
     {
-        using (List<SaveData>.Enumerator enumerator = this.game.GetSession().ta.GetEnumerator())
+        using (List<SaveData>.Enumerator enumerator = this.game.GetSession().Tasks.GetEnumerator())
         {
             while (enumerator.MoveNext())
             {
@@ -472,17 +472,17 @@ public class TaskManager
             this.RecalculateBonuses();
             return;
         }
-        if (this.game.GetSession().ta.Count == 0)
+        if (this.game.GetSession().Tasks.Count == 0)
         {
-            this.game.GetSession().ta.Add(task);
+            this.game.GetSession().Tasks.Add(task);
         }
-        else if (this.game.GetSession().ta[this.game.GetSession().ta.Count - 1].Id.EndsWith(StringDecoder.nng("+OmXqOa0vg==")))
+        else if (this.game.GetSession().Tasks[this.game.GetSession().Tasks.Count - 1].Id.EndsWith(StringDecoder.nng("+OmXqOa0vg==")))
         {
-            this.game.GetSession().ta.Insert(this.game.GetSession().ta.Count - 1, task);
+            this.game.GetSession().Tasks.Insert(this.game.GetSession().Tasks.Count - 1, task);
         }
         else
         {
-            this.game.GetSession().ta.Add(task);
+            this.game.GetSession().Tasks.Add(task);
         }
         EventBus.GetInstance().Dispatch(EventBus.EventKind.Code19, task);
     }
@@ -508,13 +508,13 @@ public class TaskManager
             this.RecalculateBonuses();
             return;
         }
-        this.game.GetSession().ta.Remove(task);
+        this.game.GetSession().Tasks.Remove(task);
         return;
     }
 
     public List<SaveData> ActiveTasks()
     {
-        return this.game.GetSession().ta;
+        return this.game.GetSession().Tasks;
     }
 
     public Hashtable AutoTasks()

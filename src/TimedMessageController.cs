@@ -57,8 +57,8 @@ public class TimedMessageController
         this.SecondaryMessage.Message = a;
         this.SecondaryMessage.time = b;
         this.SecondaryMessage.RemainingCount = c;
-        screen.GetSession().sv = a;
-        screen.GetSession().acn = b;
+        screen.GetSession().zhuishaMp = a;
+        screen.GetSession().zhuishaTime = b;
         this.SecondaryMessage.Lines = BuildLines(a, false, 0);
         RefreshDisplay();
     }
@@ -83,7 +83,7 @@ public class TimedMessageController
     }
     public void UpdateMessage()
     {
-        if (!GameManager.GetInstance().IsRestrictedName(screen.Hud2.ljm().lcb()))
+        if (!GameManager.GetInstance().IsRestrictedName(screen.Hud2.GetCurrentCityItem().lcb()))
         {
             screen.Board.hm.text = "";
             return;
@@ -96,12 +96,12 @@ public class TimedMessageController
                 return;
             }
             int num = 216 - UnitCatalog.GetInstance().EligibleCount * 16;
-            if (screen.GetSession().ss)
+            if (screen.GetSession().HasZhuishaTask)
             {
-                screen.GetSession().ss = false;
+                screen.GetSession().HasZhuishaTask = false;
                 this.ShowPrimary(text, (20 - UnitCatalog.GetInstance().EligibleCount) * 12);
             }
-            else if (screen.GetSession().isl() % num == 0 && text != null)
+            else if (screen.GetSession().GetTime() % num == 0 && text != null)
             {
                 this.ShowPrimary(text, UnityEngine.Random.Range(6, 10) * 12);
             }
@@ -136,7 +136,7 @@ public class TimedMessageController
     public List<string> BuildLines(string a, bool b, int c = 0)
     {
         List<string> list = new List<string>();
-        PlayerStats py = screen.GetSession().ivs(a);
+        PlayerStats py = screen.GetSession().GetSect(a);
         if (c == 0)
         {
             list.AddRange(UnitCatalog.GetInstance().SelectUnits(a, py.zhanli, py.GetLevel(), b));
@@ -179,11 +179,11 @@ public class TimedMessage
             if (UsesCountdown)
             {
                 Context.Board.hq.hxp();
-                Context.Dialog.lsl(null, StringDecoder.nnn("GmR6vIL/ttqkm+qTt1t2cTNxZTQcbxYDDQoEFCQaeGwVZxUNPQNgW3FrbVxacjNxIQw6GAo="), OnDialogConfirmed);
+                Context.Dialog.ShowWithCallback(null, StringDecoder.nnn("GmR6vIL/ttqkm+qTt1t2cTNxZTQcbxYDDQoEFCQaeGwVZxUNPQNgW3FrbVxacjNxIQw6GAo="), OnDialogConfirmed);
                 this.RemainingCount--;
                 if (this.RemainingCount <= 0)
                 {
-                    Context.Dialog.lsh(StringDecoder.nnn("GnBGAAIEEwcbHCwMBH4MMQ4wLAs2LjMSNzZ6LCw0LQULHCoXIyV+LH1dAAICGn4sfV0CAQ=="), true);
+                    Context.Dialog.ShowDialog(StringDecoder.nnn("GnBGAAIEEwcbHCwMBH4MMQ4wLAs2LjMSNzZ6LCw0LQULHCoXIyV+LH1dAAICGn4sfV0CAQ=="), true);
                 }
             }
             else

@@ -121,11 +121,11 @@ public class TimedRewardPanel : PanelBase
         int num4 = (int)((float)this.durations[this.selectedLevel] * this.rewardRates[this.selectedLevel] / 8f * num2);
         int num5 = (int)((float)this.durations[this.selectedLevel] * this.rewardRates[this.selectedLevel] / 3f * num2);
         int num6 = (int)((float)this.durations[this.selectedLevel] * this.rewardRates[this.selectedLevel] / 4f * num2);
-        this.game.GetCurrentTeam().jdx(num3);
-        this.game.GetCurrentTeam().jdy(num4);
-        this.game.GetCurrentTeam().jdi(num5);
-        this.game.GetCurrentTeam().jdj(num6);
-        this.game.DialogPanel.lsh(string.Format("获得经验{0}，金币{1}，钻石{2}，精魄{3}", new object[]
+        this.game.GetCurrentTeam().AddGold(num3);
+        this.game.GetCurrentTeam().AddGems(num4);
+        this.game.GetCurrentTeam().AddMedals(num5);
+        this.game.GetCurrentTeam().AddTickets(num6);
+        this.game.DialogPanel.ShowDialog(string.Format("获得经验{0}，金币{1}，钻石{2}，精魄{3}", new object[]
         {
             num3,
             num4,
@@ -173,12 +173,12 @@ public class TimedRewardPanel : PanelBase
             bool flag2 = num3 > 0L;
             if (flag2)
             {
-                this.game.DialogPanel.lsh("竞技场结算，获得金币" + num3, true);
+                this.game.DialogPanel.ShowDialog("竞技场结算，获得金币" + num3, true);
                 SaveManager2.GetInstance().AddCoins((int)num3);
                 bool activeSelf = this.game.SearchPanel.gameObject.activeSelf;
                 if (activeSelf)
                 {
-                    this.game.SearchPanel.lyf();
+                    this.game.SearchPanel.RefreshGold();
                 }
             }
         }
@@ -276,12 +276,12 @@ public class TimedRewardPanel : PanelBase
         bool flag = this.game.ActiveTicks <= 0L;
         if (flag)
         {
-            this.game.DialogPanel.lsh("今日无修仙时长!", true);
+            this.game.DialogPanel.ShowDialog("今日无修仙时长!", true);
         }
         else
         {
             base.gameObject.SetActive(false);
-            this.game.DialogPanel.lsh(StringDecoder.oxl("SryA5aeL5L+u6KGM"), true);
+            this.game.DialogPanel.ShowDialog(StringDecoder.oxl("SryA5aeL5L+u6KGM"), true);
             SaveManager2.GetInstance().SetIsUseZY(this.useButtonImage.color != Color.white);
             bool flag2 = this.useButtonImage.color != Color.white;
             if (flag2)

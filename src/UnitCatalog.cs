@@ -123,14 +123,14 @@ public class UnitCatalog
     public PlayerStats ResolveEntry(string a)
     {
         string marenpai = (string)pairMaps[screen.GetSession().gxIndex][a];
-        PlayerStats kf = screen.GetSession().ivs(marenpai);
+        PlayerStats kf = screen.GetSession().GetSect(marenpai);
         kf.name = marenpai;
         if (marenpai == screen.GetCurrentCity().menPai)
         {
             int best = -999999999;
             foreach (string item in Slots)
             {
-                PlayerStats stats = screen.GetSession().ivs(item);
+                PlayerStats stats = screen.GetSession().GetSect(item);
                 if (item != a && item != screen.GetCurrentCity().menPai && stats.GetCoinsEarned() > best)
                 {
                     best = stats.GetCoinsEarned();
@@ -168,7 +168,7 @@ public class UnitCatalog
 
     public Combatant GetCurrentItem()
     {
-        return screen.GetSession().ise();
+        return screen.GetSession().GetTeam();
     }
 
     public bool IsSlot(string a)
@@ -216,7 +216,7 @@ public class UnitCatalog
     public string GetCategory()
     {
         string str = null;
-        string itemq = screen.GetSession().ise().menPai;
+        string itemq = screen.GetSession().GetTeam().menPai;
         if (itemq == StringDecoder.ngp("") || itemq == StringDecoder.ngp("DJyA6YGT5YmR6Zeo"))
         {
             str = StringDecoder.ngp("");
@@ -234,7 +234,7 @@ public class UnitCatalog
 
     public string GetLabel()
     {
-        string itemq = screen.GetSession().ise().menPai;
+        string itemq = screen.GetSession().GetTeam().menPai;
         if (itemq == StringDecoder.ngq(""))
         {
             return StringDecoder.ngq("");
@@ -295,7 +295,7 @@ public class UnitCatalog
 
     public List<string> PickExcluding(string a, int b)
     {
-        List<string> itemq = screen.GetSession().mps;
+        List<string> itemq = screen.GetSession().MapNames;
         List<string> itemw = new List<string>();
         for (int i = 0; i < itemq.Count; i++)
         {
@@ -315,7 +315,7 @@ public class UnitCatalog
     }
     public string PickRandomOther(string a)
     {
-        List<string> itemq = screen.GetSession().mps;
+        List<string> itemq = screen.GetSession().MapNames;
         List<string> itemw = new List<string>();
         for (int i = 0; i < itemq.Count; i++)
         {
@@ -332,7 +332,7 @@ public class UnitCatalog
     {
         List<string> itemq = new List<string>();
         List<string> itemw = new List<string>();
-        foreach (string name in screen.GetSession().mps)
+        foreach (string name in screen.GetSession().MapNames)
         {
             if (((PlayerStats)(screen.GetSession().menpaiMap[name])).GetCoinsEarned() < 400)
             {
@@ -361,7 +361,7 @@ public class UnitCatalog
     {
         EligibleCount = 0;
         List<string> itemq = new List<string>();
-        foreach (string name in screen.GetSession().mps)
+        foreach (string name in screen.GetSession().MapNames)
         {
             PlayerStats i = (PlayerStats)(screen.GetSession().menpaiMap[name]);
             if (i.Score == 0 && i.GetCoinsEarned() < 400 && name != screen.GetCurrentCity().menPai)
@@ -384,7 +384,7 @@ public class UnitCatalog
     }
     public Card CreateQuery()
     {
-        return Card.Create(screen, screen.GetSession().ise().menPai, Card.CardKind.Hidden);
+        return Card.Create(screen, screen.GetSession().GetTeam().menPai, Card.CardKind.Hidden);
     }
 
     public GameScreen GetContext()
@@ -404,11 +404,11 @@ public class UnitCatalog
             Labels.Add(StringDecoder.ngs(""));
             Labels.Add(StringDecoder.ngs(""));
             Labels.Add(StringDecoder.ngs(""));
-            if (screen.GetSession().mps == null || screen.GetSession().mps.Count == 0)
+            if (screen.GetSession().MapNames == null || screen.GetSession().MapNames.Count == 0)
             {
                 foreach (string item in Slots)
                 {
-                    screen.GetSession().mps.Add(item);
+                    screen.GetSession().MapNames.Add(item);
                 }
             }
 
@@ -688,7 +688,7 @@ public class UnitCatalog
     public void MoveToRandomMenu(Combatant combatant)
     {
         List<string> itemw = new List<string>();
-        foreach (string name in screen.GetSession().mps)
+        foreach (string name in screen.GetSession().MapNames)
         {
             if (screen.GetCurrentCity().menPai != name)
             {
@@ -1009,13 +1009,13 @@ public class UnitCatalog
 
         if ((float)weakUnits.Count / (float)equipNames.Count >= 0.5f)
         {
-            screen.Dialog.lsh(StringDecoder.nha(""), true);
+            screen.Dialog.ShowDialog(StringDecoder.nha(""), true);
             return false;
         }
 
 
         List<string> itemw2 = new List<string>();
-        foreach (string item in screen.GetSession().mps)
+        foreach (string item in screen.GetSession().MapNames)
         {
             if (screen.GetCurrentCity().menPai != item)
             {

@@ -84,7 +84,7 @@ public class UnitDetailPanel : PanelBase
 				this.FormatPercent(this.combatant.GetHwRatio()),
 				this.FormatPercent(this.combatant.GetAqRatio())
 			});
-			this.context.df.lsh(text2, true);
+			this.context.Dialog.ShowDialog(text2, true);
 		});
 		this.InfoButton.onClick.AddListener(delegate()
 		{
@@ -127,10 +127,10 @@ public class UnitDetailPanel : PanelBase
 	{
 		if (unit == null)
 		{
-			unit = this.context.icn();
+			unit = this.context.GetCurrentCity();
 		}
 		this.TitleText.text = StringDecoder.owf("5IiY5YqbIA==") + unit.GetSkillPower();
-		this.TimeText.text = StringDecoder.owf("56Ow5pybIA==") + this.context.icm().isj();
+		this.TimeText.text = StringDecoder.owf("56Ow5pybIA==") + this.context.GetSession().GetTotalPower();
 		this.combatant = unit;
 		this.Portrait.sprite = ResourceCache.GetInstance().GetSprite(unit.imgName);
 		this.HpText.text = StringDecoder.owf("") + unit.GetMaxHp();
@@ -150,7 +150,7 @@ public class UnitDetailPanel : PanelBase
 		}
 		this.ParentText.text = StringDecoder.owf("65eo5rS+IA==") + ((this.combatant.menPai == null) ? StringDecoder.owf("5Jeg") : this.combatant.menPai);
 		this.LocationText.text = StringDecoder.owf("6oGM5L2NIA==") + UnitCatalog.GetInstance().ResolveCode(this.combatant.menPai, this.combatant.GetProLevel());
-		if (this.combatant == this.context.icn() && this.context.icm().isMz)
+		if (this.combatant == this.context.GetCurrentCity() && this.context.GetSession().isMz)
 		{
 			this.LocationText.text = StringDecoder.owf("6oGM5L2NIOatpuael+ebn+S4uw==");
 		}
@@ -190,7 +190,7 @@ public class UnitDetailPanel : PanelBase
 				{
 					NativeAudio.GetInstance().PlayCue(StringDecoder.ovx(""), null);
 					Hashtable hashtable = new Hashtable();
-					hashtable.Add(StringDecoder.ovx(""), this.context.icn());
+					hashtable.Add(StringDecoder.ovx(""), this.context.GetCurrentCity());
 					hashtable.Add(StringDecoder.ovx(""), BuildingCategory.bcm);
 					hashtable.Add(StringDecoder.ovx(""), j);
 					EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
@@ -198,7 +198,7 @@ public class UnitDetailPanel : PanelBase
 				this.ItemSlots[i].GetComponent<Button>().onClick.AddListener(delegate()
 				{
 					NativeAudio.GetInstance().PlayCue(StringDecoder.ovy(""), null);
-					this.context.df.lsk(building.name, building.GetDisplayText(null), true);
+					this.context.Dialog.ShowPrompt(building.name, building.GetDisplayText(null), true);
 				});
 				btn.onClick.AddListener(delegate()
 				{
@@ -241,7 +241,7 @@ public class UnitDetailPanel : PanelBase
 				{
 					NativeAudio.GetInstance().PlayCue(StringDecoder.owa(""), null);
 					Hashtable hashtable = new Hashtable();
-					hashtable.Add(StringDecoder.owa(""), this.context.icn());
+					hashtable.Add(StringDecoder.owa(""), this.context.GetCurrentCity());
 					hashtable.Add(StringDecoder.owa(""), BuildingCategory.bcn);
 					hashtable.Add(StringDecoder.owa(""), l);
 					EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
@@ -249,7 +249,7 @@ public class UnitDetailPanel : PanelBase
 				this.SkillSlots[k].GetComponent<Button>().onClick.AddListener(delegate()
 				{
 					NativeAudio.GetInstance().PlayCue(StringDecoder.owb(""), null);
-					this.context.df.lsk(building2.name, building2.GetDisplayText(null), true);
+					this.context.Dialog.ShowPrompt(building2.name, building2.GetDisplayText(null), true);
 				});
 				btn.onClick.AddListener(delegate()
 				{
@@ -263,26 +263,26 @@ public class UnitDetailPanel : PanelBase
 	private void UpgradeLink(Building building)
 	{
 		string cost = ((int)((float)(building.GetLevel() - 7) * 1.5f)).ToString();
-		if (!building.Label.Contains(this.context.icn().menPai))
+		if (!building.Label.Contains(this.context.GetCurrentCity().menPai))
 		{
 			cost = (int.Parse(cost) * 2).ToString();
 		}
-		this.context.df.lsr(string.Format(StringDecoder.owg(""), cost, building.name), delegate()
+		this.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.owg(""), cost, building.name), delegate()
 		{
 			int required = building.GetLevel() - 6;
-			if (this.context.icm().iss() < required)
+			if (this.context.GetSession().GetWordLevel() < required)
 			{
-				this.context.df.lsh(string.Format(StringDecoder.owd(""), required), true);
+				this.context.Dialog.ShowDialog(string.Format(StringDecoder.owd(""), required), true);
 				return false;
 			}
-			if (this.context.ico().jby(building.name, int.Parse(cost)) == null)
+			if (this.context.GetResources().FindTemplate(building.name, int.Parse(cost)) == null)
 			{
-				this.context.df.lsh(string.Format(StringDecoder.owd(""), building.name), true);
+				this.context.Dialog.ShowDialog(string.Format(StringDecoder.owd(""), building.name), true);
 				return false;
 			}
-			this.context.ico().jbv(building.name, int.Parse(cost));
+			this.context.GetResources().RemoveTemplate(building.name, int.Parse(cost));
 			building.SetExperience(building.GetLevel() + 1);
-			this.context.df.lsh(building.name + StringDecoder.owd(""), true);
+			this.context.Dialog.ShowDialog(building.name + StringDecoder.owd(""), true);
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code58, null);
 			return false;
 		}, delegate()
@@ -294,10 +294,10 @@ public class UnitDetailPanel : PanelBase
 	protected override void OnDisable()
 	{
 		base.OnDisable();
-		if (!this.context.cd.gameObject.activeSelf && this.needsRefresh)
+		if (!this.context.Board.gameObject.activeSelf && this.needsRefresh)
 		{
 			this.needsRefresh = false;
-			this.context.ick();
+			this.context.ScheduleRefresh();
 		}
 	}
 

@@ -16,9 +16,9 @@ public class UpgradePanel : PanelBase
 
     public void Show()
     {
-        if (context.dm <= 0)
+        if (context.pendingSeconds <= 0)
         {
-            context.df.lsh(StringDecoder.oyw("GheWKmCvOivt+OAgueCvOivt+WKoOivpOExuuehgOmAn+W6pg=="), true);
+            context.Dialog.ShowDialog(StringDecoder.oyw("GheWKmCvOivt+OAgueCvOivt+WKoOivpOExuuehgOmAn+W6pg=="), true);
             return;
         }
         gameObject.SetActive(true);
@@ -33,7 +33,7 @@ public class UpgradePanel : PanelBase
     public void BuildEntries()
     {
         entries.Clear();
-        int icont = context.icm().iss();
+        int icont = context.GetSession().GetWordLevel();
         entries.Add(StringDecoder.oyx("EGIx"), string.Format(StringDecoder.oyx("uOiuo+yxg+eCvCoge++8jOmAn+W6piu"), (icont * 30 + 40)));
         entries.Add(StringDecoder.oyx("EGIy"), string.Format(StringDecoder.oyx("COiw++ivpOexuuehgCoge++8jOmAn+W6piu"), (icont * 40 + 80)));
         entries.Add(StringDecoder.oyx("EGIz"), string.Format(StringDecoder.oyx("COiw++ivpOexu+WKoOmAn+WKoOWKoA=="), (icont * 50 + 100)));
@@ -101,10 +101,10 @@ public class UpgradePanel : PanelBase
             }
             Button ActionButton = carianTra.Find(StringDecoder.oyy("GHV0dG9u")).GetComponent<Button>();
             Text getBtnCon = ActionButton.GetComponentInChildren<Text>();
-            if (context.icm().tg.Contains(Key))
+            if (context.GetSession().liPinMap.Contains(Key))
             {
-                string[] isIsGet = context.icm().tg[Key].ToString().Split('|');
-                if (isIsGet[1] != GameUtils.UnixToLocalDate(context.dm))
+                string[] isIsGet = context.GetSession().liPinMap[Key].ToString().Split('|');
+                if (isIsGet[1] != GameUtils.UnixToLocalDate(context.pendingSeconds))
                 {
                     isIsGet[0] = StringDecoder.oyy("ag==");
                 }
@@ -141,7 +141,7 @@ public class UpgradePanel : PanelBase
                 //领取
                 for (int n = 1; n < Parts.Length; n++)
                 {
-                    if (context.icm().isf(Key, StringDecoder.oyv("THw=") + GameUtils.UnixToLocalDate(context.dm)))
+                    if (context.GetSession().UpdateTargetRecord(Key, StringDecoder.oyv("THw=") + GameUtils.UnixToLocalDate(context.pendingSeconds)))
                     {
                         string ginfoStr = "";
                         string[] reward = Parts[n].Split('_');
@@ -149,36 +149,36 @@ public class UpgradePanel : PanelBase
                         if (kind == StringDecoder.oyv("Bw=="))
                         {
                             ginfoStr = StringDecoder.oyv("袕TJZkqOmHkeW4gSA=") + reward[1];
-                            this.context.icm().iul(int.Parse(reward[1]));
+                            this.context.GetSession().AddTrainingPoints(int.Parse(reward[1]));
                         }
                         else if (kind == StringDecoder.oyv("Fg=="))
                         {
                             ginfoStr = StringDecoder.oyv("袕QHotmBk++8jOmaj+acuuihqOaDhSA=") + reward[1];
-                            this.context.icn().ksa(int.Parse(reward[1]), true);
+                            this.context.GetCurrentCity().HealMaxHp(int.Parse(reward[1]), true);
                         }
                         else if (kind == StringDecoder.oyv("Hw=="))
                         {
                             ginfoStr = StringDecoder.oyv("袕RiMgI4KAhOaIkOWKnyA=") + reward[1];
-                            this.context.icn().ksc(int.Parse(reward[1]));
+                            this.context.GetCurrentCity().AddAtk(int.Parse(reward[1]));
                         }
                         else if (kind == StringDecoder.oyv("GA=="))
                         {
                             ginfoStr = StringDecoder.oyv("袕RiMgI4KAhOWFszIA=") + reward[1];
-                            this.context.icn().ksd(int.Parse(reward[1]));
+                            this.context.GetCurrentCity().AddDef(int.Parse(reward[1]));
                         }
                         else if (kind == StringDecoder.oyv("DQ=="))
                         {
                             ginfoStr = StringDecoder.oyv("袕RiMgI4KAhOWFszog=") + reward[1];
-                            this.context.icn().kse(int.Parse(reward[1]));
+                            this.context.GetCurrentCity().AddSpd(int.Parse(reward[1]));
                         }
                         else if (kind == StringDecoder.oyv("EA=="))
                         {
                             ginfoStr = StringDecoder.oyv("袕RiMgI4KAhOmcjeihqDog=") + reward[1];
-                            this.context.icn().ksf(int.Parse(reward[1]));
+                            this.context.GetCurrentCity().AddNl(int.Parse(reward[1]));
                         }
                         ActionButton.GetComponentInChildren<Text>().text = StringDecoder.oyv("m7ey6aKG");
                         ActionButton.interactable = false;
-                        this.context.df.lsh(ginfoStr, true);
+                        this.context.Dialog.ShowDialog(ginfoStr, true);
                     }
                 }
             });
@@ -188,10 +188,10 @@ public class UpgradePanel : PanelBase
     protected void OnDisable()
     {
         base.OnDisable();
-        if (!context.cd.gameObject.activeSelf && dirty)
+        if (!context.Board.gameObject.activeSelf && dirty)
         {
             dirty = false;
-            context.ick();
+            context.ScheduleRefresh();
         }
     }
 }

@@ -56,23 +56,23 @@ public class UpgradePanel2 : PanelBase
         ActionButtons[0].onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.pdm("SXV0dG9u"), null);
-            int statValue = context.icm().GetSwCheckValue();
+            int statValue = context.GetSession().GetSwCheckValue();
             int cost = 500 + statValue * (500 + statValue * 100);
-            context.df.lsq("Do you want to use 1 Champion Pet? Cost: " + cost + StringDecoder.pdm("zZyo5p2Q"), StringDecoder.pdm("zZiv"), StringDecoder.pdm("zpCm"), delegate
+            context.Dialog.ShowChoice("Do you want to use 1 Champion Pet? Cost: " + cost + StringDecoder.pdm("zZyo5p2Q"), StringDecoder.pdm("zZiv"), StringDecoder.pdm("zpCm"), delegate
             {
-                statValue = context.icm().GetSwCheckValue();
+                statValue = context.GetSession().GetSwCheckValue();
                 cost = 500 + statValue * (500 + statValue * 100);
-                if (context.icm().GetTertiaryStat() < cost)
+                if (context.GetSession().GetTertiaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Champions.", true);
+                    context.Dialog.ShowDialog("You do not have enough Champions.", true);
                 }
                 else
                 {
                     isDirty = true;
-                    context.icm().AddTertiaryStat(-cost, true);
-                    context.icm().AddSwCheckLevel(1);
+                    context.GetSession().AddTertiaryStat(-cost, true);
+                    context.GetSession().AddSwCheckLevel(1);
                     RefreshView();
-                    context.df.lsh("You have successfully used 1 Champion Pet!\nA new enemy PvP Player will appear after a few seconds!", true);
+                    context.Dialog.ShowDialog("You have successfully used 1 Champion Pet!\nA new enemy PvP Player will appear after a few seconds!", true);
                 }
                 return false;
             }, delegate
@@ -83,23 +83,23 @@ public class UpgradePanel2 : PanelBase
         ActionButtons[1].onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue("PersonalInfoPage.UseGpPet", null);
-            int statValue = context.icm().GetYlCheckValue();
+            int statValue = context.GetSession().GetYlCheckValue();
             int cost = 500 + statValue * (500 + statValue * 100);
-            context.df.lsq("Do you want to use 1 Giga Hero Pet? Cost: " + cost + StringDecoder.pdn("Opyo5p2Q"), StringDecoder.pdn("Opiv"), StringDecoder.pdn("OZCm"), delegate
+            context.Dialog.ShowChoice("Do you want to use 1 Giga Hero Pet? Cost: " + cost + StringDecoder.pdn("Opyo5p2Q"), StringDecoder.pdn("Opiv"), StringDecoder.pdn("OZCm"), delegate
             {
-                statValue = context.icm().GetYlCheckValue();
+                statValue = context.GetSession().GetYlCheckValue();
                 cost = 500 + statValue * (500 + statValue * 100);
-                if (context.icm().GetTertiaryStat() < cost)
+                if (context.GetSession().GetTertiaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Champions.", true);
+                    context.Dialog.ShowDialog("You do not have enough Champions.", true);
                 }
                 else
                 {
                     isDirty = true;
-                    context.icm().AddTertiaryStat(-cost, true);
-                    context.icm().AddYlCheckLevel(1);
+                    context.GetSession().AddTertiaryStat(-cost, true);
+                    context.GetSession().AddYlCheckLevel(1);
                     RefreshView();
-                    context.df.lsh("You have successfully used 1 Giga Hero Pet!\nA new legendary Giga Hero Pet will appear after a few seconds!", true);
+                    context.Dialog.ShowDialog("You have successfully used 1 Giga Hero Pet!\nA new legendary Giga Hero Pet will appear after a few seconds!", true);
                 }
                 return false;
             }, delegate
@@ -110,22 +110,22 @@ public class UpgradePanel2 : PanelBase
         ActionButtons[2].onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue("PersonalInfoPage.UseMaliciousKilling", null);
-            context.icm().GetMcCheckValue();
-            int cost = (int)((float)context.icm().GetMcCapacity() * 0.3f);
-            context.df.lsq("Do you want to use 1 Malicious Killer? Cost: " + cost + " Champions", StringDecoder.pdo("V5iv"), StringDecoder.pdo("VJCm"), delegate
+            context.GetSession().GetMcCheckValue();
+            int cost = (int)((float)context.GetSession().GetMcCapacity() * 0.3f);
+            context.Dialog.ShowChoice("Do you want to use 1 Malicious Killer? Cost: " + cost + " Champions", StringDecoder.pdo("V5iv"), StringDecoder.pdo("VJCm"), delegate
             {
-                cost = (int)((float)context.icm().GetMcCapacity() * 0.3f);
-                if (context.icm().GetTertiaryStat() < cost)
+                cost = (int)((float)context.GetSession().GetMcCapacity() * 0.3f);
+                if (context.GetSession().GetTertiaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Champions.", true);
+                    context.Dialog.ShowDialog("You do not have enough Champions.", true);
                 }
                 else
                 {
                     isDirty = true;
-                    context.icm().AddTertiaryStat(-cost, true);
-                    context.icm().AddMcCheckLevel(1);
+                    context.GetSession().AddTertiaryStat(-cost, true);
+                    context.GetSession().AddMcCheckLevel(1);
                     RefreshView();
-                    context.df.lsh("You have successfully used 1 Malicious Killer!", true);
+                    context.Dialog.ShowDialog("You have successfully used 1 Malicious Killer!", true);
                 }
                 return false;
             }, delegate
@@ -136,23 +136,23 @@ public class UpgradePanel2 : PanelBase
         ActionButtons[3].onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue("PersonalInfoPage.UseSpecialKillZone", null);
-            int statValue = context.icm().GetYcCheckValue();
+            int statValue = context.GetSession().GetYcCheckValue();
             int cost = 500 + statValue * (500 + statValue * 100);
-            context.df.lsq("Do you want to use 1 Kill Zone? Cost: " + cost + " Champions", StringDecoder.pdp("M5iv"), StringDecoder.pdp("MJCm"), delegate
+            context.Dialog.ShowChoice("Do you want to use 1 Kill Zone? Cost: " + cost + " Champions", StringDecoder.pdp("M5iv"), StringDecoder.pdp("MJCm"), delegate
             {
-                statValue = context.icm().GetYcCheckValue();
+                statValue = context.GetSession().GetYcCheckValue();
                 cost = 500 + statValue * (500 + statValue * 100);
-                if (context.icm().GetTertiaryStat() < cost)
+                if (context.GetSession().GetTertiaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Champions.", true);
+                    context.Dialog.ShowDialog("You do not have enough Champions.", true);
                 }
                 else
                 {
                     isDirty = true;
-                    context.icm().AddTertiaryStat(-cost, true);
-                    context.icm().AddYcCheckLevel(1);
+                    context.GetSession().AddTertiaryStat(-cost, true);
+                    context.GetSession().AddYcCheckLevel(1);
                     RefreshView();
-                    context.df.lsh("You have successfully used 1 Kill Zone!", true);
+                    context.Dialog.ShowDialog("You have successfully used 1 Kill Zone!", true);
                 }
                 return false;
             }, delegate
@@ -163,28 +163,28 @@ public class UpgradePanel2 : PanelBase
         UpgradeButtons[1].onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.pdq("OXV0dG9u"), null);
-            int statValue = context.icm().GetLwValue();
+            int statValue = context.GetSession().GetLwValue();
             int cost = 500 + statValue * statValue * 1000;
-            context.df.lsq("Do you want to use 1 <color=#FF0000>[Hard Pet Cage]</color> to protect your winning?\n(Please Note: You will lost " + cost + StringDecoder.pdq("vZyo5p2QCg==") + cost + StringDecoder.pdq("spO25Lik"), StringDecoder.pdq("vZiv"), StringDecoder.pdq("vpCm"), delegate
+            context.Dialog.ShowChoice("Do you want to use 1 <color=#FF0000>[Hard Pet Cage]</color> to protect your winning?\n(Please Note: You will lost " + cost + StringDecoder.pdq("vZyo5p2QCg==") + cost + StringDecoder.pdq("spO25Lik"), StringDecoder.pdq("vZiv"), StringDecoder.pdq("vpCm"), delegate
             {
-                statValue = context.icm().GetLwValue();
+                statValue = context.GetSession().GetLwValue();
                 cost = 500 + statValue * statValue * 1000;
-                if (context.icm().GetTertiaryStat() < cost)
+                if (context.GetSession().GetTertiaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Champions.", true);
+                    context.Dialog.ShowDialog("You do not have enough Champions.", true);
                 }
-                else if (context.icm().GetPrimaryStat() < cost)
+                else if (context.GetSession().GetPrimaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Gold.", true);
+                    context.Dialog.ShowDialog("You do not have enough Gold.", true);
                 }
                 else
                 {
                     isDirty = true;
-                    context.icm().AddTertiaryStat(-cost, true);
-                    context.icm().AddPrimaryStat(-cost, true);
-                    context.icm().AddRouteLevel(1);
+                    context.GetSession().AddTertiaryStat(-cost, true);
+                    context.GetSession().AddPrimaryStat(-cost, true);
+                    context.GetSession().AddRouteLevel(1);
                     RefreshView();
-                    context.df.lsh("You have successfully used 1 Hard Pet Cage!", true);
+                    context.Dialog.ShowDialog("You have successfully used 1 Hard Pet Cage!", true);
                 }
                 return false;
             }, delegate
@@ -195,28 +195,28 @@ public class UpgradePanel2 : PanelBase
         UpgradeButtons[2].onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.pdr("VXV0dG9u"), null);
-            int statValue = context.icm().GetLqValue();
+            int statValue = context.GetSession().GetLqValue();
             int cost = 500 + statValue * statValue * 1000;
-            context.df.lsq("Do you want to use 1 <color=#FF0000>[Steel Pet Cage]</color> to protect your amulet?\n(Please Note: You will lost " + cost + " Gold (" + cost + " Credits)", StringDecoder.pdr("0Ziv"), StringDecoder.pdr("0pCm"), delegate
+            context.Dialog.ShowChoice("Do you want to use 1 <color=#FF0000>[Steel Pet Cage]</color> to protect your amulet?\n(Please Note: You will lost " + cost + " Gold (" + cost + " Credits)", StringDecoder.pdr("0Ziv"), StringDecoder.pdr("0pCm"), delegate
             {
-                statValue = context.icm().GetLqValue();
+                statValue = context.GetSession().GetLqValue();
                 cost = 500 + statValue * statValue * 1000;
-                if (context.icm().GetTertiaryStat() < cost)
+                if (context.GetSession().GetTertiaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Champions.", true);
+                    context.Dialog.ShowDialog("You do not have enough Champions.", true);
                 }
-                else if (context.icm().GetQuaternaryStat() < cost)
+                else if (context.GetSession().GetQuaternaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Gold.", true);
+                    context.Dialog.ShowDialog("You do not have enough Gold.", true);
                 }
                 else
                 {
                     isDirty = true;
-                    context.icm().AddTertiaryStat(-cost, true);
-                    context.icm().AddQuaternaryStat(-cost, true);
-                    context.icm().AddReputationLevel(1);
+                    context.GetSession().AddTertiaryStat(-cost, true);
+                    context.GetSession().AddQuaternaryStat(-cost, true);
+                    context.GetSession().AddReputationLevel(1);
                     RefreshView();
-                    context.df.lsh("You have successfully used 1 Steel Pet Cage!", true);
+                    context.Dialog.ShowDialog("You have successfully used 1 Steel Pet Cage!", true);
                 }
                 return false;
             }, delegate
@@ -227,38 +227,38 @@ public class UpgradePanel2 : PanelBase
         UpgradeButtons[3].onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.pds("pXV0dG9u"), null);
-            int statValue = context.icm().GetCapacityLevel();
+            int statValue = context.GetSession().GetCapacityLevel();
             int cost = 1000 + statValue * (50 + statValue * 50);
-            context.df.lsq("Do you want to use 1 <color=#FF0000>[Hard Pet Cage]" + cost + " / " + cost + StringDecoder.pds("LpO25LikCg==") + cost + StringDecoder.pds("IZyo5p2QCg==") + cost + "", StringDecoder.pds("IZiv"), StringDecoder.pds("IpCm"), delegate
+            context.Dialog.ShowChoice("Do you want to use 1 <color=#FF0000>[Hard Pet Cage]" + cost + " / " + cost + StringDecoder.pds("LpO25LikCg==") + cost + StringDecoder.pds("IZyo5p2QCg==") + cost + "", StringDecoder.pds("IZiv"), StringDecoder.pds("IpCm"), delegate
             {
-                statValue = context.icm().GetCapacityLevel();
+                statValue = context.GetSession().GetCapacityLevel();
                 cost = 1000 + statValue * (50 + statValue * 50);
-                if (context.icm().GetSecondaryStat() < cost)
+                if (context.GetSession().GetSecondaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Dragons.", true);
+                    context.Dialog.ShowDialog("You do not have enough Dragons.", true);
                 }
-                else if (context.icm().GetPrimaryStat() < cost)
+                else if (context.GetSession().GetPrimaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Gold.", true);
+                    context.Dialog.ShowDialog("You do not have enough Gold.", true);
                 }
-                else if (context.icm().GetTertiaryStat() < cost)
+                else if (context.GetSession().GetTertiaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Champions.", true);
+                    context.Dialog.ShowDialog("You do not have enough Champions.", true);
                 }
-                else if (context.icm().GetQuaternaryStat() < cost)
+                else if (context.GetSession().GetQuaternaryStat() < cost)
                 {
-                    context.df.lsh("You do not have enough Amulets.", true);
+                    context.Dialog.ShowDialog("You do not have enough Amulets.", true);
                 }
                 else
                 {
                     isDirty = true;
-                    context.icm().AddStamina(-cost, true);
-                    context.icm().AddPrimaryStat(-cost, true);
-                    context.icm().AddTertiaryStat(-cost, true);
-                    context.icm().AddQuaternaryStat(-cost, true);
-                    context.icm().AddExtraSlotLevel(1);
+                    context.GetSession().AddStamina(-cost, true);
+                    context.GetSession().AddPrimaryStat(-cost, true);
+                    context.GetSession().AddTertiaryStat(-cost, true);
+                    context.GetSession().AddQuaternaryStat(-cost, true);
+                    context.GetSession().AddExtraSlotLevel(1);
                     RefreshView();
-                    context.df.lsh("You have successfully used 1 Mane Amulet Cage!", true);
+                    context.Dialog.ShowDialog("You have successfully used 1 Mane Amulet Cage!", true);
                 }
                 return false;
             }, delegate
@@ -270,12 +270,12 @@ public class UpgradePanel2 : PanelBase
         {
             NativeAudio.GetInstance().PlayCue("PersonalInfoPage.PNLeaderboard", null);
             TaskManager.Instance().RecalculateRatings();
-            context.df.lsh($"Name: {TaskManager.Instance().GetGrowthB()}\nStrength: {TaskManager.Instance().GetGrowthA()}\nMajor Version: {TaskManager.Instance().GetGrowthC()}.{TaskManager.Instance().GetGrowthD()}", true);
+            context.Dialog.ShowDialog($"Name: {TaskManager.Instance().GetGrowthB()}\nStrength: {TaskManager.Instance().GetGrowthA()}\nMajor Version: {TaskManager.Instance().GetGrowthC()}.{TaskManager.Instance().GetGrowthD()}", true);
         });
         ReportButton.onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.pdu("xHV0dG9u"), null);
-            context.df.lsh($"Friend Code: {context.icm().GetSect("friend_code").ivv()}\nWallet ID: {context.icm().GetSect("genyaxwlt").ivv()}\nDevice ID: {context.icm().GetSect("openudid").ivv()}\nApple ID: {context.icm().GetSect("oUdIdG").ivv()}\nGoogle ID: {context.icm().GetSect("gpid").ivv()}\n{StringDecoder.pdu("TpyA6YGT5YmR6Zeo")}: {context.icm().GetSect(StringDecoder.pdu("TpyA6YGT5YmR6Zeo")).ivv()}", true);
+            context.Dialog.ShowDialog($"Friend Code: {context.GetSession().GetSect("friend_code").GetCoinsEarned()}\nWallet ID: {context.GetSession().GetSect("genyaxwlt").GetCoinsEarned()}\nDevice ID: {context.GetSession().GetSect("openudid").GetCoinsEarned()}\nApple ID: {context.GetSession().GetSect("oUdIdG").GetCoinsEarned()}\nGoogle ID: {context.GetSession().GetSect("gpid").GetCoinsEarned()}\n{StringDecoder.pdu("TpyA6YGT5YmR6Zeo")}: {context.GetSession().GetSect(StringDecoder.pdu("TpyA6YGT5YmR6Zeo")).GetCoinsEarned()}", true);
         });
         OpenFirstTabButton.onClick.AddListener(delegate
         {
@@ -295,14 +295,14 @@ public class UpgradePanel2 : PanelBase
         ShowPowerButton.onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue("PersonalInfoPage.LeaderboardDragon", null);
-            int total = context.icm().GetLwValue() + TaskManager.Instance().GetBonusA();
-            context.df.lsh($"Total Dragons: {total}   (PN Dragons: {TaskManager.Instance().GetBonusA()})", true);
+            int total = context.GetSession().GetLwValue() + TaskManager.Instance().GetBonusA();
+            context.Dialog.ShowDialog($"Total Dragons: {total}   (PN Dragons: {TaskManager.Instance().GetBonusA()})", true);
         });
         ShowProductionButton.onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.pdy("yXV0dG9u"), null);
-            int total = context.icm().GetLqValue() + TaskManager.Instance().GetBonusB();
-            context.df.lsh($"Total Champions: {total}   (PN Champions: {TaskManager.Instance().GetBonusB()})", true);
+            int total = context.GetSession().GetLqValue() + TaskManager.Instance().GetBonusB();
+            context.Dialog.ShowDialog($"Total Champions: {total}   (PN Champions: {TaskManager.Instance().GetBonusB()})", true);
         });
     }
 
@@ -329,7 +329,7 @@ public class UpgradePanel2 : PanelBase
 
     private void RefreshView()
     {
-        PlayerSave player = context.icm();
+        PlayerSave player = context.GetSession();
         if (player != null)
         {
             StatTexts[0].text = player.GetSecondaryStat() + StringDecoder.pdl("9g==") + player.GetSwCapacity();
@@ -345,7 +345,7 @@ public class UpgradePanel2 : PanelBase
                 needsBonusRefresh = false;
                 TaskManager.Instance().RecalculateBonuses();
             }
-            int capacity = (int)((float)player.GetCapacityLevel() * (1f + context.icn().kqo() * 0.25f));
+            int capacity = (int)((float)player.GetCapacityLevel() * (1f + context.GetCurrentCity().GetProLevel() * 0.25f));
             CapacityText.text = string.Format("x{0}", capacity);
         }
     }
@@ -353,10 +353,10 @@ public class UpgradePanel2 : PanelBase
     protected new void OnDisable()
     {
         base.OnDisable();
-        if (!context.cd.gameObject.activeSelf && isDirty)
+        if (!context.Board.gameObject.activeSelf && isDirty)
         {
             isDirty = false;
-            context.ick();
+            context.ScheduleRefresh();
         }
     }
 }

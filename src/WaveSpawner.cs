@@ -22,19 +22,19 @@ public class WaveSpawner : PanelBase
     public void BeginWave()
     {
         time = 2f;
-        level = context.dy.ljm().lcb();
+        level = context.Hud2.GetCurrentCityItem().lcb();
         LogText.text = "";
         isExp = UnitCatalog.GetInstance().IsCurrentMenu(level);
         if (!isInitIcon)
         {
-            Portrait.sprite = ResourceCache.GetInstance().GetSprite(context.icn().imgName);
+            Portrait.sprite = ResourceCache.GetInstance().GetSprite(context.GetCurrentCity().imgName);
             isInitIcon = true;
         }
         myDamages.Clear();
         myTJDamages.Clear();
 
         string title = "";
-        int gas = context.icm().ivs(context.dy.ljm().lcb()).ivv();
+        int gas = context.GetSession().GetSect(context.Hud2.GetCurrentCityItem().lcb()).ivv();
         if (gas > 600)
             gas = 600;
         int r = isExp ? 300 : (800 - gas / 2);
@@ -42,14 +42,14 @@ public class WaveSpawner : PanelBase
 
         if (level == StringDecoder.oxa(""))
         {
-            foreach (var item in context.icn().kpw())
+            foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
                 title = StringDecoder.oxa("") + rStr;
             }
         }
         else if (level == StringDecoder.oxa(""))
         {
-            foreach (var item in context.icn().kpw())
+            foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
                 if (item.Owner == sp.bbz || item.Owner == sp.bcb)
                     myDamages.Add(item);
@@ -58,7 +58,7 @@ public class WaveSpawner : PanelBase
         }
         else if (level == StringDecoder.oxa(""))
         {
-            foreach (var item in context.icn().kpw())
+            foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
                 if (item.Owner == sp.bca || item.Owner == sp.bcc)
                     myDamages.Add(item);
@@ -67,7 +67,7 @@ public class WaveSpawner : PanelBase
         }
         else if (level == StringDecoder.oxa("g5Lmv+WtpuS5oOaXtumXtA=="))
         {
-            foreach (var item in context.icn().kpw())
+            foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
                 if (item.Owner == sp.Nu)
                     myDamages.Add(item);
@@ -76,7 +76,7 @@ public class WaveSpawner : PanelBase
         }
         else if (level == StringDecoder.oxa("DpyA6YGT5YmR6Zeo"))
         {
-            foreach (var item in context.icn().kpw())
+            foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
                 if (item.Owner == sp.bby)
                     myDamages.Add(item);
@@ -85,7 +85,7 @@ public class WaveSpawner : PanelBase
         }
         else if (level == StringDecoder.oxa(""))
         {
-            foreach (var item in context.icn().kpw())
+            foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
                 if (item.Owner == sp.bcd)
                     myDamages.Add(item);
@@ -93,9 +93,9 @@ public class WaveSpawner : PanelBase
             }
         }
 
-        foreach (var item in context.icn().kpx())
+        foreach (var item in context.GetCurrentCity().GetSecondaryLinks())
             myTJDamages.Add(item);
-        context.df.lsq(title, StringDecoder.oxa("Aaa75byA"), StringDecoder.oxa("Ar+u6KGM"), HideAndReset, ShowPanel, false);
+        context.Dialog.ShowChoice(title, StringDecoder.oxa("Aaa75byA"), StringDecoder.oxa("Ar+u6KGM"), HideAndReset, ShowPanel, false);
     }
     void FixedUpdate()
     {
@@ -104,32 +104,32 @@ public class WaveSpawner : PanelBase
             time = 0;
             if (isExp)
             {
-                if (context.icm().isn() >= 300)
+                if (context.GetSession().GetGold() >= 300)
                 {
-                    context.icm().iue(-300, true);
+                    context.GetSession().AddGold(-300, true);
                     LogText.text += StringDecoder.oxb("762R77yM57uP6aqM6KGoMzAwIQ==");
                 }
                 else
                 {
-                    context.df.lsh(StringDecoder.oxb("57uP6aqM6KGo5L2g6Laz6L+QQO+8jOaXoOazleiOt+W+lyEg"), true);
+                    context.Dialog.ShowDialog(StringDecoder.oxb("57uP6aqM6KGo5L2g6Laz6L+QQO+8jOaXoOazleiOt+W+lyEg"), true);
                     gameObject.SetActive(false);
                     return;
                 }
             }
             else
             {
-                int gas = context.icm().ivs(context.dy.ljm().lcb()).ivv();
+                int gas = context.GetSession().GetSect(context.Hud2.GetCurrentCityItem().lcb()).ivv();
                 if (gas > 600)
                     gas = 600;
                 int r = 800 - gas / 2;
-                if (context.icm().isn() >= r)
+                if (context.GetSession().GetGold() >= r)
                 {
-                    context.icm().iue(-r, true);
+                    context.GetSession().AddGold(-r, true);
                     LogText.text += StringDecoder.oxb("762R77yM57uP6aqM6KGobq+8jOiOt+W+lw==") + r + StringDecoder.oxb("IQ==");
                 }
                 else
                 {
-                    context.df.lsh(StringDecoder.oxb("57uP6aqM6KGo5L2g6Laz6L+QQO+8jOaXoOazleiOt+W+lyEg"), true);
+                    context.Dialog.ShowDialog(StringDecoder.oxb("57uP6aqM6KGo5L2g6Laz6L+QQO+8jOaXoOazleiOt+W+lyEg"), true);
                     gameObject.SetActive(false);
                     return;
                 }
@@ -139,7 +139,7 @@ public class WaveSpawner : PanelBase
             if (4 > UnityEngine.Random.Range(0, 11)
                 && ACourageEvent())
                 return;
-            base_exp = (int)(context.icn().kta() * 3 * 1.2f);
+            base_exp = (int)(context.GetCurrentCity().GetMorale() * 3 * 1.2f);
             if (level == StringDecoder.oxb(""))
             {
                 if (!Multi_Superimposition(0, base_exp))
@@ -206,48 +206,48 @@ public class WaveSpawner : PanelBase
         switch (UnityEngine.Random.Range(0, 7))
         {
             case 0:
-                context.icn().krf(fa, true);
+                context.GetCurrentCity().AddBladeMastery(fa, true);
                 LogText.text += StringDecoder.oxd("P+acrOWajua3u+aImeWxnuaApyEK");
                 break;
             case 1:
-                context.icn().kre(po, true);
+                context.GetCurrentCity().AddSwordMastery(po, true);
                 LogText.text += StringDecoder.oxd("P+aciOeCuOWxnuaApyEK");
                 break;
             case 2:
-                context.icn().krg(bao, true);
+                context.GetCurrentCity().AddSpearMastery(bao, true);
                 LogText.text += StringDecoder.oxd("P+aciOaatuazoieJsuaApyEK");
                 break;
             case 3:
-                context.icn().kri(dunsb, true);
+                context.GetCurrentCity().AddFireMastery(dunsb, true);
                 LogText.text += StringDecoder.oxd("P+mcnOaKl+eoi+WxnuaApyEK");
                 break;
             case 4:
-                context.icn().krh(dunsg, true);
+                context.GetCurrentCity().AddStaffMastery(dunsg, true);
                 LogText.text += StringDecoder.oxd("P+mcnuW8uuWxnuaApyEK");
                 break;
             case 5:
-                context.icn().krj(zhun, true);
+                context.GetCurrentCity().AddBowMastery(zhun, true);
                 LogText.text += StringDecoder.oxd("P+WRveS4rXuQni+WxnuaApyEK");
                 break;
             case 6:
-                context.icn().krk(shan, true);
+                context.GetCurrentCity().AddWaterMastery(shan, true);
                 LogText.text += StringDecoder.oxd("P+mXge+/iuWxnuaApyEK");
                 break;
         }
     }
     private bool ACourageEvent()
     {
-        if (context.icn().kta() >= 1000)
+        if (context.GetCurrentCity().GetMorale() >= 1000)
             return false;
         if (level == StringDecoder.oxe(""))
         {
             LogText.text += StringDecoder.oxe("IOS4jeW+l+S8meacieS7gOS5iOiJsO+8jOiuqOmXrumdnuafkjPmmJ8hCg==");
-            context.icn().ksg(3);
+            context.GetCurrentCity().AddMorale(3);
         }
         else
         {
             LogText.text += StringDecoder.oxe("IOS4jeW+l+S8meacieS7gOS5iOiJsO+8jOiuqOmXrumdnuafkjFCuIQK");
-            context.icn().ksg(1);
+            context.GetCurrentCity().AddMorale(1);
         }
         return true;
     }

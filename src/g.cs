@@ -4,14 +4,14 @@ public class RewardClaimDialog : DialogFlow {
         public ClaimActions() {
         }
         internal void ClaimReward() {
-            Context.DialogPanel.lsh(StringDecoder.obi(""), true);
-            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.obi("RbKJ6aao5YS/"));
+            Context.DialogPanel.ShowDialog(StringDecoder.obi(""), true);
+            Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.obi("RbKJ6aao5YS/"));
             combatant.HealMaxHp(200, false);
             combatant.AddAtkBuff(20);
             combatant.AddDefBuff(15);
             combatant.AddSpdBuff(20);
             SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -23,10 +23,10 @@ public class WarningDialog : DialogFlow {
         public WarningActions() {
         }
         internal void ShowWarningText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.obk(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.obk(""), true);
         }
         internal void ConfirmWarning() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code62, 1);
         }
@@ -39,10 +39,10 @@ public class NoticeDialog : DialogFlow {
         public NoticeActions() {
         }
         internal void ShowNoticeText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.obm(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.obm(""), true);
         }
         internal void CloseNotice() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -54,7 +54,7 @@ public class BatchRequestPanel : DialogFlow {
         public BatchRequestActions() {
         }
         internal void SendBatchHeaders() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.obo("iJ2o6LaK"), StringDecoder.obo(""), StringDecoder.obo("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.obo("iJ2o6LaK"), StringDecoder.obo(""), StringDecoder.obo("")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.obo("")});
         }
         internal void SendBatchPayloadA() {
@@ -64,12 +64,12 @@ public class BatchRequestPanel : DialogFlow {
             Owner.ShowTeamPanel(3, new string[]{StringDecoder.obq("")});
         }
         internal void SendTokenRequest() {
-            Context.GetCurrentTeam().jdr(null, new string[]{StringDecoder.obr("IKKB56yZ"), StringDecoder.obr("")}, null);
-            Context.DialogPanel.lsh(StringDecoder.obr(""), true);
+            Context.GetCurrentTeam().PrepareActiveMembers(null, new string[]{StringDecoder.obr("IKKB56yZ"), StringDecoder.obr("")}, null);
+            Context.DialogPanel.ShowDialog(StringDecoder.obr(""), true);
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.obr(""), StringDecoder.obr("LYav5Y+z5Liw"), StringDecoder.obr("")});
         }
         internal void CloseBatchPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -80,7 +80,7 @@ public class SimpleClosePanel : DialogFlow {
         public SimpleCloseActions() {
         }
         internal void CloseSimplePanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -92,11 +92,11 @@ public class ListRequestPanel : DialogFlow {
         public ListRequestActions() {
         }
         internal void SendListQuery() {
-            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.obu("T4KF6YC4")}, null, null);
+            Context.GetCurrentTeam().PrepareActiveMembers(new string[]{StringDecoder.obu("T4KF6YC4")}, null, null);
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.obu("")});
         }
         internal void CloseListPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -107,7 +107,7 @@ public class EmptyClosePanel : DialogFlow {
         public EmptyCloseActions() {
         }
         internal void CloseEmptyPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -118,7 +118,7 @@ public class PlainClosePanel : DialogFlow {
         public PlainCloseActions() {
         }
         internal void ClosePlainPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -130,15 +130,15 @@ public class DetailRequestPanel : DialogFlow {
         public DetailRequestActions() {
         }
         internal void SendDetailQuery() {
-            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.oby("KIKF6YC4")}, null, null);
+            Context.GetCurrentTeam().PrepareActiveMembers(new string[]{StringDecoder.oby("KIKF6YC4")}, null, null);
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oby("o1/ni67lrZA="), StringDecoder.oby("o1/ogIHomY4="), StringDecoder.oby("o1/ogIHomY4=")});
         }
         internal void SendDetailFilter() {
-            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.obz("ioKF6YC4")}, null, null);
+            Context.GetCurrentTeam().PrepareActiveMembers(new string[]{StringDecoder.obz("ioKF6YC4")}, null, null);
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.obz("")});
         }
         internal void CloseDetailPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -149,7 +149,7 @@ public class StatusClosePanel : DialogFlow {
         public StatusCloseActions() {
         }
         internal void CloseStatusPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -161,15 +161,15 @@ public class ItemQueryPanel : DialogFlow {
         public ItemQueryActions() {
         }
         internal void SendItemQuery() {
-            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.occ("g4KF6YC4")}, null, null);
+            Context.GetCurrentTeam().PrepareActiveMembers(new string[]{StringDecoder.occ("g4KF6YC4")}, null, null);
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.occ("CF/nmb3omY4=")});
         }
         internal void SendItemFilter() {
-            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.ocd("dIKF6YC4")}, null, null);
+            Context.GetCurrentTeam().PrepareActiveMembers(new string[]{StringDecoder.ocd("dIKF6YC4")}, null, null);
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.ocd("")});
         }
         internal void CloseItemPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -181,10 +181,10 @@ public class ConfirmDeletePanel : DialogFlow {
         public ConfirmDeleteActions() {
         }
         internal void ShowDeleteText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.ocf(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.ocf(""), true);
         }
         internal void CloseDeletePanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -196,11 +196,11 @@ public class SettingsSavePanel : DialogFlow {
         public SettingsSaveActions() {
         }
         internal void SaveSettings() {
-            Owner.host.LoadingOverlay.ljy(string.Concat(StringDecoder.och(""), 1, StringDecoder.och("")), 1, new string[]{StringDecoder.och(""), StringDecoder.och(""), StringDecoder.och(""), StringDecoder.och("")}, null);
-            Context.ProgressTracker.ior();
+            Owner.host.LoadingOverlay.Show(string.Concat(StringDecoder.och(""), 1, StringDecoder.och("")), 1, new string[]{StringDecoder.och(""), StringDecoder.och(""), StringDecoder.och(""), StringDecoder.och("")}, null);
+            Context.ProgressTracker.AdvanceLine();
         }
         internal void ShowSettingsText() {
-            Context.DialogPanel.lsh(StringDecoder.oci(""), true);
+            Context.DialogPanel.ShowDialog(StringDecoder.oci(""), true);
         }
     }
     [System.Serializable]
@@ -220,7 +220,7 @@ public class HelpClosePanel : DialogFlow {
         public HelpCloseActions() {
         }
         internal void CloseHelpPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -232,18 +232,18 @@ public class AccountPanel : DialogFlow {
         public AccountActions() {
         }
         internal void SendAccountQuery() {
-            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.ocl("LYKF6YC4")}, null, null);
+            Context.GetCurrentTeam().PrepareActiveMembers(new string[]{StringDecoder.ocl("LYKF6YC4")}, null, null);
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ocl(""), StringDecoder.ocl(""), StringDecoder.ocl("")});
         }
         internal void SaveAccountName() {
-            Context.DialogPanel.lsh(StringDecoder.ocm(""), true);
-            Context.GetCurrentTeam().jds(StringDecoder.ocm(""));
+            Context.DialogPanel.ShowDialog(StringDecoder.ocm(""), true);
+            Context.GetCurrentTeam().AddMemberByName(StringDecoder.ocm(""));
         }
         internal void ShowAccountText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.ocn(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.ocn(""), true);
         }
         internal void CloseAccountPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -255,11 +255,11 @@ public class ProfilePanel : DialogFlow {
         public ProfileActions() {
         }
         internal void SendProfileQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ocp("jbKJ6aao5YS/"), StringDecoder.ocp("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.ocp("jbKJ6aao5YS/"), StringDecoder.ocp("")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ocp("jbWB5YWJ"), StringDecoder.ocp("jq2k5pif"), StringDecoder.ocp("")});
         }
         internal void CloseProfilePanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -270,7 +270,7 @@ public class PromptClosePanel : DialogFlow {
         public PromptCloseActions() {
         }
         internal void ClosePromptPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -281,7 +281,7 @@ public class TipClosePanel : DialogFlow {
         public TipCloseActions() {
         }
         internal void CloseTipPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -292,7 +292,7 @@ public class InfoClosePanel : DialogFlow {
         public InfoCloseActions() {
         }
         internal void CloseInfoPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -303,7 +303,7 @@ public class MessageClosePanel : DialogFlow {
         public MessageCloseActions() {
         }
         internal void CloseMessagePanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -315,11 +315,11 @@ public class SearchPanel : DialogFlow {
         public SearchActions() {
         }
         internal void SendSearchQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ocv("O4KF6YC4"), StringDecoder.ocv("OJ2o6LaK")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.ocv("O4KF6YC4"), StringDecoder.ocv("OJ2o6LaK")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ocv("NouP6Iul5qe/"), StringDecoder.ocv(""), StringDecoder.ocv("")});
         }
         internal void CloseSearchPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -331,10 +331,10 @@ public class ExportPanel : DialogFlow {
         public ExportActions() {
         }
         internal void ShowExportText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.ocx(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.ocx(""), true);
         }
         internal void CloseExportPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -345,7 +345,7 @@ public class ReportClosePanel : DialogFlow {
         public ReportCloseActions() {
         }
         internal void CloseReportPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -360,11 +360,11 @@ public class ImportPanel : DialogFlow {
             Owner.ShowTeamPanel(3, new string[]{StringDecoder.oda("")});
         }
         internal void SendImportName() {
-            Context.DialogPanel.lsh(StringDecoder.odb(""), true);
-            Context.GetCurrentTeam().jds(StringDecoder.odb("rLKJ6aao5YS/"));
+            Context.DialogPanel.ShowDialog(StringDecoder.odb(""), true);
+            Context.GetCurrentTeam().AddMemberByName(StringDecoder.odb("rLKJ6aao5YS/"));
         }
         internal void CloseImportPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -376,11 +376,11 @@ public class LevelRequestPanel : DialogFlow {
         public LevelRequestActions() {
         }
         internal void SendLevelQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odd("24mn5oOFX+aYk+WuieeruQ==")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.odd("24mn5oOFX+aYk+WuieeruQ==")});
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odd("24mn5oOFX+WIuuWuog==")});
         }
         internal void CloseLevelPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -392,15 +392,15 @@ public class CodeRequestPanel : DialogFlow {
         public CodeRequestActions() {
         }
         internal void SendCodeQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odf("trKJ56OQ")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.odf("trKJ56OQ")});
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odf("")});
         }
         internal void SendCodeDetails() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odg("rbKJ56OQ"), StringDecoder.odg("roKF6YC4"), StringDecoder.odg("rZ2o6LaK")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.odg("rbKJ56OQ"), StringDecoder.odg("roKF6YC4"), StringDecoder.odg("rZ2o6LaK")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.odg(""), StringDecoder.odg(""), StringDecoder.odg("oq2P6KW/6aOO")});
         }
         internal void CloseCodePanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -411,7 +411,7 @@ public class RetryClosePanel : DialogFlow {
         public RetryCloseActions() {
         }
         internal void CloseRetryPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -422,7 +422,7 @@ public class ErrorClosePanel : DialogFlow {
         public ErrorCloseActions() {
         }
         internal void CloseErrorPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -434,10 +434,10 @@ public class LinkPanel : DialogFlow {
         public LinkActions() {
         }
         internal void ShowLinkText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.odk(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.odk(""), true);
         }
         internal void CloseLinkPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -448,7 +448,7 @@ public class LogClosePanel : DialogFlow {
         public LogCloseActions() {
         }
         internal void CloseLogPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -460,22 +460,22 @@ public class ServerSelectPanel : DialogFlow {
         public ServerSelectActions() {
         }
         internal void SendServerList() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odn(""), StringDecoder.odn("LpegX+ijtOaWueaAnQ==")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.odn(""), StringDecoder.odn("LpegX+ijtOaWueaAnQ==")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.odn("pl/lt6jnhoo=")});
         }
         internal void SendServerPing() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odo("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.odo("")});
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odo("f5egX+ijtOaWueaAnQ==")});
         }
         internal void SendServerRegion() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.odp("UZ2o6LaK")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.odp("UZ2o6LaK")});
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.odp("UZegX+ijtOaWueaAnQ==")});
         }
         internal void ShowServerText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.odq(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.odq(""), true);
         }
         internal void CloseServerPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -486,11 +486,11 @@ public class HistoryPanel : DialogFlow {
         public HistoryActions() {
         }
         internal void SendHistoryQuery() {
-            Context.GetCurrentTeam().jds(StringDecoder.ods("iqO05pa55oCd"));
-            Context.DialogPanel.lsh(StringDecoder.ods(""), true);
+            Context.GetCurrentTeam().AddMemberByName(StringDecoder.ods("iqO05pa55oCd"));
+            Context.DialogPanel.ShowDialog(StringDecoder.ods(""), true);
         }
         internal void CloseHistoryPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -501,11 +501,11 @@ public class RankPanel2 : DialogFlow {
         public RankActions() {
         }
         internal void SendRankQuery() {
-            Context.GetCurrentTeam().jds(StringDecoder.odu("n4eV5769"));
-            Context.DialogPanel.lsh(StringDecoder.odu(""), true);
+            Context.GetCurrentTeam().AddMemberByName(StringDecoder.odu("n4eV5769"));
+            Context.DialogPanel.ShowDialog(StringDecoder.odu(""), true);
         }
         internal void CloseRankPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -517,11 +517,11 @@ public class FriendPanel : DialogFlow {
         public FriendActions() {
         }
         internal void SendFriendQuery() {
-            Context.GetCurrentTeam().jdr(new string[]{StringDecoder.odw("H4KF6YC4"), StringDecoder.odw("HJ6X5aaC57Wu")}, null, null);
+            Context.GetCurrentTeam().PrepareActiveMembers(new string[]{StringDecoder.odw("H4KF6YC4"), StringDecoder.odw("HJ6X5aaC57Wu")}, null, null);
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.odw("Hril5pyU"), StringDecoder.odw(""), StringDecoder.odw("")});
         }
         internal void CloseFriendPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -532,11 +532,11 @@ public class DelayPanel : DialogFlow {
         public DelayActions() {
         }
         internal void ApplyDelay() {
-            Context.DialogPanel.lsh(StringDecoder.ody(""), true);
-            Context.GetCurrentTeam().jdx(-300);
+            Context.DialogPanel.ShowDialog(StringDecoder.ody(""), true);
+            Context.GetCurrentTeam().AddGold(-300);
         }
         internal void CloseDelayPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -548,15 +548,15 @@ public class GuildPanel : DialogFlow {
         public GuildActions() {
         }
         internal void SendGuildQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oea(""), StringDecoder.oea("WJ6X5aaC57Wu"), StringDecoder.oea("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oea(""), StringDecoder.oea("WJ6X5aaC57Wu"), StringDecoder.oea("")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oea("Wr2Z5YeM"), StringDecoder.oea("W5SQ54eD"), StringDecoder.oea("")});
         }
         internal void SendGuildDetails() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeb("46OO5Yed"), StringDecoder.oeb("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oeb("46OO5Yed"), StringDecoder.oeb("")});
             Owner.ShowAndRecordTeam(2, new string[]{StringDecoder.oeb(""), StringDecoder.oeb("")});
         }
         internal void CloseGuildPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -567,7 +567,7 @@ public class GiftClosePanel : DialogFlow {
         public GiftCloseActions() {
         }
         internal void CloseGiftPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -578,7 +578,7 @@ public class MailClosePanel : DialogFlow {
         public MailCloseActions() {
         }
         internal void CloseMailPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -589,7 +589,7 @@ public class TaskClosePanel : DialogFlow {
         public TaskCloseActions() {
         }
         internal void CloseTaskPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -600,7 +600,7 @@ public class EventClosePanel : DialogFlow {
         public EventCloseActions() {
         }
         internal void CloseEventPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -612,11 +612,11 @@ public class BannerPanel : DialogFlow {
         public BannerActions() {
         }
         internal void SendBannerQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeh(""), StringDecoder.oeh("/aO05pa55oCd")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oeh(""), StringDecoder.oeh("/aO05pa55oCd")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oeh("/YGC5qKm"), StringDecoder.oeh("/YGC6a2F"), StringDecoder.oeh("")});
         }
         internal void CloseBannerPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -627,7 +627,7 @@ public class TrophyClosePanel : DialogFlow {
         public TrophyCloseActions() {
         }
         internal void CloseTrophyPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -638,13 +638,13 @@ public class ItemCreatePanel : DialogFlow {
         public ItemCreateActions() {
         }
         internal void CreateItem() {
-            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.oek("joeV5769"));
+            Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.oek("joeV5769"));
             combatant.imgName = StringDecoder.oek("EGFueXUy");
             SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
             SaveManager2.GetInstance().SaveAll();
         }
         internal void CloseItemCreatePanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -656,11 +656,11 @@ public class MarketPanel : DialogFlow {
         public MarketActions() {
         }
         internal void SendMarketQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oem(""), StringDecoder.oem("uKO05pa55oCd")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oem(""), StringDecoder.oem("uKO05pa55oCd")});
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.oem("Pl/pu5Hnjovom4c=")});
         }
         internal void CloseMarketPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -672,11 +672,11 @@ public class ChatPanel : DialogFlow {
         public ChatActions() {
         }
         internal void SendChatQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeo("252o6LaK"), StringDecoder.oeo("2oeV5769"), StringDecoder.oeo("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oeo("252o6LaK"), StringDecoder.oeo("2oeV5769"), StringDecoder.oeo("")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oeo("1YuP6Iul5qe/"), StringDecoder.oeo("1Yqx6Ze06JG1"), StringDecoder.oeo("")});
         }
         internal void CloseChatPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -687,7 +687,7 @@ public class ShopClosePanel : DialogFlow {
         public ShopCloseActions() {
         }
         internal void CloseShopPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -698,7 +698,7 @@ public class CreditClosePanel : DialogFlow {
         public CreditCloseActions() {
         }
         internal void CloseCreditPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -710,31 +710,31 @@ public class OptionsPanel2 : DialogFlow {
         public OptionsActions() {
         }
         internal void SendOptionQueryA() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oes(""), StringDecoder.oes("aKO05pa55oCd")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oes(""), StringDecoder.oes("aKO05pa55oCd")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oes("")});
         }
         internal void SendOptionQueryB() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oet(""), StringDecoder.oet("UaO05pa55oCd")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oet(""), StringDecoder.oet("UaO05pa55oCd")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oet("")});
         }
         internal void SendOptionQueryC() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oeu(""), StringDecoder.oeu("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oeu(""), StringDecoder.oeu("")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oeu("")});
         }
         internal void SendOptionQueryD() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oev("oqO05pa55oCd"), StringDecoder.oev(""), StringDecoder.oev("raem6Z+z")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oev("oqO05pa55oCd"), StringDecoder.oev(""), StringDecoder.oev("raem6Z+z")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oev("rril5pyU"), StringDecoder.oev(""), StringDecoder.oev("")});
         }
         internal void SendOptionQueryE() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew("")});
             Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.oew(""), StringDecoder.oew(""), StringDecoder.oew("")});
         }
         internal void ShowOptionsText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.oex(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.oex(""), true);
         }
         internal void CloseOptionsPanel() {
             AppConfig.IsMusicEnabled = true;
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -745,7 +745,7 @@ public class ArchiveClosePanel : DialogFlow {
         public ArchiveCloseActions() {
         }
         internal void CloseArchivePanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -757,15 +757,15 @@ public class CouponPanel : DialogFlow {
         public CouponActions() {
         }
         internal void SendCouponQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ofa("")});
-            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ofa(""), StringDecoder.ofa(""), StringDecoder.ofa("")}).jct(new string[]{StringDecoder.ofa(""), StringDecoder.ofa("")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.ofa("")});
+            Owner.ShowAndRecordTeam(3, new string[]{StringDecoder.ofa(""), StringDecoder.ofa(""), StringDecoder.ofa("")}).SetOptions(new string[]{StringDecoder.ofa(""), StringDecoder.ofa("")});
         }
         internal void SendCouponCode() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ofb("rous5a2k6KeJ")});
-            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.ofb("rIa354OI")}).jct(new string[]{StringDecoder.ofb("r4qk6IWVLeawuOS5hQ==")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.ofb("rous5a2k6KeJ")});
+            Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.ofb("rIa354OI")}).SetOptions(new string[]{StringDecoder.ofb("r4qk6IWVLeawuOS5hQ==")});
         }
         internal void CloseCouponPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -776,7 +776,7 @@ public class ProgressClosePanel : DialogFlow {
         public ProgressCloseActions() {
         }
         internal void CloseProgressPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -787,10 +787,10 @@ public class SaveRecordPanel : DialogFlow {
         public SaveRecordActions() {
         }
         internal void SaveRecord() {
-            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.ofe("PoKF6YC4"));
+            Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.ofe("PoKF6YC4"));
             SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
-            Context.DialogPanel.lsh(StringDecoder.ofe(""), true);
-            Context.ProgressTracker.ior();
+            Context.DialogPanel.ShowDialog(StringDecoder.ofe(""), true);
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -801,10 +801,10 @@ public class UpdateRecordPanel : DialogFlow {
         public UpdateRecordActions() {
         }
         internal void UpdateRecord() {
-            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.ofg(""));
+            Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.ofg(""));
             SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
-            Context.DialogPanel.lsh(StringDecoder.ofg(""), true);
-            Context.ProgressTracker.ior();
+            Context.DialogPanel.ShowDialog(StringDecoder.ofg(""), true);
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -815,10 +815,10 @@ public class DeleteRecordPanel : DialogFlow {
         public DeleteRecordActions() {
         }
         internal void DeleteRecord() {
-            Combatant combatant = Context.GetCurrentTeam().jdl(StringDecoder.ofi("B7KJ6aao5YS/"));
+            Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.ofi("B7KJ6aao5YS/"));
             SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
-            Context.DialogPanel.lsh(StringDecoder.ofi(""), true);
-            Context.ProgressTracker.ior();
+            Context.DialogPanel.ShowDialog(StringDecoder.ofi(""), true);
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -829,7 +829,7 @@ public class LoadingClosePanel : DialogFlow {
         public LoadingCloseActions() {
         }
         internal void CloseLoadingPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -840,7 +840,7 @@ public class WaitClosePanel : DialogFlow {
         public WaitCloseActions() {
         }
         internal void CloseWaitPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
@@ -852,14 +852,14 @@ public class VersionPanel : DialogFlow {
         public VersionActions() {
         }
         internal void SendVersionQuery() {
-            Context.GetCurrentTeam().jdr(null, null, new string[]{StringDecoder.ofm("z4KF6YC4")});
+            Context.GetCurrentTeam().PrepareActiveMembers(null, null, new string[]{StringDecoder.ofm("z4KF6YC4")});
             Owner.ShowAndRecordTeam(1, new string[]{StringDecoder.ofm("zLGf5oqk6Zmi")});
         }
         internal void ShowVersionText() {
-            Owner.host.DialogPanel.lsh(StringDecoder.ofn(""), true);
+            Owner.host.DialogPanel.ShowDialog(StringDecoder.ofn(""), true);
         }
         internal void CloseVersionPanel() {
-            Context.ProgressTracker.ior();
+            Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }

@@ -19,7 +19,7 @@ public class AttackSkill : UnitActor
             RecordUnlock(CurrentAction.name);
             CurrentAction.bil = CurrentAction.kap(null);
             ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.kac(((BattleUnit)Owner).GetStats(false).ktc());
+            CurrentAction.kac(((BattleUnit)Owner).GetStats(false).CritStrike());
         }
         #endregion
 
@@ -28,10 +28,10 @@ public class AttackSkill : UnitActor
         switch (aim)
         {
             case sr.bef:
-                move = (int)((((BattleUnit)Owner).GetStats(false).kro() - ((BattleUnit)Owner).GetStats(false).krp()) * CurrentAction.kae(null));
+                move = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.kae(null));
                 break;
             case sr.bej:
-                move = -(int)(((BattleUnit)Owner).GetStats(false).ksw() * CurrentAction.kae(null));
+                move = -(int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * CurrentAction.kae(null));
 
                 int c = 0;
                 foreach (Combatant2 item in ((BattleUnit)Owner).battle.hh)
@@ -42,10 +42,10 @@ public class AttackSkill : UnitActor
                 CurrentAction.bil = UnityEngine.Random.Range(CurrentAction.kap(null), CurrentAction.kap(null) + c);
                 break;
             case sr.bhh:
-                move = (int)(((BattleUnit)Owner).GetStats(false).ksx() * CurrentAction.kae(null));
+                move = (int)(((BattleUnit)Owner).GetStats(false).GetDefWithBuff() * CurrentAction.kae(null));
                 break;
             case sr.bdy:
-                move = (int)(((BattleUnit)Target).GetStats(false).ksz() * CurrentAction.kae(null));
+                move = (int)(((BattleUnit)Target).GetStats(false).GetFocusWithBuff() * CurrentAction.kae(null));
                 break;
         }
         #endregion
@@ -65,23 +65,23 @@ public class AttackSkill : UnitActor
                 move = (int)((((BattleUnit)m).GetTotalAttack() + ((BattleUnit)Owner).GetTotalAttack()) * CurrentAction.kae(null));
                 break;
             case sr.bdz:
-                move = (int)(((BattleUnit)Owner).GetStats(false).ksz() * (1f + ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).iyj() * CurrentAction.kae(null)));
+                move = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * (1f + ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() * CurrentAction.kae(null)));
                 break;
             case sr.bec:
-                move = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyj() * CurrentAction.kan(null);
+                move = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.kan(null);
                 break;
             case sr.bed:
-                int t = GameUtils.MaxOf(new int[] { ((BattleUnit)m).GetStats(false).ksw(), ((BattleUnit)m).GetStats(false).ksx(), ((BattleUnit)m).GetStats(false).ksy(), ((BattleUnit)m).GetStats(false).ksz() });
+                int t = GameUtils.MaxOf(new int[] { ((BattleUnit)m).GetStats(false).GetAtkWithBuff(), ((BattleUnit)m).GetStats(false).GetDefWithBuff(), ((BattleUnit)m).GetStats(false).GetSpdWithBuff(), ((BattleUnit)m).GetStats(false).GetFocusWithBuff() });
                 move = (int)(t * CurrentAction.kae(null));
                 break;
             case sr.bef:
                 move = CurrentAction.kan(null);
                 break;
             case sr.beh:
-                move = (int)(((BattleUnit)Owner).GetStats(false).ksy() * CurrentAction.kae(null));
+                move = (int)(((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() * CurrentAction.kae(null));
                 break;
         }
-        hu = m.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).kqz())) + move, qg.tx, AttackType.uj, CurrentAction, false);
+        hu = m.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetStRatio())) + move, qg.tx, AttackType.uj, CurrentAction, false);
 
         if (hu > 0)
         {
@@ -89,7 +89,7 @@ public class AttackSkill : UnitActor
             ShowPopup(m, StringDecoder.nya("5Lq65Y+j"), 1.5f);
 
             if (((BattleUnit)Owner).GetSlot().izp() > UnityEngine.Random.Range(0, 100))
-                Owner.ChangeHealth((int)((((BattleUnit)Owner).GetStats(false).kro() - ((BattleUnit)Owner).GetStats(false).krp()) * ((BattleUnit)Owner).GetSlot().xz), null, null, true, qg.tx, false, false);
+                Owner.ChangeHealth((int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * ((BattleUnit)Owner).GetSlot().xz), null, null, true, qg.tx, false, false);
             else
                 ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().izr());
             #region 打击效果类型
@@ -104,27 +104,27 @@ public class AttackSkill : UnitActor
                     case sr.bee:
                         int b = CurrentAction.kam(null);
                         int g = 0, p = 0, t = 0, n = 0, l = 0;
-                        if (target.GetStats(false).ksx() > 0)
+                        if (target.GetStats(false).GetDefWithBuff() > 0)
                         {
-                            g = target.GetStats(false).ksx() > b ? b : target.GetStats(false).ksx();
+                            g = target.GetStats(false).GetDefWithBuff() > b ? b : target.GetStats(false).GetDefWithBuff();
                             target.AddDefense(-g);
                             p = g;
                         }
-                        if (target.GetStats(false).ksw() > 0)
+                        if (target.GetStats(false).GetAtkWithBuff() > 0)
                         {
-                            g = target.GetStats(false).ksw() > b ? b : target.GetStats(false).ksw();
+                            g = target.GetStats(false).GetAtkWithBuff() > b ? b : target.GetStats(false).GetAtkWithBuff();
                             target.AddAttack(-g);
                             t = g;
                         }
-                        if (target.GetStats(false).ksy() > 0)
+                        if (target.GetStats(false).GetSpdWithBuff() > 0)
                         {
-                            g = target.GetStats(false).ksy() > b ? b : target.GetStats(false).ksy();
+                            g = target.GetStats(false).GetSpdWithBuff() > b ? b : target.GetStats(false).GetSpdWithBuff();
                             target.AddSpeed(-g);
                             n = g;
                         }
-                        if (target.GetStats(false).ksz() > 0)
+                        if (target.GetStats(false).GetFocusWithBuff() > 0)
                         {
-                            g = target.GetStats(false).ksz() > b ? b : target.GetStats(false).ksz();
+                            g = target.GetStats(false).GetFocusWithBuff() > b ? b : target.GetStats(false).GetFocusWithBuff();
                             target.AddAgility(-g);
                             l = g;
                         }
@@ -141,27 +141,27 @@ public class AttackSkill : UnitActor
                         break;
                     case sr.beh:
                         int d = CurrentAction.kam(null);
-                        if (target.GetStats(false).ksy() <= 0) { break; }
-                        d = target.GetStats(false).ksy() > d ? d : target.GetStats(false).ksy();
+                        if (target.GetStats(false).GetSpdWithBuff() <= 0) { break; }
+                        d = target.GetStats(false).GetSpdWithBuff() > d ? d : target.GetStats(false).GetSpdWithBuff();
                         target.AddSpeed(-d);
                         self.AddSpeed(d);
                         break;
                     case sr.bdy:
-                        target.aura.GetModule(ModuleManager.ModuleKind.Archer).iyn(CurrentAction.kam(null));
+                        target.aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(CurrentAction.kam(null));
                         break;
                     case sr.bea:
                         int h = (int)(GetAction(sr.bea).kae(null) * hu);
                         self.AddDefense(h < 1 ? 1 : h);
                         break;
                     case sr.bdz:
-                        target.aura.GetModule(ModuleManager.ModuleKind.Rogue).iyn(CurrentAction.kam(null));
+                        target.aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(CurrentAction.kam(null));
                         break;
                     case sr.bed:
                         Owner.ChangeHealth(move, null, null, true, qg.tx, false, false);
                         break;
                     case sr.beb:
-                        target.aura.GetModule(ModuleManager.ModuleKind.Ranged).iyn(CurrentAction.kam(null));
-                        int t1 = target.aura.GetModule(ModuleManager.ModuleKind.Ranged).iyj();
+                        target.aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(CurrentAction.kam(null));
+                        int t1 = target.aura.GetModule(ModuleManager.ModuleKind.Ranged).GetStacks();
                         self.AddDefense(t1 * CurrentAction.kan(null));
                         break;
                 }
@@ -178,15 +178,15 @@ public class AttackSkill : UnitActor
         switch (aim)
         {
             case sr.bec:
-                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyn(CurrentAction.kam(null));
+                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.kam(null));
                 hurt = hurtCul(Target);
                 break;
             case sr.bej:
-                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyn(CurrentAction.kam(null));
-                int v = (int)(((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).iyj() * CurrentAction.kag(null) * ((BattleUnit)Owner).GetStats(false).ksz() * 0.5f);
-                ((BattleUnit)Owner).GetStats(false).ktj(v);
+                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.kam(null));
+                int v = (int)(((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.kag(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * 0.5f);
+                ((BattleUnit)Owner).GetStats(false).AddEvadeBuff(v);
                 hurt = hurtCul(Target);
-                ((BattleUnit)Owner).GetStats(false).ktj(-v);
+                ((BattleUnit)Owner).GetStats(false).AddEvadeBuff(-v);
                 break;
             case sr.beg:
             case sr.beh:
@@ -410,7 +410,7 @@ public class StageController
             };
             return;
         }
-        AddPromptEvent(owner.GetSession().ise().imgName, StringDecoder.nyf(""), isLoadBG: false, act: delegate
+        AddPromptEvent(owner.GetSession().GetTeam().imgName, StringDecoder.nyf(""), isLoadBG: false, act: delegate
         {
             TaskManager.Instance().AddTask(r);
         });
@@ -562,7 +562,7 @@ public class RetryStage : DialogFlow
         else
         {
             AppConfig.CurrentStage = qc.tt;
-            host.MapView.ljo(true);
+            host.MapView.Open(true);
         }
     }
 }
@@ -573,7 +573,7 @@ public class StageNavigator : DialogFlow
     int i;
     public StageNavigator(MainScreen manager, ShopItemButton button) : base(manager, button, null)
     {
-        i = host.GetCurrentTeam().baf;
+        i = host.GetCurrentTeam().posIndex;
         IniWeb(false);
 
     }
@@ -581,16 +581,16 @@ public class StageNavigator : DialogFlow
     {
         if (isClickNext)
         {
-            host.GetCurrentTeam().jde(0);
-            host.GetCurrentTeam().jdd(0);
-            host.GetCurrentTeam().jdg(0);
+            host.GetCurrentTeam().SetIsEnter(0);
+            host.GetCurrentTeam().SetEventCount(0);
+            host.GetCurrentTeam().SetPosLevel(0);
         }
         speaker = host.GetItemSlots()[i];
-        host.GetCurrentTeam().bae = ((ButtonBase)speaker).GetCityId();
+        host.GetCurrentTeam().currPosFileName = ((ButtonBase)speaker).GetCityId();
         currentStage = speaker.GetAction(this);
         if (isClickNext)
         {
-            host.GetCurrentTeam().jdf(((UnityEngine.Component)speaker).gameObject.name, host);
+            host.GetCurrentTeam().SetPosition(((UnityEngine.Component)speaker).gameObject.name, host);
         }
         currentStage.sequenceIndex = host.GetCurrentTeam().posLv;
         if (isClickNext)
@@ -653,7 +653,7 @@ public class StageNavigator : DialogFlow
         else
         {
             currentStage.TryAdvance();
-            host.GetCurrentTeam().jdd(host.GetCurrentTeam().eventCount + 1);
+            host.GetCurrentTeam().SetEventCount(host.GetCurrentTeam().eventCount + 1);
         }
 
         return true;
