@@ -12,12 +12,12 @@ public class ActionLookup
 		ActionLookup.FindAction (StringDecoder.DecodeKey ("23Nj"));
 	}
 
-	public static SkillType FindAction(string name)
+	public static SkillKind FindAction(string name)
 	{
 		if (ActionLookup.actionsByName == null)
 		{
 			ActionLookup.actionsByName = new Hashtable ();
-			foreach (SkillType skillType in Enum.GetValues(typeof(SkillType)))
+			foreach (SkillKind skillType in Enum.GetValues(typeof(SkillKind)))
 			{
 				Building settings = ItemFactory.BuildSettingsByKind (skillType, 1, 0);
 				if (settings.name != null)
@@ -28,8 +28,8 @@ public class ActionLookup
 		}
 		if (!ActionLookup.actionsByName.ContainsKey (name))
 		{
-			return SkillType.None;
+			return SkillKind.None;
 		}
-		return (SkillType)ActionLookup.actionsByName [name];
+		return (SkillKind)ActionLookup.actionsByName [name];
 	}
 }

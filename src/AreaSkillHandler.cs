@@ -17,32 +17,32 @@ public class AreaSkillHandler : UnitActor
     protected override void MoveToFront()
     {
         base.MoveToFront();
-        if (CurrentAction.Category == WeaponType.Blade)
+        if (CurrentAction.Owner == SkillSchool.Blade)
         {
             RecordUnlock(CurrentAction.name);
-            CurrentAction.Charges = CurrentAction.GetMaxCharges(null);
+            CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
             ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.ApplyCrit(((BattleUnit)Owner).GetStats(false).CritStrike());
+            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
         }
 
         bonusDamage = 0;
-        switch (CurrentAction.Effect)
+        switch (CurrentAction.Visuals)
         {
-            case SkillEffect.Bleed:
-                CurrentAction.Charges = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() / CurrentAction.GetAmount(null);
-                bonusDamage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * CurrentAction.GetRatio(null));
+            case SkillKind.Bleed:
+                CurrentAction.ResourceA = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() / CurrentAction.GetOutputF(null);
+                bonusDamage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
 
-            case SkillEffect.Momentum:
-                bonusDamage = -(int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetRatio(null));
+            case SkillKind.Momentum:
+                bonusDamage = -(int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                 break;
 
-            case SkillEffect.Ignite:
-                bonusDamage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * CurrentAction.GetRatio(null));
+            case SkillKind.bew:
+                bonusDamage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
 
-            case SkillEffect.Fury:
-                bonusDamage = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetRatio(null));
+            case SkillKind.Fury:
+                bonusDamage = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
                 break;
         }
     }
@@ -57,21 +57,21 @@ public class AreaSkillHandler : UnitActor
                 && Vector2.Distance(((BattleUnit)unit).GetHomePosition(), ((BattleUnit)target).GetHomePosition()) < 250f)
             {
                 int bonus = bonusDamage;
-                switch (CurrentAction.Effect)
+                switch (CurrentAction.Visuals)
                 {
-                    case SkillEffect.Flat:
-                        bonus = CurrentAction.GetAmount(null);
+                    case SkillKind.Flat:
+                        bonus = CurrentAction.GetOutputF(null);
                         break;
 
-                    case SkillEffect.Slow:
-                        bonus = (int)(((BattleUnit)unit).GetStats(false).GetHp() * CurrentAction.GetRatio(null));
+                    case SkillKind.Slow:
+                        bonus = (int)(((BattleUnit)unit).GetStats(false).GetHp() * CurrentAction.GetOutputARatio(null));
                         break;
 
-                    case SkillEffect.Gust:
-                        bonus = (int)(((BattleUnit)unit).GetStats(false).GetSpdWithBuff() * CurrentAction.GetRatio(null));
+                    case SkillKind.Gust:
+                        bonus = (int)(((BattleUnit)unit).GetStats(false).GetSpdWithBuff() * CurrentAction.GetOutputARatio(null));
                         break;
 
-                    case SkillEffect.Frost:
+                    case SkillKind.Frost:
                         int alive = 0;
                         foreach (Combatant2 other in ((BattleUnit)Owner).battle.Units)
                         {
@@ -80,13 +80,13 @@ public class AreaSkillHandler : UnitActor
                                 alive++;
                             }
                         }
-                        bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * alive * CurrentAction.GetRatio(null));
+                        bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * alive * CurrentAction.GetOutputARatio(null));
                         break;
 
-                    case SkillEffect.Fury:
+                    case SkillKind.Fury:
                         if (unit == target)
                         {
-                            unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, HitType.Critical, AttackType.Direct, CurrentAction, false);
+                            unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, HitType.Critical, AttackType.Melee, CurrentAction, false);
                             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeB(""), null);
                             ShowPopup(unit, StringDecoder.DecodeB(""), 1.5f);
                             continue;
@@ -100,12 +100,12 @@ public class AreaSkillHandler : UnitActor
                 int hurt;
                 if (unit == target)
                 {
-                    hurt = unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Direct, CurrentAction, false);
+                    hurt = unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                     NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeB(""), null);
                     ShowPopup(unit, StringDecoder.DecodeB(""), 1.5f);
-                    if (CurrentAction.Effect == SkillEffect.Momentum)
+                    if (CurrentAction.Visuals == SkillKind.Momentum)
                     {
-                        bonusDamage = (int)(hurt * CurrentAction.GetSecondRatio(null));
+                        bonusDamage = (int)(hurt * CurrentAction.GetOutputBRatio(null));
                     }
                 }
                 else
@@ -118,31 +118,31 @@ public class AreaSkillHandler : UnitActor
                 total += hurt;
                 if (hurt > 0)
                 {
-                    switch (CurrentAction.Effect)
+                    switch (CurrentAction.Visuals)
                     {
-                        case SkillEffect.Frost:
-                            ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetAmount(null));
+                        case SkillKind.Frost:
+                            ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
                             break;
 
-                        case SkillEffect.Bleed:
-                            if (CurrentAction.Charges <= 0)
+                        case SkillKind.Bleed:
+                            if (CurrentAction.ResourceA <= 0)
                             {
-                                ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(CurrentAction.GetAmount(null));
+                                ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(CurrentAction.GetOutputF(null));
                             }
                             break;
 
-                        case SkillEffect.Slow:
-                            ((BattleUnit)unit).AddSpeed(-CurrentAction.GetAmount(null));
+                        case SkillKind.Slow:
+                            ((BattleUnit)unit).AddSpeed(-CurrentAction.GetOutputF(null));
                             break;
 
-                        case SkillEffect.Blaze:
-                            ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetAmount(null));
+                        case SkillKind.Blaze:
+                            ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
                             break;
 
-                        case SkillEffect.Ignite:
-                            if (CurrentAction.GetChance(null) > Random.Range(0, 100))
+                        case SkillKind.bew:
+                            if (CurrentAction.GetOutputD(null) > Random.Range(0, 100))
                             {
-                                ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetAmount(null));
+                                ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
                             }
                             break;
                     }
@@ -156,8 +156,8 @@ public class AreaSkillHandler : UnitActor
     protected override int Strike()
     {
         int hurt = 0;
-        SkillEffect effect = CurrentAction.Effect;
-        if (effect == SkillEffect.Blaze || effect == SkillEffect.Frost || effect == SkillEffect.Fury)
+        SkillKind effect = CurrentAction.Visuals;
+        if (effect == SkillKind.Blaze || effect == SkillKind.Frost || effect == SkillKind.Fury)
         {
             foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
             {
@@ -167,7 +167,7 @@ public class AreaSkillHandler : UnitActor
                 }
             }
 
-            if (CurrentAction.Effect == SkillEffect.Blaze)
+            if (CurrentAction.Visuals == SkillKind.Blaze)
             {
                 int fireStacks = 0;
                 int enemies = 0;
@@ -183,7 +183,7 @@ public class AreaSkillHandler : UnitActor
                 {
                     if (unit.Side != Owner.Side)
                     {
-                        unit.ApplyDamage(Owner, fireStacks * CurrentAction.GetFactor(null) / enemies, HitType.Critical, AttackType.Splash, CurrentAction, false);
+                        unit.ApplyDamage(Owner, fireStacks * CurrentAction.GetOutputG(null) / enemies, HitType.Critical, AttackType.Splash, CurrentAction, false);
                     }
                 }
             }

@@ -15,7 +15,7 @@ public class DamageModifierEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ModifyIncomingDamage(Combatant2 attacker, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int ModifyIncomingDamage(Combatant2 attacker, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (attacker == null)
         {
@@ -23,53 +23,53 @@ public class DamageModifierEffect : SkillEffect
         }
         switch (Visuals)
         {
-            case EffectType.DistanceGuard:
+            case SkillKind.DistanceGuard:
                 float distanceReduction = UnityEngine.Vector2.Distance(((BattleUnit)attacker).GetHomePosition(), ((BattleUnit)owner).GetHomePosition()) / 101f * GetOutputARatio(null);
                 if (distanceReduction > 0.5f)
                 {
                     distanceReduction = 0.5f;
                 }
                 damageValue = (int)(damageValue * (1f - distanceReduction));
-                if (damageValue > (int)(((BattleUnit)owner).GetStats(false).GetHealth() * 0.25f))
+                if (damageValue > (int)(((BattleUnit)owner).GetStats(false).GetHp() * 0.25f))
                 {
-                    int attackLoss = (int)(((BattleUnit)attacker).GetStats(false).GetAttack() * GetOutputBRatio(null));
+                    int attackLoss = (int)(((BattleUnit)attacker).GetStats(false).GetAtk() * GetOutputBRatio(null));
                     ((BattleUnit)attacker).AddAttack(-attackLoss);
                     damageValue -= attackLoss;
                 }
                 break;
-            case EffectType.HealthScaledArmor:
-                damageValue = (int)(damageValue * (1f - ((BattleUnit)owner).GetStats(false).GetHealthRatio() * GetOutputARatio(null)));
+            case SkillKind.HealthScaledArmor:
+                damageValue = (int)(damageValue * (1f - ((BattleUnit)owner).GetStats(false).GetHpRatio() * GetOutputARatio(null)));
                 break;
-            case EffectType.DesperateArmor:
-                float missingReduction = (1f - ((BattleUnit)owner).GetStats(false).GetHealthRatio()) * GetOutputARatio(null);
+            case SkillKind.DesperateArmor:
+                float missingReduction = (1f - ((BattleUnit)owner).GetStats(false).GetHpRatio()) * GetOutputARatio(null);
                 damageValue = (int)(damageValue * (1f - missingReduction));
                 break;
-            case EffectType.MarkAttacker:
+            case SkillKind.MarkAttacker:
                 if (attackType == 0 && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
                 {
                     ((BattleUnit)attacker).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
                 }
                 break;
-            case EffectType.IgniteAttacker:
+            case SkillKind.LifeLink:
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
                     ((BattleUnit)attacker).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(GetOutputF(null));
                 }
                 break;
-            case EffectType.Thorns:
-                int thornsValue = (int)(stats.GetAttack() * GetOutputARatio(null));
+            case SkillKind.bhf:
+                int thornsValue = (int)(stats.GetAtk() * GetOutputARatio(null));
                 damageValue -= thornsValue;
                 if (thornsValue > 0)
                 {
                     SkillEffect.ShowPopup(owner, StringDecoder.Decode1(""), 1.2f);
                     if (attacker != null)
                     {
-                        attacker.ApplyDamage(owner, thornsValue, DamageSource.Counter, AttackType.Indirect, null, false);
+                        attacker.ApplyDamage(owner, thornsValue, HitType.Critical, AttackType.Indirect, null, false);
                     }
                 }
                 damageValue = damageValue <= 0 ? 0 : damageValue;
                 break;
-            case EffectType.GrowingShield:
+            case SkillKind.GrowingShield:
                 if (damageValue <= 0)
                 {
                     return 0;
@@ -79,19 +79,19 @@ public class DamageModifierEffect : SkillEffect
                 damageValue = (int)(damageValue * shieldFactor);
                 BonusPercent += GetOutputA(null);
                 break;
-            case EffectType.ShareDamage:
+            case SkillKind.ShareDamage:
                 if (damageValue <= 0)
                 {
                     return 0;
                 }
-                if (attackType == AttackType.Indirect || damageValue < ((BattleUnit)owner).GetStats(false).GetHealth() * GetOutputBRatio(null))
+                if (attackType == AttackType.Indirect || damageValue < ((BattleUnit)owner).GetStats(false).GetHp() * GetOutputBRatio(null))
                 {
                     return damageValue;
                 }
-                Combatant2 neighbor = ((BattleUnit)owner).GetTile().GetNeighbor(owner, false);
+                Combatant2 neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
                 if (neighbor != null)
                 {
-                    neighbor.ApplyDamage(attacker, (int)(damageValue * GetOutputARatio(null)), DamageSource.Default, AttackType.Indirect, this, false);
+                    neighbor.ApplyDamage(attacker, (int)(damageValue * GetOutputARatio(null)), HitType.Normal, AttackType.Indirect, this, false);
                     damageValue = (int)(damageValue * (1f - GetOutputARatio(null)));
                 }
                 break;
@@ -115,7 +115,7 @@ public class TargetCheckEffect : SkillEffect
     /// <param name="sourceEffect">来源效果</param>
     /// <param name="force">强制触发</param>
     /// <returns></returns>
-    public bool ShouldTrigger(Combatant2 attacker, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect, bool force)
+    public bool ShouldTrigger(Combatant2 attacker, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect, bool force)
     {
         if (attacker == null)
         {
@@ -126,21 +126,21 @@ public class TargetCheckEffect : SkillEffect
         {
             switch (Visuals)
             {
-                case EffectType.SpeedEvasion:
-                    int speedBonus = (int)(UnityEngine.Mathf.Abs(stats.GetSpeed() - ((BattleUnit)attacker).GetStats(false).GetSpeed()) * GetOutputARatio(null));
+                case SkillKind.SpeedEvasion:
+                    int speedBonus = (int)(UnityEngine.Mathf.Abs(stats.GetSpd() - ((BattleUnit)attacker).GetStats(false).GetSpd()) * GetOutputARatio(null));
                     if (speedBonus > GetOutputF(null))
                     {
                         speedBonus = GetOutputF(null);
                     }
                     evadeBonus += speedBonus;
                     break;
-                case EffectType.LowHealthEvasion:
-                    evadeBonus += (int)((1f - stats.GetHealthRatio()) * GetOutputD(null));
+                case SkillKind.LowHealthEvasion:
+                    evadeBonus += (int)((1f - stats.GetHpRatio()) * GetOutputD(null));
                     break;
-                case EffectType.HighHealthEvasion:
-                    evadeBonus += (int)(stats.GetHealthRatio() * GetOutputD(null));
+                case SkillKind.HighHealthEvasion:
+                    evadeBonus += (int)(stats.GetHpRatio() * GetOutputD(null));
                     break;
-                case EffectType.FlatEvasion:
+                case SkillKind.FlatEvasion:
                     evadeBonus += GetOutputD(null);
                     break;
             }
@@ -163,12 +163,12 @@ public class TargetCheckEffect : SkillEffect
         {
             switch (Visuals)
             {
-                case EffectType.FlatEvasion:
+                case SkillKind.FlatEvasion:
                     ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
                     break;
-                case EffectType.HighHealthEvasion:
-                    ((BattleUnit)owner).AddAttack((int)(stats.GetAttack() * GetOutputARatio(null)));
-                    ((BattleUnit)owner).AddSpeed((int)(stats.GetSpeed() * GetOutputARatio(null)));
+                case SkillKind.HighHealthEvasion:
+                    ((BattleUnit)owner).AddAttack((int)(stats.GetAtk() * GetOutputARatio(null)));
+                    ((BattleUnit)owner).AddSpeed((int)(stats.GetSpd() * GetOutputARatio(null)));
                     break;
             }
         }
@@ -189,7 +189,7 @@ public class CombatActionEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ApplyRandomAction(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyRandomAction(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -197,7 +197,7 @@ public class CombatActionEffect : SkillEffect
         }
         switch (Visuals)
         {
-            case EffectType.RandomDebuff:
+            case SkillKind.RandomDebuff:
                 switch (UnityEngine.Random.Range(0, 4))
                 {
                     case 0:
@@ -214,22 +214,22 @@ public class CombatActionEffect : SkillEffect
                         break;
                 }
                 break;
-            case EffectType.SplashHeal:
+            case SkillKind.SplashHeal:
                 if (attackType != AttackType.Indirect && UnityEngine.Random.Range(0, 10) > 4)
                 {
-                    Combatant2 neighbor = ((BattleUnit)owner).GetTile().GetNeighbor(owner, false);
+                    Combatant2 neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
                     if (neighbor != null)
                     {
-                        neighbor.ApplyDamage(target, (int)(damageValue * GetOutputARatio(null)), DamageSource.Default, AttackType.Indirect, this, false);
+                        neighbor.ApplyDamage(target, (int)(damageValue * GetOutputARatio(null)), HitType.Normal, AttackType.Indirect, this, false);
                     }
-                    owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHealth() - ((BattleUnit)owner).GetStats(false).GetHealth()) * GetOutputBRatio(null)), null, null, true, DamageSource.Default, false, false);
+                    owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHp() - ((BattleUnit)owner).GetStats(false).GetHp()) * GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
                 }
                 break;
-            case EffectType.SwapStats:
+            case SkillKind.SwapStats:
                 if (attackType == 0)
                 {
-                    int attack = ((BattleUnit)target).GetStats(false).GetAttack();
-                    int defense = ((BattleUnit)target).GetStats(false).GetDefense();
+                    int attack = ((BattleUnit)target).GetStats(false).GetAtk();
+                    int defense = ((BattleUnit)target).GetStats(false).GetDef();
                     ((BattleUnit)target).AddAttack(-attack);
                     ((BattleUnit)target).AddAttack(defense);
                     ((BattleUnit)target).AddDefense(-defense);
@@ -237,26 +237,26 @@ public class CombatActionEffect : SkillEffect
                     ((BattleUnit)target).jumper.Jump(Palette.Orange, 1f, StringDecoder.Decode2("uICG6L2s"));
                 }
                 break;
-            case EffectType.WeakenAttack:
+            case SkillKind.WeakenAttack:
                 ((BattleUnit)target).AddAttack(-GetOutputF(null));
                 break;
-            case EffectType.PeriodicHeal:
-                if (((BattleUnit)owner).tile.battle.Round % GetOutputG(null) == 0)
+            case SkillKind.PeriodicHeal:
+                if (((BattleUnit)owner).tile.board.Round % GetOutputG(null) == 0)
                 {
-                    owner.ChangeHealth(GetOutputF(null), null, null, true, DamageSource.Default, false, false);
+                    owner.ChangeHealth(GetOutputF(null), null, null, true, HitType.Normal, false, false);
                 }
                 break;
-            case EffectType.StealDefense:
-                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100) && ((BattleUnit)target).GetStats(false).GetDefense() > 0)
+            case SkillKind.StealDefense:
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100) && ((BattleUnit)target).GetStats(false).GetDef() > 0)
                 {
-                    if (((BattleUnit)target).GetStats(false).GetDefense() > GetOutputF(null))
+                    if (((BattleUnit)target).GetStats(false).GetDef() > GetOutputF(null))
                     {
                         ((BattleUnit)target).AddDefense(-GetOutputF(null));
                         ((BattleUnit)owner).AddDefense(GetOutputF(null));
                     }
                     else
                     {
-                        int remainingDefense = ((BattleUnit)target).GetStats(false).GetDefense();
+                        int remainingDefense = ((BattleUnit)target).GetStats(false).GetDef();
                         ((BattleUnit)target).AddDefense(-remainingDefense);
                         ((BattleUnit)owner).AddDefense(remainingDefense);
                     }
@@ -281,7 +281,7 @@ public class StatModifierEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ModifyStats(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int ModifyStats(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -289,8 +289,8 @@ public class StatModifierEffect : SkillEffect
         }
         switch (Visuals)
         {
-            case EffectType.GenderBonus:
-                if (((BattleUnit)target).GetStats(false).GetKind() == 0)
+            case SkillKind.GenderBonus:
+                if (((BattleUnit)target).GetStats(false).GetMode() == 0)
                 {
                     if (stats.sex == ((BattleUnit)target).GetStats(false).sex)
                     {
@@ -302,35 +302,35 @@ public class StatModifierEffect : SkillEffect
                     }
                 }
                 break;
-            case EffectType.MissingHealthBonus:
+            case SkillKind.MissingHealthBonus:
                 if (attackType == 0)
                 {
-                    damageValue += (int)((stats.GetMaxHealth() - stats.GetHealth()) * GetOutputARatio(null));
+                    damageValue += (int)((stats.GetMaxHp() - stats.GetHp()) * GetOutputARatio(null));
                 }
                 break;
-            case EffectType.BerserkBonus:
-                damageValue += (int)((stats.GetMaxHealth() - stats.GetHealth()) * GetOutputARatio(null));
+            case SkillKind.BerserkBonus:
+                damageValue += (int)((stats.GetMaxHp() - stats.GetHp()) * GetOutputARatio(null));
                 break;
-            case EffectType.SlowingStrike:
+            case SkillKind.SlowingStrike:
                 if (attackType == AttackType.Melee)
                 {
                     ((BattleUnit)target).AddSpeed(-UnityEngine.Random.Range(0, GetOutputF(null) + 1));
-                    target.ApplyDamage(owner, GetOutputG(null), DamageSource.Counter, AttackType.Pure, sourceEffect, false);
+                    target.ApplyDamage(owner, GetOutputG(null), HitType.Critical, AttackType.Pure, sourceEffect, false);
                 }
                 break;
-            case EffectType.FireStackBonus:
+            case SkillKind.FireStackBonus:
                 if (attackType == 0 && ((BattleUnit)target).aura.IsActive(ModuleManager.ModuleKind.Fire))
                 {
                     damageValue = (int)(damageValue * (1f + ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks() / 3 * GetOutputARatio(null)));
                 }
                 break;
-            case EffectType.DistanceBonus:
+            case SkillKind.DistanceBonus:
                 damageValue += (int)(UnityEngine.Vector2.Distance(((BattleUnit)owner).GetHomePosition(), ((BattleUnit)target).GetHomePosition()) * GetOutputARatio(null));
                 break;
-            case EffectType.ExecuteLifesteal:
-                damageValue += (int)((((BattleUnit)target).GetStats(false).GetMaxHealth() - ((BattleUnit)target).GetStats(false).GetHealth()) * GetOutputARatio(null));
+            case SkillKind.ExecuteLifesteal:
+                damageValue += (int)((((BattleUnit)target).GetStats(false).GetMaxHp() - ((BattleUnit)target).GetStats(false).GetHp()) * GetOutputARatio(null));
                 break;
-            case EffectType.RoundScaling:
+            case SkillKind.RoundScaling:
                 damageValue += ((BattleUnit)owner).battle.Round * GetOutputF(null);
                 break;
         }
@@ -346,7 +346,7 @@ public class StatModifierEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ApplyTriggeredEffect(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyTriggeredEffect(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -354,15 +354,15 @@ public class StatModifierEffect : SkillEffect
         }
         switch (Visuals)
         {
-            case EffectType.DrainResourceA:
+            case SkillKind.DrainResourceA:
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
                     int drainA = UnityEngine.Random.Range(GetOutputF(null), GetOutputG(null) + 1);
                     if (target == ((BattleUnit)target).battle.GetPlayerUnit())
                     {
-                        if (((BattleUnit)target).battle.context.GetPlayerData().GetResourceA() > 0)
+                        if (((BattleUnit)target).battle.Profile.GetSession().GetPrimaryStat() > 0)
                         {
-                            ((BattleUnit)target).battle.context.GetPlayerData().AddResourceA(-drainA, true);
+                            ((BattleUnit)target).battle.Profile.GetSession().AddPrimaryStat(-drainA, true);
                             ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EpO25LikLQ==") + drainA);
                         }
                     }
@@ -372,7 +372,7 @@ public class StatModifierEffect : SkillEffect
                     }
                 }
                 break;
-            case EffectType.DrainResourceBC:
+            case SkillKind.DrainResourceBC:
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
                     int drainAmount = UnityEngine.Random.Range(GetOutputF(null), GetOutputG(null) + 1);
@@ -380,9 +380,9 @@ public class StatModifierEffect : SkillEffect
                     {
                         if (target == ((BattleUnit)target).battle.GetPlayerUnit())
                         {
-                            if (((BattleUnit)target).battle.context.GetPlayerData().GetResourceB() > 0)
+                            if (((BattleUnit)target).battle.Profile.GetSession().GetStamina() > 0)
                             {
-                                ((BattleUnit)target).battle.context.GetPlayerData().AddResourceB(-drainAmount, true);
+                                ((BattleUnit)target).battle.Profile.GetSession().AddStamina(-drainAmount, true);
                                 ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EqOf54mpLQ==") + drainAmount);
                             }
                         }
@@ -393,9 +393,9 @@ public class StatModifierEffect : SkillEffect
                     }
                     else if (target == ((BattleUnit)target).battle.GetPlayerUnit())
                     {
-                        if (((BattleUnit)target).battle.context.GetPlayerData().GetResourceC() > 0)
+                        if (((BattleUnit)target).battle.Profile.GetSession().GetTertiaryStat() > 0)
                         {
-                            ((BattleUnit)target).battle.context.GetPlayerData().AddResourceC(-drainAmount, true);
+                            ((BattleUnit)target).battle.Profile.GetSession().AddTertiaryStat(-drainAmount, true);
                             ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("") + drainAmount);
                         }
                     }
@@ -405,13 +405,13 @@ public class StatModifierEffect : SkillEffect
                     }
                 }
                 break;
-            case EffectType.RangedMarkOnHit:
+            case SkillKind.RangedMarkOnHit:
                 if (attackType == 0 && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
                 {
                     ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
                 }
                 break;
-            case EffectType.StealSpeedAndHealth:
+            case SkillKind.StealSpeedAndHealth:
                 if (attackType == 0)
                 {
                     int speedSteal = (int)(GetOutputF(null) * (1f - GetBonusRatio()));
@@ -420,18 +420,18 @@ public class StatModifierEffect : SkillEffect
                     healthSteal = healthSteal <= 0 ? 1 : healthSteal;
                     ((BattleUnit)owner).AddSpeed(speedSteal);
                     ((BattleUnit)target).AddSpeed(-speedSteal);
-                    owner.ChangeHealth(healthSteal, null, null, true, DamageSource.Default, false, false);
-                    target.ChangeHealth(-healthSteal, owner, null, true, DamageSource.Default, false, false);
+                    owner.ChangeHealth(healthSteal, null, null, true, HitType.Normal, false, false);
+                    target.ChangeHealth(-healthSteal, owner, null, true, HitType.Normal, false, false);
                     BonusPercent += GetOutputA(null);
                 }
                 break;
-            case EffectType.RoundScaling:
-                owner.ChangeHealth((int)(damageValue * (float)(GetOutputG(null) + ((BattleUnit)owner).battle.Round * GetOutputH(null)) / 100f), null, null, true, DamageSource.Default, false, false);
+            case SkillKind.RoundScaling:
+                owner.ChangeHealth((int)(damageValue * (float)(GetOutputG(null) + ((BattleUnit)owner).battle.Round * GetOutputH(null)) / 100f), null, null, true, HitType.Normal, false, false);
                 break;
-            case EffectType.ExecuteLifesteal:
+            case SkillKind.ExecuteLifesteal:
                 if (attackType == 0)
                 {
-                    owner.ChangeHealth((int)(GetOutputBRatio(null) * damageValue), null, null, true, DamageSource.Default, false, false);
+                    owner.ChangeHealth((int)(GetOutputBRatio(null) * damageValue), null, null, true, HitType.Normal, false, false);
                 }
                 break;
         }
@@ -447,13 +447,13 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 偶数回合降低伤害
     /// </summary>
-    public int ReduceOnEvenTurns(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int ReduceOnEvenTurns(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
             return 0;
         }
-        if (Visuals == EffectType.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 0)
+        if (Visuals == SkillKind.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 0)
         {
             damageValue -= ((BattleUnit)owner).battle.Round * GetOutputF(null);
             if (damageValue < 0)
@@ -467,7 +467,7 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 回合开始时生效
     /// </summary>
-    public int ApplyOnTurnStart(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyOnTurnStart(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -475,13 +475,13 @@ public class TurnParityEffect : SkillEffect
         }
         switch (Visuals)
         {
-            case EffectType.TurnStartAttack:
+            case SkillKind.TurnStartAttack:
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
                     ((BattleUnit)owner).AddAttack((int)(damageValue * GetOutputARatio(null)));
                 }
                 break;
-            case EffectType.TurnModules:
+            case SkillKind.TurnModules:
                 ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
                 ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
                 break;
@@ -492,7 +492,7 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 回合结束时生效
     /// </summary>
-    public int ApplyOnTurnEnd(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyOnTurnEnd(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -500,10 +500,10 @@ public class TurnParityEffect : SkillEffect
         }
         switch (Visuals)
         {
-            case EffectType.TurnStartAttack:
+            case SkillKind.TurnStartAttack:
                 ResourceB = 1;
                 break;
-            case EffectType.TurnModules:
+            case SkillKind.TurnModules:
                 ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
                 ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
                 break;
@@ -514,13 +514,13 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 奇数回合提高伤害
     /// </summary>
-    public int BoostOnOddTurns(Combatant2 target, int damageValue, DamageSource damageSource, AttackType attackType, Building sourceEffect)
+    public int BoostOnOddTurns(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
             return 0;
         }
-        if (Visuals == EffectType.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 1)
+        if (Visuals == SkillKind.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 1)
         {
             damageValue += ((BattleUnit)owner).battle.Round * GetOutputF(null);
         }
@@ -532,21 +532,21 @@ public class TurnParityEffect : SkillEffect
     /// </summary>
     /// <param name="healthChange">生命变化量</param>
     /// <returns></returns>
-    public int OnHealthLoss(int healthChange, bool notify = true, DamageSource damageSource = DamageSource.Default, bool forced = false)
+    public int OnHealthLoss(int healthChange, bool notify = true, HitType damageSource = HitType.Normal, bool forced = false)
     {
-        if (Visuals == EffectType.TurnModules && healthChange < 0)
+        if (Visuals == SkillKind.TurnModules && healthChange < 0)
         {
             if (((BattleUnit)owner).battle.Round % 2 != 0)
             {
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
-                    stats.AddHealth(-healthChange);
+                    stats.Heal(-healthChange);
                     ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
                 }
             }
             else if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
             {
-                stats.ModifyAttack(-(int)(healthChange * 0.05f));
+                stats.AddAtk(-(int)(healthChange * 0.05f));
                 ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
             }
         }
@@ -564,11 +564,11 @@ public class DamageReflectEffect : SkillEffect
     /// </summary>
     /// <param name="healthChange">生命变化量</param>
     /// <returns></returns>
-    public int ProcessHealthChange(int healthChange, bool notify = true, DamageSource damageSource = DamageSource.Default, bool forced = false)
+    public int ProcessHealthChange(int healthChange, bool notify = true, HitType damageSource = HitType.Normal, bool forced = false)
     {
         if (healthChange > 0)
         {
-            if (Visuals == EffectType.HealToAttack && healthChange > 0 && GetOutputD(null) > UnityEngine.Random.Range(0, 100))
+            if (Visuals == SkillKind.HealToAttack && healthChange > 0 && GetOutputD(null) > UnityEngine.Random.Range(0, 100))
             {
                 ((BattleUnit)owner).AddAttack((int)(GetOutputARatio(null) * healthChange));
             }
@@ -577,8 +577,8 @@ public class DamageReflectEffect : SkillEffect
         {
             switch (Visuals)
             {
-                case EffectType.DamageCap:
-                    if (UnityEngine.Mathf.Abs(healthChange) < stats.GetMaxHealth() * GetOutputARatio(null))
+                case SkillKind.DamageCap:
+                    if (UnityEngine.Mathf.Abs(healthChange) < stats.GetMaxHp() * GetOutputARatio(null))
                     {
                         ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
                         int absorbed = (int)(healthChange * GetOutputBRatio(null));
@@ -591,56 +591,56 @@ public class DamageReflectEffect : SkillEffect
                     }
                     else
                     {
-                        healthChange += (int)(stats.GetMaxHealth() * (GetOutputARatio(null) / 2f));
+                        healthChange += (int)(stats.GetMaxHp() * (GetOutputARatio(null) / 2f));
                     }
                     if (healthChange > 0)
                     {
                         healthChange = 0;
                     }
                     break;
-                case EffectType.AgilityBlock:
+                case SkillKind.AgilityBlock:
                     if (GetOutputE(null) > UnityEngine.Random.Range(0, 100))
                     {
-                        healthChange += (int)(((BattleUnit)owner).GetStats(false).GetAgility() * GetOutputARatio(null));
+                        healthChange += (int)(((BattleUnit)owner).GetStats(false).GetNl() * GetOutputARatio(null));
                         if (healthChange > 0)
                         {
                             healthChange = 0;
                         }
                     }
                     break;
-                case EffectType.StealFromNeighbor:
-                    if (-healthChange > ((BattleUnit)owner).GetStats(false).GetHealth() * GetOutputBRatio(null))
+                case SkillKind.StealFromNeighbor:
+                    if (-healthChange > ((BattleUnit)owner).GetStats(false).GetHp() * GetOutputBRatio(null))
                     {
                         ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
-                        Combatant2 neighbor = ((BattleUnit)owner).GetTile().GetNeighbor(owner, false);
+                        Combatant2 neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
                         int reducedChange;
                         if (neighbor != null)
                         {
                             BattleUnit neighborUnit = (BattleUnit)neighbor;
                             int maxSteal = GetOutputF(null);
                             int stolen = 0;
-                            if (neighborUnit.GetStats(false).GetDefense() > 0)
+                            if (neighborUnit.GetStats(false).GetDef() > 0)
                             {
-                                stolen = neighborUnit.GetStats(false).GetDefense() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetDefense();
+                                stolen = neighborUnit.GetStats(false).GetDef() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetDef();
                                 neighborUnit.AddDefense(-stolen);
                                 ((BattleUnit)owner).AddDefense(stolen);
                             }
-                            if (neighborUnit.GetStats(false).GetAttack() > 0)
+                            if (neighborUnit.GetStats(false).GetAtk() > 0)
                             {
-                                stolen = neighborUnit.GetStats(false).GetAttack() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetAttack();
-                                neighborUnit.GetStats(false).ModifyAttack(-stolen);
+                                stolen = neighborUnit.GetStats(false).GetAtk() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetAtk();
+                                neighborUnit.GetStats(false).AddAtk(-stolen);
                                 ((BattleUnit)owner).AddAttack(stolen);
                             }
-                            if (neighborUnit.GetStats(false).GetSpeed() > 0)
+                            if (neighborUnit.GetStats(false).GetSpd() > 0)
                             {
-                                stolen = neighborUnit.GetStats(false).GetSpeed() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetSpeed();
-                                neighborUnit.GetStats(false).ModifySpeed(-stolen);
+                                stolen = neighborUnit.GetStats(false).GetSpd() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetSpd();
+                                neighborUnit.GetStats(false).AddSpd(-stolen);
                                 ((BattleUnit)owner).AddSpeed(stolen);
                             }
-                            if (neighborUnit.GetStats(false).GetAgility() > 0)
+                            if (neighborUnit.GetStats(false).GetNl() > 0)
                             {
-                                stolen = neighborUnit.GetStats(false).GetAgility() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetAgility();
-                                neighborUnit.GetStats(false).ModifyAgility(-stolen);
+                                stolen = neighborUnit.GetStats(false).GetNl() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetNl();
+                                neighborUnit.GetStats(false).AddNl(-stolen);
                                 ((BattleUnit)owner).AddAgility(stolen);
                             }
                         }
@@ -652,8 +652,8 @@ public class DamageReflectEffect : SkillEffect
                         return reducedChange;
                     }
                     break;
-                case EffectType.DigitSumDefense:
-                    if (-healthChange > (int)(stats.GetMaxHealth() * GetOutputARatio(null)) && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
+                case SkillKind.DigitSumDefense:
+                    if (-healthChange > (int)(stats.GetMaxHp() * GetOutputARatio(null)) && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
                     {
                         ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
                         string lossDigits = (-healthChange).ToString();
@@ -672,7 +672,7 @@ public class DamageReflectEffect : SkillEffect
                         return reducedLoss;
                     }
                     break;
-                case EffectType.DigitSumAttack:
+                case SkillKind.DigitSumAttack:
                     if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                     {
                         int reducedDamage = (int)(healthChange * (1f - GetOutputARatio(null)));
@@ -680,7 +680,7 @@ public class DamageReflectEffect : SkillEffect
                         {
                             reducedDamage = 0;
                         }
-                        if ((float)((BattleUnit)owner).GetTotalAttack() / (float)((BattleUnit)owner).GetStats(false).GetBaseAttack() < GetOutputCRatio(null))
+                        if ((float)((BattleUnit)owner).GetTotalAttack() / (float)((BattleUnit)owner).GetStats(false).GetAtk() < GetOutputCRatio(null))
                         {
                             string damageDigits = (-healthChange).ToString();
                             int damageDigitSum = 0;
@@ -690,10 +690,10 @@ public class DamageReflectEffect : SkillEffect
                                 damageDigitSum += int.Parse(damageDigits[v].ToString());
                             }
                             ((BattleUnit)owner).AddAttack(UnityEngine.Mathf.RoundToInt(damageDigitSum * GetOutputF(null)));
-                            currentAttack = ((BattleUnit)owner).GetStats(false).GetAttack();
-                            if (currentAttack > ((BattleUnit)owner).GetStats(false).GetDefense() && currentAttack > ((BattleUnit)owner).GetStats(false).GetSpeed() && currentAttack > ((BattleUnit)owner).GetStats(false).GetAgility())
+                            currentAttack = ((BattleUnit)owner).GetStats(false).GetAtk();
+                            if (currentAttack > ((BattleUnit)owner).GetStats(false).GetDef() && currentAttack > ((BattleUnit)owner).GetStats(false).GetSpd() && currentAttack > ((BattleUnit)owner).GetStats(false).GetNl())
                             {
-                                owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHealth() - ((BattleUnit)owner).GetStats(false).GetHealth()) * GetOutputBRatio(null)), null, null, true, DamageSource.Default, false, false);
+                                owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHp() - ((BattleUnit)owner).GetStats(false).GetHp()) * GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
                             }
                             ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
                         }

@@ -16,7 +16,7 @@ public class BattleController
     public BattleController(BattleView a)
     {
         this.view = a;
-        this.screen = a.game;
+        this.screen = a.Profile;
     }
 
 
@@ -87,20 +87,20 @@ public class BattleController
         switch (a.Kind)
         {
             case Card.CardKind.Standard:
-                if (this.screen.GetSession().GetSect(this.view.CurrentRecord.mk).zf == 0)
+                if (this.screen.GetSession().GetSect(this.view.CurrentRecord.Owner).Score == 0)
                 {
                     this.introImage = CardFactory.GetInstance().CreateCard(a.Label, 0, -1, false, 1f).imgName;
-                    this.view.Dialogue.kbv(this.screen.GetCurrentCity().imgName, "", null);
-                    this.view.Dialogue.kbv(this.introImage, "", null);
-                    this.view.Dialogue.kbv("", "", null);
-                    this.view.Dialogue.kbv(this.introImage, "", null);
-                    this.view.Dialogue.kbv(this.screen.GetCurrentCity().imgName, "", new yn(this.OnIntroFinished));
+                    this.view.Dialogue.AddDialogEvent(this.screen.GetCurrentCity().imgName, "", null);
+                    this.view.Dialogue.AddDialogEvent(this.introImage, "", null);
+                    this.view.Dialogue.AddDialogEvent("", "", null);
+                    this.view.Dialogue.AddDialogEvent(this.introImage, "", null);
+                    this.view.Dialogue.AddDialogEvent(this.screen.GetCurrentCity().imgName, "", new DialogueCallback(this.OnIntroFinished));
                 }
                 else
                 {
-                    this.view.Dialogue.kbv(this.screen.GetCurrentCity().imgName, "", new yn(this.OnRepeatIntroFinished));
+                    this.view.Dialogue.AddDialogEvent(this.screen.GetCurrentCity().imgName, "", new DialogueCallback(this.OnRepeatIntroFinished));
                 }
-                this.view.Dialogue.kce();
+                this.view.Dialogue.RefreshBoard();
                 return true;
         }
         return false;
@@ -109,17 +109,17 @@ public class BattleController
 
     public void RunEnemyTurn(bool a = false)
     {
-        if (this.activeUnit != null && this.view.Enemies.Count < 2)
+        if (this.activeUnit != null && this.view.Units.Count < 2)
         {
             this.activeUnit.TrySpawnItem(true, true, null, 0, -1, null);
-            this.lastEnemy = this.view.Enemies[this.view.Enemies.Count - 1];
+            this.lastEnemy = this.view.Units[this.view.Units.Count - 1];
         }
         Card stage = this.view.CurrentStage;
         switch (stage.Kind)
         {
             case Card.CardKind.Basic:
                 {
-                    if (this.view.ActionMenu != null && this.view.Enemies.Count < GameTuning.HandLimit && UnityEngine.Random.Range(0, 100) < this.view.ComboCount)
+                    if (this.view.ActionMenu != null && this.view.Units.Count < GameTuning.HandLimit && UnityEngine.Random.Range(0, 100) < this.view.ComboCount)
                     {
                         this.view.ActionMenu.TrySpawnItem(this.view.RoundCount > 1, true, null, 0, -1, null);
                     }
@@ -127,7 +127,7 @@ public class BattleController
                     {
                         int index = UnityEngine.Random.Range(1, this.view.Menus.Count);
                         TileGroup cell = this.view.Menus[index];
-                        if (index != 1 && this.view.Enemies.Count < GameTuning.HandLimit)
+                        if (index != 1 && this.view.Units.Count < GameTuning.HandLimit)
                         {
                             cell.TrySpawnItem(cell == this.view.GetPlayerUnit().GetTile() || this.view.RoundCount > 1, true, null, 0, -1, null);
                             break;
@@ -139,7 +139,7 @@ public class BattleController
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        if (this.view.ActionMenu != null && this.view.Enemies.Count < GameTuning.HandLimit)
+                        if (this.view.ActionMenu != null && this.view.Units.Count < GameTuning.HandLimit)
                         {
                             this.view.ActionMenu.TrySpawnItem(this.view.RoundCount > 1, true, null, 0, -1, null);
                         }
@@ -147,9 +147,9 @@ public class BattleController
                         {
                             int index = UnityEngine.Random.Range(1, this.view.Menus.Count);
                             TileGroup cell = this.view.Menus[index];
-                            if (index != 1 || this.view.Enemies.Count > 1)
+                            if (index != 1 || this.view.Units.Count > 1)
                             {
-                                if (this.view.Enemies.Count < GameTuning.HandLimit)
+                                if (this.view.Units.Count < GameTuning.HandLimit)
                                 {
                                     cell.TrySpawnItem(cell == this.view.GetPlayerUnit().GetTile() || this.view.RoundCount > 1, true, null, 0, -1, null);
                                 }
@@ -181,18 +181,18 @@ public class BattleController
                         {
                             this.screen.GetSession().GetSect(a.GetStats(false).menPai).Score = 1;
                             this.screen.GetCurrentCity().records.AddItem("First Defeat", 2);
-                            this.view.Dialogue.kbv(this.view.GetPlayerUnit().GetStats(false).imgName, "", null);
+                            this.view.Dialogue.AddDialogEvent(this.view.GetPlayerUnit().GetStats(false).imgName, "", null);
                             if (TimedMessageController.Instance().PrimaryMessage != null && TimedMessageController.Instance().PrimaryMessage.Message == this.view.CurrentStage.GetKey())
                             {
                                 TimedMessageController.Instance().ClearPrimary();
                             }
-                            this.view.Dialogue.kbv(this.introImage, "", new yn(this.ShowFirstDefeat));
-                            this.view.Dialogue.kce();
+                            this.view.Dialogue.AddDialogEvent(this.introImage, "", new DialogueCallback(this.ShowFirstDefeat));
+                            this.view.Dialogue.RefreshBoard();
                         }
                         else
                         {
-                            this.view.Dialogue.kbv(this.view.GetPlayerUnit().GetStats(false).imgName, "", null);
-                            this.view.Dialogue.kce();
+                            this.view.Dialogue.AddDialogEvent(this.view.GetPlayerUnit().GetStats(false).imgName, "", null);
+                            this.view.Dialogue.RefreshBoard();
                         }
                     }
                     return;
@@ -206,7 +206,7 @@ public class BattleController
                         if (this.pendingTarget.GetStats(false).menPai == this.screen.GetCurrentCity().menPai)
                         {
                             SaveData task = TaskManager.Instance().GetPendingTask();
-                            if (task != null && task.Id == StringDecoder.nbw("RoiH56OLLemXqOa0vg==") && this.pendingTarget.GetStats(false).GetProLevel() >= this.view.GetPlayerUnit().GetStats(false).kqo())
+                            if (task != null && task.Id == StringDecoder.nbw("RoiH56OLLemXqOa0vg==") && this.pendingTarget.GetStats(false).GetProLevel() >= this.view.GetPlayerUnit().GetStats(false).GetProLevel())
                             {
                                 this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags(), new zn(this.OnArenaRewardClosed));
                                 task.ApplyFlags(this.screen);
@@ -217,9 +217,9 @@ public class BattleController
                         return;
                     }
                 }
-                else if (this.activeUnit.IsEmpty(false) && this.view.Enemies[0] == this.view.GetPlayerUnit())
+                else if (this.activeUnit.IsEmpty(false) && this.view.Units[0] == this.view.GetPlayerUnit())
                 {
-                    this.view.GetPlayerUnit().GetStats(false).kqn(1);
+                    this.view.GetPlayerUnit().GetStats(false).AddProLevel(1);
                     SaveData task = TaskManager.Instance().GetPendingTask();
                     this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags() + "Scaled Up by " + this.view.CurrentStage.GetTooltip(), new zn(this.OnTrophyRewardClosed));
                     task.ApplyFlags(this.screen);
@@ -246,12 +246,12 @@ public class BattleController
             this.activeUnit.DestroyItem(this.lastEnemy);
             this.activeUnit.ClearAll();
             this.view.Menus.Remove(this.activeUnit);
-            this.view.Enemies.Clear();
+            this.view.Units.Clear();
             this.activeUnit = null;
             this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy team have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
             {
                 this.screen.GetSession().AddQuaternaryStat(-a / 2, true);
-                this.view.RestoreFromBackup();
+                this.view.EndStage();
                 return false;
             }));
             return true;
@@ -263,7 +263,7 @@ public class BattleController
             this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy unit have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
             {
                 this.screen.GetSession().AddQuaternaryStat(-a / 2, true);
-                this.view.RestoreFromBackup();
+                this.view.EndStage();
                 return false;
             }));
             return true;
@@ -276,12 +276,12 @@ public class BattleController
     {
         if (this.pendingTarget != null)
         {
-            this.view.game.Dialog.lsh("the enemy is running out of units!", true);
+            this.view.Profile.Dialog.ShowDialog("the enemy is running out of units!", true);
             return true;
         }
         if (this.activeUnit != null)
         {
-            this.view.game.Dialog.lsh("There are not too many units remaining!", true);
+            this.view.Profile.Dialog.ShowDialog("There are not too many units remaining!", true);
             return true;
         }
         return false;
@@ -309,23 +309,23 @@ public class BattleController
     private bool OnArenaRewardClosed()
     {
         this.view.LeaderUnit.pendingAction = null;
-        this.view.LeaderUnit.CreateActionEntry(TaskManager.Instance().NextTaskName(), this.view.GetPlayerUnit().GetStats(false).kqo());
-        this.view.Dialogue.kce();
+        this.view.LeaderUnit.CreateActionEntry(TaskManager.Instance().NextTaskName(), this.view.GetPlayerUnit().GetStats(false).GetProLevel());
+        this.view.Dialogue.RefreshBoard();
         return false;
     }
 
 
     private bool OnTrophyRewardClosed()
     {
-        if (this.view.GetPlayerUnit().GetStats(false).kqo() >= 6)
+        if (this.view.GetPlayerUnit().GetStats(false).GetProLevel() >= 6)
         {
-            this.view.Dialogue.kbv(this.view.LeaderUnit.imageName, StringDecoder.nca(""), null);
+            this.view.Dialogue.AddDialogEvent(this.view.LeaderUnit.imageName, StringDecoder.nca(""), null);
         }
         else
         {
             this.view.LeaderUnit.pendingAction = null;
-            this.view.LeaderUnit.CreateActionEntry(TaskManager.Instance().NextTaskName(), this.view.PlayerUnit.GetStats(false).kqo());
-            this.view.Dialogue.kce();
+            this.view.LeaderUnit.CreateActionEntry(TaskManager.Instance().NextTaskName(), this.view.GetPlayerUnit().GetStats(false).GetProLevel());
+            this.view.Dialogue.RefreshBoard();
         }
         return false;
     }

@@ -101,13 +101,13 @@ public class BattleStageBase : DialogFlow
     protected virtual void EnterStage()
     {
         AppConfig.IsSoundMuted = false;
-        if (SaveManager2.GetInstance().GetChapterIndex() < requiredLevel)
+        if (SaveManager2.GetInstance().GetProgressLevelValue() < requiredLevel)
         {
             AddMessage(StringDecoder.nzh(""), StringDecoder.nzh(""), null);
             ((StageNavigator)(object)parent).OfferNavigation();
             return;
         }
-        AddChoice(new string[] { StringDecoder.nzh("Pqa75byA"), StringDecoder.nzh(""), StringDecoder.nzh("P4yR5oiY"), StringDecoder.nzh("") }).bab += new ym(this.onCubeTipReply);
+        AddChoice(new string[] { StringDecoder.nzh("Pqa75byA"), StringDecoder.nzh(""), StringDecoder.nzh("P4yR5oiY"), StringDecoder.nzh("") }).OptionSelected += new OptionSelectedHandler(this.onCubeTipReply);
     }
 
     protected float ScaleByDifficulty(float value)
@@ -148,9 +148,9 @@ public class BattleStageBase : DialogFlow
             }
                 return;
             case "mũ đỏ Mario": 
-                AddMessage(speakerName, StringDecoder.nzi(""), new yn(() =>
+                AddMessage(speakerName, StringDecoder.nzi(""), new DialogueCallback(() =>
                 {
-                    AddChoice(new string[] { StringDecoder.nzb(""), clickNum == 1 ? StringDecoder.nzb("sI2V5oyR") : StringDecoder.nzb("sIiH56OL") }).bab += new ym((index, buttons) =>
+                    AddChoice(new string[] { StringDecoder.nzb(""), clickNum == 1 ? StringDecoder.nzb("sI2V5oyR") : StringDecoder.nzb("sIiH56OL") }).OptionSelected += new OptionSelectedHandler((index, buttons) =>
                     {
                         if (index == 1)
                         {
@@ -169,7 +169,7 @@ public class BattleStageBase : DialogFlow
             {
                 Combatant offerItem = CardFactory.GetInstance().CreateCard(type, 0, -1, false, 1f);
                 AddMessage(offerItem.imgName, StringDecoder.nzi(""), null);
-                AddChoice(new string[] { StringDecoder.nzi(""), StringDecoder.nzi(""), StringDecoder.nzi("") }).bab += new ym((index, buttons) =>
+                AddChoice(new string[] { StringDecoder.nzi(""), StringDecoder.nzi(""), StringDecoder.nzi("") }).OptionSelected += new OptionSelectedHandler((index, buttons) =>
                 {
                     switch (index)
                     {
@@ -178,7 +178,7 @@ public class BattleStageBase : DialogFlow
                             ShowTeamPanel(clickNum, new string[] { offerItem.name, StringDecoder.nzd(""), StringDecoder.nzd("") });
                             return;
                         case 2:
-                            EventBus.GetInstance().Dispatch(EventBus.EventKind.Choose, offerItem);
+                            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code57, offerItem);
                             return;
                     }
                 });
@@ -189,7 +189,7 @@ public class BattleStageBase : DialogFlow
                 if (Random.Range(0, 1f) > ScaleByDifficulty(0.4f))
                 {
                     AddMessage(StringDecoder.nzi(""), StringDecoder.nzi(""), null);
-                    int con = stageLevel * 2 + 4 + SaveManager2.GetInstance().GetLevelValue() * (stageLevel / 2 + 1);
+                    int con = stageLevel * 2 + 4 + SaveManager2.GetInstance().GetTotalPoints() * (stageLevel / 2 + 1);
                     AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), con), null);
                     host.GetCurrentTeam().AddGems(con);
                 }
@@ -201,7 +201,7 @@ public class BattleStageBase : DialogFlow
                 return;
             case "mũ thợ xây Nấm Vàng":    
             {
-                int currentMushrom = stageLevel * 3 + 4 + SaveManager2.GetInstance().GetLevelValue() * stageLevel;
+                int currentMushrom = stageLevel * 3 + 4 + SaveManager2.GetInstance().GetTotalPoints() * stageLevel;
                 AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), currentMushrom), null);
                 host.GetCurrentTeam().AddMedals(currentMushrom);
                 host.GetCurrentTeam().AddTickets(currentMushrom);
@@ -217,7 +217,7 @@ public class BattleStageBase : DialogFlow
             case "khân chữ T+ màu xanh dương":
                 if (Random.Range(0, 1f) > ScaleByDifficulty(0.4f))
                 {
-                    int currentCoin = stageLevel * 7 + 10 + SaveManager2.GetInstance().GetLevelValue() * stageLevel;
+                    int currentCoin = stageLevel * 7 + 10 + SaveManager2.GetInstance().GetTotalPoints() * stageLevel;
                     int listCoin = Random.Range(currentCoin, (int)(currentCoin * 2f));
                     AddMessage(StringDecoder.nzi(""), string.Format(StringDecoder.nzi(""), listCoin), null);
                     AddMessage(StringDecoder.nzi(""), StringDecoder.nzi(""), null);
@@ -235,7 +235,7 @@ public class BattleStageBase : DialogFlow
                 if (type == StringDecoder.nzi("") || type == StringDecoder.nzi(""))
                 {
                     AddMessage(selectedItem.imgName, StringDecoder.nzi(""), null);
-                    AddChoice(new string[] { StringDecoder.nzi(""), choiceText, StringDecoder.nzi("") }).bab += new ym((index, buttons) =>
+                    AddChoice(new string[] { StringDecoder.nzi(""), choiceText, StringDecoder.nzi("") }).OptionSelected += new OptionSelectedHandler((index, buttons) =>
                     {
                         switch (index)
                         {
@@ -249,7 +249,7 @@ public class BattleStageBase : DialogFlow
                                 ShowTeamPanel(clickNum, new string[] { selectedItem.name, emptySlot, emptySlot });
                                 return;
                             case 2:
-                                EventBus.GetInstance().Dispatch(EventBus.EventKind.Choose, selectedItem);
+                                EventBus.GetInstance().Dispatch(EventBus.EventKind.Code57, selectedItem);
                                 return;
                         }
                     });
@@ -270,19 +270,19 @@ public class BattleStageBase : DialogFlow
                 currentTeamIndex++;
                 if (currentTeamIndex > teams.Count)
                 {
-                    AddMessage(StringDecoder.nzj(""), StringDecoder.nzj(""), new yn(addNPCDialogueText));
+                    AddMessage(StringDecoder.nzj(""), StringDecoder.nzj(""), new DialogueCallback(addNPCDialogueText));
                     EnterStage();
                 }
                 else
                 {
-                    AddMessage(StringDecoder.nzj(""), StringDecoder.nzj("BKys") + currentTeamIndex + StringDecoder.nzj("BbOi"), new yn(getNPCDialogueText));
+                    AddMessage(StringDecoder.nzj(""), StringDecoder.nzj("BKys") + currentTeamIndex + StringDecoder.nzj("BbOi"), new DialogueCallback(getNPCDialogueText));
                 }
-                view.lls();
-                EventBus.GetInstance().Dispatch(EventBus.EventKind.NavigationSelect, null);
+                view.Refresh();
+                EventBus.GetInstance().Dispatch(EventBus.EventKind.Code77, null);
                 return;
             }
             int resultIndex = currentTeamIndex - 1;
-            AddMessage(StringDecoder.nzj(""), StringDecoder.nzj("") + resultIndex + StringDecoder.nzj("BbOi"), new yn(() =>
+            AddMessage(StringDecoder.nzj(""), StringDecoder.nzj("") + resultIndex + StringDecoder.nzj("BbOi"), new DialogueCallback(() =>
             {
                 if (resultIndex > 0)
                 {
@@ -290,8 +290,8 @@ public class BattleStageBase : DialogFlow
                 }
             }));
             EnterStage();
-            view.lls();
-            EventBus.GetInstance().Dispatch(EventBus.EventKind.NavigationSelect, null);
+            view.Refresh();
+            EventBus.GetInstance().Dispatch(EventBus.EventKind.Code77, null);
         }
     }
 
@@ -324,7 +324,7 @@ public class BattleStageBase : DialogFlow
                 }
                 AddMessage(speakerName, string.Format(StringDecoder.nzk(""), reward), null);
                 AddMessage(speakerName, StringDecoder.nzk(""), null);
-                AddChoice(new string[] { StringDecoder.nzk("trS/6LWC5LuW"), StringDecoder.nzk("ua6X5LqG") }).bab += new ym(onFightTipReply);
+                AddChoice(new string[] { StringDecoder.nzk("trS/6LWC5LuW"), StringDecoder.nzk("ua6X5LqG") }).OptionSelected += new OptionSelectedHandler(onFightTipReply);
                 break;
             case 2:
             {
@@ -338,7 +338,7 @@ public class BattleStageBase : DialogFlow
                 }
                 AddMessage(StringDecoder.nzk(""), StringDecoder.nzk(""), null);
                 AddMessage(speakerName, string.Format(StringDecoder.nzk(""), goldCost), null);
-                AddChoice(new string[] { StringDecoder.nzk("ubuZ") + goldCost + StringDecoder.nzk("urik"), StringDecoder.nzk("ua6X5LqG") }).bab += new ym((choice, choiceButtons) =>
+                AddChoice(new string[] { StringDecoder.nzk("ubuZ") + goldCost + StringDecoder.nzk("urik"), StringDecoder.nzk("ua6X5LqG") }).OptionSelected += new OptionSelectedHandler((choice, choiceButtons) =>
                 {
                     switch (choice)
                     {
@@ -348,7 +348,7 @@ public class BattleStageBase : DialogFlow
                                 host.GetCurrentTeam().AddGold(-goldCost);
                                 currentTeamIndex = 1;
                                 AppConfig.IsSoundMuted = true;
-                                AddMessage(StringDecoder.nza(""), StringDecoder.nza(""), new yn(refreshTeam));
+                                AddMessage(StringDecoder.nza(""), StringDecoder.nza(""), new DialogueCallback(refreshTeam));
                                 return;
                             }
                             host.DialogPanel.ShowDialog(StringDecoder.nza(""), true);
@@ -362,7 +362,7 @@ public class BattleStageBase : DialogFlow
                 break;
             }
             case 3:
-                LabelProvider.GetInstance().SetLabels(qe.ui, giftAmount);
+                LabelProvider.GetInstance().SetLabels(UpgradeKind.Ui, giftAmount);
                 break;
         }
     }
@@ -404,9 +404,9 @@ public class BattleStageBase : DialogFlow
         if (SaveManager2.GetInstance().GetRecentNames().Count >= NameGenerator2.GetInstance().Descriptors.Count)
         {
             SaveManager2.GetInstance().ClearRecentNames();
-            SaveManager2.GetInstance().AddLevelValue(1);
-            SaveManager2.GetInstance().AddCoins(150 * SaveManager2.GetInstance().GetLevelValue());
-            host.DialogPanel.ShowDialog(string.Format(StringDecoder.nzm(""), randomCoin, (150 * SaveManager2.GetInstance().GetLevelValue())), true);
+            SaveManager2.GetInstance().AddTotalPoints(1);
+            SaveManager2.GetInstance().AddCoins(150 * SaveManager2.GetInstance().GetTotalPoints());
+            host.DialogPanel.ShowDialog(string.Format(StringDecoder.nzm(""), randomCoin, (150 * SaveManager2.GetInstance().GetTotalPoints())), true);
             return;
         }
         host.DialogPanel.ShowDialog(StringDecoder.nzm("IY635b6X") + randomCoin + StringDecoder.nzm("LK6d55+z"), true);

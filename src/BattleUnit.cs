@@ -28,7 +28,7 @@ public class BattleUnit : MonoBehaviour
     public FloatingTextSpawner jumper;
     public TileGroup tile;
     public Vector3 homePosition;
-    public qa state;
+    public UnitState state;
     public ModuleManager aura;
     public Transform anchor;
     protected GearItem slot;
@@ -119,7 +119,7 @@ public class BattleUnit : MonoBehaviour
 
     public void AddOffset(int a)
     {
-        if (battle.Enemies.Count <= 1 && a > 0)
+        if (battle.Units.Count <= 1 && a > 0)
         {
             if (GetClampedOffset() >= 100)
             {
@@ -140,9 +140,9 @@ public class BattleUnit : MonoBehaviour
             offset = 394;
         }
 
-        if (battle.PendingAttack != null && ((Combatant2)this).Side != battle.PendingAttack.bot && offset > battle.PendingAttack.bow - 6)
+        if (battle.PendingAttack != null && ((Combatant2)this).Side != battle.PendingAttack.LevelName && offset > battle.PendingAttack.OffsetLimit - 6)
         {
-            offset = battle.PendingAttack.bow - 6;
+            offset = battle.PendingAttack.OffsetLimit - 6;
         }
 
         EventBus.GetInstance().Dispatch(EventBus.EventKind.Code71, null);
@@ -157,13 +157,13 @@ public class BattleUnit : MonoBehaviour
     public void ResetState(bool force = false)
     {
         isAttacking = false;
-        state = qa.tp;
+        state = UnitState.Idle;
         GetRectTransform().anchoredPosition3D = homePosition;
         isReady = true;
         SetSlot(null);
         if (this == battle.GetPlayerUnit())
         {
-            battle.HudController.hxy();
+            battle.HudController.RefreshSkills();
         }
 
         if (activeEffect != null)
@@ -199,11 +199,11 @@ public class BattleUnit : MonoBehaviour
             {
                 if (Random.Range(0, 10) > 5)
                 {
-                    ((Combatant2)this).ChangeHealth(-(int)(GetStats(false).GetMaxHp() * zone.GetLuckRatio()), null, null, true, qg.tx, false, false);
+                    ((Combatant2)this).ChangeHealth(-(int)(GetStats(false).GetMaxHp() * zone.GetLuckRatio()), null, null, true, HitType.Normal, false, false);
                 }
                 else
                 {
-                    ((Combatant2)this).ChangeHealth((int)(GetStats(false).GetMaxHp() * zone.GetAgilityRatio()), null, null, true, qg.tx, false, false);
+                    ((Combatant2)this).ChangeHealth((int)(GetStats(false).GetMaxHp() * zone.GetAgilityRatio()), null, null, true, HitType.Normal, false, false);
                 }
             }
 
@@ -310,7 +310,7 @@ public class BattleUnit : MonoBehaviour
 
     public void ApplyBoost(int a)
     {
-        if (battle.Enemies.Count <= 1)
+        if (battle.Units.Count <= 1)
         {
             return;
         }
@@ -323,7 +323,7 @@ public class BattleUnit : MonoBehaviour
 
         if (this == battle.GetPlayerUnit())
         {
-            battle.HudController.hxy();
+            battle.HudController.RefreshSkills();
         }
     }
 
@@ -731,7 +731,7 @@ public class BattleUnit : MonoBehaviour
         };
     }
 
-    public Building FindCardFor(sr rc)
+    public Building FindCardFor(SkillKind rc)
     {
         if (((Combatant2)this).IsCharging)
         {

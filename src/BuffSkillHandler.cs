@@ -18,46 +18,46 @@ public class BuffSkillHandler : UnitActor
         base.MoveToFront();
         statTotal = 0;
         tempBuff = 0;
-        if (CurrentAction.Category == WeaponType.Sword)
+        if (CurrentAction.Owner == SkillSchool.Sword)
         {
             RecordUnlock(CurrentAction.name);
-            CurrentAction.Charges = CurrentAction.GetMaxCharges(null);
+            CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
             ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.ApplyCrit(((BattleUnit)Owner).GetStats(false).CritStrike());
+            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
 
-            switch (CurrentAction.Effect)
+            switch (CurrentAction.Visuals)
             {
-                case SkillEffect.Guard:
+                case SkillKind.Guard:
                     Combatant2 front = ((BattleUnit)Owner).GetTile().GetFront();
                     Combatant2 back = ((BattleUnit)Owner).GetTile().GetBack();
                     if (front.Side == Owner.Side || back.Side != Owner.Side)
                     {
-                        CurrentAction.Charges = CurrentAction.GetMaxCharges(null);
+                        CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
                     }
                     else
                     {
-                        CurrentAction.Charges = 0;
+                        CurrentAction.ResourceA = 0;
                     }
                     break;
 
-                case SkillEffect.Scorch:
-                    tempBuff = -CurrentAction.GetChance(null);
+                case SkillKind.bcw:
+                    tempBuff = -CurrentAction.GetOutputD(null);
                     ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
                     break;
 
-                case SkillEffect.Whirlwind:
-                    tempBuff = CurrentAction.GetAmount(null) * (((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() / CurrentAction.GetFactor(null));
+                case SkillKind.Whirlwind:
+                    tempBuff = CurrentAction.GetOutputF(null) * (((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() / CurrentAction.GetOutputG(null));
                     ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
                     break;
 
-                case SkillEffect.Shatter:
-                    tempBuff = CurrentAction.GetChance(null);
+                case SkillKind.Shatter:
+                    tempBuff = CurrentAction.GetOutputD(null);
                     ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
                     break;
 
-                case SkillEffect.Duel:
+                case SkillKind.Duel:
                     int enemies = 0;
-                    tempBuff = CurrentAction.GetChance(null);
+                    tempBuff = CurrentAction.GetOutputD(null);
                     ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
                     foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
                     {
@@ -85,7 +85,7 @@ public class BuffSkillHandler : UnitActor
     protected override int Strike()
     {
         int hurt = 0;
-        if (GetAction(SkillEffect.Rage).GetChance(null) > Random.Range(0, 100))
+        if (GetAction(SkillKind.Rage).GetOutputD(null) > Random.Range(0, 100))
         {
             foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
             {
@@ -97,23 +97,23 @@ public class BuffSkillHandler : UnitActor
             return hurt;
         }
 
-        if (GetAction(SkillEffect.Curse).GetChance(null) > Random.Range(0, 100))
+        if (GetAction(SkillKind.Curse).GetOutputD(null) > Random.Range(0, 100))
         {
             hurt = BuffHit(Target);
-            ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(CurrentAction.GetAmount(null));
+            ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(CurrentAction.GetOutputF(null));
             return hurt;
         }
 
-        switch (CurrentAction.Effect)
+        switch (CurrentAction.Visuals)
         {
-            case SkillEffect.Tide:
+            case SkillKind.Tide:
                 if (((BattleUnit)Owner).battle.Round % 2 == 0)
                 {
                     foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
                         {
-                            unit.ChangeHealth((int)(CurrentAction.GetSecondRatio(null) * ((BattleUnit)Owner).GetStats(false).GetDefWithBuff()), null, null, true, HitType.Normal, false, false);
+                            unit.ChangeHealth((int)(CurrentAction.GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetDefWithBuff()), null, null, true, HitType.Normal, false, false);
                         }
                     }
                 }
@@ -130,7 +130,7 @@ public class BuffSkillHandler : UnitActor
                 }
                 break;
 
-            case SkillEffect.Siphon:
+            case SkillKind.bda:
                 List<Combatant2> units = ((BattleUnit)Owner).battle.Units;
                 foreach (Combatant2 unit in units)
                 {
@@ -149,7 +149,7 @@ public class BuffSkillHandler : UnitActor
                             allies++;
                         }
                     }
-                    int heal = (int)(hurt * CurrentAction.GetSecondRatio(null)) / allies;
+                    int heal = (int)(hurt * CurrentAction.GetOutputBRatio(null)) / allies;
                     foreach (Combatant2 unit in units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
@@ -160,7 +160,7 @@ public class BuffSkillHandler : UnitActor
                 }
                 return hurt;
 
-            case SkillEffect.Shatter:
+            case SkillKind.Shatter:
                 foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
                 {
                     if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
@@ -170,13 +170,13 @@ public class BuffSkillHandler : UnitActor
                 }
                 return hurt;
 
-            case SkillEffect.Inspire:
+            case SkillKind.Inspire:
                 hurt = BuffHit(Target);
-                Target = ((BattleUnit)Owner).GetTile().FindTarget(Owner, false);
+                Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
                 if (hurt > 0)
                 {
-                    int mode = CurrentAction.Charges;
-                    int boost = (int)(hurt * CurrentAction.GetSecondRatio(null));
+                    int mode = CurrentAction.ResourceA;
+                    int boost = (int)(hurt * CurrentAction.GetOutputBRatio(null));
                     foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
@@ -198,7 +198,7 @@ public class BuffSkillHandler : UnitActor
                 }
                 return hurt;
 
-            case SkillEffect.Duel:
+            case SkillKind.Duel:
                 foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
                 {
                     if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
@@ -208,12 +208,12 @@ public class BuffSkillHandler : UnitActor
                 }
                 return hurt;
 
-            case SkillEffect.Pin:
-            case SkillEffect.Scorch:
-            case SkillEffect.Gamble:
-            case SkillEffect.Flurry:
+            case SkillKind.Pin:
+            case SkillKind.bcw:
+            case SkillKind.Gamble:
+            case SkillKind.bcy:
                 hurt = BuffHit(Target);
-                Target = ((BattleUnit)Owner).GetTile().FindTarget(Owner, false);
+                Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
                 return hurt;
         }
 
@@ -226,74 +226,74 @@ public class BuffSkillHandler : UnitActor
         int total = 0;
         int bonus = 0;
         float scale = 1f;
-        AttackType attackType = AttackType.Direct;
+        AttackType attackType = AttackType.Melee;
         if (((BattleUnit)target).GetStats(false) != null)
         {
-            switch (CurrentAction.Effect)
+            switch (CurrentAction.Visuals)
             {
-                case SkillEffect.Mirror:
-                    bonus = (int)(((BattleUnit)target).GetStats(false).GetAtkWithBuff() * CurrentAction.GetRatio(null));
+                case SkillKind.Mirror:
+                    bonus = (int)(((BattleUnit)target).GetStats(false).GetAtkWithBuff() * CurrentAction.GetOutputARatio(null));
                     break;
-                case SkillEffect.Tide:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetRatio(null));
+                case SkillKind.Tide:
+                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                     break;
-                case SkillEffect.Siphon:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetRatio(null));
+                case SkillKind.bda:
+                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                     break;
-                case SkillEffect.Gamble:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * (float)Random.Range(-CurrentAction.GetSpread(null), CurrentAction.GetCooldown(null)) / 100f);
+                case SkillKind.Gamble:
+                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * (float)Random.Range(-CurrentAction.GetOutputB(null), CurrentAction.GetOutputA(null)) / 100f);
                     break;
-                case SkillEffect.Shatter:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetRatio(null));
-                    ((BattleUnit)target).AddDefense(-(int)(CurrentAction.GetSecondRatio(null) * ((BattleUnit)Owner).GetStats(false).GetNl()));
+                case SkillKind.Shatter:
+                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
+                    ((BattleUnit)target).AddDefense(-(int)(CurrentAction.GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetNl()));
                     break;
-                case SkillEffect.Desperation:
-                    missingHpBonus = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetRatio(null));
+                case SkillKind.Desperation:
+                    missingHpBonus = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
                     tempBuff = missingHpBonus;
                     ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
                     bonus = (int)((((BattleUnit)Owner).GetTotalAttack() + ((BattleUnit)Owner).GetStats(false).GetDefWithBuff() + ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() + ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff())
-                                  * CurrentAction.GetSecondRatio(null) * (1f - ((BattleUnit)Owner).GetStats(false).GetHpRatio()));
+                                  * CurrentAction.GetOutputBRatio(null) * (1f - ((BattleUnit)Owner).GetStats(false).GetHpRatio()));
                     break;
-                case SkillEffect.Inspire:
-                    bonus = -(int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetRatio(null));
+                case SkillKind.Inspire:
+                    bonus = -(int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                     break;
-                case SkillEffect.Duel:
-                    bonus = (int)(statTotal * CurrentAction.GetRatio(null));
+                case SkillKind.Duel:
+                    bonus = (int)(statTotal * CurrentAction.GetOutputARatio(null));
                     break;
-                case SkillEffect.Whirlwind:
-                    bonus = (int)(CurrentAction.GetRatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
+                case SkillKind.Whirlwind:
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
                     break;
-                case SkillEffect.Weaken:
-                    bonus = (int)(CurrentAction.GetRatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
+                case SkillKind.Weaken:
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
                     break;
-                case SkillEffect.Combo:
-                    bonus = (int)(CurrentAction.GetRatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
+                case SkillKind.Combo:
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
                     break;
-                case SkillEffect.Rage:
-                    bonus = (int)(CurrentAction.GetRatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
+                case SkillKind.Rage:
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
                     break;
-                case SkillEffect.Guard:
-                    bonus = (int)(CurrentAction.GetRatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
+                case SkillKind.Guard:
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
                     break;
-                case SkillEffect.Curse:
-                    bonus = CurrentAction.GetFactor(null) * ((BattleUnit)Owner).aura.ComputeWeight();
+                case SkillKind.Curse:
+                    bonus = CurrentAction.GetOutputG(null) * ((BattleUnit)Owner).aura.ComputeWeight();
                     break;
-                case SkillEffect.Flurry:
-                    scale = 1f - CurrentAction.GetRatio(null);
+                case SkillKind.bcy:
+                    scale = 1f - CurrentAction.GetOutputARatio(null);
                     break;
             }
 
             int hurt = 0;
             HitType hitType = HitType.Normal;
-            switch (CurrentAction.Effect)
+            switch (CurrentAction.Visuals)
             {
-                case SkillEffect.Flurry:
+                case SkillKind.bcy:
                     if (((BattleUnit)Owner).GetStats(false).GetHpRatio() > Random.Range(0f, 1f))
                     {
                         hitType = HitType.Critical;
                     }
                     break;
-                case SkillEffect.Duel:
+                case SkillKind.Duel:
                     if (soloEnemy)
                     {
                         hitType = HitType.Critical;
@@ -305,77 +305,77 @@ public class BuffSkillHandler : UnitActor
             {
                 hurt = target.ApplyDamage(Owner, (int)((((BattleUnit)Owner).GetTotalAttack() * (1.5f + ((BattleUnit)Owner).GetSlot().OffsetX + ((BattleUnit)Owner).GetStats(false).GetJianRatio()) + bonus) * scale), hitType, attackType, CurrentAction, true);
                 total += hurt;
-                if (CurrentAction.Effect == SkillEffect.Flurry)
+                if (CurrentAction.Visuals == SkillKind.bcy)
                 {
-                    CurrentAction.HitCount++;
-                    if (CurrentAction.HitCount >= CurrentAction.GetAmount(null))
+                    CurrentAction.ResourceB++;
+                    if (CurrentAction.ResourceB >= CurrentAction.GetOutputF(null))
                     {
-                        CurrentAction.Charges = 0;
+                        CurrentAction.ResourceA = 0;
                     }
                 }
                 if (hurt > 0)
                 {
-                    switch (CurrentAction.Effect)
+                    switch (CurrentAction.Visuals)
                     {
-                        case SkillEffect.Drain:
-                            Owner.ChangeHealth((int)(CurrentAction.GetRatio(null) * (((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp())), null, null, true, HitType.Normal, false, false);
+                        case SkillKind.bdb:
+                            Owner.ChangeHealth((int)(CurrentAction.GetOutputARatio(null) * (((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp())), null, null, true, HitType.Normal, false, false);
                             break;
-                        case SkillEffect.Pin:
-                            if (CurrentAction.GetChance(null) > Random.Range(0, 100))
+                        case SkillKind.Pin:
+                            if (CurrentAction.GetOutputD(null) > Random.Range(0, 100))
                             {
-                                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(CurrentAction.GetAmount(null));
+                                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(CurrentAction.GetOutputF(null));
                             }
                             break;
-                        case SkillEffect.Rage:
-                            ((BattleUnit)Owner).AddAttack(CurrentAction.GetAmount(null));
+                        case SkillKind.Rage:
+                            ((BattleUnit)Owner).AddAttack(CurrentAction.GetOutputF(null));
                             break;
-                        case SkillEffect.Curse:
-                            ((BattleUnit)target).AddAttack(-CurrentAction.GetPenalty(null));
+                        case SkillKind.Curse:
+                            ((BattleUnit)target).AddAttack(-CurrentAction.GetOutputH(null));
                             break;
                     }
                 }
             }
             else
             {
-                bonus += (int)(GetAction(SkillEffect.Drain).GetSecondRatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
+                bonus += (int)(GetAction(SkillKind.bdb).GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
                 hurt = target.ApplyDamage(Owner, (int)((((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetJianRatio()) + bonus) * scale), hitType, attackType, CurrentAction, false);
                 total += hurt;
                 ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().GetDuration());
-                GetAction(SkillEffect.Combo).Charges = 0;
+                GetAction(SkillKind.Combo).ResourceA = 0;
             }
 
             if (hurt > 0)
             {
-                switch (CurrentAction.Effect)
+                switch (CurrentAction.Visuals)
                 {
-                    case SkillEffect.Guard:
-                        Combatant2 ally = ((BattleUnit)Owner).GetTile().FindWeakest(Owner.Side);
+                    case SkillKind.Guard:
+                        Combatant2 ally = ((BattleUnit)Owner).GetTile().FindLowestValueItemOf(Owner.Side);
                         if (ally != null)
                         {
-                            ally.ChangeHealth((int)(hurt * CurrentAction.GetSecondRatio(null)), null, null, true, HitType.Normal, false, false);
+                            ally.ChangeHealth((int)(hurt * CurrentAction.GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
                         }
                         break;
-                    case SkillEffect.Scorch:
-                        if (CurrentAction.GetSecondChance(null) > Random.Range(0, 100))
+                    case SkillKind.bcw:
+                        if (CurrentAction.GetOutputE(null) > Random.Range(0, 100))
                         {
-                            ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetAmount(null));
+                            ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
                         }
                         break;
-                    case SkillEffect.Weaken:
-                    case SkillEffect.Siphon:
-                        ((BattleUnit)target).AddAttack(-CurrentAction.GetAmount(null));
+                    case SkillKind.Weaken:
+                    case SkillKind.bda:
+                        ((BattleUnit)target).AddAttack(-CurrentAction.GetOutputF(null));
                         break;
-                    case SkillEffect.Whirlwind:
-                        foreach (Combatant2 unit in ((BattleUnit)target).GetTile().GetAdjacent(target))
+                    case SkillKind.Whirlwind:
+                        foreach (Combatant2 unit in ((BattleUnit)target).GetTile().GetItemsSortedByDistance(target))
                         {
-                            CurrentAction.Cooldown += CurrentAction.GetSpread(null);
+                            CurrentAction.BonusPercent += CurrentAction.GetOutputB(null);
                             if (unit.Side == Owner.Side)
                             {
-                                unit.ChangeHealth((int)(total * (1f - CurrentAction.GetDecay())), null, null, true, HitType.Normal, false, false);
+                                unit.ChangeHealth((int)(total * (1f - CurrentAction.GetBonusRatio())), null, null, true, HitType.Normal, false, false);
                             }
                             else
                             {
-                                unit.ApplyDamage(Owner, (int)(total * (1f - CurrentAction.GetDecay())), HitType.Normal, AttackType.Splash, CurrentAction, false);
+                                unit.ApplyDamage(Owner, (int)(total * (1f - CurrentAction.GetBonusRatio())), HitType.Normal, AttackType.Splash, CurrentAction, false);
                             }
                         }
                         break;
@@ -385,7 +385,7 @@ public class BuffSkillHandler : UnitActor
             }
             else
             {
-                GetAction(SkillEffect.Combo).Charges = 0;
+                GetAction(SkillKind.Combo).ResourceA = 0;
             }
         }
 

@@ -11,9 +11,9 @@ public class Building
     public int BonusPercent;
     public int Stock;
     public qb Extras;
-    public sp Owner;
+    public SkillSchool Owner;
     public BuildingCategory Category;
-    public sr Visuals;
+    public SkillKind Visuals;
     public bool IsReady;
     public string Label;
     public int exp;
@@ -141,9 +141,9 @@ public class Building
             energy /= 2;
         }
 
-        if (Location != null && Location.battle.gt != null && Location.Side != Location.battle.gt.bot)
+        if (Location != null && Location.battle.PendingAttack != null && Location.Side != Location.battle.PendingAttack.LevelName)
         {
-            energy *= (1 - Location.battle.gt.box);
+            energy *= (1 - Location.battle.PendingAttack.SpawnRate);
         }
 
         accumulated += energy;
@@ -229,15 +229,15 @@ public class Building
         int rawLevel = exp / GetLevelCost();
         int level = rawLevel > MaxLevel ? MaxLevel : rawLevel;
 
-        if (Location != null && Location.battle.gt != null && Location.Side != Location.battle.gt.bot)
+        if (Location != null && Location.battle.PendingAttack != null && Location.Side != Location.battle.PendingAttack.LevelName)
         {
             switch (Category)
             {
                 case BuildingCategory.bcm:
-                    level -= Location.battle.gt.bou;
+                    level -= Location.battle.PendingAttack.bou;
                     break;
                 case BuildingCategory.bcn:
-                    level -= Location.battle.gt.bov;
+                    level -= Location.battle.PendingAttack.bov;
                     break;
             }
         }

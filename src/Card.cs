@@ -453,7 +453,7 @@ public class Card
 						group.Add(parts[0]);
 						if (screen.GetCurrentCity().GetExperienceLevel() > 6 && Random.Range(0, 100) < 30 + screen.GetCurrentCity().GetExperienceLevel())
 						{
-							int rank = CardFactory.GetInstance().CreateCard(parts[0], 0, -1, false, 1f).kqv();
+							int rank = CardFactory.GetInstance().CreateCard(parts[0], 0, -1, false, 1f).GetSkillPower();
 							foreach (string line in TimedMessageController.Instance().BuildLines(StringDecoder.npg("/Iyh5aSp55uf"), true, rank))
 							{
 								if (line != parts[0])

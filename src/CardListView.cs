@@ -199,30 +199,30 @@ public class CardListView : MonoBehaviour
                 {
                     if (TaskManager.Instance().ActiveTasks().Count == 5)
                     {
-                        Game.Dialog.ShowMessage("任務數量已達上限", true);
+                        Game.Dialog.ShowDialog("任務數量已達上限", true);
                         return;
                     }
                     if (TaskManager.Instance().HasTaskOrAuto(data.Id))
                     {
-                        Game.Dialog.ShowMessage("已經接受過這個任務", true);
+                        Game.Dialog.ShowDialog("已經接受過這個任務", true);
                         return;
                     }
                     if (TaskManager.Instance().HasTaskNamed(data.LocationName))
                     {
-                        Game.Dialog.ShowMessage("該地點已有任務", true);
+                        Game.Dialog.ShowDialog("該地點已有任務", true);
                         return;
                     }
                     TaskManager.Instance().AddTask(data);
-                    Game.Dialog.ShowMessage("已接受任務：" + data.Id, true);
-                    line.effect.GetLines().Remove(line);
+                    Game.Dialog.ShowDialog("已接受任務：" + data.Id, true);
+                    line.effect.GetItems().Remove(line);
                 }
                 else if (choice == StringDecoder.osq("RYuS57ud"))
                 {
-                    line.effect.GetLines().Remove(line);
+                    line.effect.GetItems().Remove(line);
                 }
                 else if (choice == "查看")
                 {
-                    Game.Dialog.ShowMessage(data.JoinFlags(), true);
+                    Game.Dialog.ShowDialog(data.JoinFlags(), true);
                     return;
                 }
             }

@@ -15,19 +15,19 @@ public class ChainDamageEffect : LayeredEffect
     {
         float percent = this.Stacks * 0.02f;
         int damage = (int)(((BattleUnit)Owner).GetStats(false).GetHp() * percent);
-        Owner.ChangeHealth(-damage, null, null, true, qg.tx, false, false);
+        Owner.ChangeHealth(-damage, null, null, true, HitType.Normal, false, false);
 
-        foreach (Combatant2 sx in ((BattleUnit)Owner).battle.hh)
+        foreach (Combatant2 sx in ((BattleUnit)Owner).battle.Units)
         {
 
             if (((BattleUnit)sx).GetStats(false) != null && sx.Side != Owner.Side)
             {
-                Building item = ((BattleUnit)sx).FindCardFor(sr.bhh);
+                Building item = ((BattleUnit)sx).FindCardFor(SkillKind.LifeLink);
                 if (item != null && Random.Range(0, 100) < item.GetOutputD(null))
                 {
                     int duo = (int)(damage * item.GetOutputARatio(null));
                     duo = duo == 0 ? 1 : duo;
-                    sx.ChangeHealth(duo, null, null, true, qg.tx, false, false);
+                    sx.ChangeHealth(duo, null, null, true, HitType.Normal, false, false);
                 }
             }
         }
@@ -35,7 +35,7 @@ public class ChainDamageEffect : LayeredEffect
 
     public override void AddStacks(int amount)
     {
-        if (((BattleUnit)Owner).FindCardFor(sr.bhg) != null)
+        if (((BattleUnit)Owner).FindCardFor(SkillKind.RangedMarkOnHit) != null)
         {
             return;
         }

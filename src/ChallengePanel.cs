@@ -376,7 +376,7 @@ public class ChallengePanel : PanelBase
 			{
 				string text = "";
 				this.context.GetSession().UpdateLzRecord(StringDecoder.pbf("OWQ="), this.BuildClaimStamp());
-				code = this.context.GetSession().lzCjMap[StringDecoder.pbf("OWQ=")].ToString().Split(new char[]
+				code = this.context.GetSession().LzMap[StringDecoder.pbf("OWQ=")].ToString().Split(new char[]
 				{
 					'|'
 				})[0];
@@ -512,10 +512,10 @@ public class ChallengePanel : PanelBase
 			string key = i + "";
 			Button btn = transform.Find(StringDecoder.pbr("hHV0dG9u")).GetComponent<Button>();
 			transform.Find(StringDecoder.pbr("")).GetComponent<Text>().text = string.Format(StringDecoder.pbr("vTB95oqK6ZKl5YyZCuadoeS7tu+8muivhOWIhuWIsOi+vnsxfQ=="), slotNumber, 5000 + (5000 + i * 1500) * i);
-			bool flag5 = this.context.GetSession().lzCjMap.Contains(key);
+			bool flag5 = this.context.GetSession().LzMap.Contains(key);
 			if (flag5)
 			{
-				string[] array2 = this.context.GetSession().lzCjMap[key].ToString().Split(new char[]
+				string[] array2 = this.context.GetSession().LzMap[key].ToString().Split(new char[]
 				{
 					'|'
 				});

@@ -157,7 +157,7 @@ public class CharacterPanel : PanelBase
 
     void onClickCraftAdd(int type)
     {
-        GameContext2.ed.mau(500, null, StringDecoder.ova(""), new bao(count =>
+        game.RankingPanel.OpenOffer(500, null, StringDecoder.ova(""), new bao(count =>
         {
             for (int i = 0; i < count; i++)
             {
@@ -166,56 +166,56 @@ public class CharacterPanel : PanelBase
                     break;
                 }
             }
-            SaveManager2.GetInstance().dirtyHeroes.Add(handle);
+            SaveManager2.GetInstance().pendingSaveItems.Add(handle);
         }));
     }
 
     bool addPropByType(int t, bool refreshCache = true)
     {
         int cost = getCraftPrice(t);
-        if (GameContext2.hyv().jcy() < cost)
+        if (game.GetCurrentTeam().GetMedals() < cost)
         {
-            GameContext2.df.ShowPrompt(null, StringDecoder.ovb("9ueCuemCveS/oeS6gOmHkemZhOaKpA=="), true);
+            game.DialogPanel.ShowPrompt(null, StringDecoder.ovb("9ueCuemCveS/oeS6gOmHkemZhOaKpA=="), true);
             return false;
         }
         int count = 0;
         switch (t)
         {
             case 0:
-                count = 500 + 400 * (SaveManager2.GetInstance().GetLevelValue() + 1);
+                count = 500 + 400 * (SaveManager2.GetInstance().GetTotalPoints() + 1);
                 if (handle.GetMaxHp() >= count)
                 {
-                    GameContext2.df.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOaokeWxn+S4jeWPr+aPkOWNhw==") + count, true);
+                    game.DialogPanel.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOaokeWxn+S4jeWPr+aPkOWNhw==") + count, true);
                     return false;
                 }
                 handle.HealMaxHp(4, false);
                 FirstStatText.text = StringDecoder.ovb("y72T5YqbIA==") + handle.GetMaxHp();
                 break;
             case 1:
-                count = 50 + 40 * (SaveManager2.GetInstance().GetLevelValue() + 1);
+                count = 50 + 40 * (SaveManager2.GetInstance().GetTotalPoints() + 1);
                 if (handle.GetAtkWithBuff() >= count)
                 {
-                    GameContext2.df.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOaUu+WHu+S4jeWPr+aPkOWNhw==") + count, true);
+                    game.DialogPanel.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOaUu+WHu+S4jeWPr+aPkOWNhw==") + count, true);
                     return false;
                 }
                 handle.AddAtk(1);
                 SecondStatText.text = StringDecoder.ovb("yZS75Ye7IA==") + handle.GetAtk();
                 break;
             case 2:
-                count = 50 + 40 * (SaveManager2.GetInstance().GetLevelValue() + 1);
+                count = 50 + 40 * (SaveManager2.GetInstance().GetTotalPoints() + 1);
                 if (handle.GetDef() >= count)
                 {
-                    GameContext2.df.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOaOpeaKpOS4jeWPr+aPkOWNhw==") + count, true);
+                    game.DialogPanel.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOaOpeaKpOS4jeWPr+aPkOWNhw==") + count, true);
                     return false;
                 }
                 handle.AddDefBuff(1);
                 ThirdStatText.text = StringDecoder.ovb("xpiy5b6hIA==") + handle.GetDef();
                 break;
             case 3:
-                count = 50 + 40 * (SaveManager2.GetInstance().GetLevelValue() + 1);
+                count = 50 + 40 * (SaveManager2.GetInstance().GetTotalPoints() + 1);
                 if (handle.GetSpd() >= count)
                 {
-                    GameContext2.df.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOmtlOaKpOS4jeWPr+aPkOWNhw==") + count, true);
+                    game.DialogPanel.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOmtlOaKpOS4jeWPr+aPkOWNhw==") + count, true);
                     return false;
                 }
                 handle.AddSpdBuff(1);
@@ -225,12 +225,12 @@ public class CharacterPanel : PanelBase
                 break;
         }
         getCraftPrice(t);
-        GameContext2.hyv().jdi(-cost);
+        game.GetCurrentTeam().AddMedals(-cost);
 
-        GoldText.text = StringDecoder.ovb("") + GameContext2.hyv().baj;
+        GoldText.text = StringDecoder.ovb("") + game.GetCurrentTeam().medals;
         if (refreshCache)
         {
-            SaveManager2.GetInstance().dirtyHeroes.Add(handle);
+            SaveManager2.GetInstance().pendingSaveItems.Add(handle);
         }
         return true;
     }
@@ -242,12 +242,12 @@ public class CharacterPanel : PanelBase
             case EventBus.EventKind.Code55:
                 if (!DoublingGamble.isReady)
                 {
-                    GameContext2.df.ShowDialog(StringDecoder.ovc("9pCa5Y+36KGl5LyN77yM6K6p5oiR5LiN5rG56ISP5Zyw5ZG85Y+r5ZCn77yB"), true);
+                    game.DialogPanel.ShowDialog(StringDecoder.ovc("9pCa5Y+36KGl5LyN77yM6K6p5oiR5LiN5rG56ISP5Zyw5ZG85Y+r5ZCn77yB"), true);
                     return;
                 }
                 if (AppConfig.IsTutorialSkipped)
                 {
-                    GameContext2.df.ShowDialog(StringDecoder.ovc("aERpc3BsYXlNZW1CZXJQYW5lbEPlt7Llrozmiog="), true);
+                    game.DialogPanel.ShowDialog(StringDecoder.ovc("aERpc3BsYXlNZW1CZXJQYW5lbEPlt7Llrozmiog="), true);
                     return;
                 }
                 this.gameObject.SetActive(true);
@@ -269,7 +269,7 @@ public class CharacterPanel : PanelBase
                 break;
             case EventBus.EventKind.Code58:
                 updateInfo((Combatant)typeObj);
-                SaveManager2.GetInstance().dirtyHeroes.Add((Combatant)typeObj);
+                SaveManager2.GetInstance().pendingSaveItems.Add((Combatant)typeObj);
                 break;
             default:
                 break;
@@ -284,7 +284,7 @@ public class CharacterPanel : PanelBase
     {
         GameUtils.DestroyAllChildren(RosterContent);
         selectObj = null;
-        List<Combatant> list = GameContext2.hyv().jcv();
+        List<Combatant> list = game.GetCurrentTeam().GetMembers();
 
         for (int i = 0; i < list.Count; i++)
         {
@@ -339,8 +339,8 @@ public class CharacterPanel : PanelBase
             getCraftPrice(i);
         }
 
-        GoldText.text = StringDecoder.ove("") + GameContext2.hyv().baj;
-        SilverText.text = StringDecoder.ove("") + GameContext2.hyv().bak;
+        GoldText.text = StringDecoder.ove("") + game.GetCurrentTeam().medals;
+        SilverText.text = StringDecoder.ove("") + game.GetCurrentTeam().tickets;
     }
 
     public override void OnTap(TouchPointInfo a)
@@ -409,11 +409,11 @@ public class CharacterPanel : PanelBase
     void onClickUse()
     {
         NativeAudio.GetInstance().PlayCue(StringDecoder.ovp("pXV0dG9u"), null);
-        GameContext2.df.ShowDialog(StringDecoder.ovp("9ueCuemYsuW+oeWinuWKoDLngrnmiqTnm77lgLzvvIjok53oibLmnaHvvInkuIrpmZDvvIwx54K55oqk55u+6IO95oq15raIMeeCueS8pOWus++8jOavj+i/h+S4gOS4quWbnuWQiO+8jOWcuuS4iuaJgOacieWNleS9jeS8muaBouWkjTEwJeeahOaKpOebvuWAvA=="), true);
+        game.DialogPanel.ShowDialog(StringDecoder.ovp("9ueCuemYsuW+oeWinuWKoDLngrnmiqTnm77lgLzvvIjok53oibLmnaHvvInkuIrpmZDvvIwx54K55oqk55u+6IO95oq15raIMeeCueS8pOWus++8jOavj+i/h+S4gOS4quWbnuWQiO+8jOWcuuS4iuaJgOacieWNleS9jeS8muaBouWkjTEwJeeahOaKpOebvuWAvA=="), true);
     }
     void onClickRules()
     {
         NativeAudio.GetInstance().PlayCue(StringDecoder.ovq(""), null);
-        GameContext2.df.ShowDialog(StringDecoder.ovq(""), true);
+        game.DialogPanel.ShowDialog(StringDecoder.ovq(""), true);
     }
 }

@@ -2,5 +2,5 @@ public class ChoiceNode : FlagHolder
 {
 		public string[] options;
 
-		public ym callback;
+		public OptionSelectedHandler OptionSelected;
 }

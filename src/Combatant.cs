@@ -52,7 +52,7 @@ public class Combatant
 
 	public string menPai;
 
-	private qh mode;
+	private AiMode mode;
 
 	public bool isLocked;
 
@@ -150,7 +150,7 @@ public class Combatant
 		this.SetLevel(2);
 	}
 
-	public void SetMode(qh value)
+	public void SetMode(AiMode value)
 	{
 		this.mode = value;
 	}
@@ -437,8 +437,8 @@ public class Combatant
 	public int GetPower()
 	{
 		int power = this.GetSkillPower() * (int)(1f + (float)(UnitCatalog.GetInstance().GetContext().GetSession().GetWordLevel() - 1) * 0.15f);
-		qh currentMode = this.mode;
-		if (currentMode == qh.uq)
+		AiMode currentMode = this.mode;
+		if (currentMode == AiMode.Roam)
 		{
 			if (this.isHardMode)
 			{
@@ -618,7 +618,7 @@ public class Combatant
 		return this.ValidateHp(this.hp - GameUtils.SignedOffsets[2]);
 	}
 
-	public qh GetMode()
+	public AiMode GetMode()
 	{
 		return this.mode;
 	}
@@ -740,7 +740,7 @@ public class Combatant
 	{
 		foreach (Building skill in this.primarySkills)
 		{
-			float falloff = (this.GetMode() != qh.uq) ? (1f - (float)skill.GetLevel() / 15f) : 1f;
+			float falloff = (this.GetMode() != AiMode.Roam) ? (1f - (float)skill.GetLevel() / 15f) : 1f;
 			int newLevel = skill.GetLevel() + (int)(amount * 2f / (float)skill.Multiplier * falloff);
 			if (newLevel > 12)
 			{
@@ -759,7 +759,7 @@ public class Combatant
 		}
 		foreach (Building skill in this.secondarySkills)
 		{
-			float falloff = (this.GetMode() != qh.uq) ? (1f - (float)skill.GetLevel() / 15f) : 1f;
+			float falloff = (this.GetMode() != AiMode.Roam) ? (1f - (float)skill.GetLevel() / 15f) : 1f;
 			int newLevel = skill.GetLevel() + (int)(amount * 2f / (float)skill.Multiplier * falloff);
 			if (newLevel > 12)
 			{
@@ -1144,7 +1144,7 @@ public class Combatant
 
 	public void SetBreakthroughStats(int hpValue, int atkValue, int defValue, int spdValue, int nlValue, int levelValue = 1)
 	{
-		if (this.mode == qh.uq)
+		if (this.mode == AiMode.Roam)
 		{
 			this.SetMaxHp((int)((float)hpValue * 0.5f), true);
 			this.SetAtk((int)((float)atkValue * 0.6f));

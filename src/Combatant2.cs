@@ -23,23 +23,23 @@ public class Combatant2 : BattleUnit
 		{
 			if( GetStats( false ).GetProLevel() > 0 )
 			{
-				if( GetStats( false ).name == battle.bossName )
+				if( GetStats( false ).name == battle.CurrentStage.Label )
 				{
-					battle.context.dialog.ShowMessage( StringDecoder.Decode1( "" ), true );
+					battle.Profile.Dialog.ShowDialog( StringDecoder.Decode1( "" ), true );
 					return;
 				}
-				battle.context.dialog.ShowMessage( StringDecoder.Decode1( "" ), true );
+				battle.Profile.Dialog.ShowDialog( StringDecoder.Decode1( "" ), true );
 				return;
 			}
-			battle.context.dialog.ShowMessage( StringDecoder.Decode1( "" ), true );
+			battle.Profile.Dialog.ShowDialog( StringDecoder.Decode1( "" ), true );
 			return;
 		}
 		if( GetStats( false ).isAutoFight )
 		{
-			( ( PhaseController )battle.phase ).ShowResult();
+			( ( PhaseController )battle.ArenaMode ).ShowResult();
 			return;
 		}
-		battle.context.heroPanel.Open( GetStats( false ), true );
+		battle.Profile.HelpPanel.ShowDetail( GetStats( false ), true );
 	}
 
 	void OnDisable()
@@ -94,7 +94,7 @@ public class Combatant2 : BattleUnit
 		}
 		aura.SetContext( this );
 		stats = data;
-		if( battle.currentCard.Kind != Card.CardKind.Passive )
+		if( battle.CurrentStage.Kind != Card.CardKind.Passive )
 		{
 			NameGenerator.GetInstance().PopulateBag( data );
 		}
@@ -103,7 +103,7 @@ public class Combatant2 : BattleUnit
 			data.records = new Backpack();
 		}
 		activeEffect = null;
-		if( stats != battle.context.GetPlayerStats() )
+		if( stats != battle.Profile.GetCurrentCity() )
 		{
 			SortByMaxAccumulated( stats.GetPrimaryLinks() );
 			for( int i = 0; i < stats.GetPrimaryLinks().Count; i++ )
@@ -135,8 +135,8 @@ public class Combatant2 : BattleUnit
 		ChangeHealth( 0, null, null, true, HitType.Normal, false, false );
 		AddAgility( 0 );
 		BindSkills();
-		attachedUnits	= data.records.GetLinkedUnits();
-		weapon			= ( ScaledItem )data.records.GetWeapon();
+		attachedUnits	= data.records.GetBagItems();
+		weapon			= ( ScaledItem )data.records.FindScaledItem();
 		mark			= new UnitAi( this );
 		leftButton.onClick.AddListener( OnLeftButtonClick );
 		rightButton.onClick.AddListener( OnRightButtonClick );
@@ -149,7 +149,7 @@ public class Combatant2 : BattleUnit
 			hpBarFill.color = new Color( 1f, 0.2901961f, 0.27058825f );
 			return;
 		}
-		hpBarFill.color = battle.GetSelectedUnit() == null || Side == battle.GetSelectedUnit().Side
+		hpBarFill.color = battle.GetPlayerUnit() == null || Side == battle.GetPlayerUnit().Side
 			? new Color( 0.18431373f, 0.5764706f, 1f )
 			: new Color( 1f, 0.2901961f, 0.27058825f );
 	}
@@ -191,14 +191,14 @@ public class Combatant2 : BattleUnit
 				battle.OnChargeComplete();
 			}
 		}
-		SkillEffect.ApplyToNearby( this, new EffectKind[] { EffectKind.Regeneration, EffectKind.Poison, EffectKind.Burn, EffectKind.Bleed, EffectKind.Frost, EffectKind.Shock } );
+		SkillEffect.ApplyToNearby( this, new SkillKind[] { SkillKind.Haste, SkillKind.Snare, SkillKind.Thorns, SkillKind.FlatEvasion, SkillKind.Reflect, SkillKind.Rally } );
 		if( IsDefeated() )
 		{
 			return;
 		}
 		if( aura.IsActive( ModuleManager.ModuleKind.Archer ) )
 		{
-			ApplyDamage( this, ( int )( aura.GetModule( ModuleManager.ModuleKind.Archer ).PowerRate * GetTotalAttack() ), HitType.Normal, AttackType.Periodic, null, false );
+			ApplyDamage( this, ( int )( aura.GetModule( ModuleManager.ModuleKind.Archer ).PowerRate * GetTotalAttack() ), HitType.Normal, AttackType.Splash, null, false );
 		}
 		if( !IsDefeated() && aura.IsActive( ModuleManager.ModuleKind.Sniper ) )
 		{
@@ -211,7 +211,7 @@ public class Combatant2 : BattleUnit
 				candidates[pick].IsSelected = true;
 				candidates.RemoveAt( pick );
 			}
-			battle.view.RefreshSelection();
+			battle.HudController.RefreshSelection();
 		}
 	}
 
@@ -298,22 +298,22 @@ public class Combatant2 : BattleUnit
 		case SkillSchool.Summon:
 			handler = new SummonSkillHandler( this );
 			break;
-		case SkillSchool.Support:
+		case SkillSchool.Firearm:
 			handler = new SupportAction( this );
 			break;
-		case SkillSchool.Attack:
+		case SkillSchool.Staff:
 			handler = new AttackSkill( this );
 			break;
-		case SkillSchool.Buff:
+		case SkillSchool.Sword:
 			handler = new BuffSkillHandler( this );
 			break;
-		case SkillSchool.Area:
+		case SkillSchool.Blade:
 			handler = new AreaSkillHandler( this );
 			break;
-		case SkillSchool.Heal:
+		case SkillSchool.Hidden:
 			handler = new SupportSkillHandler( this );
 			break;
-		case SkillSchool.Share:
+		case SkillSchool.Spear:
 			handler = new DamageShare( this );
 			break;
 		case SkillSchool.Ranged:
@@ -347,7 +347,7 @@ public class Combatant2 : BattleUnit
 				return;
 			}
 			activeEffect	= ( UnitActor )attributes[kind];
-			state			= UnitState.Acting;
+			state			= UnitState.Advancing;
 			List<Building> links = stats.GetPrimaryLinks();
 			Building chosen = null;
 			if( keepObjects )
@@ -415,7 +415,7 @@ public class Combatant2 : BattleUnit
 		damage -= GetFlatReduction();
 		if( skill == null || !skill.IsActive )
 		{
-			Building lastStand = FindCardFor( EffectKind.LastStand );
+			Building lastStand = FindCardFor( SkillKind.MissingHealthBonus );
 			if( lastStand != null )
 			{
 				int reduction = ( int )( ( GetStats( false ).GetMaxHp() - GetStats( false ).GetHp() ) * lastStand.GetOutputBRatio( null ) );
@@ -440,7 +440,7 @@ public class Combatant2 : BattleUnit
 			ShowBackdrop( this, StringDecoder.Decode6( "" ), 1.2f );
 			attacker.ApplyDamage( this, reflected, HitType.Normal, AttackType.Reflected, null, false );
 		}
-		damage = ( int )( damage * ( 1f - zone.GetDamageReduction() ) * ( 1f + zone.GetDamageIncrease() ) );
+		damage = ( int )( damage * ( 1f - zone.GetDefenseRatio() ) * ( 1f + zone.GetSpeedRatio() ) );
 		damage = ( int )( damage * ( 1f - GetArmorRate( type, ignoreArmor ) ) );
 		int agility	= attacker != null ? attacker.GetTotalAgility() : 0;
 		int luck	= attacker != null ? attacker.GetTotalLuck() : 0;
@@ -479,9 +479,9 @@ public class Combatant2 : BattleUnit
 		CountdownText.text	= StringDecoder.Decode7( "" );
 		chargeTicks			= active ? 30 : 0;
 		ResetState( true );
-		if( active && this == battle.GetSelectedUnit() )
+		if( active && this == battle.GetPlayerUnit() )
 		{
-			battle.view.FocusSelected();
+			battle.HudController.FocusSelected();
 		}
 	}
 
@@ -495,13 +495,13 @@ public class Combatant2 : BattleUnit
 		{
 			damage *= 3;
 		}
-		if( battle.levelSettings != null )
+		if( battle.PendingAttack != null )
 		{
-			if( attacker != null && attacker.Side != battle.levelSettings.LevelName && battle.levelSettings.SpawnRate > 0f )
+			if( attacker != null && attacker.Side != battle.PendingAttack.LevelName && battle.PendingAttack.SpawnRate > 0f )
 			{
-				damage = ( int )( damage * ( 1f - battle.levelSettings.SpawnRate ) );
+				damage = ( int )( damage * ( 1f - battle.PendingAttack.SpawnRate ) );
 			}
-			if( battle.levelSettings.IsHardMode && Side != battle.levelSettings.LevelName )
+			if( battle.PendingAttack.IsHardMode && Side != battle.PendingAttack.LevelName )
 			{
 				hit = HitType.Critical;
 			}
@@ -513,14 +513,14 @@ public class Combatant2 : BattleUnit
 		{
 		case AttackType.Melee:
 		case AttackType.Ranged:
-		case AttackType.Periodic:
-			if( type != AttackType.Periodic && attacker != null )
+		case AttackType.Splash:
+			if( type != AttackType.Splash && attacker != null )
 			{
 				if( attacker.aura.IsActive( ModuleManager.ModuleKind.Healer ) )
 				{
 					( ( RecoilEffect )attacker.aura.GetModule( ModuleManager.ModuleKind.Healer ) ).ApplyRecoil();
 				}
-				if( attacker.GetSlot() == null || attacker.GetSlot().Kind != SkillSchool.Buff )
+				if( attacker.GetSlot() == null || attacker.GetSlot().Kind != SkillSchool.Sword )
 				{
 					if( attacker.GetTotalDefense() > UnityEngine.Random.Range( 0, 100 ) )
 					{
@@ -532,43 +532,43 @@ public class Combatant2 : BattleUnit
 			if( attacker != null )
 			{
 				damage += ( int )( attacker.GetTotalAttack() * attacker.aura.GetModule( ModuleManager.ModuleKind.Guard ).PowerRate );
-				damage = ( int )( damage * ( 1f + attacker.zone.GetAttackBonus() ) );
+				damage = ( int )( damage * ( 1f + attacker.zone.GetAttackRatio() ) );
 				damage = attacker.ApplyDamageModifiers( this, damage, hit, type, skill );
 			}
 			damage = ( int )( damage * ( 1f + aura.GetModule( ModuleManager.ModuleKind.Guard ).ChanceRate ) );
-			if( skill != null && ( type == AttackType.Melee || type == AttackType.Periodic ) && attacker != null )
+			if( skill != null && ( type == AttackType.Melee || type == AttackType.Splash ) && attacker != null )
 			{
 				float scale = 1f;
-				if( attacker.GetSlot() != null && attacker.GetSlot().Kind == SkillSchool.Area && type == AttackType.Periodic )
+				if( attacker.GetSlot() != null && attacker.GetSlot().Kind == SkillSchool.Blade && type == AttackType.Splash )
 				{
 					scale = attacker.GetSlot().OffsetX;
 				}
 				switch( skill.Visuals )
 				{
-				case EffectKind.ChargeStrike:
+				case SkillKind.ChargeStrike:
 					if( skill.ResourceA < skill.GetOutputI( null ) )
 					{
 						damage += ( int )( attacker.GetTotalAttack() * skill.GetOutputARatio( null ) * scale );
 						criticalHit = true;
 					}
 					break;
-				case EffectKind.PowerStrike:
+				case SkillKind.PowerStrike:
 					damage += ( int )( attacker.GetStats( false ).GetAtkWithBuff() * skill.GetOutputARatio( null ) * scale );
 					break;
-				case EffectKind.TimedStrike:
-					damage += ( int )( ( attacker.GetStats( false ).GetAtkWithBuff() * skill.GetOutputARatio( null ) * ( battle.turn % 10 ) + skill.GetOutputF( null ) ) * scale );
-					if( battle.turn % 2 == 0 && skill.ResourceA < skill.GetOutputI( null ) )
+				case SkillKind.TimedStrike:
+					damage += ( int )( ( attacker.GetStats( false ).GetAtkWithBuff() * skill.GetOutputARatio( null ) * ( battle.Round % 10 ) + skill.GetOutputF( null ) ) * scale );
+					if( battle.Round % 2 == 0 && skill.ResourceA < skill.GetOutputI( null ) )
 					{
 						criticalHit = true;
 					}
 					break;
-				case EffectKind.CombinedStrike:
+				case SkillKind.CombinedStrike:
 					damage += ( int )( ( attacker.GetTotalAttack() + GetStats( false ).GetAtkWithBuff() ) * skill.GetOutputARatio( null ) );
 					break;
-				case EffectKind.Multiplier:
+				case SkillKind.Multiplier:
 					damage = ( int )( damage * skill.GetOutputARatio( null ) * scale );
 					break;
-				case EffectKind.ExecuteStrike:
+				case SkillKind.ExecuteStrike:
 					if( skill.ResourceA == 0 )
 					{
 						aura.GetModule( ModuleManager.ModuleKind.Healer ).AddStacks( skill.GetOutputF( null ) );
@@ -578,7 +578,7 @@ public class Combatant2 : BattleUnit
 						damage += ( int )( ( attacker.GetStats( false ).GetMaxHp() - attacker.GetStats( false ).GetHp() ) * skill.GetOutputARatio( null ) * scale );
 					}
 					break;
-				case EffectKind.FlatStrike:
+				case SkillKind.FlatStrike:
 					if( skill.ResourceA == 0 )
 					{
 						damage += ( int )( skill.GetOutputF( null ) * scale );
@@ -624,11 +624,11 @@ public class Combatant2 : BattleUnit
 		{
 			if( skill != null && !skill.IsActive )
 			{
-				foreach( Combatant2 unit in battle.units )
+				foreach( Combatant2 unit in battle.Units )
 				{
 					if( unit != this )
 					{
-						Building link = unit.FindCardFor( EffectKind.LifeLink );
+						Building link = unit.FindCardFor( SkillKind.LifeLink );
 						if( link != null && UnityEngine.Random.Range( 0, 100 ) < link.GetOutputD( null ) )
 						{
 							unit.ChangeHealth( ( int )( damage * link.GetOutputARatio( null ) ), null, null, true, HitType.Normal, false, false );
@@ -638,7 +638,7 @@ public class Combatant2 : BattleUnit
 			}
 			if( attacker != null && attacker.GetStats( false ) != null )
 			{
-				if( attacker.GetSlot() != null && attacker.GetSlot().GetCritChance() > 0 && attacker.GetSlot().Kind != SkillSchool.Attack )
+				if( attacker.GetSlot() != null && attacker.GetSlot().GetCritChance() > 0 && attacker.GetSlot().Kind != SkillSchool.Staff )
 				{
 					attacker.ChangeHealth( ( int )( damage * attacker.GetSlot().GetCritChanceRatio() ), null, null, true, HitType.Normal, false, false );
 				}
@@ -653,7 +653,7 @@ public class Combatant2 : BattleUnit
 	{
 		if( weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Regen )
 		{
-			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			if( battle.PendingAttack != null && battle.PendingAttack.IsHardMode )
 			{
 				return 0;
 			}
@@ -670,7 +670,7 @@ public class Combatant2 : BattleUnit
 		}
 		if( weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Regen )
 		{
-			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			if( battle.PendingAttack != null && battle.PendingAttack.IsHardMode )
 			{
 				return 0;
 			}
@@ -683,7 +683,7 @@ public class Combatant2 : BattleUnit
 	{
 		if( weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Shield )
 		{
-			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			if( battle.PendingAttack != null && battle.PendingAttack.IsHardMode )
 			{
 				return 0f;
 			}
@@ -700,7 +700,7 @@ public class Combatant2 : BattleUnit
 		}
 		if( type == AttackType.Melee && weapon != null && !weapon.IsSelected && weapon.Kind == SkillSchool.Reflect )
 		{
-			if( battle.levelSettings != null && battle.levelSettings.IsHardMode )
+			if( battle.PendingAttack != null && battle.PendingAttack.IsHardMode )
 			{
 				return 0;
 			}
@@ -732,8 +732,8 @@ public class Combatant2 : BattleUnit
 					falloff = attacker.GetSlot().GetDuration();
 				}
 			}
-			float hitScore		= attacker.GetEvasionScore() + ( skill != null ? skill.GetOutputJ( null ) : 0 ) + attacker.zone.GetHitBonus() - falloff;
-			float dodgeScore	= GetStats( false ).GetHitWithBuff() + zone.GetDodgeBonus() + extraDodge + GetExtraHealing( type, hit == HitType.Critical );
+			float hitScore		= attacker.GetEvasionScore() + ( skill != null ? skill.GetOutputJ( null ) : 0 ) + attacker.zone.GetMagicBonusClamped() - falloff;
+			float dodgeScore	= GetStats( false ).GetHitWithBuff() + zone.GetHealthBonusClamped() + extraDodge + GetExtraHealing( type, hit == HitType.Critical );
 			if( hitScore < -100f )
 			{
 				hitScore = -98f;
@@ -948,7 +948,7 @@ public class Combatant2 : BattleUnit
 		if( leftButton.gameObject.activeSelf )
 		{
 			leftButton.gameObject.SetActive( false );
-			battle.view.OnUnitConfirmed( this );
+			battle.HudController.OnUnitConfirmed( this );
 		}
 	}
 
@@ -958,7 +958,7 @@ public class Combatant2 : BattleUnit
 		if( rightButton.gameObject.activeSelf )
 		{
 			rightButton.gameObject.SetActive( false );
-			battle.view.OnUnitConfirmed( this );
+			battle.HudController.OnUnitConfirmed( this );
 			ResetState( false );
 		}
 	}

@@ -20,13 +20,13 @@ public class CountdownTimer : PanelBase
     void OnEnable()
     {
         base.OnEnable();
-        endTime = SaveManager2.GetInstance().GetTimestampB();
+        endTime = SaveManager2.GetInstance().GetLastRewardTime();
         UpdateDisplay();
     }
 
     public void ReloadTime()
     {
-        endTime = SaveManager2.GetInstance().GetTimestampB();
+        endTime = SaveManager2.GetInstance().GetLastRewardTime();
         UpdateDisplay();
     }
 

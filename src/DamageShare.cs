@@ -17,7 +17,7 @@ public class DamageShare : UnitActor
     protected override void MoveToFront()
     {
         base.MoveToFront();
-        if (CurrentAction.Owner == ActionClass.Melee)
+        if (CurrentAction.Owner == SkillSchool.Spear)
         {
             RecordUnlock(CurrentAction.name);
             CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
@@ -81,7 +81,7 @@ public class DamageShare : UnitActor
                 }
                 else
                 {
-                    Target = Owner.GetTile().FindEnemy(Owner, false);
+                    Target = Owner.GetTile().FindNearbyItem(Owner, false);
                 }
                 if (Origin == Target)
                 {
@@ -128,13 +128,13 @@ public class DamageShare : UnitActor
 
     private int HitTarget(Combatant2 target)
     {
-        HitQuality quality = Owner.GetSlot().GetCritChance() > Random.Range(0, 100) ? HitQuality.Critical : HitQuality.Normal;
+        HitType quality = Owner.GetSlot().GetCritChance() > Random.Range(0, 100) ? HitType.Critical : HitType.Normal;
         switch (CurrentAction.Visuals)
         {
             case SkillKind.Siphon:
                 if (target.GetStats(false).GetDefWithBuff() < Owner.GetStats(false).GetDefWithBuff())
                 {
-                    quality = HitQuality.Critical;
+                    quality = HitType.Critical;
                 }
                 break;
             case SkillKind.Flurry:
@@ -152,7 +152,7 @@ public class DamageShare : UnitActor
 
         if (CurrentAction.Visuals == SkillKind.DoubleStrike)
         {
-            int extraDamage = target.ApplyDamage(Owner, (int)(Owner.GetStats(false).GetDefWithBuff() * CurrentAction.GetOutputARatio(null)), HitQuality.Critical, AttackType.Melee, CurrentAction, false);
+            int extraDamage = target.ApplyDamage(Owner, (int)(Owner.GetStats(false).GetDefWithBuff() * CurrentAction.GetOutputARatio(null)), HitType.Critical, AttackType.Melee, CurrentAction, false);
             if (extraDamage > 0)
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeShare(""), null);
@@ -181,7 +181,7 @@ public class DamageShare : UnitActor
                     }
                     else
                     {
-                        Owner.ChangeHealth(CurrentAction.GetOutputH(null), null, null, true, HitQuality.Normal, false, false);
+                        Owner.ChangeHealth(CurrentAction.GetOutputH(null), null, null, true, HitType.Normal, false, false);
                     }
                     break;
                 case SkillKind.Sweep:

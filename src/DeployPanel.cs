@@ -22,7 +22,7 @@ public class DeployPanel : PanelBase
     {
 
         CloseButton.onClick.AddListener(btnCloseFunc);
-        GoldText.text = "技能点:" + game.GetTeam().GetBackpack().GetTeamCount() + StringDecoder.osj("pw==") + GameTuning.BoardSize;
+        GoldText.text = "技能点:" + game.GetCurrentTeam().GetBackpack().GetBagCount() + StringDecoder.osj("pw==") + GameTuning.BoardSize;
     }
 
     public override void OnPanelEvent(EventBus.EventKind noticeType, object obj)
@@ -48,7 +48,7 @@ public class DeployPanel : PanelBase
 
     public void ResetSlots()
     {
-        if (game.GetTeam().GetBackpack().TeamDirty || game.GetTeam().GetBackpack().ReserveDirty || game.GetTeam().GetBackpack().StorageDirty)
+        if (game.GetCurrentTeam().GetBackpack().gearDirty || game.GetCurrentTeam().GetBackpack().storageDirty || game.GetCurrentTeam().GetBackpack().templatesDirty)
         {
             RefreshContainers();
         }
@@ -71,18 +71,18 @@ public class DeployPanel : PanelBase
             btnUpgrade.gameObject.SetActive(true);
             btnUpgrade.GetComponentInChildren<Text>().text = StringDecoder.osk("HI2W5Ye6");
         }
-        game.GetTeam().GetBackpack().TeamDirty = true;
-        game.GetTeam().GetBackpack().ReserveDirty = true;
-        game.GetTeam().GetBackpack().StorageDirty = true;
+        game.GetCurrentTeam().GetBackpack().gearDirty = true;
+        game.GetCurrentTeam().GetBackpack().storageDirty = true;
+        game.GetCurrentTeam().GetBackpack().templatesDirty = true;
 
     }
 
     void UseSkillItem(GameObject obj, ItemBase item)
     {
         int cost = item is TemplateItem ? ((TemplateItem)item).GetBaseCost() : item.GetRarity();
-        game.MailPanel.ShowCountPicker(item.GetQuantity(), StringDecoder.osl("iJO25LikXw==") + (cost / 2), delegate (int code)
+        game.RankingPanel.ShowCountPicker(item.GetQuantity(), StringDecoder.osl("iJO25LikXw==") + (cost / 2), delegate (int code)
         {
-            game.GetTeam().GetBackpack().Consume(item, code);
+            game.GetCurrentTeam().GetBackpack().Consume(item, code);
             if (item != null && item.GetQuantity() <= 0)
             {
                 
@@ -100,7 +100,7 @@ public class DeployPanel : PanelBase
 
     void BindSkillItem(ItemBase item, Transform parent, string label)
     {
-        Backpack backpack = game.GetTeam().GetBackpack();
+        Backpack backpack = game.GetCurrentTeam().GetBackpack();
         GameObject obj;
         if (item is TemplateItem)
         {
@@ -144,7 +144,7 @@ public class DeployPanel : PanelBase
         obj.GetComponent<Button>().onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue("button", null);
-            game.Dialog.ShowTipText(item.GetDisplayName(), item.GetDisplayText(), true);
+            game.DialogPanel.ShowPrompt(item.GetDisplayName(), item.GetDisplayText(), true);
         });
 
         btnMain.onClick.AddListener(delegate
@@ -164,7 +164,7 @@ public class DeployPanel : PanelBase
             }
             if (parent == TeamContainer)
             {
-                ItemBase nitem = backpack.MoveToReserve(item);
+                ItemBase nitem = backpack.MoveToStorage(item);
                 Destroy(obj);
 
                 bool hasItem = false;
@@ -180,21 +180,21 @@ public class DeployPanel : PanelBase
                 }
                 if (!hasItem)
                     BindSkillItem(nitem, ReserveContainer, StringDecoder.osi("ipay"));
-                GoldText.text = "技能点:" + game.GetTeam().GetBackpack().GetTeamCount() + StringDecoder.osi("Rw==") + GameTuning.BoardSize;
+                GoldText.text = "技能点:" + game.GetCurrentTeam().GetBackpack().GetBagCount() + StringDecoder.osi("Rw==") + GameTuning.BoardSize;
                 return;
             }
-            if (game.GetTeam().GetBackpack().GetTeamCount() < GameTuning.BoardSize)
+            if (game.GetCurrentTeam().GetBackpack().GetBagCount() < GameTuning.BoardSize)
             {
-                ItemBase moved = backpack.MoveToTeam(item);
+                ItemBase moved = backpack.MoveToBag(item);
                 if (item.GetQuantity() == 0)
                     Destroy(obj);
                 else
                     obj.transform.Find(StringDecoder.osi("PGV4dENvdW50")).GetComponent<Text>().text = "" + item.GetQuantity();
                 BindSkillItem(moved, TeamContainer, StringDecoder.osi("ipa8"));
-                GoldText.text = "技能点:" + game.GetTeam().GetBackpack().GetTeamCount() + StringDecoder.osi("Rw==") + GameTuning.BoardSize;
+                GoldText.text = "技能点:" + game.GetCurrentTeam().GetBackpack().GetBagCount() + StringDecoder.osi("Rw==") + GameTuning.BoardSize;
                 return;
             }
-            game.Dialog.ShowMessage("隊伍已滿", true);
+            game.DialogPanel.ShowDialog("隊伍已滿", true);
         });
     }
 
@@ -215,32 +215,32 @@ public class DeployPanel : PanelBase
 
     public void RefreshContainers()
     {
-        Backpack backpack = game.GetTeam().GetBackpack();
-        if (game.GetTeam().GetBackpack().TeamDirty)
+        Backpack backpack = game.GetCurrentTeam().GetBackpack();
+        if (game.GetCurrentTeam().GetBackpack().gearDirty)
         {
-            game.GetTeam().GetBackpack().TeamDirty = false;
+            game.GetCurrentTeam().GetBackpack().gearDirty = false;
             GameUtils.DestroyAllChildren(TeamContainer);
-            List<ItemBase> items = backpack.GetTeamItems();
+            List<ItemBase> items = backpack.GetBagItems();
             for (int i = 0; i < items.Count; i++)
             {
                 ItemBase item = items[i];
                 BindSkillItem(item, TeamContainer, StringDecoder.osm("yZa8"));
             }
         }
-        if (game.GetTeam().GetBackpack().ReserveDirty)
+        if (game.GetCurrentTeam().GetBackpack().storageDirty)
         {
-            game.GetTeam().GetBackpack().ReserveDirty = false;
+            game.GetCurrentTeam().GetBackpack().storageDirty = false;
             GameUtils.DestroyAllChildren(ReserveContainer);
-            List<ItemBase> items = backpack.GetReserveItems();
+            List<ItemBase> items = backpack.GetStorageItems();
             for (int i = 0; i < items.Count; i++)
             {
                 ItemBase item = items[i];
                 BindSkillItem(item, ReserveContainer, StringDecoder.osm("yZay"));
             }
         }
-        if (game.GetTeam().GetBackpack().StorageDirty)
+        if (game.GetCurrentTeam().GetBackpack().templatesDirty)
         {
-            game.GetTeam().GetBackpack().StorageDirty = false;
+            game.GetCurrentTeam().GetBackpack().templatesDirty = false;
             GameUtils.DestroyAllChildren(StorageContainer);
             List<ItemBase> items = backpack.GetStorageItems();
             for (int i = 0; i < items.Count; i++)

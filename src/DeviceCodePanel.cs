@@ -76,7 +76,7 @@ public class DeviceCodePanel : PanelBase
                 game.DialogPanel.ShowDialog(StringDecoder.owr(""), true);
                 return;
             }
-            if (SaveManager2.GetInstance().HasHistory(CodeInput.text))
+            if (SaveManager2.GetInstance().HasSeenItem(CodeInput.text))
             { //使用过
                 game.DialogPanel.ShowDialog(StringDecoder.owr("rqej5Yaz56CB5bey55So"), true);
                 return;
@@ -90,7 +90,7 @@ public class DeviceCodePanel : PanelBase
                 string kj = str.Substring(5, str.IndexOf('_') - 5);
                 if (kj.StartsWith(StringDecoder.owr("fzk2")))
                 {
-                    if (SaveManager2.GetInstance().HasClaimedId(CodeInput.text))
+                    if (SaveManager2.GetInstance().HasUnlockedItem(CodeInput.text))
                     { //使用过
                         game.DialogPanel.ShowDialog(StringDecoder.owr("rqej5Yaz56CB5bey55So"), true);
                         return;
@@ -98,7 +98,7 @@ public class DeviceCodePanel : PanelBase
                     int num = int.Parse(kj.Substring(3));
                     SaveManager2.GetInstance().AddCoins(num);
                     game.DialogPanel.ShowDialog(StringDecoder.owr("ro635b6X")+ num + StringDecoder.owr("o66d55+z"), true);
-                    SaveManager2.GetInstance().AddClaimedId(CodeInput.text);
+                    SaveManager2.GetInstance().AddUnlockedItem(CodeInput.text);
                     return;
                 }else
                 {
@@ -106,7 +106,7 @@ public class DeviceCodePanel : PanelBase
                     SaveManager2.GetInstance().AddCoins(num);
                     game.DialogPanel.ShowDialog(StringDecoder.owr("ro635b6X") + num + StringDecoder.owr("o66d55+z"), true);
                     RedeemCodePanel.GrantMilestoneReward(game, num, false);
-                    SaveManager2.GetInstance().AddHistory(CodeInput.text);
+                    SaveManager2.GetInstance().AddSeenItem(CodeInput.text);
                 }
             }
         }

@@ -2,8 +2,8 @@ public class DialogChoice : FlagHolder
 {
 	public string speaker;
 	public string content;
-	public qd owner;
-	public yn onClick;
+	public LineOwner owner;
+	public DialogueCallback onClick;
 	public string[] options;
 	public int repeatCount = 1;
 }

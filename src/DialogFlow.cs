@@ -46,7 +46,7 @@ public class DialogFlow
         string val1 = list[UnityEngine.Random.Range(0, list.Count)];
         string val2 = list[UnityEngine.Random.Range(0, list.Count)];
         string val3 = list[UnityEngine.Random.Range(0, list.Count)];
-        this.AddChoice(new string[] { val1, val2, val3 }).bab += this.OnChoiceClicked;
+        this.AddChoice(new string[] { val1, val2, val3 }).OptionSelected += this.OnChoiceClicked;
     }
     protected virtual string Localize(string text)
     {
@@ -144,7 +144,7 @@ public class DialogFlow
             SoundId = soundId,
             content = content
         };
-        this.view.llv(entry);
+        this.view.ShowEntry(entry);
         return entry;
     }
     private void AppendNode(FlagHolder node)
@@ -156,7 +156,7 @@ public class DialogFlow
         }
         this.currentNode = this.nodes.AddAfter(this.currentNode, node);
     }
-    public DialogEntry AddMessage(string soundId, string content, yn callback = null)
+    public DialogEntry AddMessage(string soundId, string content, DialogueCallback callback = null)
     {
         if (this.parent != null)
         {
@@ -176,7 +176,7 @@ public class DialogFlow
             return this.parent.AddChoice(strs);
         }
         ChoiceNode choice = new ChoiceNode();
-        choice.bap = strs;
+        choice.options = strs;
         if (strs[0] == StringDecoder.ois("2Ka75byA"))
         {
             choice.IsEnabled = false;

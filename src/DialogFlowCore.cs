@@ -78,7 +78,7 @@ public class DialogFlowCore
 	public void AddEmptyOptions(int level, params string[] ems)
 	{
 	}
-	public DialogLine AddLine(qd owner, int level, string speaker, string content, params string[] strs)
+	public DialogLine AddLine(LineOwner owner, int level, string speaker, string content, params string[] strs)
 	{
 		DialogLine line = new DialogLine();
 		line.speaker = speaker;
@@ -96,7 +96,7 @@ public class DialogFlowCore
 		this.view.AddCard(line, null);
 		return line;
 	}
-	public DialogLine AddLineFromSource(qd owner, SaveData source, params string[] strs)
+	public DialogLine AddLineFromSource(LineOwner owner, SaveData source, params string[] strs)
 	{
 		DialogLine line = new DialogLine();
 		line.speaker = source.Id;
@@ -132,7 +132,7 @@ public class DialogFlowCore
 			SoundId = soundId,
 			content = content
 		};
-		this.messageLog.llv(entry);
+		this.messageLog.ShowEntry(entry);
 		return entry;
 	}
 	private void AppendNode(FlagHolder node)
@@ -144,7 +144,7 @@ public class DialogFlowCore
 		}
 		this.currentNode = this.nodes.AddAfter(this.currentNode, node);
 	}
-	public DialogEntry AddMessage(string soundId, string content, yn callback = null)
+	public DialogEntry AddMessage(string soundId, string content, DialogueCallback callback = null)
 	{
 		DialogEntry entry = new DialogEntry();
 		entry.SoundId = soundId;
@@ -156,7 +156,7 @@ public class DialogFlowCore
 	public ChoiceNode AddChoice(params string[] strs)
 	{
 		ChoiceNode choice = new ChoiceNode();
-		choice.bap = strs;
+		choice.options = strs;
 		if (strs[0] == StringDecoder.ojg("Y6a75byA"))
 		{
 			choice.IsEnabled = false;

@@ -5,9 +5,9 @@ public class DialogLine : FlagHolder
 	public string imgName;
 	public StageController effect;
 	public string[] options;
-	public qd owner;
+	public LineOwner owner;
 	public int level;
-	public ym onClick;
+	public OptionSelectedHandler onClick;
 
-	public yn onClose;
+	public DialogueCallback onClose;
 }

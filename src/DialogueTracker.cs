@@ -186,7 +186,7 @@ public class DialogueTracker
     {
         if (this.lines == null)
         {
-            this.lineIndex = SaveManager2.GetInstance().GetChapterIndex();
+            this.lineIndex = SaveManager2.GetInstance().GetProgressLevelValue();
             this.lines = new List<string>();
             this.lines.Add(StringDecoder.nmx(""));
             this.lines.Add(StringDecoder.nmx(""));
@@ -276,7 +276,7 @@ public class DialogueTracker
     public void AdvanceLine()
     {
         this.lineIndex++;
-        SaveManager2.GetInstance().SetChapterIndex(this.lineIndex);
+        SaveManager2.GetInstance().SetProgressLevel(this.lineIndex);
         return;
     }
 }

@@ -20,7 +20,7 @@ public class DoublingGamble : DialogFlow
 			return;
 		}
 		DoublingGamble.IsPlaying = false;
-		this.AddMessage(StringDecoder.oix(""), StringDecoder.oix(""), new yn(this.OfferStake));
+		this.AddMessage(StringDecoder.oix(""), StringDecoder.oix(""), new DialogueCallback(this.OfferStake));
 	}
 	public override void QueueRandomChoices()
 	{
@@ -55,15 +55,15 @@ public class DoublingGamble : DialogFlow
 		{
 			StringDecoder.oiy("Bqys") + SaveManager2.GetInstance().ProgressCode + StringDecoder.oiy("BLGC"),
 			StringDecoder.oiy("Bqa75byA")
-		}).bab += this.OnStartChosen;
+		}).OptionSelected += this.OnStartChosen;
 	}
 	private void ShowRound()
 	{
 		string text = this.stageLabels[this.round - 1];
 		text = text.Replace(StringDecoder.oiz("FQ=="), StringDecoder.oiz("ioCB"));
 		text = text.Replace(StringDecoder.oiz("B18="), "");
-		SaveManager2.GetInstance().SetSavedId(this.stageLabels[this.round - 1]);
-		this.AddMessage(StringDecoder.oiz(""), string.Format(StringDecoder.oiz("") + text, SaveManager2.GetInstance().ProgressCode, this.round), new yn(this.StartRound));
+		SaveManager2.GetInstance().SetStoredText(this.stageLabels[this.round - 1]);
+		this.AddMessage(StringDecoder.oiz(""), string.Format(StringDecoder.oiz("") + text, SaveManager2.GetInstance().ProgressCode, this.round), new DialogueCallback(this.StartRound));
 	}
 	public override void OnPhaseChanged(EventBus.EventKind kind, object data)
 	{
@@ -72,7 +72,7 @@ public class DoublingGamble : DialogFlow
 		{
 			if (data != null)
 			{
-				SaveManager2.GetInstance().SetSavedId("");
+				SaveManager2.GetInstance().SetStoredText("");
 				if (this.round < 5)
 				{
 					this.round++;
@@ -80,17 +80,17 @@ public class DoublingGamble : DialogFlow
 				}
 				else
 				{
-					this.AddMessage(StringDecoder.oja(""), StringDecoder.oja(""), new yn(this.AdvanceLevel));
+					this.AddMessage(StringDecoder.oja(""), StringDecoder.oja(""), new DialogueCallback(this.AdvanceLevel));
 				}
-				this.view.lls();
+				this.view.Refresh();
 				EventBus.GetInstance().Dispatch(EventBus.EventKind.Code77, null);
 				return;
 			}
 			DoublingGamble.IsPlaying = false;
-			SaveManager2.GetInstance().SetSavedId("");
+			SaveManager2.GetInstance().SetStoredText("");
 			SaveManager2.GetInstance().SetProgressCode(StringDecoder.oja("DA=="));
 			this.Restart();
-			this.view.lls();
+			this.view.Refresh();
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code77, null);
 		}
 	}
@@ -101,10 +101,10 @@ public class DoublingGamble : DialogFlow
 			this.round = 1;
 			this.teams.Clear();
 			this.stageLabels.Clear();
-			if (SaveManager2.GetInstance().GetSavedId() != null)
+			if (SaveManager2.GetInstance().GetStoredText() != null)
 			{
-				this.AddStageLabel(SaveManager2.GetInstance().GetSavedId());
-				string[] array = SaveManager2.GetInstance().GetSavedId().Split(new char[]
+				this.AddStageLabel(SaveManager2.GetInstance().GetStoredText());
+				string[] array = SaveManager2.GetInstance().GetStoredText().Split(new char[]
 				{
 					'|'
 				});
@@ -140,24 +140,24 @@ public class DoublingGamble : DialogFlow
 	}
 	private void OfferStake()
 	{
-		string text = SaveManager2.GetInstance().GetTokenValue();
+		string text = SaveManager2.GetInstance().GetUserName();
 		if (this.host.PausedTicks > 0L)
 		{
 			string text2 = GameUtils.UnixToLocalDate(this.host.PausedTicks);
 			if (text == null || text2 != text)
 			{
-				SaveManager2.GetInstance().SetTokenValue(text2);
+				SaveManager2.GetInstance().SetUserName(text2);
 				this.stake = StringDecoder.ojb("kDA=");
-				SaveManager2.GetInstance().SetConsumeText(this.stake);
+				SaveManager2.GetInstance().SetConsumableId(this.stake);
 			}
 			else
 			{
-				this.stake = SaveManager2.GetInstance().GetNameText();
+				this.stake = SaveManager2.GetInstance().GetConsumableId();
 				if (int.Parse(this.stake) > int.Parse(StringDecoder.ojb("kjAwMDAwMA==")))
 				{
 					this.stake = StringDecoder.ojb("kjAwMDAwMA==");
 				}
-				SaveManager2.GetInstance().SetConsumeText(this.stake);
+				SaveManager2.GetInstance().SetConsumableId(this.stake);
 			}
 			this.AddMessage(StringDecoder.ojb(""), string.Format(StringDecoder.ojb(""), this.stake), null);
 			int winnings = int.Parse(this.stake) * int.Parse(SaveManager2.GetInstance().GetLastVersion());
@@ -166,21 +166,21 @@ public class DoublingGamble : DialogFlow
 				StringDecoder.ojb("R7uO56ysMeWxguW8gOWniwo=") + this.stake + StringDecoder.ojb(""),
 				string.Format(StringDecoder.ojb(""), SaveManager2.GetInstance().GetLastVersion(), winnings),
 				StringDecoder.ojb("RKa75byA")
-			}).bab += delegate(int index, List<Button> buttons)
+			}).OptionSelected += delegate(int index, List<Button> buttons)
 			{
 				if (index == 0)
 				{
-					if (SaveManager2.GetInstance().GetCoins() >= int.Parse(this.stake))
+					if (SaveManager2.GetInstance().GetCoinCount() >= int.Parse(this.stake))
 					{
 						SaveManager2.GetInstance().AddCoins(-int.Parse(this.stake));
 						SaveManager2.GetInstance().SetProgressCode(StringDecoder.oiv("WQ=="));
 						this.ShowBetPrompt();
 						this.stake = string.Concat(int.Parse(this.stake) * 2);
-						SaveManager2.GetInstance().SetConsumeText(this.stake);
+						SaveManager2.GetInstance().SetConsumableId(this.stake);
 						DoublingGamble.IsPlaying = true;
 						return;
 					}
-					this.host.DialogPanel.lsh(StringDecoder.oiv(""), true);
+					this.host.DialogPanel.ShowDialog(StringDecoder.oiv(""), true);
 					return;
 				}
 				else
@@ -196,17 +196,17 @@ public class DoublingGamble : DialogFlow
 					}
 					else
 					{
-						if (SaveManager2.GetInstance().GetCoins() >= winnings)
+						if (SaveManager2.GetInstance().GetCoinCount() >= winnings)
 						{
 							SaveManager2.GetInstance().AddCoins(-winnings);
 							SaveManager2.GetInstance().SetProgressCode(SaveManager2.GetInstance().GetLastVersion());
 							this.ShowBetPrompt();
 							this.stake = string.Concat(int.Parse(this.stake) * 2);
-							SaveManager2.GetInstance().SetConsumeText(this.stake);
+							SaveManager2.GetInstance().SetConsumableId(this.stake);
 							DoublingGamble.IsPlaying = true;
 							return;
 						}
-						this.host.DialogPanel.lsh(StringDecoder.oiv(""), true);
+						this.host.DialogPanel.ShowDialog(StringDecoder.oiv(""), true);
 					}
 					return;
 				}
@@ -218,7 +218,7 @@ public class DoublingGamble : DialogFlow
 		{
 			StringDecoder.ojb("SoeN6K+V"),
 			StringDecoder.ojb("RKa75byA")
-		}).bab += this.OnRetryChosen;
+		}).OptionSelected += this.OnRetryChosen;
     }
     private DialogFlow parentFlow;
     public static bool IsPlaying;

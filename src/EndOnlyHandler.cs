@@ -1,5 +1,9 @@
 public class EndOnlyHandler : DialogFlow
 {
+    public EndOnlyHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class EndOnlyActions
     {
         public MainScreen Context;

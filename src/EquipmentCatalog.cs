@@ -257,7 +257,7 @@ public class EquipmentCatalog
         if (c != null)
         {
             c.name = name;
-            c.Kind = ItemKind.Equipment;
+            c.Kind = SkillSchool.Equipment;
         }
         return c;
     }

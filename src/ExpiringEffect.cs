@@ -27,7 +27,7 @@ public class ExpiringEffect : LayeredEffect
             return;
         }
 
-        if (((BattleUnit)Owner).FindCardFor(sr.bhb) != null)
+        if (((BattleUnit)Owner).FindCardFor(SkillKind.TurnModules) != null)
         {
             return;
         }

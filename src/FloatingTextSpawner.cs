@@ -33,7 +33,7 @@ public class FloatingTextSpawner
 		floatingText = gameObject.GetComponent<Text>();
 		if (textParent == null)
 		{
-			textParent = panel.battle.gl;
+			textParent = panel.battle.LeftSpawn;
 		}
 		gameObject.transform.SetParent(textParent);
 		offset = new Vector3(0f, 0f, 0f);
@@ -71,7 +71,7 @@ public class FloatingTextSpawner
 		floatingText = gameObject.GetComponent<Text>();
 		if (textParent == null)
 		{
-			textParent = panel.battle.gl;
+			textParent = panel.battle.LeftSpawn;
 		}
 		gameObject.transform.SetParent(textParent);
 		offset = new Vector3(0f, 0f, 0f);

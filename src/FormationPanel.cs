@@ -62,7 +62,7 @@ public class FormationPanel : PanelBase
 					totalDeltHealth+=num;
 					_myteam.AddGems(-num);
 					_role.Heal(num*5);
-					SaveManager2.GetInstance().dirtyHeroes.Add(_role);
+					SaveManager2.GetInstance().pendingSaveItems.Add(_role);
 					(teamCardDic[_role] as GameObject).transform.Find("HpSlider").GetComponent<Slider>().value=_role.GetHpRatio();
 				}
 			}
@@ -179,7 +179,7 @@ public class FormationPanel : PanelBase
 			card.transform.Find("RestButtonTapImage").GetComponent<Button>().onClick.AddListener(()=>{
 				NativeAudio.GetInstance().PlayCue(StringDecoder.oon("QXV0dG9u"), null);
 				changePalce(card.transform,temp);
-				SaveManager2.GetInstance().isDirty=true;
+				SaveManager2.GetInstance().IsDirty=true;
 			});
 			card.GetComponent<Button>().onClick.AddListener(()=>{
 				NativeAudio.GetInstance().PlayCue("", null);
@@ -258,7 +258,7 @@ public class FormationPanel : PanelBase
 				}
 				_myteam.AddGems(-num);
 				r.Heal(num*5);
-				SaveManager2.GetInstance().dirtyHeroes.Add(r);
+				SaveManager2.GetInstance().pendingSaveItems.Add(r);
 
 				game.DialogPanel.ShowPrompt(null, "该角色已恢复"+num+"点血量"
 					, true);

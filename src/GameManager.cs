@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 public class GameManager
 {
@@ -184,10 +185,10 @@ public class GameManager
 				}
 			}
 			string text = "";
-			foreach (object obj in this.context.Hud2.GetButtons())
+			foreach (object obj in this.context.Hud2.GetCityItems())
 			{
 				DictionaryEntry dictionaryEntry = (DictionaryEntry)obj;
-				ActionButton button = (ActionButton)dictionaryEntry.Value;
+				ShopItemButton button = (ShopItemButton)dictionaryEntry.Value;
 				ProgressRecord target = button.target;
 				if (target != null && target.Owner != null && target.Owner.Contains(global::StringDecoder.DecodeEventText("PQ==")))
 				{
@@ -241,7 +242,7 @@ public class GameManager
 						}
 						if (record.Owner == this.context.GetCurrentCity().menPai)
 						{
-							if (this.context.GetSession().GetSect(picks[0]).GetCoinsEarned() >= 1000 || this.context.Hud2.GetCityCount() < 3)
+							if (this.context.GetSession().GetSect(picks[0]).GetCoinsEarned() >= 1000 || this.context.Hud2.CountHomeCities() < 3)
 							{
 								continue;
 							}
@@ -292,8 +293,8 @@ public class GameManager
 					picks = UnitCatalog.GetInstance().PickExcluding(this.context.GetCurrentCity().menPai, 1);
 				}
 			}
-			this.context.Dialog.ShowMessage(text, true);
-			this.context.Hud2.RefreshButtons();
+			this.context.Dialog.ShowDialog(text, true);
+			this.context.Hud2.UpdateCityStates();
 		}
 	}
 

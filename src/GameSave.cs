@@ -131,27 +131,27 @@ public class GameSave
                     {
                         case 0:
                             progress.name = StringDecoder.nbf("T4mR");
-                            progress.Job = sp.bby;
+                            progress.Job = SkillSchool.Sword;
                             break;
                         case 1:
                             progress.name = StringDecoder.nbf("T4iA");
-                            progress.Job = sp.bbz;
+                            progress.Job = SkillSchool.Blade;
                             break;
                         case 2:
                             progress.name = StringDecoder.nbf("TJ6q");
-                            progress.Job = sp.bcc;
+                            progress.Job = SkillSchool.Spear;
                             break;
                         case 3:
                             progress.name = StringDecoder.nbf("TImL5aWX");
-                            progress.Job = sp.bcb;
+                            progress.Job = SkillSchool.Staff;
                             break;
                         case 4:
                             progress.name = StringDecoder.nbf("TIuz5aWX");
-                            progress.Job = sp.bca;
+                            progress.Job = SkillSchool.Firearm;
                             break;
                         case 5:
                             progress.name = StringDecoder.nbf("T7yT");
-                            progress.Job = sp.Nu;
+                            progress.Job = SkillSchool.Ranged;
                             break;
                     }
                     for (int i = 0; i < array.Length; i++)

@@ -37,7 +37,7 @@ public class GameScreen : ScreenBehaviour
     public DialogPanel PromptPanel;
     public UiPanel NotificationPanel;
     public StatusPanel TutorialPanel;
-    public ScheduleDialog ResetPanel;
+    public ResourceListPanel ResetPanel;
     public UpgradePanel BuildPanel;
     public ChallengePanel EventPanel;
     public Button TopButton;
@@ -101,7 +101,7 @@ public class GameScreen : ScreenBehaviour
     {
         canRefresh = true;
         Board.Dialogue = new StageController(this);
-        EventBus.GetInstance().AddListener(registrationHandle = new pg(OnEvent));
+        EventBus.GetInstance().AddListener(registrationHandle = new EventListener(OnEvent));
         SaveManager.GetInstance().LoadSlot(this);
         isLoaded = true;
         playerSave = SaveManager.GetInstance().GetSaveData();
@@ -201,7 +201,7 @@ public class GameScreen : ScreenBehaviour
         Board.Dialogue.AddDialogEvent(StringDecoder.nez("F3VyZW5femo="), StringDecoder.nez(""), null);
         Board.Dialogue.AddDialogEvent(StringDecoder.nez(""), StringDecoder.nez(""), null);
         Combatant leader = null;
-        Board.Dialogue.AddChoiceEvent(new string[] { StringDecoder.nez("FWNsX+eUtw=="), StringDecoder.nez("") }).bab += delegate (int index, List<Button> buttons)
+        Board.Dialogue.AddChoiceEvent(new string[] { StringDecoder.nez("FWNsX+eUtw=="), StringDecoder.nez("") }).OptionSelected += delegate (int index, List<Button> buttons)
         {
             switch (index)
             {
@@ -222,7 +222,7 @@ public class GameScreen : ScreenBehaviour
             }
         };
         Board.Dialogue.AddDialogEvent(StringDecoder.nez(""), StringDecoder.nez(""), null);
-        Board.Dialogue.AddChoiceEvent(new string[] { StringDecoder.nez(""), StringDecoder.nez(""), StringDecoder.nez("FWNsX+eZvue/juiwtw=="), StringDecoder.nez(""), StringDecoder.nez(""), StringDecoder.nez("") }).bab += delegate (int index, List<Button> buttons)
+        Board.Dialogue.AddChoiceEvent(new string[] { StringDecoder.nez(""), StringDecoder.nez(""), StringDecoder.nez("FWNsX+eZvue/juiwtw=="), StringDecoder.nez(""), StringDecoder.nez(""), StringDecoder.nez("") }).OptionSelected += delegate (int index, List<Button> buttons)
         {
             string prompt = null;
             switch (index)
@@ -266,7 +266,7 @@ public class GameScreen : ScreenBehaviour
         playerSave.SetTeam(leader);
         leader.SetProLevel(0);
         leader.records = new Backpack();
-        StatsPanel.lls();
+        StatsPanel.Refresh();
         return leader;
     }
 
@@ -343,7 +343,7 @@ public class GameScreen : ScreenBehaviour
         }
         leader.records.AddItem(StringDecoder.neq(""), 4);
         RefreshBuild();
-        StatsPanel.lls();
+        StatsPanel.Refresh();
     }
 
     public void BeginSync(string a)
@@ -570,7 +570,7 @@ public class GameScreen : ScreenBehaviour
             ShowNoticeResult(notice);
             return;
         }
-        if (Board.GetPlayerUnit() != null && Board.GetPlayerUnit().bsm)
+        if (Board.GetPlayerUnit() != null && Board.GetPlayerUnit().isAttacking)
         {
             ShowNoticeResult(notice);
             return;
@@ -753,7 +753,7 @@ public class GameScreen : ScreenBehaviour
         EventHandler.OnPanelEvent(a, b);
         Hud2.OnPanelEvent(a, b);
         Board.HandleEvent(a, b);
-        StatsPanel.llt(a, b);
+        StatsPanel.HandleEvent(a, b);
     }
 
     public void OnApplicationPause(bool focus)

@@ -234,7 +234,7 @@ public class GameUtils
 		{
 			return defaultValue;
 		}
-		return int.Parse(value.ToString());
+		return int.TryParse(value.ToString(), out var result) ? result : defaultValue;
 	}
 
 	public static long ParseLongOrDefault(object value, long defaultValue = 0L)
@@ -243,7 +243,7 @@ public class GameUtils
 		{
 			return defaultValue;
 		}
-		return long.Parse(value.ToString());
+		return long.TryParse(value.ToString(), out var result) ? result : defaultValue;
 	}
 
 	public static bool ParseBoolOrDefault(object value, bool defaultValue = false)
@@ -252,7 +252,7 @@ public class GameUtils
 		{
 			return defaultValue;
 		}
-		return bool.Parse(value.ToString());
+		return bool.TryParse(value.ToString(), out var result) ? result : defaultValue;
 	}
 
 	public static string ToStringOrDefault(object value, string defaultValue)
@@ -547,11 +547,11 @@ public class GameUtils
 
 	public static readonly int[] SignedOffsets = new int[]
 	{
-		-int.Parse(StringDecoder.okl("uDY0OA==")),
-		-int.Parse(StringDecoder.okl("vzM1")),
-		-int.Parse(StringDecoder.okl("n")),
-		-int.Parse(StringDecoder.okl("vDg5")),
-		int.Parse(StringDecoder.okl("n")),
-		-int.Parse(StringDecoder.okl("szkz"))
+		-ParseIntOrDefault(StringDecoder.okl("uDY0OA==")),
+		-ParseIntOrDefault(StringDecoder.okl("vzM1")),
+		-28416,
+		-ParseIntOrDefault(StringDecoder.okl("vDg5")),
+		-6159,
+		-ParseIntOrDefault(StringDecoder.okl("szkz"))
 	};
 }

@@ -1,5 +1,9 @@
 public class GrantStatHandler : DialogFlow
 {
+    public GrantStatHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class GrantStatActions
     {
         public MainScreen Context;

@@ -30,7 +30,7 @@ public class GuardMonitor : MonoBehaviour
                     this.settingsEntryA.gameObject.SetActive(true);
                     this.settingsEntryB.gameObject.SetActive(true);
                 }
-                bool flag4 = GameUtils.SignedOffsets[0] != -int.Parse(StringDecoder.oxn("LDY0OA==")) || GameUtils.SignedOffsets[1] != -int.Parse(StringDecoder.oxn("KzM1")) || GameUtils.SignedOffsets[2] != -int.Parse("28416") || GameUtils.SignedOffsets[3] != -int.Parse(StringDecoder.oxn("KDg5")) || GameUtils.SignedOffsets[4] != int.Parse("-6159") || GameUtils.SignedOffsets[5] != -int.Parse(StringDecoder.oxn("Jzkz"));
+                bool flag4 = GameUtils.SignedOffsets[0] != -GameUtils.ParseIntOrDefault(StringDecoder.oxn("LDY0OA==")) || GameUtils.SignedOffsets[1] != -GameUtils.ParseIntOrDefault(StringDecoder.oxn("KzM1")) || GameUtils.SignedOffsets[2] != -int.Parse("28416") || GameUtils.SignedOffsets[3] != -GameUtils.ParseIntOrDefault(StringDecoder.oxn("KDg5")) || GameUtils.SignedOffsets[4] != int.Parse("-6159") || GameUtils.SignedOffsets[5] != -GameUtils.ParseIntOrDefault(StringDecoder.oxn("Jzkz"));
                 if (flag4)
                 {
                     EventBus.GetInstance().Dispatch(EventBus.EventKind.Code44, null);
@@ -40,10 +40,10 @@ public class GuardMonitor : MonoBehaviour
                 this.checkTimer = 0f;
                 this.checkInterval = UnityEngine.Random.Range(10, 20);
                 int num = this.gameHub.GetSession().GetSecondaryStat();
-                ns icm = this.gameHub.GetSession();
+                PlayerSave icm = this.gameHub.GetSession();
                 int num2 = 1032;
                 bool tes = true;
-                icm.iuf(-num2, tes);
+                icm.AddStamina(-num2, tes);
                 bool flag5 = this.gameHub.GetSession().GetSecondaryStat() >= num;
                 if (flag5)
                 {
@@ -51,10 +51,10 @@ public class GuardMonitor : MonoBehaviour
                 }
                 this.gameHub.GetSession().AddStamina(1032, true);
                 num = this.gameHub.GetSession().GetPrimaryStat();
-                ns icm2 = this.gameHub.GetSession();
+                PlayerSave icm2 = this.gameHub.GetSession();
                 int num3 = 1032;
                 bool tes2 = true;
-                icm2.iug(-num3, tes2);
+                icm2.AddPrimaryStat(-num3, tes2);
                 bool flag6 = this.gameHub.GetSession().GetPrimaryStat() >= num;
                 if (flag6)
                 {
@@ -62,10 +62,10 @@ public class GuardMonitor : MonoBehaviour
                 }
                 this.gameHub.GetSession().AddPrimaryStat(1032, true);
                 num = this.gameHub.GetSession().GetTertiaryStat();
-                ns icm3 = this.gameHub.GetSession();
+                PlayerSave icm3 = this.gameHub.GetSession();
                 int num4 = 1032;
                 bool tes3 = true;
-                icm3.ium(-num4, tes3);
+                icm3.AddTertiaryStat(-num4, tes3);
                 bool flag7 = this.gameHub.GetSession().GetTertiaryStat() >= num;
                 if (flag7)
                 {
@@ -73,10 +73,10 @@ public class GuardMonitor : MonoBehaviour
                 }
                 this.gameHub.GetSession().AddTertiaryStat(1032, true);
                 num = this.gameHub.GetSession().GetQuaternaryStat();
-                ns icm4 = this.gameHub.GetSession();
+                PlayerSave icm4 = this.gameHub.GetSession();
                 int num5 = 1032;
                 bool tes4 = true;
-                icm4.iun(-num5, tes4);
+                icm4.AddQuaternaryStat(-num5, tes4);
                 bool flag8 = this.gameHub.GetSession().GetQuaternaryStat() >= num;
                 if (flag8)
                 {
@@ -84,9 +84,9 @@ public class GuardMonitor : MonoBehaviour
                 }
                 this.gameHub.GetSession().AddQuaternaryStat(1032, true);
                 num = this.gameHub.GetSession().GetTrainingPoints();
-                ns icm5 = this.gameHub.GetSession();
+                PlayerSave icm5 = this.gameHub.GetSession();
                 int num6 = 1032;
-                icm5.iul(-num6);
+                icm5.AddTrainingPoints(-num6);
                 bool flag9 = this.gameHub.GetSession().GetTrainingPoints() >= num;
                 if (flag9)
                 {
@@ -94,10 +94,10 @@ public class GuardMonitor : MonoBehaviour
                 }
                 this.gameHub.GetSession().AddTrainingPoints(1032);
                 num = this.gameHub.GetSession().GetGold();
-                ns icm6 = this.gameHub.GetSession();
+                PlayerSave icm6 = this.gameHub.GetSession();
                 int num7 = 1032;
                 bool tes5 = true;
-                icm6.iue(-num7, tes5);
+                icm6.AddGold(-num7, tes5);
                 bool flag10 = this.gameHub.GetSession().GetGold() >= num;
                 if (flag10)
                 {

@@ -22,8 +22,8 @@ public class GuideStep : GuideStepBase
 	{
 		this.screen.GetCurrentCity().isSealed = true;
 		this.guidePanel = this.view.ActiveSlot.Find(StringDecoder.DecodeGuideStart("yGM="));
-		this.view.Dialogue.AddLine(StringDecoder.DecodeGuideStart(""), StringDecoder.DecodeGuideStart(""), new DialogueCallback(this.OnIntroClosed));
-		this.view.Dialogue.Play();
+		this.view.Dialogue.AddDialogEvent(StringDecoder.DecodeGuideStart(""), StringDecoder.DecodeGuideStart(""), new DialogueCallback(this.OnIntroClosed));
+		this.view.Dialogue.RefreshBoard();
 		return false;
 	}
 
@@ -33,7 +33,7 @@ public class GuideStep : GuideStepBase
 		{
 			this.guidePanel.Find(StringDecoder.DecodeGuideAdvance("jmMx")).gameObject.SetActive(false);
 			ItemSlot target = null;
-			foreach (ItemSlot slot in this.view.Units)
+			foreach (ItemSlot slot in this.view.Slots)
 			{
 				if (slot.gameObject.name == StringDecoder.DecodeGuideAdvance(""))
 				{

@@ -22,8 +22,8 @@ public class GuideStepBase
 	{
 		this.screen.GetCurrentCity().isSealed = true;
 		this.guidePanel = this.view.ActiveSlot.Find(StringDecoder.DecodeBaseGuideStart("T2M="));
-		this.view.Dialogue.AddLine(StringDecoder.DecodeBaseGuideStart(""), StringDecoder.DecodeBaseGuideStart(""), new DialogueCallback(this.OnIntroClosed));
-		this.view.Dialogue.Play();
+		this.view.Dialogue.AddDialogEvent(StringDecoder.DecodeBaseGuideStart(""), StringDecoder.DecodeBaseGuideStart(""), new DialogueCallback(this.OnIntroClosed));
+		this.view.Dialogue.RefreshBoard();
 		return false;
 	}
 
@@ -33,7 +33,7 @@ public class GuideStepBase
 		{
 			this.guidePanel.Find(StringDecoder.DecodeBaseGuideAdvance("B2Mx")).gameObject.SetActive(false);
 			ItemSlot target = null;
-			foreach (ItemSlot slot in this.view.Units)
+			foreach (ItemSlot slot in this.view.Slots)
 			{
 				if (slot.gameObject.name == StringDecoder.DecodeBaseGuideAdvance(""))
 				{

@@ -34,7 +34,7 @@ public class HealPanel : PanelBase
     {
         GameUtils.DestroyAllChildren(listContainer);
         entries.Clear();
-        Team team = game.GetTeam();
+        Team team = game.GetCurrentTeam();
         for (int i = 0; i < team.GetMembers().Count; i++)
         {
             GameObject o = ResourceCache.GetInstance().SpawnPrefab("prefabs/common/items/btn_skillpoint");
@@ -68,17 +68,17 @@ public class HealPanel : PanelBase
             if (missing > 0)
             {
                 int cost = missing / 10 + (missing % 10 > 0 ? 1 : 0);
-                Team team = game.GetTeam();
-                if (team.GetMedicine() <= 0)
+                Team team = game.GetCurrentTeam();
+                if (team.GetGems() <= 0)
                 {
-                    game.Dialog.ShowTipText(null, "沒有藥品了", true);
+                    game.DialogPanel.ShowPrompt(null, "沒有藥品了", true);
                     return;
                 }
-                if (team.GetMedicine() < cost)
-                    cost = team.GetMedicine();
-                team.AddMedicine(-cost);
+                if (team.GetGems() < cost)
+                    cost = team.GetGems();
+                team.AddGems(-cost);
                 member.Heal(cost * 10);
-                game.Dialog.ShowTipText(null, "使用了" + cost + StringDecoder.osv("1aOf54mpCigx6aOf54mp5oGi5aSNMTDkvZPlipsp"), true);
+                game.DialogPanel.ShowPrompt(null, "使用了" + cost + StringDecoder.osv("1aOf54mpCigx6aOf54mp5oGi5aSNMTDkvZPlipsp"), true);
                 obj.transform.Find(StringDecoder.osv("dFA=")).GetComponent<Slider>().value = (float)member.GetHp() / (float)member.GetMaxHp();
             }
         });
@@ -87,10 +87,10 @@ public class HealPanel : PanelBase
     void OnHealAllClicked()
     {
         NativeAudio.GetInstance().PlayCue("button", null);
-        Team team = game.GetTeam();
-        if (team.GetMedicine() <= 0)
+        Team team = game.GetCurrentTeam();
+        if (team.GetGems() <= 0)
         {
-            game.Dialog.ShowTipText(null, "沒有藥品了", true);
+            game.DialogPanel.ShowPrompt(null, "沒有藥品了", true);
             return;
         }
         int used = 0;
@@ -101,18 +101,18 @@ public class HealPanel : PanelBase
             if (missing > 0)
             {
                 int cost = missing / 10 + (missing % 10 > 0 ? 1 : 0);
-                Team current = game.GetTeam();
-                if (current.GetMedicine() <= 0)
+                Team current = game.GetCurrentTeam();
+                if (current.GetGems() <= 0)
                     break;
-                if (current.GetMedicine() < cost)
-                    cost = current.GetMedicine();
+                if (current.GetGems() < cost)
+                    cost = current.GetGems();
                 used += cost;
-                current.AddMedicine(-cost);
+                current.AddGems(-cost);
                 member.Heal(cost * 10);
                 ((GameObject)entries[member]).transform.Find(StringDecoder.osz("qFA=")).GetComponent<Slider>().value = (float)member.GetHp() / (float)member.GetMaxHp();
             }
         }
-        game.Dialog.ShowTipText(null, "使用了" + used + StringDecoder.osz("CaOf54mpCigx6aOf54mp5oGi5aSNMTDkvZPlipsp"), true);
+        game.DialogPanel.ShowPrompt(null, "使用了" + used + StringDecoder.osz("CaOf54mpCigx6aOf54mp5oGi5aSNMTDkvZPlipsp"), true);
     }
 
     void Close()

@@ -5,19 +5,16 @@ public class HelpPanel : DialogFlow
     public string index1 = StringDecoder.ofp("");
 
     // Start is called before the first frame update
-    void Start()
+    public HelpPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        this.transform.localScale = new Vector3(1f, 0, 1);
-        MainScreen hintPopUp1 = new MainScreen().iwi(index1);
-        hintPopUp1
-            .kms(transform)
-            .iww(() =>
+        MainScreen hintPopUp1 = this.host;
+        this.AddMessage(null, index1, new DialogueCallback(() =>
             {
             })
-            .iwm(() =>
+            + new DialogueCallback(() =>
             {
-                hintPopUp1.ProgressTracker.ior();
+                hintPopUp1.ProgressTracker.AdvanceLine();
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
-            });
+            }));
     }
 }

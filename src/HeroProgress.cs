@@ -15,7 +15,7 @@ public class HeroProgress
 
     public int exp;
     public string name; //名字
-    public PlayerCls Job;//职业
+    public SkillSchool Job;//职业
 
     private PlayerSave playerSave;//存档数据
     public HeroProgress(PlayerSave save)

@@ -87,7 +87,7 @@ public class ItemBase
     public string DisplayText;
     public string ClassName;
     public bool IsEquipped;
-    public qi Owner;
+    public ItemOwner Owner;
     public UnityEngine.UI.Image IconImage;
     public string CustomName;
     public string Tooltip;
@@ -95,7 +95,7 @@ public class ItemBase
     public string Category;
     public int SexCode;
     public string Tag;
-    public sp Kind;
+    public SkillSchool Kind;
 
     private string quantity = StringDecoder.nra("Tg==");
 
@@ -236,14 +236,14 @@ public class ConsumableItem : ItemBase
         BattleUnit unit = target as BattleUnit;
         if (this.FixedHeal > 0)
         {
-            target.ChangeHealth(this.FixedHeal, null, null, true, qg.tx, false, false);
+            target.ChangeHealth(this.FixedHeal, null, null, true, HitType.Normal, false, false);
             result = true;
         }
         else if (this.PercentHeal > 0)
         {
             int amount = (int)((unit.GetStats(false).GetMaxHp() - unit.GetStats(false).GetHp()) * (this.PercentHeal / 100f));
             unit.jumper.Jump(Palette.Green, 1f, this.name);
-            target.ChangeHealth(amount, null, null, true, qg.tx, false, false);
+            target.ChangeHealth(amount, null, null, true, HitType.Normal, false, false);
             result = true;
         }
         else if (this.RandomRange != null)
@@ -276,7 +276,7 @@ public class ConsumableItem : ItemBase
         {
             unit.jumper.Jump(Palette.Green, 1f, StringDecoder.nrb("aKej6Zmk"));
             result = true;
-            unit.aura.GetModule(ModuleManager.ModuleKind.ming).iyp(this.ManaBonus);
+            unit.aura.GetModule(ModuleManager.ModuleKind.Reserve).ApplyDuration(this.ManaBonus);
             unit.aura.GetModule(ModuleManager.ModuleKind.Fire).Reset();
             unit.aura.GetModule(ModuleManager.ModuleKind.Archer).Reset();
         }
@@ -342,22 +342,22 @@ public class GearItem : ItemBase
         {
             switch (this.Kind)
             {
-                case sp.bby:
+                case SkillSchool.Sword:
                     this.type = 0;
                     break;
-                case sp.bca:
+                case SkillSchool.Firearm:
                     this.type = 4;
                     break;
-                case sp.bcb:
+                case SkillSchool.Staff:
                     this.type = 3;
                     break;
-                case sp.bbz:
+                case SkillSchool.Blade:
                     this.type = 1;
                     break;
-                case sp.bcc:
+                case SkillSchool.Spear:
                     this.type = 2;
                     break;
-                case sp.Nu:
+                case SkillSchool.Ranged:
                     this.type = 5;
                     break;
                 default:

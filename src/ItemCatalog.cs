@@ -30,7 +30,7 @@ public class ItemCatalog
 			gear.SetRarity(1200);
 			gear.SetAttack(50);
 			gear.SetEvade(15);
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.Tag = StringDecoder.ngj("coeJ5beefOWugeW3nnzluqbln44=");
 			gear.SetDuration(50);
 			gear.SetMaxDuration(8);
@@ -43,7 +43,7 @@ public class ItemCatalog
 			gear.SetRarity(3600);
 			gear.SetAttack(100);
 			gear.SetEvade(25);
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.Category = StringDecoder.ngj("");
 			gear.Tier = 2;
 			gear.SetDuration(50);
@@ -59,7 +59,7 @@ public class ItemCatalog
 			gear.SetEvade(35);
 			gear.Tier = 3;
 			gear.Category = StringDecoder.ngj("fpiU5YmRw5czK+aIkemCoueCjuaPkueVjOmdou+8geS8metrg+i+v+2/ocOXUSvlhbfmnInlnKjlsYLpobXnt5rlpb7lr6/lhYs=");
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.SetDuration(50);
 			gear.SetMaxDuration(8);
 			gear.DisplayText = StringDecoder.ngj("");
@@ -73,7 +73,7 @@ public class ItemCatalog
 			gear.SetEvade(45);
 			gear.Tier = 4;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.SetDuration(40);
 			gear.SetMaxDuration(6);
 			gear.DisplayText = StringDecoder.ngj("");
@@ -89,7 +89,7 @@ public class ItemCatalog
 			gear.SetDuration(40);
 			gear.SetMaxDuration(7);
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fqOO5rSb5YiAw5c0K+eOiy3ngKc="))
@@ -104,7 +104,7 @@ public class ItemCatalog
 			gear.SetDuration(40);
 			gear.SetMaxDuration(7);
 			gear.Tier = 2;
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.Category = StringDecoder.ngj("cryv5byTw5c0K+WFveeti8OXMTI=");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -121,7 +121,7 @@ public class ItemCatalog
 			gear.SetMaxDuration(7);
 			gear.Tier = 3;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fpy457ud5byT"))
@@ -137,7 +137,7 @@ public class ItemCatalog
 			gear.SetMaxDuration(5);
 			gear.Tier = 4;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.Nu;
+			gear.Kind = SkillSchool.Ranged;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("criD5omL5YiA"))
@@ -150,7 +150,7 @@ public class ItemCatalog
 			gear.SetEvade(15);
 			gear.OffsetX = 0.5f;
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fqOO5rSb5YmR"))
@@ -164,7 +164,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.5f;
 			gear.Tier = 2;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cbWB6ZKi5omL5YiA"))
@@ -178,7 +178,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.6f;
 			gear.Tier = 3;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cJu05pqu5YmR"))
@@ -192,7 +192,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.8f;
 			gear.Tier = 4;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fpiU5YmR"))
@@ -206,7 +206,7 @@ public class ItemCatalog
 			gear.SetBlock(80);
 			gear.OffsetX = 0.5f;
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cbWB6ZKi5YmRw5c0K+W8k3PlpLGa"))
@@ -221,7 +221,7 @@ public class ItemCatalog
 			gear.SetBlock(160);
 			gear.OffsetX = 0.5f;
 			gear.Tier = 2;
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.Category = StringDecoder.ngj("fpiU5YmRw5c0K+Wkqemdkuefs8OXNg==");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -238,7 +238,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.6f;
 			gear.Tier = 3;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cryv5byTw5ouzK+esrw="))
@@ -254,7 +254,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.8f;
 			gear.Tier = 4;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bby;
+			gear.Kind = SkillSchool.Sword;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fpOB5YiA"))
@@ -267,7 +267,7 @@ public class ItemCatalog
 			gear.SetEvade(15);
 			gear.OffsetX = 0.5f;
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cKiz5YiAw5c0K+iSuuiSmeelnuyHjw=="))
@@ -280,7 +280,7 @@ public class ItemCatalog
 			gear.SetEvade(25);
 			gear.OffsetX = 0.5f;
 			gear.Tier = 2;
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.Category = StringDecoder.ngj("fpOB5YiAw5c0K+azpeWyqeefs8OXMTA=");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -294,7 +294,7 @@ public class ItemCatalog
 			gear.SetEvade(35);
 			gear.OffsetX = 0.6f;
 			gear.Tier = 3;
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -308,7 +308,7 @@ public class ItemCatalog
 			gear.SetEvade(45);
 			gear.OffsetX = 0.75f;
 			gear.Tier = 4;
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -323,7 +323,7 @@ public class ItemCatalog
 			gear.SetBlock(80);
 			gear.Tag = StringDecoder.ngj("");
 			gear.OffsetX = 0.5f;
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fpuq6Iie5YiA"))
@@ -337,7 +337,7 @@ public class ItemCatalog
 			gear.SetBlock(160);
 			gear.OffsetX = 0.5f;
 			gear.Tier = 2;
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.Category = StringDecoder.ngj("cryv5YiAw5c0K+eliOaEv+efs8OXMTU=");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -352,7 +352,7 @@ public class ItemCatalog
 			gear.SetBlock(240);
 			gear.OffsetX = 0.6f;
 			gear.Tier = 3;
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -367,7 +367,7 @@ public class ItemCatalog
 			gear.SetBlock(320);
 			gear.OffsetX = 0.75f;
 			gear.Tier = 4;
-			gear.Kind = sp.bbz;
+			gear.Kind = SkillSchool.Blade;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -379,7 +379,7 @@ public class ItemCatalog
 			gear.SetAttack(40);
 			gear.SetWeight(40);
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cbWB6ZKi5p6qw5c0K+azpeWyqeefs8OXNQ=="))
@@ -391,7 +391,7 @@ public class ItemCatalog
 			gear.SetCritChance(10);
 			gear.SetWeight(40);
 			gear.Tier = 2;
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.Category = StringDecoder.ngj("fpOB5p6qw5c0K+mdkueCjuefs8OXNQ==");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -405,7 +405,7 @@ public class ItemCatalog
 			gear.SetWeight(40);
 			gear.Tier = 3;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cryv5byTw5p6qw5czK+W+iOWHig=="))
@@ -418,7 +418,7 @@ public class ItemCatalog
 			gear.SetWeight(50);
 			gear.Tier = 4;
 			gear.Category = StringDecoder.ngj("fp2S54KO5p6qw5czK+eZveiZjueIqsOXNivotaTnurnnn7PDlzcr5aSV6aKc6Iqxw5c5K+eOhOatpuWyqcOXNw==");
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fpOB5p6qw5csK+aiheaIh+Wkqeedkg=="))
@@ -431,7 +431,7 @@ public class ItemCatalog
 			gear.SetSpeed(10);
 			gear.SetWeight(40);
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cbWB6ZKi5p6qw5c0K+adjuelmuemqA=="))
@@ -444,7 +444,7 @@ public class ItemCatalog
 			gear.SetSpeed(18);
 			gear.SetWeight(40);
 			gear.Tier = 2;
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -459,7 +459,7 @@ public class ItemCatalog
 			gear.SetWeight(40);
 			gear.Tier = 3;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cryv5byTw5p6qw5c0K+aIkea8lOmhuw=="))
@@ -473,7 +473,7 @@ public class ItemCatalog
 			gear.SetWeight(60);
 			gear.Tier = 4;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bcc;
+			gear.Kind = SkillSchool.Spear;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("fpOB5ouz5aWX"))
@@ -487,7 +487,7 @@ public class ItemCatalog
 			gear.SetDuration(2);
 			gear.SetMaxDuration(6);
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cLK+6ZKi5ouz5aWX"))
@@ -501,7 +501,7 @@ public class ItemCatalog
 			gear.SetDuration(2);
 			gear.SetMaxDuration(7);
 			gear.Tier = 2;
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.Category = StringDecoder.ngj("fpOB5ouz5aWXw5c0K+azpeWyqeefs8OXMTA=");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -516,7 +516,7 @@ public class ItemCatalog
 			gear.SetDuration(2);
 			gear.SetMaxDuration(8);
 			gear.Tier = 3;
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -531,7 +531,7 @@ public class ItemCatalog
 			gear.SetDuration(3);
 			gear.SetMaxDuration(16);
 			gear.Tier = 4;
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -548,7 +548,7 @@ public class ItemCatalog
 			gear.SetDuration(2);
 			gear.SetMaxDuration(6);
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cJuY6JuH5ouz5aWX"))
@@ -565,7 +565,7 @@ public class ItemCatalog
 			gear.SetDuration(2);
 			gear.SetMaxDuration(7);
 			gear.Tier = 2;
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -583,7 +583,7 @@ public class ItemCatalog
 			gear.SetDuration(2);
 			gear.SetMaxDuration(8);
 			gear.Tier = 3;
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -602,7 +602,7 @@ public class ItemCatalog
 			gear.SetMaxDuration(10);
 			gear.Tier = 4;
 			gear.Category = StringDecoder.ngj("");
-			gear.Kind = sp.bca;
+			gear.Kind = SkillSchool.Firearm;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("criD5omL5aWX"))
@@ -617,7 +617,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.05f;
 			gear.SetDuration(4);
 			gear.Tag = StringDecoder.ngj("");
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cZ+Q6KGM5omL"))
@@ -632,7 +632,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.05f;
 			gear.SetDuration(5);
 			gear.Tier = 2;
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -648,7 +648,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.05f;
 			gear.SetDuration(6);
 			gear.Tier = 3;
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.Category = StringDecoder.ngj("cKa76KGM5omL5aWXw5c1K+avkuifkuWOmuearsOXNyvkuYzmsonmnKjDlzcr56WI5oS/55+zw5cxMA==");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -664,7 +664,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.06f;
 			gear.SetDuration(8);
 			gear.Tier = 4;
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -681,7 +681,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.05f;
 			gear.Tag = StringDecoder.ngj("");
 			gear.SetDuration(5);
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.DisplayText = StringDecoder.ngj("");
 		}
 		else if (name == StringDecoder.ngj("cZ+Q6KGM5omL5aWXw5c0K+ecvOWItuS7pFocW+lbu+WToF0="))
@@ -697,7 +697,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.05f;
 			gear.SetDuration(6);
 			gear.Tier = 2;
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -714,7 +714,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.05f;
 			gear.SetDuration(7);
 			gear.Tier = 3;
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -731,7 +731,7 @@ public class ItemCatalog
 			gear.OffsetX = 0.06f;
 			gear.SetDuration(9);
 			gear.Tier = 4;
-			gear.Kind = sp.bcb;
+			gear.Kind = SkillSchool.Staff;
 			gear.Category = StringDecoder.ngj("");
 			gear.DisplayText = StringDecoder.ngj("");
 		}
@@ -743,7 +743,7 @@ public class ItemCatalog
 			scaled.SetDuration(20);
 			scaled.SetWeight(30);
 			scaled.Tag = StringDecoder.ngj("");
-			scaled.Kind = sp.bcg;
+			scaled.Kind = SkillSchool.Regen;
 			item.DisplayText = string.Format(StringDecoder.ngj("co+X5Yiw5pS75Ye75pe26Zeq6YG/5o+Q5Y2HezB977yb5pyJezF9JeeahOWHoOeOh+WFjeeWq+i0n+mdouWNsOiusOeahOa3u+WKoA=="), scaled.GetWeight(), (int)(scaled.GetWeight() * 0.7f));
 		}
 		else if (name == StringDecoder.ngj("f7276KGM6KGj"))
@@ -754,7 +754,7 @@ public class ItemCatalog
 			scaled.SetDuration(45);
 			scaled.SetWeight(45);
 			scaled.Category = StringDecoder.ngj("");
-			scaled.Kind = sp.bcg;
+			scaled.Kind = SkillSchool.Regen;
 			item.DisplayText = string.Format(StringDecoder.ngj("co+X5Yiw5pS75Ye75pe26Zeq6YG/5o+Q5Y2HezB977yb5pyJezF9JeeahOWHoOeOh+WFjeeWq+i0n+mdouWNsOiusOeahOa3u+WKoA=="), scaled.GetWeight(), (int)(scaled.GetWeight() * 0.7f));
 		}
 		else if (name == StringDecoder.ngj("cbmY6KGM55+z6ZO+"))
@@ -764,7 +764,7 @@ public class ItemCatalog
 			scaled.SetRarity(20000);
 			scaled.SetDuration(90);
 			scaled.SetWeight(60);
-			scaled.Kind = sp.bcg;
+			scaled.Kind = SkillSchool.Regen;
 			scaled.Category = StringDecoder.ngj("");
 			item.DisplayText = string.Format(StringDecoder.ngj("co+X5Yiw5pS75Ye75pe26Zeq6YG/5o+Q5Y2HezB977yb5pyJezF9JeeahOWHoOeOh+WFjeeWq+i0n+mdouWNsOiusOeahOa3u+WKoA=="), scaled.GetWeight(), (int)(scaled.GetWeight() * 0.7f));
 		}
@@ -775,7 +775,7 @@ public class ItemCatalog
 			scaled.SetRarity(120000);
 			scaled.SetDuration(200);
 			scaled.SetWeight(80);
-			scaled.Kind = sp.bcg;
+			scaled.Kind = SkillSchool.Regen;
 			scaled.Category = StringDecoder.ngj("");
 			item.DisplayText = string.Format(StringDecoder.ngj("co+X5Yiw5pS75Ye75pe26Zeq6YG/5o+Q5Y2HezB977yb5pyJezF9JeeahOWHoOeOh+WFjeeWq+i0n+mdouWNsOiusOeahOa3u+WKoA=="), scaled.GetWeight(), (int)(scaled.GetWeight() * 0.7f));
 		}
@@ -788,7 +788,7 @@ public class ItemCatalog
 			scaled.SetWeight(30);
 			scaled.Tag = StringDecoder.ngj("cq6B5bee");
 			scaled.OffsetX = 0.24f;
-			scaled.Kind = sp.bch;
+			scaled.Kind = SkillSchool.Reflect;
 			item.DisplayText = string.Format(StringDecoder.ngj("cZyJezB9JeeahOWHoOeOh+aKijI1JeeahOi/kei6q+S8pOWus+WPjeW8uee7meaUu+WHu+iAhe+8jOW5tuaKteaMoei/memDqOWIhuS8pOWusw=="), scaled.GetWeight());
 		}
 		else if (name == StringDecoder.ngj("cZyo6Zi75q2i"))
@@ -799,7 +799,7 @@ public class ItemCatalog
 			scaled.SetDuration(60);
 			scaled.SetWeight(42);
 			scaled.Category = StringDecoder.ngj("");
-			scaled.Kind = sp.bch;
+			scaled.Kind = SkillSchool.Reflect;
 			scaled.OffsetX = 0.29f;
 			item.DisplayText = string.Format(StringDecoder.ngj("cZyJezB9JeeahOWHoOeOh+aKijMwJeeahOi/kei6q+S8pOWus+WPjeW8uee7meaUu+WHu+iAhe+8jOW5tuaKteaMoei/memDqOWIhuS8pOWusw=="), scaled.GetWeight());
 		}
@@ -811,7 +811,7 @@ public class ItemCatalog
 			scaled.SetDuration(120);
 			scaled.SetWeight(55);
 			scaled.OffsetX = 0.44f;
-			scaled.Kind = sp.bch;
+			scaled.Kind = SkillSchool.Reflect;
 			scaled.Category = StringDecoder.ngj("f72v54ys55Syw5c1K+m7keixuemUkOeIqsOXMTAr5Z2a5qOY5qiq6aqow5cxNSvnmb3omY7niKrDlzEyK+m7keixueWwlueJmcOXMTA=");
 			item.DisplayText = string.Format(StringDecoder.ngj("cZyJezB9JeeahOWHoOeOh+aKijQ1JeeahOi/kei6q+S8pOWus+WPjeW8uee7meaUu+WHu+iAhe+8jOW5tuaKteaMoei/memDqOWIhuS8pOWusw=="), scaled.GetWeight());
 		}
@@ -822,7 +822,7 @@ public class ItemCatalog
 			scaled.SetRarity(140000);
 			scaled.SetDuration(240);
 			scaled.SetWeight(75);
-			scaled.Kind = sp.bch;
+			scaled.Kind = SkillSchool.Reflect;
 			scaled.Category = StringDecoder.ngj("cryv5222LaAcK+WmiA==");
 			scaled.OffsetX = 0.54f;
 			item.DisplayText = string.Format(StringDecoder.ngj("cZyJezB9JeeahOWHoOeOh+aKijU1JeeahOi/kei6q+S8pOWus+WPjeW8uee7meaUu+WHu+iAhe+8jOW5tuaKteaMoei/memDqOWIhuS8pOWusw=="), scaled.GetWeight());
@@ -835,7 +835,7 @@ public class ItemCatalog
 			scaled.SetDuration(30);
 			scaled.OffsetX = 0.14f;
 			scaled.Tag = StringDecoder.ngj("cbSb5bee");
-			scaled.Kind = sp.bcf;
+			scaled.Kind = SkillSchool.Shield;
 			item.DisplayText = string.Format(StringDecoder.ngj(""), new object[0]);
 		}
 		else if (name == StringDecoder.ngj(""))
@@ -846,7 +846,7 @@ public class ItemCatalog
 			scaled.SetDuration(70);
 			scaled.OffsetX = 0.21f;
 			scaled.Category = StringDecoder.ngj("");
-			scaled.Kind = sp.bcf;
+			scaled.Kind = SkillSchool.Shield;
 			item.DisplayText = string.Format(StringDecoder.ngj(""), new object[0]);
 		}
 		else if (name == StringDecoder.ngj(""))
@@ -857,7 +857,7 @@ public class ItemCatalog
 			scaled.SetDuration(150);
 			scaled.OffsetX = 0.31f;
 			scaled.Category = StringDecoder.ngj("");
-			scaled.Kind = sp.bcf;
+			scaled.Kind = SkillSchool.Shield;
 			item.DisplayText = string.Format(StringDecoder.ngj(""), new object[0]);
 		}
 		else if (name == StringDecoder.ngj(""))
@@ -868,7 +868,7 @@ public class ItemCatalog
 			scaled.SetDuration(300);
 			scaled.OffsetX = 0.41f;
 			scaled.Category = StringDecoder.ngj("");
-			scaled.Kind = sp.bcf;
+			scaled.Kind = SkillSchool.Shield;
 			item.DisplayText = string.Format(StringDecoder.ngj(""), new object[0]);
 		}
 		else if (name == StringDecoder.ngj("fqOe6ZWW"))
@@ -876,7 +876,7 @@ public class ItemCatalog
 			item = new RatedItem();
 			rated = (RatedItem)item;
 			rated.SetRarity(200);
-			rated.Kind = sp.bcd;
+			rated.Kind = SkillSchool.Hidden;
 			item.DisplayText = StringDecoder.ngj("coWB6KGM5aOr");
 		}
 		else if (name == StringDecoder.ngj("cpaI5ouz5aWX"))
@@ -886,7 +886,7 @@ public class ItemCatalog
 			rated.SetRarity(80);
 			rated.OffsetX = 0.3f;
 			rated.SetDuration(3);
-			rated.Kind = sp.bcd;
+			rated.Kind = SkillSchool.Hidden;
 			item.DisplayText = string.Format(StringDecoder.ngj("cpaI5aWX6LSf6I2356iL5bqme3198J+YkX0="), rated.GetDuration());
 		}
 		else if (name == StringDecoder.ngj("fpy56Zuz5by5"))
@@ -896,7 +896,7 @@ public class ItemCatalog
 			rated.SetRarity(80);
 			rated.SetPower(35);
 			rated.SetDuration(5);
-			rated.Kind = sp.bcd;
+			rated.Kind = SkillSchool.Hidden;
 			item.DisplayText = string.Format(StringDecoder.ngj("f0+05YqyK+efpumdniswMzUl5oqk55Sy//yf5Yyy5rO1MSXll6bol4/lsZ13XQ=="), rated.GetDuration());
 		}
 		else if (name == StringDecoder.ngj("cbmY6I23"))
@@ -906,7 +906,7 @@ public class ItemCatalog
 			rated.SetRarity(80);
 			rated.OffsetX = 0.2f;
 			rated.SetDuration(5);
-			rated.Kind = sp.bcd;
+			rated.Kind = SkillSchool.Hidden;
 			item.DisplayText = string.Format(StringDecoder.ngj("cryv5brmlrkl5Zyw"), rated.GetDuration());
 		}
 		else if (name == StringDecoder.ngj("fpOB56CC57KJ"))
@@ -915,7 +915,7 @@ public class ItemCatalog
 			rated = (RatedItem)item;
 			rated.SetDuration(5);
 			rated.SetRarity(50);
-			rated.Kind = sp.bcd;
+			rated.Kind = SkillSchool.Hidden;
 			item.DisplayText = string.Format(StringDecoder.ngj("oO+8jOi5suiNiSw="), rated.GetDuration());
 		}
 		else if (name == StringDecoder.ngj("ca+S6KKW6ZKI"))
@@ -924,7 +924,7 @@ public class ItemCatalog
 			rated = (RatedItem)item;
 			rated.SetDuration(5);
 			rated.SetRarity(50);
-			rated.Kind = sp.bcd;
+			rated.Kind = SkillSchool.Hidden;
 			item.DisplayText = string.Format(StringDecoder.ngj("oO+8jOi5suiNiSw="), rated.GetDuration());
 		}
 		else if (name == StringDecoder.ngj("f72v54ys"))
@@ -933,7 +933,7 @@ public class ItemCatalog
 			rated = (RatedItem)item;
 			rated.SetDuration(5);
 			rated.SetRarity(50);
-			rated.Kind = sp.bcd;
+			rated.Kind = SkillSchool.Hidden;
 			item.DisplayText = string.Format(StringDecoder.ngj("oO+8jOi5suiNiSw="), rated.GetDuration());
 		}
 		if (item != null)

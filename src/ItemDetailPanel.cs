@@ -117,7 +117,7 @@ public class ItemDetailPanel : PanelBase
 		}
 		this.AmountText.text = string.Format(StringDecoder.ovu(""), unit.GetExperienceLevel());
 		this.NameText.text = AppConfig.NormalizeKey(unit.name);
-		if(unit.GetMode()!=qh.uq)
+		if(unit.GetMode()!=AiMode.Roam)
 		{
 			this.GenderText.text = StringDecoder.ovu("ioCn5YirIA==") + ((unit.sex == 0) ? StringDecoder.ovu("i5S3") : StringDecoder.ovu("iaWz"));
 			if (UnitCatalog.GetInstance().IsSlot(this.combatant.menPai))
@@ -129,7 +129,7 @@ public class ItemDetailPanel : PanelBase
 				this.ParentText.text = "";
 			}
 			this.LocationText.text = StringDecoder.ovu("hIGM5L2NIA==") + UnitCatalog.GetInstance().ResolveCode(this.combatant.menPai, this.combatant.GetProLevel());
-			if (this.combatant == this.context.GetCurrentCity() && this.context.GetSession().isMz)
+			if (this.combatant == this.context.GetCurrentCity() && this.context.GetSession().IsSectLeader)
 			{
 				this.LocationText.text = StringDecoder.ovu("hIGM5L2NIOatpuael+ebn+S4uw==");
 			}

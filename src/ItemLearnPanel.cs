@@ -50,7 +50,7 @@ public class ItemLearnPanel : PanelBase
                     game.DialogPanel.ShowDialog(StringDecoder.oqw("") + item.name, true);
                     game.GetCurrentTeam().GetBackpack().RemoveTemplate(item.name, 1);
                     game.TaskPanel.RefreshContainers();
-                    SaveManager2.GetInstance().dirtyHeroes.Add(hero);
+                    SaveManager2.GetInstance().pendingSaveItems.Add(hero);
                     this.gameObject.SetActive(false);
                 }
                 );

@@ -134,9 +134,9 @@ public class ItemPanel : PanelBase
         {
             one = item.GetRarity();
         }
-        base.context.MailPanel.mav(item.GetQuantity(), StringDecoder.orx("jpO25LikXw==") + (one / 2), delegate (int a)
+        base.context.MailPanel.ShowCountPicker(item.GetQuantity(), StringDecoder.orx("jpO25LikXw==") + (one / 2), delegate (int a)
         {
-            base.context.icn().records.jcj(item, a);
+            base.context.GetCurrentCity().records.Consume(item, a);
             if (item != null && item.GetQuantity() <= 0)
             {
                 UnityEngine.Object.Destroy(slotObject);
@@ -416,7 +416,7 @@ public class ItemPanel : PanelBase
             {
                 float ratio = ((TemplateItem)item).Ratio + 0.3f;
                 int price = (int)((item.name.EndsWith(StringDecoder.orp("z66L56ug")) ? ratio : ((TemplateItem)item).Level * ratio) * 15f);
-                base.context.MailPanel.mav(item.GetQuantity(), StringDecoder.orp("") + price, delegate (int a)
+                base.context.MailPanel.ShowCountPicker(item.GetQuantity(), StringDecoder.orp("") + price, delegate (int a)
                 {
                     this.UpdateSlotCount(transform.gameObject, (TemplateItem)item, a);
                 });
@@ -442,7 +442,7 @@ public class ItemPanel : PanelBase
                 }
                 if (transform.transform.parent == this.OwnedListRoot)
                 {
-                    if (base.context.Board.gameObject.activeSelf && base.context.Board.bi.Kind == Card.CardKind.Passive)
+                    if (base.context.Board.gameObject.activeSelf && base.context.Board.CurrentStage.Kind == Card.CardKind.Passive)
                     {
                         base.context.Dialog.ShowDialog(StringDecoder.orq(""), true);
                         return;
@@ -512,7 +512,7 @@ public class ItemPanel : PanelBase
     {
         if (context.Board.gameObject.activeSelf)
         {
-            context.Board.hq.hyb();
+            context.Board.HudController.RefreshSelection();
         }
         else
         {

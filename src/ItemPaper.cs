@@ -15,6 +15,6 @@ public class DialogEntry : FlagHolder
 {
     public string SoundId;
     public string content;
-    public yn Speaker;
+    public DialogueCallback Speaker;
     public bool IsRead;
 }

@@ -91,7 +91,7 @@ public class ItemSlot : MonoBehaviour
 		}
 		else if (label == StringDecoder.ont("H7+u"))
 		{
-			Board.Profile.je.luw();
+			Board.Profile.BuildPanel.Show();
 		}
 	}
 
@@ -511,7 +511,7 @@ public class ItemSlot : MonoBehaviour
 
 	private void OnLeftClick()
 	{
-		if (isPaused && !Board.GetPlayerUnit().mark.bpu)
+		if (isPaused && !Board.GetPlayerUnit().mark.isEnabled)
 		{
 			Attach(Board.GetPlayerUnit(), false);
 		}
@@ -606,9 +606,9 @@ public class ItemSlot : MonoBehaviour
 		target.isSelected = false;
 		if (matchedCards.Count > 0 && IsPopupActive())
 		{
-			if (Board.CurrentRecord.ml)
+			if (Board.CurrentRecord.IsActive)
 			{
-				Board.CurrentRecord.igr(-1);
+				Board.CurrentRecord.AddStamina(-1);
 			}
 			int index = matchedCards.Count - 1;
 			Card.CardKind kind = Board.CurrentStage.Kind;
@@ -627,7 +627,7 @@ public class ItemSlot : MonoBehaviour
 					}
 					if (target == Board.GetPlayerUnit())
 					{
-						Board.HudController.hyd(StringDecoder.onu("MY635b6X") + matchedCards[index].name, 1.5f);
+						Board.HudController.ShowMessage(StringDecoder.onu("MY635b6X") + matchedCards[index].name, 1.5f);
 					}
 					popup.SetActive(false);
 					Board.ReserveUnits.Remove(this);
@@ -636,7 +636,7 @@ public class ItemSlot : MonoBehaviour
 				}
 				else if (target == Board.GetPlayerUnit())
 				{
-					Board.HudController.hyd(StringDecoder.onu("MYOM5YyF5bey5ruh"), 1.5f);
+					Board.HudController.ShowMessage(StringDecoder.onu("MYOM5YyF5bey5ruh"), 1.5f);
 				}
 			}
 			else if (kind == Card.CardKind.Locked)
@@ -668,28 +668,28 @@ public class ItemSlot : MonoBehaviour
 						{
 							if (matchedCards[index].OffsetX > 0f)
 							{
-								player.ChangeHealth((int)((player.GetStats(false).GetMaxHp() - player.GetStats(false).GetHp()) * matchedCards[index].OffsetX), null, null, true, qg.tx, false, false);
+								player.ChangeHealth((int)((player.GetStats(false).GetMaxHp() - player.GetStats(false).GetHp()) * matchedCards[index].OffsetX), null, null, true, HitType.Normal, false, false);
 							}
 							else
 							{
-								player.ChangeHealth((int)(player.GetStats(false).GetHp() * matchedCards[index].OffsetX), null, null, true, qg.tx, false, false);
+								player.ChangeHealth((int)(player.GetStats(false).GetHp() * matchedCards[index].OffsetX), null, null, true, HitType.Normal, false, false);
 							}
 						}
-						Board.HudController.hyd(matchedCards[index].GetDisplayText(), 1.5f);
+						Board.HudController.ShowMessage(matchedCards[index].GetDisplayText(), 1.5f);
 						popup.SetActive(false);
 						Board.ReserveUnits.Remove(this);
 						matchedCards.RemoveAt(index);
 						Board.WaveSize--;
-						Board.ArenaMode.hti(EventBus.EventKind.Code80);
+						Board.ArenaMode.OnMessage(EventBus.EventKind.Code80);
 					}
 				}
 			}
 			else if (TaskManager.Instance().TriggerTasksByName(Board.CurrentStage.GetKey(), matchedCards[index].name, 1) > 0)
 			{
-				if (Board.Profile.ico().jbg(matchedCards[index].name, 1) != null)
+				if (Board.Profile.GetResources().AddItem(matchedCards[index].name, 1) != null)
 				{
 					popup.SetActive(false);
-					Board.HudController.hyd(string.Concat(new object[]
+					Board.HudController.ShowMessage(string.Concat(new object[]
 					{
 						StringDecoder.onu("MY635b6X"),
 						matchedCards[index].name,
@@ -704,7 +704,7 @@ public class ItemSlot : MonoBehaviour
 			else
 			{
 				popup.SetActive(false);
-				Board.HudController.hyd(StringDecoder.onu("MY635b6X") + matchedCards[index].name + StringDecoder.onu(""), 1.5f);
+				Board.HudController.ShowMessage(StringDecoder.onu("MY635b6X") + matchedCards[index].name + StringDecoder.onu(""), 1.5f);
 				Board.ReserveUnits.Remove(this);
 				matchedCards.RemoveAt(index);
 				Board.WaveSize -= 1;
@@ -719,40 +719,40 @@ public class ItemSlot : MonoBehaviour
 			string pendingName = pendingNames[UnityEngine.Random.Range(0, pendingNames.Count)];
 			if (TaskManager.Instance().TriggerTasksByName(Board.CurrentStage.GetKey(), pendingName, 1) <= 0)
 			{
-				Board.HudController.hyd(StringDecoder.onu("MY635b6X") + pendingName + StringDecoder.onu(""), 1.5f);
+				Board.HudController.ShowMessage(StringDecoder.onu("MY635b6X") + pendingName + StringDecoder.onu(""), 1.5f);
 			}
 		}
 		else if (UnityEngine.Random.Range(0, 100) < currentChance)
 		{
 			currentChance -= 10;
-			int level = Board.Profile.dy.ljm().sequenceIndex;
+			int level = Board.Profile.Hud2.GetCurrentCityItem().tier;
 			int amount = UnityEngine.Random.Range(1 + level * 5, 10 + level * 10);
 			string reward = rewardType;
 			if (reward == StringDecoder.onu("MLKc6Iqx"))
 			{
 				int count = UnityEngine.Random.Range(1, 4);
-				Board.Profile.icn().bal.jbg(StringDecoder.onu("MLKc6Iqx"), count);
-				Board.HudController.hyd(StringDecoder.onu("MLKc6Iqxw5c=") + count, 1.5f);
+				Board.Profile.GetCurrentCity().records.AddItem(StringDecoder.onu("MLKc6Iqx"), count);
+				Board.HudController.ShowMessage(StringDecoder.onu("MLKc6Iqxw5c=") + count, 1.5f);
 			}
 			else if (reward == StringDecoder.onu("MJO25Lik"))
 			{
-				Board.Profile.icm().iug(amount, true);
-				Board.HudController.hyd(StringDecoder.onu("MJO25LikKw==") + amount, 1.5f);
+				Board.Profile.GetSession().AddPrimaryStat(amount, true);
+				Board.HudController.ShowMessage(StringDecoder.onu("MJO25LikKw==") + amount, 1.5f);
 			}
 			else if (reward == StringDecoder.onu("MKOf54mp"))
 			{
-				Board.Profile.icm().iuf(amount, true);
-				Board.HudController.hyd(StringDecoder.onu("MKOf54mpKw==") + amount, 1.5f);
+				Board.Profile.GetSession().AddStamina(amount, true);
+				Board.HudController.ShowMessage(StringDecoder.onu("MKOf54mpKw==") + amount, 1.5f);
 			}
 			else if (reward == StringDecoder.onu(""))
 			{
-				Board.Profile.icm().ium(amount, true);
-				Board.HudController.hyd(StringDecoder.onu("") + amount, 1.5f);
+				Board.Profile.GetSession().AddTertiaryStat(amount, true);
+				Board.HudController.ShowMessage(StringDecoder.onu("") + amount, 1.5f);
 			}
 			else if (reward == StringDecoder.onu(""))
 			{
-				Board.Profile.icm().iun(amount, true);
-				Board.HudController.hyd(StringDecoder.onu("") + amount, 1.5f);
+				Board.Profile.GetSession().AddQuaternaryStat(amount, true);
+				Board.HudController.ShowMessage(StringDecoder.onu("") + amount, 1.5f);
 			}
 		}
 		if (clearFlag)

@@ -41,13 +41,13 @@ public class LabelProvider
         }
         return StringDecoder.nkm("CIqk6IWVLeawuOS5hQ==");
     }
-    public void SetLabels(qe kind, int stage)
+    public void SetLabels(UpgradeKind kind, int stage)
     {
         this.stage = stage;
        
         switch (kind)
         {
-            case qe.uc:
+            case UpgradeKind.Uc:
             {
                     var nickName = PickRandomLabel();
 
@@ -82,7 +82,7 @@ public class LabelProvider
                     }
                     break;
             }
-            case qe.ud:
+            case UpgradeKind.Ud:
             {
                 switch (stage)
                 {
@@ -98,7 +98,7 @@ public class LabelProvider
                 }
                 break;
             }
-            case qe.ug:
+            case UpgradeKind.Ug:
             {
                 switch (stage)
                 {
@@ -114,7 +114,7 @@ public class LabelProvider
                 }
                 break;
             }
-            case qe.uh:
+            case UpgradeKind.Uh:
             {
                 if(stage==1)
                 {
@@ -130,7 +130,7 @@ public class LabelProvider
                 }       
                 break;
             }
-            case qe.ui:
+            case UpgradeKind.Ui:
             {
                 switch (stage)
                 {

@@ -32,7 +32,7 @@ public class LayeredEffect : StatusEffect
             return;
         }
 
-        Building resist = ((BattleUnit)Owner).FindCardFor(sr.bfw);
+        Building resist = ((BattleUnit)Owner).FindCardFor(SkillKind.bfw);
         if (resist != null && resist.GetOutputD(null) > Random.Range(0, 100))
         {
             return;

@@ -1,19 +1,17 @@
 using UnityEngine;
 public class LeaderboardPanel : DialogFlow
 {
-    void Start()
+    public LeaderboardPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        MainScreen hintPopUp1 = new MainScreen().iwi();
-        hintPopUp1
-            .kms(transform)
-            .iww(() =>
+        MainScreen hintPopUp1 = this.host;
+        this.AddMessage(null, null, new DialogueCallback(() =>
             {
                 this.ShowTeamPanel(1, new string[] { StringDecoder.ogd("xZegX+ael+Wmgue1rg==") });
             })
-            .iwm(() =>
+            + new DialogueCallback(() =>
             {
-                hintPopUp1.ProgressTracker.ior();
+                hintPopUp1.ProgressTracker.AdvanceLine();
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
-            });
+            }));
     }
 }

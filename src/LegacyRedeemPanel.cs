@@ -100,7 +100,7 @@ public class LegacyRedeemPanel : PanelBase
                 }
                 else
                 {
-                    bool flag5 = SaveManager2.GetInstance().HasHistory(this.codeInput.text);
+                    bool flag5 = SaveManager2.GetInstance().HasSeenItem(this.codeInput.text);
                     if (flag5)
                     {
                         this.context.Dialog.ShowDialog("你已经使用过该密钥!!",  true);
@@ -116,7 +116,7 @@ public class LegacyRedeemPanel : PanelBase
                         bool flag7 = text2.StartsWith(StringDecoder.oyb("gDk2"));
                         if (flag7)
                         {
-                            bool flag8 = SaveManager2.GetInstance().HasClaimedId(this.codeInput.text);
+                            bool flag8 = SaveManager2.GetInstance().HasUnlockedItem(this.codeInput.text);
                             if (flag8)
                             {
                                 this.context.Dialog.ShowDialog("已经添加过该VIP天数!",  true);
@@ -131,7 +131,7 @@ public class LegacyRedeemPanel : PanelBase
                                     num,
                                     StringDecoder.oyb("XIWD5a6d")
                                 }),  true);
-                                SaveManager2.GetInstance().AddClaimedId(this.codeInput.text);
+                                SaveManager2.GetInstance().AddUnlockedItem(this.codeInput.text);
                             }
                         }
                         else
@@ -145,7 +145,7 @@ public class LegacyRedeemPanel : PanelBase
                                 StringDecoder.oyb("XIWD5a6d")
                             }),  true);
                             LegacyRedeemPanel.ValidateLevel(this.context, num2);
-                            SaveManager2.GetInstance().AddHistory(this.codeInput.text);
+                            SaveManager2.GetInstance().AddSeenItem(this.codeInput.text);
                         }
                     }
                 }

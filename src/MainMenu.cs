@@ -42,7 +42,7 @@ public class MainMenu : PanelBase
                 break;
             case EventBus.EventKind.Code47:
 
-                GoldText.text = StringDecoder.pab("Sa6d55+zIA==") + SaveManager2.GetInstance().GetCoins();
+                GoldText.text = StringDecoder.pab("Sa6d55+zIA==") + SaveManager2.GetInstance().GetCoinCount();
                 break;
             case EventBus.EventKind.Code46:
                 if (SaveManager2.GetInstance().GetRebirthCount() != 1)
@@ -76,7 +76,7 @@ public class MainMenu : PanelBase
                          string.Format(StringDecoder.pab("5bey6Kej6Zmk"), PurchaseShop.GetHighestTierAmount())
 
                          : StringDecoder.pab("7Lac5bGVIA==");
-                GoldText.text = StringDecoder.pab("Sa6d55+zIA==") + SaveManager2.GetInstance().GetCoins();
+                GoldText.text = StringDecoder.pab("Sa6d55+zIA==") + SaveManager2.GetInstance().GetCoinCount();
 
 
 
@@ -95,12 +95,12 @@ public class MainMenu : PanelBase
 
     public void RefreshGold()
     {
-        GoldText.text = StringDecoder.pac("yq6d55+zIA==") + SaveManager2.GetInstance().GetCoins();
+        GoldText.text = StringDecoder.pac("yq6d55+zIA==") + SaveManager2.GetInstance().GetCoinCount();
     }
 
     public void RefreshList()
     {
-        GoldText.text = StringDecoder.pad("La6d55+zIA==") + SaveManager2.GetInstance().GetCoins();
+        GoldText.text = StringDecoder.pad("La6d55+zIA==") + SaveManager2.GetInstance().GetCoinCount();
         if (entries == null)
         {
             entries =
@@ -170,97 +170,97 @@ public class MainMenu : PanelBase
 
                 if (itemName == StringDecoder.ozv("ZkxT"))
                 {
-                    game.RankingPanel.mau(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         SaveManager2.GetInstance().SetRebirthCount(1);
-                        game.hyv().jdx(10000);
-                        game.hyv().jdy(2000);
-                        game.hyv().jdj(1000);
-                        game.hyv().jdi(1000);
+                        game.GetCurrentTeam().AddGold(10000);
+                        game.GetCurrentTeam().AddGems(2000);
+                        game.GetCurrentTeam().AddTickets(1000);
+                        game.GetCurrentTeam().AddMedals(1000);
 
                         tf.gameObject.SetActive(false);
-                        game.df.lsh(item.DisplayText, true);
+                        game.DialogPanel.ShowDialog(item.DisplayText, true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv(""))
                 {
-                    game.RankingPanel.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        game.hyv().jdx(1200 * count);
-                        game.hyv().jdy(600 * count);
-                        game.hyv().jdj(800 * count);
-                        game.hyv().jdi(800 * count);
-                        game.df.lsh(string.Format(StringDecoder.pah(""), 1200 * count, 600 * count, 800 * count, 800 * count), true);
+                        game.GetCurrentTeam().AddGold(1200 * count);
+                        game.GetCurrentTeam().AddGems(600 * count);
+                        game.GetCurrentTeam().AddTickets(800 * count);
+                        game.GetCurrentTeam().AddMedals(800 * count);
+                        game.DialogPanel.ShowDialog(string.Format(StringDecoder.pah(""), 1200 * count, 600 * count, 800 * count, 800 * count), true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv(""))
                 {
-                    game.RankingPanel.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        game.hyv().jdq().jbg(StringDecoder.pai(""), count);
-                        game.df.lsh(StringDecoder.pai("iI635b6X") + count + StringDecoder.pai(""), true);
+                        game.GetCurrentTeam().GetBackpack().AddItem(StringDecoder.pai(""), count);
+                        game.DialogPanel.ShowDialog(StringDecoder.pai("iI635b6X") + count + StringDecoder.pai(""), true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv(""))
                 {
-                    game.RankingPanel.mau(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(100, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        SaveManager2.GetInstance().AddDiamonds(count);
-                        game.df.lsh(StringDecoder.paj("") + count, true);
+                        SaveManager2.GetInstance().AddGems(count);
+                        game.DialogPanel.ShowDialog(StringDecoder.paj("") + count, true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv("ribbon"))
                 {
-                    game.RankingPanel.mau(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(1, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        game.hyv().jea(-(game.hyv().sed - int.Parse(StringDecoder.pak("szA="))));
-                        game.df.lsh(StringDecoder.pak("55+z6plk"), true);
+                        game.GetCurrentTeam().AddStamina(-(game.GetCurrentTeam().sed - int.Parse(StringDecoder.pak("szA="))));
+                        game.DialogPanel.ShowDialog(StringDecoder.pak("55+z6plk"), true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv("XpO25Lik"))
                 {
-                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        game.hyv().jdx(item.GetDuration() * count);
-                        game.df.lsh(string.Format(StringDecoder.ozw("6Kej6b6ZIA=="), item.GetDuration() * count), true);
+                        game.GetCurrentTeam().AddGold(item.GetDuration() * count);
+                        game.DialogPanel.ShowDialog(string.Format(StringDecoder.ozw("6Kej6b6ZIA=="), item.GetDuration() * count), true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv("XqOf54mp"))
                 {
-                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        game.hyv().jdy(item.GetDuration() * count);
-                        game.df.lsh(string.Format(StringDecoder.ozx("6Kej6Zeq"), item.GetDuration() * count), true);
+                        game.GetCurrentTeam().AddGems(item.GetDuration() * count);
+                        game.DialogPanel.ShowDialog(string.Format(StringDecoder.ozx("6Kej6Zeq"), item.GetDuration() * count), true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv("y7OQ"))
                 {
-                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        game.hyv().jdi(item.GetDuration() * count);
-                        game.df.lsh(string.Format(StringDecoder.ozy("64ig5pyv5Y+i"), item.GetDuration() * count), true);
+                        game.GetCurrentTeam().AddMedals(item.GetDuration() * count);
+                        game.DialogPanel.ShowDialog(string.Format(StringDecoder.ozy("64ig5pyv5Y+i"), item.GetDuration() * count), true);
                         SaveAndRefreshGold();
                     });
                 }
                 else if (itemName == StringDecoder.ozv("y7Kf"))
                 {
-                    game.RankingPanel.mau(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(1000, null, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
-                        game.hyv().jdj(item.GetDuration() * count);
-                        game.df.lsh(string.Format(StringDecoder.ozz("5oiQ5ZCJ"), item.GetDuration() * count), true);
+                        game.GetCurrentTeam().AddTickets(item.GetDuration() * count);
+                        game.DialogPanel.ShowDialog(string.Format(StringDecoder.ozz("5oiQ5ZCJ"), item.GetDuration() * count), true);
                         SaveAndRefreshGold();
                     });
                 }
                 else
                 {
-                    game.RankingPanel.mau(10, item.name, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
+                    game.RankingPanel.OpenOffer(10, item.name, StringDecoder.ozv("Uq6d55+zXw==") + item.GetRarity(), count =>
                     {
                         SaveAndRefreshGold();
                     }
@@ -287,7 +287,7 @@ public class MainMenu : PanelBase
 
     void SaveAndRefreshGold()
     {
-        GoldText.text = StringDecoder.pae("r66d55+zIA==") + SaveManager2.GetInstance().GetCoins();
+        GoldText.text = StringDecoder.pae("r66d55+zIA==") + SaveManager2.GetInstance().GetCoinCount();
         SaveManager2.GetInstance().SaveAll();
     }
 

@@ -62,7 +62,7 @@ public class MainScreen : ScreenBehaviour
 		{
 			this.PageNumberText.text = string.Concat(new object[]
 			{
-				SaveManager2.GetInstance().GetLevelValue() + 1
+				SaveManager2.GetInstance().GetTotalPoints() + 1
 			});
 		}
 		else if (kind == EventBus.EventKind.Code45 || kind == EventBus.EventKind.Code46)
@@ -71,7 +71,7 @@ public class MainScreen : ScreenBehaviour
 		}
 		else if (kind == EventBus.EventKind.Code76 || kind == EventBus.EventKind.Code77)
 		{
-			this.NavigationBar.llt(kind, payload);
+			this.NavigationBar.HandleEvent(kind, payload);
 		}
 		else
 		{
@@ -124,7 +124,7 @@ public class MainScreen : ScreenBehaviour
 			this.BattlePanel.OnPanelEvent(kind, payload);
 			this.TeamPanel.OnPanelEvent(kind, payload);
 			this.StoryPanel.OnPanelEvent(kind, payload);
-			this.NavigationBar.llt(kind, payload);
+			this.NavigationBar.HandleEvent(kind, payload);
 			this.SettingsPanel.OnPanelEvent(kind, payload);
 		}
 	}
@@ -301,7 +301,7 @@ public class MainScreen : ScreenBehaviour
 			SaveManager2.GetInstance().SaveTime();
 			if (this.PausedTicks > 0L)
 			{
-				SaveManager2.GetInstance().SetTimestampC(this.PausedTicks);
+				SaveManager2.GetInstance().SetLastLoginTime(this.PausedTicks);
 			}
 		}
 		else
@@ -367,11 +367,11 @@ public class MainScreen : ScreenBehaviour
 		}
 		this.currentTeam.posIndex = this.FindSlotByName(this.currentTeam.currPosFileName).GetComponent<ShopItemButton>().ItemIndex;
 		this.TutorialButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnTutorialClick));
-		this.NavigationBar.lln(LevelTracker.GetInstance().CreateHandler(this, null, StringDecoder.ncz(""), null));
+		this.NavigationBar.ShowFlow(LevelTracker.GetInstance().CreateHandler(this, null, StringDecoder.ncz(""), null));
 		this.BackButton.onClick.AddListener(MainScreen.ButtonHandlers.OpenArenaAction ?? (MainScreen.ButtonHandlers.OpenArenaAction = new UnityEngine.Events.UnityAction(MainScreen.ButtonHandlers.Instance.OpenArenaPanel)));
 		this.PageNumberText.text = string.Concat(new object[]
 		{
-			SaveManager2.GetInstance().GetLevelValue() + 1
+			SaveManager2.GetInstance().GetTotalPoints() + 1
 		});
 		this.StartServerTimeRequest();
 		SaveManager2.GetInstance().SyncRankScores();

@@ -53,7 +53,7 @@ public class MapPanel : PanelBase
 				transform.SetParent(this.LinkContainer);
 				transform.localScale = Vector2.one;
 				transform.GetComponentInChildren<Text>().text = cityId;
-				ActionButton component = transform.GetComponent<ActionButton>();
+				ShopItemButton component = transform.GetComponent<ShopItemButton>();
 				component.tier = tier;
 				switch (tier)
 				{
@@ -70,7 +70,7 @@ public class MapPanel : PanelBase
 			}
 			else
 			{
-				transform = ((ActionButton)this.cityItems[cityId]).transform;
+				transform = ((ShopItemButton)this.cityItems[cityId]).transform;
 			}
 			transform.gameObject.SetActive(true);
 		}
@@ -81,7 +81,7 @@ public class MapPanel : PanelBase
 		foreach (object obj in this.cityItems)
 		{
 			DictionaryEntry dictionaryEntry = (DictionaryEntry)obj;
-			ActionButton button = (ActionButton)dictionaryEntry.Value;
+			ShopItemButton button = (ShopItemButton)dictionaryEntry.Value;
 			if (button.target != null)
 			{
 				if (button.target.IsActive && button.target.Owner != null)
@@ -108,7 +108,7 @@ public class MapPanel : PanelBase
 		foreach (object obj in this.cityItems)
 		{
 			DictionaryEntry dictionaryEntry = (DictionaryEntry)obj;
-			ActionButton button = (ActionButton)dictionaryEntry.Value;
+			ShopItemButton button = (ShopItemButton)dictionaryEntry.Value;
 			if (button.target != null && button.target.IsActive)
 			{
 				if (button.target.Owner != null && button.target.Owner == this.context.GetCurrentCity().menPai)
@@ -131,7 +131,7 @@ public class MapPanel : PanelBase
 		foreach (object obj in this.cityItems)
 		{
 			DictionaryEntry dictionaryEntry = (DictionaryEntry)obj;
-			ActionButton button = (ActionButton)dictionaryEntry.Value;
+			ShopItemButton button = (ShopItemButton)dictionaryEntry.Value;
 			if (button.target != null && button.target.IsActive && button.target.Owner != null)
 			{
 				if (button.target.Owner == this.context.GetCurrentCity().menPai)
@@ -148,7 +148,7 @@ public class MapPanel : PanelBase
 		foreach (object obj in this.cityItems)
 		{
 			DictionaryEntry dictionaryEntry = (DictionaryEntry)obj;
-			ActionButton button = (ActionButton)dictionaryEntry.Value;
+			ShopItemButton button = (ShopItemButton)dictionaryEntry.Value;
 			button.SetLockVisible(false);
 			foreach (SaveData saveData in TaskManager.Instance().ActiveTasks())
 			{
@@ -178,7 +178,7 @@ public class MapPanel : PanelBase
 		}
 	}
 
-	public ActionButton GetCityItem(string key)
+	public ShopItemButton GetCityItem(string key)
 	{
 		if (key == null)
 		{
@@ -196,13 +196,13 @@ public class MapPanel : PanelBase
 				Transform child = this.CityContainer.GetChild(i);
 				if (child.name != StringDecoder.oof("ܨ覻"))
 				{
-					ActionButton component = child.GetComponent<ActionButton>();
+					ShopItemButton component = child.GetComponent<ShopItemButton>();
 					this.cityItems.Add(child.name, component);
 					component.SetGame(this.context);
 				}
 			}
 		}
-		return (ActionButton)this.cityItems[key];
+		return (ShopItemButton)this.cityItems[key];
 	}
 
 	public Hashtable GetCityItems()
@@ -210,7 +210,7 @@ public class MapPanel : PanelBase
 		return this.cityItems;
 	}
 
-	public ActionButton GetCurrentCityItem()
+	public ShopItemButton GetCurrentCityItem()
 	{
 		if (this.currentCity == null)
 		{
@@ -245,7 +245,7 @@ public class MapPanel : PanelBase
 				}
 				else
 				{
-					this.currentCity = (ActionButton)payload;
+					this.currentCity = (ShopItemButton)payload;
 				}
 				if (this.currentCity.gameObject.name != StringDecoder.oog("ػ太㐭鷪"))
 				{
@@ -267,14 +267,14 @@ public class MapPanel : PanelBase
 								this.context.PromptPanel.ShowDialog(null, StringDecoder.oog(""), new string[]
 								{
 									StringDecoder.oog("2qa75byA")
-								}, new yx(choice => { }));
+								}, new DialogCallback(choice => { }));
 							}
 							else if (num >= this.context.GetSession().GetTime())
 							{
 								this.context.PromptPanel.ShowDialog(null, string.Format(StringDecoder.oog("푶殭ᬫ偲㐣䅢䌰"), this.context.FormatAge(num - this.context.GetSession().GetTime())), new string[]
 								{
 									StringDecoder.oog("2qa75byA")
-								}, new yx(choice => { }));
+								}, new DialogCallback(choice => { }));
 							}
 							else
 							{
@@ -282,7 +282,7 @@ public class MapPanel : PanelBase
 								{
 									StringDecoder.oog("2I+W5raI"),
 									StringDecoder.oog("2I+C5Yqg")
-								}, new yx(choice => this.ApplyRoute(choice, record, Card.CardKind.Passive)));
+								}, new DialogCallback(choice => this.ApplyRoute(choice, record, Card.CardKind.Passive)));
 							}
 						}
 					}
@@ -294,14 +294,14 @@ public class MapPanel : PanelBase
 							this.context.PromptPanel.ShowDialog(null, StringDecoder.oog(""), new string[]
 							{
 								StringDecoder.oog("2qa75byA")
-							}, new yx(choice => { }));
+							}, new DialogCallback(choice => { }));
 						}
 						else if (num >= this.context.GetSession().GetTime())
 						{
 							this.context.PromptPanel.ShowDialog(null, string.Format(StringDecoder.oog("覠寞ᴊ偿㐣剡䀺喀"), this.context.FormatAge(num - this.context.GetSession().GetTime())), new string[]
 							{
 								StringDecoder.oog("2qa75byA")
-							}, new yx(choice => { }));
+							}, new DialogCallback(choice => { }));
 						}
 						else
 						{
@@ -309,7 +309,7 @@ public class MapPanel : PanelBase
 							{
 								StringDecoder.oog("2I+W5raI"),
 								StringDecoder.oog("2I+C5Yqg")
-							}, new yx(choice => this.ApplyRoute(choice, record, Card.CardKind.Quick)));
+							}, new DialogCallback(choice => this.ApplyRoute(choice, record, Card.CardKind.Quick)));
 						}
 					}
 				}
@@ -321,14 +321,14 @@ public class MapPanel : PanelBase
 						this.context.PromptPanel.ShowDialog(null, StringDecoder.oog(""), new string[]
 						{
 							StringDecoder.oog("2qa75byA")
-						}, new yx(choice => { }));
+						}, new DialogCallback(choice => { }));
 					}
 					else if (num >= this.context.GetSession().GetTime())
 					{
 						this.context.PromptPanel.ShowDialog(null, string.Format(StringDecoder.oog("偹冿ᨯ偿㐣䪗ᬢ悬䌰"), this.context.FormatAge(num - this.context.GetSession().GetTime())), new string[]
 						{
 							StringDecoder.oog("2qa75byA")
-						}, new yx(choice => { }));
+						}, new DialogCallback(choice => { }));
 					}
 					else
 					{
@@ -336,7 +336,7 @@ public class MapPanel : PanelBase
 						{
 							StringDecoder.oog("2I+W5raI"),
 							StringDecoder.oog("2I+C5Yqg")
-						}, new yx(choice => this.ApplyRoute(choice, record, Card.CardKind.Swift)));
+						}, new DialogCallback(choice => this.ApplyRoute(choice, record, Card.CardKind.Swift)));
 					}
 				}
 				if (!flag)
@@ -492,9 +492,9 @@ public class MapPanel : PanelBase
 
 	public bool IsForced;
 
-	private ActionButton currentCity;
+	private ShopItemButton currentCity;
 
-	private pg listener;
+	private EventListener listener;
 
 	public Transform pointer;
 

@@ -153,7 +153,7 @@ public class MenuListPanel :PanelBase
                             context.GetSession().AddGold(-int.Parse(entry.Category), true);
                             context.GetCurrentCity().AddSkill(skill);
                             context.Dialog.ShowPrompt(null, StringDecoder.opb("") + entry.name, true);
-                            context.Board.hq.hxy();
+                            context.Board.HudController.RefreshSkills();
                             this.gameObject.SetActive(false);
                             return;
                         }
@@ -286,7 +286,7 @@ public class MenuListPanel :PanelBase
 					string recipes = "";
 					for (int num = 0; num < array3.Length; num++)
 					{
-						ActionButton button = context.Hud2.GetCityItem(array3[num]);
+						ShopItemButton button = context.Hud2.GetCityItem(array3[num]);
 						if (button != null)
 						{
 							int tier = button.tier;
@@ -441,7 +441,7 @@ public class MenuListPanel :PanelBase
 				context.GetSession().AddPrimaryStat(-int.Parse(upgrade.requiredLevelText), true);
 				TaskManager.Instance().TriggerTasksByName(context.Hud2.GetCurrentCityItem().GetCityId(), upgrade.upgradeName, 1);
 				context.GetCurrentCity().records.AddItemWithNotice(context, upgrade.upgradeName, upgrade.quantity);
-				context.Board.hq.hyb();
+				context.Board.HudController.RefreshSelection();
 			});
             gameObject.transform.GetComponent<Button>().onClick.AddListener(() =>
             {
@@ -452,7 +452,7 @@ public class MenuListPanel :PanelBase
     }
 	void RefreshAfterConfirm(int i)
 	{
-        context.Board.hq.hyb();
+        context.Board.HudController.RefreshSelection();
     }
 
 	private sealed class BuildingRow
@@ -465,7 +465,7 @@ public class MenuListPanel :PanelBase
 		internal void StartTimedJob()
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.ope(""), null);
-			panel.context.MailPanel.mau(50, buildingName, StringDecoder.ope("rJO25LikXw==") + costText, new bao(panel.RefreshAfterConfirm));
+			panel.context.MailPanel.OpenOffer(50, buildingName, StringDecoder.ope("rJO25LikXw==") + costText, new bao(panel.RefreshAfterConfirm));
 		}
 
 		internal void ShowInfo()

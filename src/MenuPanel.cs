@@ -38,7 +38,7 @@ public class MenuPanel : PanelBase
             g.GetComponent<Button>().onClick.AddListener(() =>
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.Decode9(""), null);
-                game.Dialogs.ShowMessage(itemData.GetDisplayText(), true);
+                game.DialogPanel.ShowDialog(itemData.GetDisplayText(), true);
             });
         }
     }

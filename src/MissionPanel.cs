@@ -45,10 +45,10 @@ public class MissionPanel : PanelBase
 		if (msgid == EventBus.EventKind.Code49)
 		{
 			base.gameObject.SetActive(true);
-			if (this.context.root.gameObject.activeSelf)
+			if (this.context.DetailRoot.gameObject.activeSelf)
 			{
-				this.context.root.gameObject.SetActive(false);
-				this.context.root.Find(StringDecoder.DecodeEventText("SWMx")).gameObject.SetActive(false);
+				this.context.DetailRoot.gameObject.SetActive(false);
+				this.context.DetailRoot.Find(StringDecoder.DecodeEventText("SWMx")).gameObject.SetActive(false);
 			}
 			this.ItemsRefreshPending = true;
 			this.TasksRefreshPending = true;
@@ -88,7 +88,7 @@ public class MissionPanel : PanelBase
 		this.OptionsPage.SetActive(false);
 		if (TaskManager.Instance().AutoTasks().Count == 0)
 		{
-			this.context.mainPanel.ShowTalk(StringDecoder.DecodeItemsTabText("xem6LSt5bey6YeH6ZuG5oiQ5Yqf"), true);
+			this.context.Dialog.ShowDialog(StringDecoder.DecodeItemsTabText("xem6LSt5bey6YeH6ZuG5oiQ5Yqf"), true);
 		}
 		this.UpdateView();
 	}
@@ -217,7 +217,7 @@ public class MissionPanel : PanelBase
 			});
 			gameObject.GetComponent<Button>().onClick.AddListener(delegate()
 			{
-				this.context.mainPanel.ShowTalk(StringDecoder.DecodeTaskInfoText("6K+35YmN5b6A6YCU5b6E5YaZ55uu5qCH5a6M5oiQ5Lu75Yqh") + tempInfo.JoinFlags(), true);
+				this.context.Dialog.ShowDialog(StringDecoder.DecodeTaskInfoText("6K+35YmN5b6A6YCU5b6E5YaZ55uu5qCH5a6M5oiQ5Lu75Yqh") + tempInfo.JoinFlags(), true);
 			});
 		}
 	}
@@ -245,7 +245,7 @@ public class MissionPanel : PanelBase
 			});
 			obj2.GetComponent<Button>().onClick.AddListener(delegate()
 			{
-				this.context.mainPanel.ShowTalk(StringDecoder.DecodeItemInfoText("6L+Z6YeM55qE5Lu75Yqh5YaZ55qE5piv77yaIiArIinrMX0i55qE5Lu75Yqh6K+05piO") + info.JoinFlags(), true);
+				this.context.Dialog.ShowDialog(StringDecoder.DecodeItemInfoText("6L+Z6YeM55qE5Lu75Yqh5YaZ55qE5piv77yaIiArIinrMX0i55qE5Lu75Yqh6K+05piO") + info.JoinFlags(), true);
 			});
 		}
 	}
@@ -253,9 +253,9 @@ public class MissionPanel : PanelBase
 	public void PopulateOptions()
 	{
 		string[] array = null;
-		if (this.context.GetSettingM().curSq != null)
+		if (this.context.GetSession().zjStr != null)
 		{
-			array = this.context.GetSettingM().curSq.Split(new char[]
+			array = this.context.GetSession().zjStr.Split(new char[]
 			{
 				'|'
 			});
@@ -265,9 +265,9 @@ public class MissionPanel : PanelBase
 		{
 			flag = true;
 		}
-		for (int i = 0; i < this.context.GetSettingM().buffData.Count; i++)
+		for (int i = 0; i < this.context.GetSession().TaskRecords.Count; i++)
 		{
-			string[] bufferData = this.context.GetSettingM().buffData[i].Split(new char[]
+			string[] bufferData = this.context.GetSession().TaskRecords[i].Split(new char[]
 			{
 				'|'
 			});
@@ -322,23 +322,23 @@ public class MissionPanel : PanelBase
 					{
 						int num3 = int.Parse(bufferData[2]);
 						int tempInt = 500 + ((num3 == 0) ? 2500 : (2000 / num3));
-						if (this.context.GetSettingM().curSq != null)
+						if (this.context.GetSession().zjStr != null)
 						{
-							this.context.mainPanel.SetWindow(string.Format(StringDecoder.DecodePurchaseText("RnVuZHVua2FpcmllblXluoblho5a6M5oiQ77yM6KaB6YeN5paw54Gw5Y2356WP5q2j76yM5Yib5bu6MTAlIEFjdGl2ZSBYUOeahFRvYk2jrOWkp+Wji+acieacuyXCoDEtMTAl6IO96Iqx5pyJ"), tempInt), delegate()
+							this.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.DecodePurchaseText("RnVuZHVua2FpcmllblXluoblho5a6M5oiQ77yM6KaB6YeN5paw54Gw5Y2356WP5q2j76yM5Yib5bu6MTAlIEFjdGl2ZSBYUOeahFRvYk2jrOWkp+Wji+acieacuyXCoDEtMTAl6IO96Iqx5pyJ"), tempInt), delegate()
 							{
-								if (this.context.GetSettingM().GetXY() < tempInt)
+								if (this.context.GetSession().GetGold() < tempInt)
 								{
-									this.context.mainPanel.ShowTalk(StringDecoder.DecodeReplaceText("tKm+UmVzb3VyY2VHcmVlZHk="), true);
+									this.context.Dialog.ShowDialog(StringDecoder.DecodeReplaceText("tKm+UmVzb3VyY2VHcmVlZHk="), true);
 									return false;
 								}
 								this.isDirty = true;
-								this.context.GetSettingM().AddXY(-tempInt, true);
+								this.context.GetSession().AddGold(-tempInt, true);
 								this.curFoundBufferText.text = this.curFoundBufferText.text.Substring(0, this.curFoundBufferText.text.IndexOf(StringDecoder.DecodeReplaceText("5q295Lqj5p2Q5paZ77ya")));
 								this.curFoundBufferText.color = Color.black;
 								this.curFoundBufferButton.interactable = true;
 								Text text10 = bufferInfoText;
 								text10.text = text10.text + StringDecoder.DecodeReplaceText("5q295Lqj6ZOB5bel5Y6C5p+q6ZKm5b2T5pyA5by677yM5Y+v5Lul5p2l6Z+p5Lit5a6e5Yqb5aKe5Yqg5paZ5Lu377ya") + itemId;
-								this.context.GetSettingM().curSq = bufferData[0] + StringDecoder.DecodeReplaceText("6w==") + itemId;
+								this.context.GetSession().zjStr = bufferData[0] + StringDecoder.DecodeReplaceText("6w==") + itemId;
 								component.interactable = false;
 								this.curFoundBufferText = bufferInfoText;
 								this.curFoundBufferButton = component;
@@ -349,18 +349,18 @@ public class MissionPanel : PanelBase
 							}, false);
 							return;
 						}
-						this.context.mainPanel.SetWindow(string.Format(StringDecoder.DecodePurchaseText(""), tempInt), delegate()
+						this.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.DecodePurchaseText(""), tempInt), delegate()
 						{
-							if (this.context.GetSettingM().GetXY() < tempInt)
+							if (this.context.GetSession().GetGold() < tempInt)
 							{
-								this.context.mainPanel.ShowTalk(StringDecoder.DecodeBuyText("6IGa6IKh5bCP5oiQ77yM6KaB6YeN5paw54Gw5Y2356WP0qP7LjjnMorojrfjgIDvvIzlvZPliY3mi6XmnInlgLw6"), true);
+								this.context.Dialog.ShowDialog(StringDecoder.DecodeBuyText("6IGa6IKh5bCP5oiQ77yM6KaB6YeN5paw54Gw5Y2356WP0qP7LjjnMorojrfjgIDvvIzlvZPliY3mi6XmnInlgLw6"), true);
 								return false;
 							}
 							this.isDirty = true;
-							this.context.GetSettingM().AddXY(-tempInt, true);
+							this.context.GetSession().AddGold(-tempInt, true);
 							Text text4 = bufferInfoText;
 							text4.text = text4.text + StringDecoder.DecodeBuyText("wuebruWJjeS9jee9ruWcqA==") + itemId;
-							this.context.GetSettingM().curSq = bufferData[0] + StringDecoder.DecodeBuyText("ng==") + itemId;
+							this.context.GetSession().zjStr = bufferData[0] + StringDecoder.DecodeBuyText("ng==") + itemId;
 							component.interactable = false;
 							this.curFoundBufferText = bufferInfoText;
 							this.curFoundBufferButton = component;
@@ -375,7 +375,7 @@ public class MissionPanel : PanelBase
 				component2.onClick.AddListener(delegate()
 				{
 					int num2 = int.Parse(bufferData[2]) + 1;
-					this.context.mainPanel.ShowTalk(string.Format(StringDecoder.DecodeUpgradeCostText("e6aW5qyh5Ye76LSlCumYheWOhit7MH0KCuaPreepv+i6q+S7vQrpmIXljoYrezF9"), 3000 / num2 + 200, 6000 / num2 + 300), true);
+					this.context.Dialog.ShowDialog(string.Format(StringDecoder.DecodeUpgradeCostText("e6aW5qyh5Ye76LSlCumYheWOhit7MH0KCuaPreepv+i6q+S7vQrpmIXljoYrezF9"), 3000 / num2 + 200, 6000 / num2 + 300), true);
 				});
 				component.gameObject.SetActive(true);
 				component2.gameObject.SetActive(true);
@@ -389,13 +389,13 @@ public class MissionPanel : PanelBase
 				component.onClick.RemoveAllListeners();
 				component.onClick.AddListener(delegate()
 				{
-					this.context.mainPanel.ShowTalk(StringDecoder.DecodeOptionInfoText("c2VsbGJhY2tncm91bmQ=") + this.context.GetSettingM().GetBufferByID(bufferData[0]), true);
+					this.context.Dialog.ShowDialog(StringDecoder.DecodeOptionInfoText("c2VsbGJhY2tncm91bmQ=") + this.context.GetSession().GetTaskPath(bufferData[0]), true);
 				});
 				component2.onClick.RemoveAllListeners();
 				component2.onClick.AddListener(delegate()
 				{
 					int num2 = int.Parse(bufferData[2]) + 1;
-					this.context.mainPanel.ShowTalk(string.Format(StringDecoder.DecodeUpgradeDetailText("5KaW5qyh5Ye76LSlCumYheWOhit7MH0KCuaPreepv+i6q+S7vQrpmIXljoYrezF9"), 3000 / num2 + 200, 6000 / num2 + 300), true);
+					this.context.Dialog.ShowDialog(string.Format(StringDecoder.DecodeUpgradeDetailText("5KaW5qyh5Ye76LSlCumYheWOhit7MH0KCuaPreepv+i6q+S7vQrpmIXljoYrezF9"), 3000 / num2 + 200, 6000 / num2 + 300), true);
 				});
 				component.gameObject.SetActive(true);
 				component2.gameObject.SetActive(true);
@@ -414,10 +414,10 @@ public class MissionPanel : PanelBase
 	{
 		base.OnDisable();
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code64, null);
-		if (!this.context.windowManager.gameObject.activeSelf && this.isDirty)
+		if (!this.context.Board.gameObject.activeSelf && this.isDirty)
 		{
 			this.isDirty = false;
-			this.context.WriteDataBase();
+			this.context.ScheduleRefresh();
 		}
 	}
 

@@ -66,9 +66,9 @@ public class NameGenerator
         StringDecoder.nfv("hpOB5oiY6ZOg"), StringDecoder.nfv("iqKo6aOO5oiY6ZOg"), StringDecoder.nfv(""), StringDecoder.nfv("")
     };
 
-    private SoldierType[] stList = new SoldierType[]
+    private SkillSchool[] stList = new SkillSchool[]
     {
-        SoldierType.bby, SoldierType.bbz, SoldierType.bcc, SoldierType.bcb, SoldierType.bca, SoldierType.Nu
+        SkillSchool.Sword, SkillSchool.Blade, SkillSchool.Spear, SkillSchool.Staff, SkillSchool.Firearm, SkillSchool.Ranged
     };
     #endregion
 
@@ -100,7 +100,7 @@ public class NameGenerator
         return state;
     }
 
-    public string GetName(SoldierType sType, Combatant player)
+    public string GetName(SkillSchool sType, Combatant player)
     {
         int activeState = ActiveState(player);
         if (activeState == -1)
@@ -108,19 +108,19 @@ public class NameGenerator
         int playerStateRandom = InseartPlayerStateRandom(activeState);
         switch (sType)
         {
-            case SoldierType.bby:
+            case SkillSchool.Sword:
                 return firstName[playerStateRandom];
-            case SoldierType.bbz:
+            case SkillSchool.Blade:
                 return lastName[playerStateRandom];
-            case SoldierType.bcc:
+            case SkillSchool.Spear:
                 return sexAName[playerStateRandom];
-            case SoldierType.bcb:
+            case SkillSchool.Staff:
                 return sexBName[playerStateRandom];
-            case SoldierType.bca:
+            case SkillSchool.Firearm:
                 return sexCName[playerStateRandom];
-            case SoldierType.Nu:
+            case SkillSchool.Ranged:
                 return sexDName[playerStateRandom];
-            case SoldierType.bcd:
+            case SkillSchool.Hidden:
                 string title=null;
                 int key = UnityEngine.Random.Range(0, 10);
                 switch (key)
@@ -180,39 +180,39 @@ public class NameGenerator
     {
         if (player.records != null) return;
         player.records = new Backpack();
-        if (player.GetMode() == SquadGenerateRandomType.SuiJi) return;
+        if (player.GetMode() == AiMode.Roam) return;
         List<Building> sTypeList = player.GetPrimaryLinks();
         string menpai = GetMenPai(player);
         if (menpai != null)
-            player.records.EditChatTeam(menpai, 1);
+            player.records.AddItem(menpai, 1);
         if (sTypeList.Count > 0)
         {
             for (int i = 0; i < GameTuning.BoardSize - 2; i++)
             {
                 foreach (var t in sTypeList)
                 {
-                    if (t.Owner == SoldierType.bcd)
-                        player.records.EditChatTeam(GetName(t.Owner, player), 1000);
+                    if (t.Owner == SkillSchool.Hidden)
+                        player.records.AddItem(GetName(t.Owner, player), 1000);
                     else
-                        player.records.EditChatTeam(GetName(t.Owner, player), 1);
+                        player.records.AddItem(GetName(t.Owner, player), 1);
                 }
             }
         }
         else
         {
-			player.records.EditChatTeam(StringDecoder.nfy("9ZOB5YiA"), 1);
+			player.records.AddItem(StringDecoder.nfy("9ZOB5YiA"), 1);
         }
         if (UnityEngine.Random.Range(0, 10) > 3)
         {
-            player.records.EditChatTeam(ExtraNames[UnityEngine.Random.Range(0, ExtraNames.Count)],
+            player.records.AddItem(ExtraNames[UnityEngine.Random.Range(0, ExtraNames.Count)],
                 UnityEngine.Random.Range(1, 5));
         }
         else
         {
-            player.records.EditChatTeam(StringDecoder.nfy(""),
+            player.records.AddItem(StringDecoder.nfy(""),
                 (UnityEngine.Random.Range(1, 4)));
         }
-        player.records.EditChatTeam(ExtraNames[UnityEngine.Random.Range(0, ExtraNames.Count)],
+        player.records.AddItem(ExtraNames[UnityEngine.Random.Range(0, ExtraNames.Count)],
             UnityEngine.Random.Range(1, 5));
     }
 
@@ -266,7 +266,7 @@ public class NameGenerator
         team.name = teamName;
 		foreach (var na in nams) {
 			Combatant newPlayer = CardFactory.GetInstance().CreateCard(na, 0, -1, false, 1f);
-			team.GetPlayerCs().Add(newPlayer);
+			team.GetActiveMembers().Add(newPlayer);
 			newPlayer.isLocked = true;
 		}
 

@@ -32,7 +32,7 @@ public class NameGenerator2
 
 	private string[] sixthRoleNames = new string[] { StringDecoder.nnh("hZW/5byT") };
 
-	private sp[] randomRoles = new sp[] { sp.bby, sp.bbz, sp.bcc, sp.bcb, sp.bca, sp.Nu };
+	private SkillSchool[] randomRoles = new SkillSchool[] { SkillSchool.Sword, SkillSchool.Blade, SkillSchool.Spear, SkillSchool.Staff, SkillSchool.Firearm, SkillSchool.Ranged };
 
 	private NameGenerator2()
 	{
@@ -492,23 +492,23 @@ public class NameGenerator2
 		return 1;
 	}
 
-	public string GetName(sp role, int Number)
+	public string GetName(SkillSchool role, int Number)
 	{
 		switch (role)
 		{
-		case sp.bby:
+		case SkillSchool.Sword:
 			return firstRoleNames[Number - 1];
-		case sp.bbz:
+		case SkillSchool.Blade:
 			return secondRoleNames[Number - 1];
-		case sp.bcc:
+		case SkillSchool.Spear:
 			return thirdRoleNames[Number - 1];
-		case sp.bcb:
+		case SkillSchool.Staff:
 			return fourthRoleNames[Number - 1];
-		case sp.bca:
+		case SkillSchool.Firearm:
 			return fifthRoleNames[Number - 1];
-		case sp.Nu:
+		case SkillSchool.Ranged:
 			return sixthRoleNames[Number - 1];
-		case sp.tx:
+		case SkillSchool.Universal:
 			return GetName(randomRoles[global::UnityEngine.Random.Range(0, randomRoles.Length - 1)], Number);
 		default:
 			return GetRandomName(Number);

@@ -19,9 +19,9 @@ public class PeriodicChecker : MonoBehaviour
             bool flag2 = !SaveManager2.GetInstance().IsScoreLimitReached();
             if (flag2)
             {
-                int num = SaveManager2.GetInstance().GetCoins();
+                int num = SaveManager2.GetInstance().GetCoinCount();
                 SaveManager2.GetInstance().AddCoins(-1000);
-                bool flag3 = SaveManager2.GetInstance().GetCoins() >= num || (SaveManager2.GetInstance().GetLevelValue() < int.Parse(StringDecoder.oxx("LTAw")) && num > int.Parse(StringDecoder.oxx("LTAwMDAwMA==")));
+                bool flag3 = SaveManager2.GetInstance().GetCoinCount() >= num || (SaveManager2.GetInstance().GetTotalPoints() < int.Parse(StringDecoder.oxx("LTAw")) && num > int.Parse(StringDecoder.oxx("LTAwMDAwMA==")));
                 if (flag3)
                 {
                     SaveManager2.GetInstance().MarkTutorialSeen();

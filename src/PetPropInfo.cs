@@ -1,6 +1,6 @@
 public class TemplateItem : ItemBase
 {
-    public sr ItemDefinition;
+    public SkillKind ItemDefinition;
     public BuildingCategory skType;
     public int Level;
     public int Slot;
@@ -124,7 +124,7 @@ public class UseItem : ItemBase
             UseContext context = new UseContext();
             context.Owner = this;
             context.Target = target;
-            target.MailPanel.mau(num, null, null, new bao(context.ApplyAmount));
+            target.MailPanel.OpenOffer(num, null, null, new bao(context.ApplyAmount));
         }
     }
 

@@ -9,7 +9,7 @@ public class PhaseController : GuideStepBase
     public PhaseController(BattleView view) : base(view)
     {
         this.view = view;
-        this.screen = view.k;
+        this.screen = view.Profile;
     }
 
     public override void OnEnterStep(Card card)
@@ -37,9 +37,9 @@ public class PhaseController : GuideStepBase
                     array[1] = "挑战佣兵之王，他把抓来的佣兵都养在里面。";
                     array[2] = "回到上一步";
                     array[3] = "回到前台";
-                    this.view.Dialogue.kbv("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
-                    this.view.Dialogue.kbv("寻找佣兵", "输入压寨夫人" + array[0], new yn(choice.context.OnRetry));
-                    this.view.Dialogue.kce();
+                    this.view.Dialogue.AddDialogEvent("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
+                    this.view.Dialogue.AddDialogEvent("寻找佣兵", "输入压寨夫人" + array[0], new DialogueCallback(choice.context.OnRetry));
+                    this.view.Dialogue.RefreshBoard();
                     break;
                 }
             case 1:
@@ -49,21 +49,21 @@ public class PhaseController : GuideStepBase
                     choice.secondName = choice.context.round.ChoiceGroups[index][0];
                     choice.firstLabel = CardFactory.GetInstance().CreateCard(choice.firstName, 0, -1, false, 1f).menPai;
                     choice.secondLabel = CardFactory.GetInstance().CreateCard(choice.secondName, 0, -1, false, 1f).menPai;
-                    this.view.Dialogue.kbv("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
-                    this.view.Dialogue.kbv("选择派别", choice.firstLabel + "派" + choice.secondLabel + "派", null);
-                    this.view.Dialogue.kbv("说明", string.Format("{0}派气血高,拥有养兵技能{1}  {2}派速度高,拥有长赢技能{3}", new object[]
+                    this.view.Dialogue.AddDialogEvent("游戏设置", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
+                    this.view.Dialogue.AddDialogEvent("选择派别", choice.firstLabel + "派" + choice.secondLabel + "派", null);
+                    this.view.Dialogue.AddDialogEvent("说明", string.Format("{0}派气血高,拥有养兵技能{1}  {2}派速度高,拥有长赢技能{3}", new object[]
                     {
                         choice.firstLabel,
                         choice.firstName,
                         choice.secondLabel,
                         choice.secondName
                     }), null);
-                    this.view.Dialogue.kbx(new string[]
+                    this.view.Dialogue.AddChoiceEvent(new string[]
                     {
                         choice.firstLabel,
                         choice.secondLabel
-                    }).bab += new ym(choice.OnChoiceMade);
-                    this.view.Dialogue.kce();
+                    }).OptionSelected += new OptionSelectedHandler(choice.OnChoiceMade);
+                    this.view.Dialogue.RefreshBoard();
                     break;
                 }
             case 3:
@@ -71,7 +71,7 @@ public class PhaseController : GuideStepBase
                     string text = CardFactory.GetInstance().CreateCard(choice.context.round.ChoiceGroups[choice.context.round.ChoiceGroups.Count - 1][1], 0, -1, false, 1f).menPai;
                     this.view.PendingAttack = new LevelSettings(text);
                     this.view.PendingAttack.LevelName = this.view.Menus[2].groupId;
-                    this.view.Dialogue.kbv("当前音量", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
+                    this.view.Dialogue.AddDialogEvent("当前音量", string.Format("当前音量{0}  ", this.screen.InfoPanel.GetCount()), null);
                     int num = this.screen.InfoPanel.GetValue(text);
                     if (num < 60)
                     {
@@ -81,14 +81,14 @@ public class PhaseController : GuideStepBase
                         });
                         this.mentorName = array2[0];
                         this.companionName = array2[1];
-                        this.view.Dialogue.kbv("继续前进", string.Format("{0}派还剩{1}武功待传授!", text, num), null);
-                        this.view.Dialogue.kbv("让他跳过佣兵之王挑战", string.Format("【再见，{0}的{1}】", array2[0], array2[1]), new yn(choice.context.OnDismiss));
+                        this.view.Dialogue.AddDialogEvent("继续前进", string.Format("{0}派还剩{1}武功待传授!", text, num), null);
+                        this.view.Dialogue.AddDialogEvent("让他跳过佣兵之王挑战", string.Format("【再见，{0}的{1}】", array2[0], array2[1]), new DialogueCallback(choice.context.OnDismiss));
                     }
                     else
                     {
-                        this.view.Dialogue.kbv("继续前进", string.Format("{0}派还剩{1}武功待传授!", text, num), null);
+                        this.view.Dialogue.AddDialogEvent("继续前进", string.Format("{0}派还剩{1}武功待传授!", text, num), null);
                     }
-                    this.view.Dialogue.kce();
+                    this.view.Dialogue.RefreshBoard();
                     break;
                 }
         }
@@ -135,7 +135,7 @@ public class PhaseController : GuideStepBase
                     {
                         if (this.view.BenchUnits.Count > 0)
                         {
-                            this.view.BenchUnits[UnityEngine.Random.Range(0, this.view.BenchUnits.Count)].lhm();
+                            this.view.BenchUnits[UnityEngine.Random.Range(0, this.view.BenchUnits.Count)].ShowPopup();
                         }
                     }
                 }

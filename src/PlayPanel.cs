@@ -9,22 +9,19 @@ public class PlayPanel : DialogFlow
     public String index3 = StringDecoder.ofo("");
 
     // Start is called before the first frame update
-    void Start()
+    public PlayPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        this.transform.localScale = new Vector3(1f, 0, 1);
-        MainScreen hintPopUp1 = new MainScreen().iwi(index1);
-        hintPopUp1
-            .kms(transform)
-            .iww(() =>
+        MainScreen hintPopUp1 = this.host;
+        this.AddMessage(null, index1, new DialogueCallback(() =>
             {
-                hintPopUp1.GetCurrentTeam().jdr(new string[] { StringDecoder.ofp("j4KF6YC4"), StringDecoder.ofp("jLKJ6aao5YS/") }, null, null);
+                hintPopUp1.GetCurrentTeam().PrepareActiveMembers(new string[] { StringDecoder.ofp("j4KF6YC4"), StringDecoder.ofp("jLKJ6aao5YS/") }, null, null);
                 this.ShowAndRecordTeam(1, new string[] { StringDecoder.ofp("j4a354OI") })
-                .jct(new string[] { StringDecoder.ofp(""), StringDecoder.ofp("jLiF6aOO6ZWc"), StringDecoder.ofp(""), StringDecoder.ofp(""), StringDecoder.ofp("") });
+                .SetOptions(new string[] { StringDecoder.ofp(""), StringDecoder.ofp("jLiF6aOO6ZWc"), StringDecoder.ofp(""), StringDecoder.ofp(""), StringDecoder.ofp("") });
             })
-            .iwm(() =>
+            + new DialogueCallback(() =>
             {
-                hintPopUp1.ProgressTracker.ior();
+                hintPopUp1.ProgressTracker.AdvanceLine();
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
-            });
+            }));
     }
 }

@@ -132,6 +132,15 @@ public class PlayerSave
 
     public List<string> MapNames = new List<string>();
 
+    // A sample of every sect's units, each with its grade appended (UnitCatalog.Initialize builds it, SelectUnits draws from it).
+    public List<string> kts = new List<string>();
+
+    private int quickRecord;
+
+    private int swiftRecord;
+
+    private int passiveRecord;
+
     public List<string> StatRows = new List<string>();
 
     public List<HeroProgress> SectSlots = new List<HeroProgress>();
@@ -1088,27 +1097,27 @@ public class PlayerSave
             {
                 case 0:
                     hero.name = StringDecoder.nos("vomR");
-                    hero.Job = sp.bby;
+                    hero.Job = SkillSchool.Sword;
                     break;
                 case 1:
                     hero.name = StringDecoder.nos("voiA");
-                    hero.Job = sp.bbz;
+                    hero.Job = SkillSchool.Blade;
                     break;
                 case 2:
                     hero.name = StringDecoder.nos("vZ6q");
-                    hero.Job = sp.bcc;
+                    hero.Job = SkillSchool.Spear;
                     break;
                 case 3:
                     hero.name = StringDecoder.nos("vYmL5aWX");
-                    hero.Job = sp.bcb;
+                    hero.Job = SkillSchool.Staff;
                     break;
                 case 4:
                     hero.name = StringDecoder.nos("vYuz5aWX");
-                    hero.Job = sp.bca;
+                    hero.Job = SkillSchool.Firearm;
                     break;
                 case 5:
                     hero.name = StringDecoder.nos("vryT");
-                    hero.Job = sp.Nu;
+                    hero.Job = SkillSchool.Ranged;
                     break;
             }
             if (!refresh)
@@ -1278,6 +1287,9 @@ public class PlayerSave
         hashtable.Add(StringDecoder.@not("43NGWlM="), (!this.IsSoundOn) ? 0 : 1);
         hashtable.Add(StringDecoder.@not("4nNabVRr"), (!this.HasZhuishaTask) ? 0 : 1);
         hashtable.Add(StringDecoder.@not("43NNeg=="), (!this.IsSectLeader) ? 0 : 1);
+        hashtable.Add("quickRecord", this.quickRecord);
+        hashtable.Add("swiftRecord", this.swiftRecord);
+        hashtable.Add("passiveRecord", this.passiveRecord);
         hashtable.Add(StringDecoder.@not("43NZdUxl"), (!this.IsEntertainment) ? 0 : 1);
         hashtable.Add("5pyJ5b2h5YWz5rOo5pCc57SiSW5kZXg=", this.gxIndex);
         if (this.team != null)
@@ -1334,6 +1346,9 @@ public class PlayerSave
         save.IsSoundOn = GameUtils.ParseIntOrDefault(map["S3NGWlM="], 0) == 1;
         save.HasZhuishaTask = GameUtils.ParseIntOrDefault(map[StringDecoder.nou("D3NabVRr")], 0) == 1;
         save.IsSectLeader = GameUtils.ParseIntOrDefault(map[StringDecoder.nou("DnNNeg==")], 0) == 1;
+        save.quickRecord = GameUtils.ParseIntOrDefault(map["quickRecord"], 0);
+        save.swiftRecord = GameUtils.ParseIntOrDefault(map["swiftRecord"], 0);
+        save.passiveRecord = GameUtils.ParseIntOrDefault(map["passiveRecord"], 0);
         save.IsEntertainment = GameUtils.ParseIntOrDefault(map["S3NZdUxl"], 0) == 1;
         save.LastProcessedCode = GameUtils.ToStringOrDefault(map[StringDecoder.nou("A2ht")], save.LastProcessedCode);
         save.TimeStampB = GameUtils.ParseLongOrDefault(map[StringDecoder.nou("BWtU")], 0L);
@@ -1753,5 +1768,21 @@ public class PlayerSave
             num = 0.4f;
         }
         return num;
+    }
+
+    // The best score of a quick, swift or passive challenge round (RoundController by Card.CardKind).
+    public void SaveQuickRecord(int score)
+    {
+        this.quickRecord = Math.Max(this.quickRecord, score);
+    }
+
+    public void SaveSwiftRecord(int score)
+    {
+        this.swiftRecord = Math.Max(this.swiftRecord, score);
+    }
+
+    public void SavePassiveRecord(int score)
+    {
+        this.passiveRecord = Math.Max(this.passiveRecord, score);
     }
 }

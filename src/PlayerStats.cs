@@ -14,7 +14,7 @@ public class PlayerStats
     public int GetLevel()
     {
 
-        int zhanliDengji = UnitCatalog.GetInstance().GetContext().GetCurrentCity().GetZhanli() / 4 + 1;
+        int zhanliDengji = UnitCatalog.GetInstance().GetContext().GetCurrentCity().GetPower() / 4 + 1;
 
         if (zhanliDengji <= 18)
         {

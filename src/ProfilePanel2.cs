@@ -7,23 +7,20 @@ public class ProfilePanel2 : DialogFlow
     public string index3 = StringDecoder.ofp("");
 
     // Start is called before the first frame update
-    void Start()
+    public ProfilePanel2(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        this.transform.localScale = new Vector3(1f, 0, 1);
-        MainScreen hintPopUp1 = new MainScreen().iwi(index1);
-        hintPopUp1
-            .kms(transform)
-            .iww(() =>
+        MainScreen hintPopUp1 = this.host;
+        this.AddMessage(null, index1, new DialogueCallback(() =>
             {
-                hintPopUp1.GetCurrentTeam().jdr(null, null, new string[] { StringDecoder.oft("") });
+                hintPopUp1.GetCurrentTeam().PrepareActiveMembers(null, null, new string[] { StringDecoder.oft("") });
 
                 this.ShowAndRecordTeam(1, new string[] { StringDecoder.oft("") })
-                .jct(new string[] { StringDecoder.oft("") });
+                .SetOptions(new string[] { StringDecoder.oft("") });
             })
-            .iwm(() =>
+            + new DialogueCallback(() =>
             {
-                hintPopUp1.ProgressTracker.ior();
+                hintPopUp1.ProgressTracker.AdvanceLine();
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
-            });
+            }));
     }
 }

@@ -14,7 +14,7 @@ public class ProgressPopup : PanelBase
 
     private int lastNumber;
 
-    private ActionButton props;
+    private ShopItemButton props;
 
     private int tickTimes;
 

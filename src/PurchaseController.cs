@@ -19,7 +19,7 @@ public class PurchaseController
 			{
 				return;
 			}
-			string[] array = this.view.CurrentRecord.Target.Split(new char[]
+			string[] array = this.view.CurrentRecord.Owner.Split(new char[]
 			{
 				'|'
 			});
@@ -28,7 +28,7 @@ public class PurchaseController
 		}
 		else
 		{
-			this.firstTarget = this.view.CurrentRecord.Target;
+			this.firstTarget = this.view.CurrentRecord.Owner;
 			SaveData task = TaskManager.Instance().FindTaskByName(StringDecoder.DecodeModeData("iIqk5Y2r"));
 			if (task != null)
 			{
@@ -48,19 +48,19 @@ public class PurchaseController
 			}
 			if (this.firstTarget == this.screen.GetCurrentCity().menPai)
 			{
-				this.view.Dialogue.AddLine(StringDecoder.DecodePurchaseDialog(""), this.secondTarget + StringDecoder.DecodePurchaseDialog(""), new DialogueCallback(this.AcceptSingleTarget));
+				this.view.Dialogue.AddDialogEvent(StringDecoder.DecodePurchaseDialog(""), this.secondTarget + StringDecoder.DecodePurchaseDialog(""), new DialogueCallback(this.AcceptSingleTarget));
 			}
 			else
 			{
-				this.view.Dialogue.AddLine(StringDecoder.DecodePurchaseDialog(""), this.firstTarget + StringDecoder.DecodePurchaseDialog("1ZKM") + this.secondTarget + StringDecoder.DecodePurchaseDialog(""), new DialogueCallback(this.AcceptBothTargets));
+				this.view.Dialogue.AddDialogEvent(StringDecoder.DecodePurchaseDialog(""), this.firstTarget + StringDecoder.DecodePurchaseDialog("1ZKM") + this.secondTarget + StringDecoder.DecodePurchaseDialog(""), new DialogueCallback(this.AcceptBothTargets));
 			}
 		}
 		else
 		{
 			string text = UnitCatalog.GetInstance().MapKeyToLabel(this.firstTarget);
-			this.view.Dialogue.AddLine(text, StringDecoder.DecodePurchaseDialog(""), null);
-			this.view.Dialogue.AddLine(this.screen.GetCurrentCity().imgName, StringDecoder.DecodePurchaseDialog("1oiR5piv") + this.screen.GetCurrentCity().menPai + StringDecoder.DecodePurchaseDialog(""), null);
-			int num = this.screen.GetSession().GetFaction(this.firstTarget).GetAffinity();
+			this.view.Dialogue.AddDialogEvent(text, StringDecoder.DecodePurchaseDialog(""), null);
+			this.view.Dialogue.AddDialogEvent(this.screen.GetCurrentCity().imgName, StringDecoder.DecodePurchaseDialog("1oiR5piv") + this.screen.GetCurrentCity().menPai + StringDecoder.DecodePurchaseDialog(""), null);
+			int num = this.screen.GetSession().GetSect(this.firstTarget).GetCoinsEarned();
 			int cost = 2000 - num;
 			if (cost < 1000)
 			{
@@ -71,8 +71,8 @@ public class PurchaseController
 			{
 				amount = 15;
 			}
-			this.view.Dialogue.AddLine(text, string.Format(StringDecoder.DecodePurchaseDialog(""), num, amount, AppConfig.IsVibrationEnabled ? StringDecoder.DecodePurchaseDialog("") : ""), null);
-			this.view.Dialogue.AddOptions(new string[]
+			this.view.Dialogue.AddDialogEvent(text, string.Format(StringDecoder.DecodePurchaseDialog(""), num, amount, AppConfig.IsVibrationEnabled ? StringDecoder.DecodePurchaseDialog("") : ""), null);
+			this.view.Dialogue.AddChoiceEvent(new string[]
 			{
 				StringDecoder.DecodePurchaseDialog(""),
 				StringDecoder.DecodePurchaseDialog(""),
@@ -86,11 +86,11 @@ public class PurchaseController
 					this.ShowFreeEntryDialog();
 					return;
 				case 1:
-					if (this.view.Profile.GetCurrentCity().records.FindItem(StringDecoder.DecodePurchase(""), amount) != null)
+					if (this.view.Profile.GetCurrentCity().records.FindAny(StringDecoder.DecodePurchase(""), amount) != null)
 					{
-						this.view.Profile.GetCurrentCity().records.RemoveItem(StringDecoder.DecodePurchase(""), amount);
+						this.view.Profile.GetCurrentCity().records.RemoveAny(StringDecoder.DecodePurchase(""), amount);
 						this.isAvailable = false;
-						this.view.Dialogue.Close();
+						this.view.Dialogue.ClearEvents();
 						if (this.view.Menus.Count > 2)
 						{
 							this.view.Menus.RemoveAt(2);
@@ -98,10 +98,10 @@ public class PurchaseController
 						this.view.BeginWaitStep();
 						return;
 					}
-					this.view.Profile.Dialog.ShowToast(StringDecoder.DecodePurchase(""), true);
+					this.view.Profile.Dialog.ShowDialog(StringDecoder.DecodePurchase(""), true);
 					return;
 				case 2:
-					this.view.Profile.Dialog.ShowConfirm(StringDecoder.DecodePurchase(""), new ConfirmCallback(this.WatchRewardVideo), () => false, false);
+					this.view.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.DecodePurchase(""), new zn(this.WatchRewardVideo), () => false, false);
 					return;
 				case 3:
 					this.view.EndStage();
@@ -109,15 +109,15 @@ public class PurchaseController
 				}
 			});
 		}
-		this.view.Dialogue.Play();
+		this.view.Dialogue.RefreshBoard();
 		return true;
 	}
 
 	private void ShowFreeEntryDialog()
 	{
-		this.view.Dialogue.AddLine(UnitCatalog.GetInstance().MapKeyToLabel(this.firstTarget), StringDecoder.DecodeFreeEntry(""), null);
-		this.view.Dialogue.AddLine(StringDecoder.DecodeFreeEntry(""), StringDecoder.DecodeFreeEntry(""), null);
-		this.view.Dialogue.AddLine(StringDecoder.DecodeFreeEntry(""), StringDecoder.DecodeFreeEntry(""), new DialogueCallback(this.AcceptFreeEntry));
+		this.view.Dialogue.AddDialogEvent(UnitCatalog.GetInstance().MapKeyToLabel(this.firstTarget), StringDecoder.DecodeFreeEntry(""), null);
+		this.view.Dialogue.AddDialogEvent(StringDecoder.DecodeFreeEntry(""), StringDecoder.DecodeFreeEntry(""), null);
+		this.view.Dialogue.AddDialogEvent(StringDecoder.DecodeFreeEntry(""), StringDecoder.DecodeFreeEntry(""), new DialogueCallback(this.AcceptFreeEntry));
 	}
 
 	public void ShowStartHint(bool force = false)
@@ -149,10 +149,10 @@ public class PurchaseController
 			}
 			if (this.selectedIds.Count == 0)
 			{
-				this.screen.Dialog.ShowToast(StringDecoder.DecodePieceRemoved(""), true);
-				if (this.view.CurrentRecord.Target.StartsWith(this.screen.GetCurrentCity().menPai))
+				this.screen.Dialog.ShowDialog(StringDecoder.DecodePieceRemoved(""), true);
+				if (this.view.CurrentRecord.Owner.StartsWith(this.screen.GetCurrentCity().menPai))
 				{
-					this.view.CurrentRecord.Target = this.screen.GetCurrentCity().menPai;
+					this.view.CurrentRecord.Owner = this.screen.GetCurrentCity().menPai;
 				}
 				else
 				{
@@ -161,9 +161,9 @@ public class PurchaseController
 					{
 						task.Finish(this.screen, null);
 					}
-					if (this.view.CurrentRecord.Target != this.screen.GetCurrentCity().menPai)
+					if (this.view.CurrentRecord.Owner != this.screen.GetCurrentCity().menPai)
 					{
-						this.view.CurrentRecord.Target = null;
+						this.view.CurrentRecord.Owner = null;
 					}
 				}
 				this.view.BossMode = null;
@@ -171,10 +171,10 @@ public class PurchaseController
 		}
 		else if (this.selectedIds.Count == 0 && this.isAvailable)
 		{
-			this.screen.Dialog.ShowToast(StringDecoder.DecodePieceRemoved(""), true);
-			if (this.view.CurrentRecord.Target != this.screen.GetCurrentCity().menPai)
+			this.screen.Dialog.ShowDialog(StringDecoder.DecodePieceRemoved(""), true);
+			if (this.view.CurrentRecord.Owner != this.screen.GetCurrentCity().menPai)
 			{
-				this.view.CurrentRecord.Target = null;
+				this.view.CurrentRecord.Owner = null;
 				SaveData task2 = TaskManager.Instance().FindTaskByName(StringDecoder.DecodePieceRemoved(""));
 				if (task2 != null)
 				{
@@ -200,7 +200,7 @@ public class PurchaseController
 		}
 		if (this.selectedIds.Count > 0)
 		{
-			this.view.Profile.Dialog.ShowToast(StringDecoder.DecodeBlockedAction(""), true);
+			this.view.Profile.Dialog.ShowDialog(StringDecoder.DecodeBlockedAction(""), true);
 			return true;
 		}
 		return false;
@@ -228,12 +228,12 @@ public class PurchaseController
 	private void OnRewardVideoFinished()
 	{
 		this.isAvailable = false;
-		this.view.Dialogue.Close();
+		this.view.Dialogue.ClearEvents();
 		if (this.view.Menus.Count > 2)
 		{
 			this.view.Menus.RemoveAt(2);
 		}
-		this.view.Profile.Dialog.ShowNotice(StringDecoder.DecodeRewardVideo(""), true);
+		this.view.Profile.Dialog.ShowDialog(StringDecoder.DecodeRewardVideo(""), true);
 		this.view.BeginWaitStep();
 	}
 

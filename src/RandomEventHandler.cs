@@ -47,25 +47,25 @@ public class RandomEventHandler : DialogFlow
     {
         if (text == StringDecoder.ogy("Iams6L2m"))
         {
-            AppConfig.CurrentStage = qc.tu;
+            AppConfig.CurrentStage = GameStage.Hard;
             host.MapView.Open(true);
         }
         else if (text == StringDecoder.ogy("LbGx6LS8"))
         {
             AddMessage(StringDecoder.ogy(""), level + StringDecoder.ogy(""), null);
             AddMessage(StringDecoder.ogy(""), string.Format(StringDecoder.ogy(""), 100 * level), null);
-            AddChoice(new string[] { StringDecoder.ogy("L7uZ") + 100 * level + StringDecoder.ogy("LLik"), StringDecoder.ogy("") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy("L7uZ") + 100 * level + StringDecoder.ogy("LLik"), StringDecoder.ogy("") }).OptionSelected += (index, buttons) =>
             {
                 if (index == 0)
                 {
-                    if (host.GetCurrentTeam().jcw() >= 100 * level)
+                    if (host.GetCurrentTeam().GetGold() >= 100 * level)
                     {
-                        host.GetCurrentTeam().jdx(-100 * level);
+                        host.GetCurrentTeam().AddGold(-100 * level);
                         AddMessage(StringDecoder.ogi(""), StringDecoder.ogi(""), null);
                         AddMessage(StringDecoder.ogi(""), StringDecoder.ogi(""), null);
                         return;
                     }
-                    host.DialogPanel.lsh(StringDecoder.ogi(""), true);
+                    host.DialogPanel.ShowDialog(StringDecoder.ogi(""), true);
                     ShowTeamPanel(level, new string[] { StringDecoder.ogi("") });
                     return;
                 }
@@ -75,7 +75,7 @@ public class RandomEventHandler : DialogFlow
         else if (text == StringDecoder.ogy("L4aK"))
         {
             AddMessage(StringDecoder.ogy(""), level + StringDecoder.ogy(""), null);
-            AddChoice(new string[] { StringDecoder.ogy("ILqy6YG/"), StringDecoder.ogy("IL+O5Ye7") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy("ILqy6YG/"), StringDecoder.ogy("IL+O5Ye7") }).OptionSelected += (index, buttons) =>
             {
                 switch (index)
                 {
@@ -98,7 +98,7 @@ public class RandomEventHandler : DialogFlow
         else if (text == StringDecoder.ogy("Lbeo54aK"))
         {
             AddMessage(StringDecoder.ogy(""), level + StringDecoder.ogy(""), null);
-            AddChoice(new string[] { StringDecoder.ogy("ILqy6YG/"), StringDecoder.ogy("IL+O5Ye7") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy("ILqy6YG/"), StringDecoder.ogy("IL+O5Ye7") }).OptionSelected += (index, buttons) =>
             {
                 switch (index)
                 {
@@ -121,7 +121,7 @@ public class RandomEventHandler : DialogFlow
         else if (text == StringDecoder.ogy(""))
         {
             AddMessage(StringDecoder.ogy(""), level + StringDecoder.ogy(""), null);
-            AddChoice(new string[] { StringDecoder.ogy("ILqy6YG/"), StringDecoder.ogy("IL+O5Ye7") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy("ILqy6YG/"), StringDecoder.ogy("IL+O5Ye7") }).OptionSelected += (index, buttons) =>
             {
                 switch (index)
                 {
@@ -171,7 +171,7 @@ public class RandomEventHandler : DialogFlow
                     break;
             }
             AddMessage(StringDecoder.ogy("omdsYW96aGU="), string.Format(StringDecoder.ogy(""), itemName, requiredCount, cost), null);
-            AddChoice(new string[] { StringDecoder.ogy(""), StringDecoder.ogy("L7uZ5LuW") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy(""), StringDecoder.ogy("L7uZ5LuW") }).OptionSelected += (index, buttons) =>
             {
                 if (index == 0)
                 {
@@ -182,25 +182,25 @@ public class RandomEventHandler : DialogFlow
                 {
                     case 0:
                     case 2:
-                        if (stats.jbz(StringDecoder.ogu(""), requiredCount) == null)
+                        if (stats.FindMaterial(StringDecoder.ogu(""), requiredCount) == null)
                         {
-                            host.DialogPanel.lsh(StringDecoder.ogu(""), true);
+                            host.DialogPanel.ShowDialog(StringDecoder.ogu(""), true);
                             return;
                         }
-                        stats.jce(StringDecoder.ogu(""), requiredCount);
-                        host.DialogPanel.lsh(StringDecoder.ogu("PI635b6X") + itemName, true);
-                        host.GetCurrentTeam().jdq().jbg(itemName, 1);
+                        stats.RemoveMaterial(StringDecoder.ogu(""), requiredCount);
+                        host.DialogPanel.ShowDialog(StringDecoder.ogu("PI635b6X") + itemName, true);
+                        host.GetCurrentTeam().GetBackpack().AddItem(itemName, 1);
                         return;
                     case 1:
                     case 3:
-                        if (stats.jbz(StringDecoder.ogu("PJuH6IOG6YWS"), requiredCount) == null)
+                        if (stats.FindMaterial(StringDecoder.ogu("PJuH6IOG6YWS"), requiredCount) == null)
                         {
-                            host.DialogPanel.lsh(StringDecoder.ogu("PJuH6IOG6YWS5LiN6Laz"), true);
+                            host.DialogPanel.ShowDialog(StringDecoder.ogu("PJuH6IOG6YWS5LiN6Laz"), true);
                             return;
                         }
-                        stats.jce(StringDecoder.ogu("PJuH6IOG6YWS"), requiredCount);
-                        host.DialogPanel.lsh(StringDecoder.ogu("PI635b6X") + itemName, true);
-                        host.GetCurrentTeam().jdq().jbg(itemName, 1);
+                        stats.RemoveMaterial(StringDecoder.ogu("PJuH6IOG6YWS"), requiredCount);
+                        host.DialogPanel.ShowDialog(StringDecoder.ogu("PI635b6X") + itemName, true);
+                        host.GetCurrentTeam().GetBackpack().AddItem(itemName, 1);
                         return;
                 }
             };
@@ -299,57 +299,57 @@ public class RandomEventHandler : DialogFlow
         {
             AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), null);
             AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), null);
-            AddChoice(new string[] { StringDecoder.ogy(""), StringDecoder.ogy("") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy(""), StringDecoder.ogy("") }).OptionSelected += (index, buttons) =>
             {
                 if (index == 0)
                 {
                     AddMessage(StringDecoder.ogp("Ymh1anVl"), StringDecoder.ogp(""), null);
                     return;
                 }
-                host.GetCurrentTeam().jdy(6);
-                host.GetCurrentTeam().jea(-4);
+                host.GetCurrentTeam().AddGems(6);
+                host.GetCurrentTeam().AddStamina(-4);
                 AddMessage(StringDecoder.ogp("Ymh1anVl"), StringDecoder.ogp(""), null);
             };
         }
         else if (text == StringDecoder.ogy("LaSn5am2"))
         {
             AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), null);
-            AddChoice(new string[] { StringDecoder.ogy(""), StringDecoder.ogy("") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy(""), StringDecoder.ogy("") }).OptionSelected += (index, buttons) =>
             {
                 if (index == 0)
                 {
-                    host.GetCurrentTeam().jdy(3);
-                    host.GetCurrentTeam().jea(2);
+                    host.GetCurrentTeam().AddGems(3);
+                    host.GetCurrentTeam().AddStamina(2);
                     AddMessage(StringDecoder.ogq(""), StringDecoder.ogq(""), null);
                     return;
                 }
                 AddMessage(StringDecoder.ogq(""), StringDecoder.ogq(""), null);
                 AddMessage(StringDecoder.ogq(""), StringDecoder.ogq(""), () =>
                 {
-                    host.GetCurrentTeam().jdy(8);
-                    host.GetCurrentTeam().jea(-5);
+                    host.GetCurrentTeam().AddGems(8);
+                    host.GetCurrentTeam().AddStamina(-5);
                 });
             };
         }
         else if (text == StringDecoder.ogy(""))
         {
             AddMessage(StringDecoder.ogy(""), StringDecoder.ogy(""), null);
-            AddChoice(new string[] { StringDecoder.ogy("LpWR5LuW"), StringDecoder.ogy("") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy("LpWR5LuW"), StringDecoder.ogy("") }).OptionSelected += (index, buttons) =>
             {
                 if (index == 0)
                 {
                     AddMessage(StringDecoder.ogr(""), StringDecoder.ogr(""), null);
                     AddMessage(StringDecoder.ogr(""), StringDecoder.ogr(""), () =>
                     {
-                        host.GetCurrentTeam().jdx(-20);
-                        host.GetCurrentTeam().jdb(-0.2f);
-                        host.GetCurrentTeam().jea(8);
+                        host.GetCurrentTeam().AddGold(-20);
+                        host.GetCurrentTeam().HealLeaderRatio(-0.2f);
+                        host.GetCurrentTeam().AddStamina(8);
                     });
                     return;
                 }
                 AddMessage(StringDecoder.ogr(""), StringDecoder.ogr(""), null);
-                host.GetCurrentTeam().jdx(30);
-                host.GetCurrentTeam().jea(3);
+                host.GetCurrentTeam().AddGold(30);
+                host.GetCurrentTeam().AddStamina(3);
             };
         }
         else if (text == StringDecoder.ogy("IJC955+z"))
@@ -362,14 +362,14 @@ public class RandomEventHandler : DialogFlow
                     return;
                 }
                 AddMessage(StringDecoder.ogs(""), StringDecoder.ogs(""), null);
-                AddChoice(new string[] { StringDecoder.ogs("AJWR5LuW"), StringDecoder.ogs("AriN5pWR5LuW") }).bab += (index, buttons) =>
+                AddChoice(new string[] { StringDecoder.ogs("AJWR5LuW"), StringDecoder.ogs("AriN5pWR5LuW") }).OptionSelected += (index, buttons) =>
                 {
                     if (index == 0)
                     {
                         AddMessage(StringDecoder.ogt(""), StringDecoder.ogt(""), null);
-                        host.GetCurrentTeam().jdb(-0.4f);
-                        host.GetCurrentTeam().bal.jbg(StringDecoder.ogt(""), 1);
-                        host.GetCurrentTeam().jea(3);
+                        host.GetCurrentTeam().HealLeaderRatio(-0.4f);
+                        host.GetCurrentTeam().backpack.AddItem(StringDecoder.ogt(""), 1);
+                        host.GetCurrentTeam().AddStamina(3);
                         return;
                     }
                     AddMessage(StringDecoder.ogt(""), StringDecoder.ogt(""), null);
@@ -388,7 +388,7 @@ public class RandomEventHandler : DialogFlow
         {
             int amount = Random.Range(int.Parse(StringDecoder.ogy("+zA=")), int.Parse(StringDecoder.ogy("+TUx")));
             AddMessage(StringDecoder.ogy("q2Fpemh1"), string.Format(StringDecoder.ogy(""), amount), null);
-            AddChoice(new string[] { StringDecoder.ogy("LLiN55yL"), StringDecoder.ogy("") }).bab += (index, buttons) =>
+            AddChoice(new string[] { StringDecoder.ogy("LLiN55yL"), StringDecoder.ogy("") }).OptionSelected += (index, buttons) =>
             {
                 switch (index)
                 {
@@ -396,17 +396,17 @@ public class RandomEventHandler : DialogFlow
                         AddMessage(StringDecoder.ogv("o2h1anVl"), StringDecoder.ogv(""), null);
                         break;
                     case 1:
-                        host.DialogPanel.lsh(StringDecoder.ogv(""), true);
+                        host.DialogPanel.ShowDialog(StringDecoder.ogv(""), true);
                         delay = GameUtils.CurrentMilliseconds();
                         NativeAudio.GetInstance().PlayCue(StringDecoder.ogv("rm9jYW8="), () =>
                         {
                             if (GameUtils.CurrentMilliseconds() - delay > 3000d)
                             {
-                                host.DialogPanel.lsh(StringDecoder.ogw("") + amount, true);
+                                host.DialogPanel.ShowDialog(StringDecoder.ogw("") + amount, true);
                                 SaveManager2.GetInstance().AddCoins(amount);
                             }
                             delay = GameUtils.CurrentMilliseconds();
-                            view.lls();
+                            view.Refresh();
                         });
                         break;
                 }

@@ -41,58 +41,58 @@ public class RandomEventPanel : DialogFlow
         RandomEventPanel.TimedPrompt prompt = new RandomEventPanel.TimedPrompt(); prompt.Context = choices;
         if(text == StringDecoder.oin(""))
         {
-            AppConfig.CurrentStage = qc.tu;
+            AppConfig.CurrentStage = GameStage.Hard;
             this.host.MapView.Open(true);
         }
         else if(text == StringDecoder.oin(""))
         {
-            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new yn(prompt.Context.ApplyRandomDraw));
+            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new DialogueCallback(prompt.Context.ApplyRandomDraw));
         }
         else if(text == StringDecoder.oin("0YGM5pyo5Lib"))
         {
-            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new yn(prompt.Context.ApplyRandomSupply));
+            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new DialogueCallback(prompt.Context.ApplyRandomSupply));
         }
         else if(text == StringDecoder.oin(""))
         {
-            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new yn(prompt.Context.ApplyMoraleCost));
+            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new DialogueCallback(prompt.Context.ApplyMoraleCost));
         }
         else if(text == StringDecoder.oin(""))
         {
-            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new yn(prompt.Context.ApplyStaffChange));
+            this.AddMessage(StringDecoder.oin(""), StringDecoder.oin(""), new DialogueCallback(prompt.Context.ApplyStaffChange));
         }
         else if(text == StringDecoder.oin("0Yu8"))
         {
             this.AddMessage(StringDecoder.oin(""), string.Concat(prompt.Context.Amount, StringDecoder.oin("")), null);
-            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).bab += new ym(prompt.Context.HandleFirstChoice);
+            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).OptionSelected += new OptionSelectedHandler(prompt.Context.HandleFirstChoice);
         }
         else if(text == StringDecoder.oin(""))
         {
             this.AddMessage(StringDecoder.oin(""), string.Concat(prompt.Context.Amount, StringDecoder.oin("")), null);
-            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).bab += new ym(prompt.Context.HandleSecondChoice);
+            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).OptionSelected += new OptionSelectedHandler(prompt.Context.HandleSecondChoice);
         }
         else if(text == StringDecoder.oin("0K+S6JuH"))
         {
             this.AddMessage(StringDecoder.oin(""), string.Concat(prompt.Context.Amount, StringDecoder.oin("")), null);
-            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).bab += new ym(prompt.Context.HandleThirdChoice);
+            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).OptionSelected += new OptionSelectedHandler(prompt.Context.HandleThirdChoice);
         }
         else if(text == StringDecoder.oin(""))
         {
             this.AddMessage(StringDecoder.oin(""), string.Concat(prompt.Context.Amount, StringDecoder.oin("")), null);
-            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).bab += new ym(prompt.Context.HandleFourthChoice);
+            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).OptionSelected += new OptionSelectedHandler(prompt.Context.HandleFourthChoice);
         }
         else if(text == StringDecoder.oin(""))
         {
             this.AddMessage(StringDecoder.oin(""), string.Concat(prompt.Context.Amount, StringDecoder.oin("")), null);
-            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).bab += new ym(prompt.Context.HandleFifthChoice);
+            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).OptionSelected += new OptionSelectedHandler(prompt.Context.HandleFifthChoice);
         }
         else if(text == StringDecoder.oin("3oCB6JmO"))
         {
             this.AddMessage(StringDecoder.oin(""), string.Concat(prompt.Context.Amount, StringDecoder.oin("")), null);
-            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).bab += new ym(prompt.Context.HandleSixthChoice);
+            this.AddChoice(new string[] {StringDecoder.oin("3rqy6YG/"), StringDecoder.oin("")}).OptionSelected += new OptionSelectedHandler(prompt.Context.HandleSixthChoice);
         }
         else if(text == StringDecoder.oin(""))
         {
-            this.AddMessage(StringDecoder.oin("WnVyZW4y"), StringDecoder.oin(""), RandomEventPanel.BonusHandlers.CachedGrantBonus ?? (RandomEventPanel.BonusHandlers.CachedGrantBonus = new yn(RandomEventPanel.BonusHandlers.Instance.GrantBonus)));
+            this.AddMessage(StringDecoder.oin("WnVyZW4y"), StringDecoder.oin(""), RandomEventPanel.BonusHandlers.CachedGrantBonus ?? (RandomEventPanel.BonusHandlers.CachedGrantBonus = new DialogueCallback(RandomEventPanel.BonusHandlers.Instance.GrantBonus)));
         }
         else if(text == StringDecoder.oin(""))
         {
@@ -106,7 +106,7 @@ public class RandomEventPanel : DialogFlow
         {
             prompt.Slot = UnityEngine.Random.Range(int.Parse(StringDecoder.oin("BTA=")), int.Parse(StringDecoder.oin("BzUx")));
             this.AddMessage(StringDecoder.oin("VWFpemh1"), string.Format(StringDecoder.oin("0ZyL5YiZ5bm/5ZGK5Lya5aWW5YqxezB95a6d55+z5ZaUfu+8iOavj+asoeWlluWKseaVsOmHj+mDveWPr+iDveS4jeWQjOeahO+8iQ=="), prompt.Slot), null);
-            this.AddChoice(new string[] {StringDecoder.oin("0riN55yL"), StringDecoder.oin("WGNsX+ingueciw==")}).bab += new ym(prompt.HandleStageButton);
+            this.AddChoice(new string[] {StringDecoder.oin("0riN55yL"), StringDecoder.oin("WGNsX+ingueciw==")}).OptionSelected += new OptionSelectedHandler(prompt.HandleStageButton);
         }
     }
 
@@ -114,12 +114,12 @@ public class RandomEventPanel : DialogFlow
     {
         public RandomEventPanel Owner;
         public int Amount;
-        public yn CachedFirstResolver;
-        public yn CachedSecondResolver;
-        public yn CachedThirdResolver;
-        public yn CachedFourthResolver;
-        public yn CachedFifthResolver;
-        public yn CachedSixthResolver;
+        public DialogueCallback CachedFirstResolver;
+        public DialogueCallback CachedSecondResolver;
+        public DialogueCallback CachedThirdResolver;
+        public DialogueCallback CachedFourthResolver;
+        public DialogueCallback CachedFifthResolver;
+        public DialogueCallback CachedSixthResolver;
         public EventChoices()
         {
         }
@@ -247,7 +247,7 @@ public class RandomEventPanel : DialogFlow
                 {
                     if(UnityEngine.Random.Range(0, 10) > 5)
                     {
-                        this.Owner.AddMessage(StringDecoder.ohy(""), StringDecoder.ohy(""), this.CachedFirstResolver ?? (this.CachedFirstResolver = new yn(this.ResolveFirstChoice)));
+                        this.Owner.AddMessage(StringDecoder.ohy(""), StringDecoder.ohy(""), this.CachedFirstResolver ?? (this.CachedFirstResolver = new DialogueCallback(this.ResolveFirstChoice)));
                         return;
                     }
 
@@ -276,7 +276,7 @@ public class RandomEventPanel : DialogFlow
                 {
                     if(UnityEngine.Random.Range(0, 10) > 5)
                     {
-                        this.Owner.AddMessage(StringDecoder.oia(""), StringDecoder.oia(""), this.CachedSecondResolver ?? (this.CachedSecondResolver = new yn(this.ResolveSecondChoice)));
+                        this.Owner.AddMessage(StringDecoder.oia(""), StringDecoder.oia(""), this.CachedSecondResolver ?? (this.CachedSecondResolver = new DialogueCallback(this.ResolveSecondChoice)));
                         return;
                     }
 
@@ -305,7 +305,7 @@ public class RandomEventPanel : DialogFlow
                 {
                     if(UnityEngine.Random.Range(0, 10) > 5)
                     {
-                        this.Owner.AddMessage(StringDecoder.oic(""), StringDecoder.oic(""), this.CachedThirdResolver ?? (this.CachedThirdResolver = new yn(this.ResolveThirdChoice)));
+                        this.Owner.AddMessage(StringDecoder.oic(""), StringDecoder.oic(""), this.CachedThirdResolver ?? (this.CachedThirdResolver = new DialogueCallback(this.ResolveThirdChoice)));
                         return;
                     }
 
@@ -334,7 +334,7 @@ public class RandomEventPanel : DialogFlow
                 {
                     if(UnityEngine.Random.Range(0, 10) > 5)
                     {
-                        this.Owner.AddMessage(StringDecoder.oie(""), StringDecoder.oie(""), this.CachedFourthResolver ?? (this.CachedFourthResolver = new yn(this.ResolveFourthChoice)));
+                        this.Owner.AddMessage(StringDecoder.oie(""), StringDecoder.oie(""), this.CachedFourthResolver ?? (this.CachedFourthResolver = new DialogueCallback(this.ResolveFourthChoice)));
                         return;
                     }
 
@@ -363,7 +363,7 @@ public class RandomEventPanel : DialogFlow
                 {
                     if(UnityEngine.Random.Range(0, 10) > 5)
                     {
-                        this.Owner.AddMessage(StringDecoder.oig(""), StringDecoder.oig(""), this.CachedFifthResolver ?? (this.CachedFifthResolver = new yn(this.ResolveFifthChoice)));
+                        this.Owner.AddMessage(StringDecoder.oig(""), StringDecoder.oig(""), this.CachedFifthResolver ?? (this.CachedFifthResolver = new DialogueCallback(this.ResolveFifthChoice)));
                         return;
                     }
 
@@ -392,7 +392,7 @@ public class RandomEventPanel : DialogFlow
                 {
                     if(UnityEngine.Random.Range(0, 10) > 5)
                     {
-                        this.Owner.AddMessage(StringDecoder.oii(""), StringDecoder.oii(""), this.CachedSixthResolver ?? (this.CachedSixthResolver = new yn(this.ResolveSixthChoice)));
+                        this.Owner.AddMessage(StringDecoder.oii(""), StringDecoder.oii(""), this.CachedSixthResolver ?? (this.CachedSixthResolver = new DialogueCallback(this.ResolveSixthChoice)));
                         return;
                     }
 
@@ -452,14 +452,14 @@ public class RandomEventPanel : DialogFlow
             }
 
             this.Context.Owner.delay = GameUtils.CurrentMilliseconds();
-            this.Context.Owner.view.lls();
+            this.Context.Owner.view.Refresh();
         }
     }
 
     [System.Serializable]
     private sealed class BonusHandlers
     {
-        public static yn CachedGrantBonus;
+        public static DialogueCallback CachedGrantBonus;
         public static readonly RandomEventPanel.BonusHandlers Instance = new RandomEventPanel.BonusHandlers();
         public BonusHandlers()
         {
@@ -467,7 +467,7 @@ public class RandomEventPanel : DialogFlow
 
         internal void GrantBonus()
         {
-            LabelProvider.GetInstance().SetLabels(qe.uh, 1);
+            LabelProvider.GetInstance().SetLabels(UpgradeKind.Uh, 1);
         }
     }
 }

@@ -15,7 +15,7 @@ public class RangedAttack : UnitActor
 
     protected override void MoveToFront()
     {
-        if (CurrentAction.Owner == ActionClass.Ranged)
+        if (CurrentAction.Owner == SkillSchool.Ranged)
         {
             RecordUnlock(CurrentAction.name);
             Owner.jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
@@ -48,7 +48,7 @@ public class RangedAttack : UnitActor
     private int HitTarget(Combatant2 target)
     {
         int damage = 0;
-        HitQuality quality = HitQuality.Normal;
+        HitType quality = HitType.Normal;
         if (target.GetStats(false) != null)
         {
             int extra = 0;
@@ -82,7 +82,7 @@ public class RangedAttack : UnitActor
                     extra += target.GetStats(false).GetSpdWithBuff();
                     extra += target.GetStats(false).GetFocusWithBuff();
                     extra = (int)(extra * CurrentAction.GetOutputARatio(null));
-                    quality = HitQuality.Critical;
+                    quality = HitType.Critical;
                     if ((float)Owner.GetStats(false).GetSpd() / (float)(target.GetStats(false).GetSpd() * 2) > Random.Range(0f, 1f))
                     {
                         CurrentAction.IsActive = true;
@@ -125,7 +125,7 @@ public class RangedAttack : UnitActor
                         break;
                     case SkillKind.Drain:
                         target.aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(CurrentAction.GetOutputF(null));
-                        Owner.ChangeHealth((int)(Owner.GetStats(false).GetSpd() * CurrentAction.GetOutputCRatio(null)), null, null, true, HitQuality.Normal, false, false);
+                        Owner.ChangeHealth((int)(Owner.GetStats(false).GetSpd() * CurrentAction.GetOutputCRatio(null)), null, null, true, HitType.Normal, false, false);
                         break;
                     case SkillKind.Pierce:
                         if ((float)target.GetStats(false).GetAtkWithBuff() / (float)target.GetStats(false).GetAtk() > 0.3f)
@@ -163,7 +163,7 @@ public class RangedAttack : UnitActor
                     Object.Destroy(Marker.gameObject);
                     ConsumeAction(CurrentAction);
                     CurrentAction.BonusPercent += CurrentAction.GetOutputA(null);
-                    Target = Owner.GetTile().FindEnemy(Owner, false);
+                    Target = Owner.GetTile().FindNearbyItem(Owner, false);
                     ShowMarker(StringDecoder.DecodeRangedMarker("8nU="));
                     return;
                 }
@@ -187,7 +187,7 @@ public class RangedAttack : UnitActor
                 {
                     Object.Destroy(Marker.gameObject);
                     ConsumeAction(CurrentAction);
-                    Target = Owner.GetTile().FindEnemy(Owner, false);
+                    Target = Owner.GetTile().FindNearbyItem(Owner, false);
                     ShowMarker(StringDecoder.DecodeRangedMarker("8nU="));
                     return;
                 }
@@ -198,7 +198,7 @@ public class RangedAttack : UnitActor
                 {
                     Object.Destroy(Marker.gameObject);
                     ConsumeAction(CurrentAction);
-                    Target = Owner.GetTile().FindEnemy(Owner, false);
+                    Target = Owner.GetTile().FindNearbyItem(Owner, false);
                     ShowMarker(StringDecoder.DecodeRangedMarker("8nU="));
                     return;
                 }

@@ -73,7 +73,7 @@ public class RankPanel : CardDeck
     //按当前军衔返回副标题
     public override string GetSubtitle()
     {
-        switch (Owner.GetCurrentCity().GetRankIndex())
+        switch (Owner.GetCurrentCity().GetProLevel())
         {
             case 0:
                 return StringDecoder.DecodeSubtitle("/aKG6ZifXzEwMA==");
@@ -93,7 +93,7 @@ public class RankPanel : CardDeck
     //返回当前军衔名称
     public override string GetTooltip()
     {
-        return RankNameOf(Owner.GetCurrentCity().GetRankIndex());
+        return RankNameOf(Owner.GetCurrentCity().GetProLevel());
     }
 
     //按军衔序号返回名称

@@ -48,11 +48,11 @@ public class RedeemCodePanel : PanelBase
         bool flag = b >= int.Parse(StringDecoder.oxs("yDAwMDAwMA=="));
         if (flag)
         {
-            bool flag2 = !SaveManager2.GetInstance().unlockedIds.Contains(7);
+            bool flag2 = !SaveManager2.GetInstance().ItemIds.Contains(7);
             if (flag2)
             {
-                SaveManager2.GetInstance().unlockedIds.Add(7);
-                SaveManager2.GetInstance().SaveUnlockedIds();
+                SaveManager2.GetInstance().ItemIds.Add(7);
+                SaveManager2.GetInstance().SaveItemIds();
             }
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
             SaveManager2.GetInstance().GrantBonusUnit(c);
@@ -62,11 +62,11 @@ public class RedeemCodePanel : PanelBase
             bool flag3 = b >= int.Parse(StringDecoder.oxs("zTAwMDAw"));
             if (flag3)
             {
-                bool flag4 = !SaveManager2.GetInstance().unlockedIds.Contains(6);
+                bool flag4 = !SaveManager2.GetInstance().ItemIds.Contains(6);
                 if (flag4)
                 {
-                    SaveManager2.GetInstance().unlockedIds.Add(6);
-                    SaveManager2.GetInstance().SaveUnlockedIds();
+                    SaveManager2.GetInstance().ItemIds.Add(6);
+                    SaveManager2.GetInstance().SaveItemIds();
                 }
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
             }
@@ -75,11 +75,11 @@ public class RedeemCodePanel : PanelBase
                 bool flag5 = b >= int.Parse(StringDecoder.oxs("yDUwMDAw"));
                 if (flag5)
                 {
-                    bool flag6 = !SaveManager2.GetInstance().unlockedIds.Contains(5);
+                    bool flag6 = !SaveManager2.GetInstance().ItemIds.Contains(5);
                     if (flag6)
                     {
-                        SaveManager2.GetInstance().unlockedIds.Add(5);
-                        SaveManager2.GetInstance().SaveUnlockedIds();
+                        SaveManager2.GetInstance().ItemIds.Add(5);
+                        SaveManager2.GetInstance().SaveItemIds();
                     }
                     EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
                 }
@@ -88,11 +88,11 @@ public class RedeemCodePanel : PanelBase
                     bool flag7 = b >= int.Parse(StringDecoder.oxs("zDAwMDA="));
                     if (flag7)
                     {
-                        bool flag8 = !SaveManager2.GetInstance().unlockedIds.Contains(4);
+                        bool flag8 = !SaveManager2.GetInstance().ItemIds.Contains(4);
                         if (flag8)
                         {
-                            SaveManager2.GetInstance().unlockedIds.Add(4);
-                            SaveManager2.GetInstance().SaveUnlockedIds();
+                            SaveManager2.GetInstance().ItemIds.Add(4);
+                            SaveManager2.GetInstance().SaveItemIds();
                         }
                         EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
                     }
@@ -101,11 +101,11 @@ public class RedeemCodePanel : PanelBase
                         bool flag9 = b >= int.Parse(StringDecoder.oxs("yjAwMDA="));
                         if (flag9)
                         {
-                            bool flag10 = !SaveManager2.GetInstance().unlockedIds.Contains(3);
+                            bool flag10 = !SaveManager2.GetInstance().ItemIds.Contains(3);
                             if (flag10)
                             {
-                                SaveManager2.GetInstance().unlockedIds.Add(3);
-                                SaveManager2.GetInstance().SaveUnlockedIds();
+                                SaveManager2.GetInstance().ItemIds.Add(3);
+                                SaveManager2.GetInstance().SaveItemIds();
                             }
                             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
                         }
@@ -114,11 +114,11 @@ public class RedeemCodePanel : PanelBase
                             bool flag11 = b >= int.Parse(StringDecoder.oxs("yDYwMDA="));
                             if (flag11)
                             {
-                                bool flag12 = !SaveManager2.GetInstance().unlockedIds.Contains(2);
+                                bool flag12 = !SaveManager2.GetInstance().ItemIds.Contains(2);
                                 if (flag12)
                                 {
-                                    SaveManager2.GetInstance().unlockedIds.Add(2);
-                                    SaveManager2.GetInstance().SaveUnlockedIds();
+                                    SaveManager2.GetInstance().ItemIds.Add(2);
+                                    SaveManager2.GetInstance().SaveItemIds();
                                 }
                                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
                             }
@@ -127,11 +127,11 @@ public class RedeemCodePanel : PanelBase
                                 bool flag13 = b >= int.Parse(StringDecoder.oxs("zjAwMA=="));
                                 if (flag13)
                                 {
-                                    bool flag14 = !SaveManager2.GetInstance().unlockedIds.Contains(1);
+                                    bool flag14 = !SaveManager2.GetInstance().ItemIds.Contains(1);
                                     if (flag14)
                                     {
-                                        SaveManager2.GetInstance().unlockedIds.Add(1);
-                                        SaveManager2.GetInstance().SaveUnlockedIds();
+                                        SaveManager2.GetInstance().ItemIds.Add(1);
+                                        SaveManager2.GetInstance().SaveItemIds();
                                     }
                                     EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
                                 }
@@ -140,11 +140,11 @@ public class RedeemCodePanel : PanelBase
                                     bool flag15 = b >= int.Parse(StringDecoder.oxs("yzAwMA=="));
                                     if (flag15)
                                     {
-                                        bool flag16 = !SaveManager2.GetInstance().unlockedIds.Contains(0);
+                                        bool flag16 = !SaveManager2.GetInstance().ItemIds.Contains(0);
                                         if (flag16)
                                         {
-                                            SaveManager2.GetInstance().unlockedIds.Add(0);
-                                            SaveManager2.GetInstance().SaveUnlockedIds();
+                                            SaveManager2.GetInstance().ItemIds.Add(0);
+                                            SaveManager2.GetInstance().SaveItemIds();
                                         }
                                         EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
                                     }
@@ -185,10 +185,10 @@ public class RedeemCodePanel : PanelBase
             bool flag2 = this.codeInput.text == "yazyaa";
             if (flag2)
             {
-                bool flag3 = !SaveManager2.GetInstance().HasRewardId(this.codeInput.text);
+                bool flag3 = !SaveManager2.GetInstance().HasOwnedItem(this.codeInput.text);
                 if (flag3)
                 {
-                    SaveManager2.GetInstance().AddRewardId("yazyaa");
+                    SaveManager2.GetInstance().AddOwnedItem("yazyaa");
                     string currrentUserName = LabelProvider.GetInstance().PickRandomLabel(true);
                     ItemBase item = ResourceResolver.GetInstance().ResolveByTypes(currrentUserName, new ResourceResolver.SourceKind[0]);
                     ((GearItem)item).OnDeath();
@@ -237,7 +237,7 @@ public class RedeemCodePanel : PanelBase
                     bool flag6 = text.Substring(text.IndexOf('_') + 1) == StringDecoder.oxv("mDM5OQ==");
                     if (flag6)
                     {
-                        bool flag7 = SaveManager2.GetInstance().HasRewardId(this.codeInput.text);
+                        bool flag7 = SaveManager2.GetInstance().HasOwnedItem(this.codeInput.text);
                         if (flag7)
                         {
                             this.game.DialogPanel.ShowDialog("该血量密钥已经使用过!",  true);
@@ -252,7 +252,7 @@ public class RedeemCodePanel : PanelBase
                                 num,
                                 StringDecoder.oxv("Sa6d55+z")
                             }),  true);
-                            SaveManager2.GetInstance().AddRewardId(this.codeInput.text);
+                            SaveManager2.GetInstance().AddOwnedItem(this.codeInput.text);
                         }
                     }
                     else
@@ -264,7 +264,7 @@ public class RedeemCodePanel : PanelBase
                         }
                         else
                         {
-                            bool flag9 = SaveManager2.GetInstance().HasHistory(this.codeInput.text);
+                            bool flag9 = SaveManager2.GetInstance().HasSeenItem(this.codeInput.text);
                             if (flag9)
                             {
                                 this.game.DialogPanel.ShowDialog("你已经使用过该密钥!!",  true);
@@ -280,7 +280,7 @@ public class RedeemCodePanel : PanelBase
                                 bool flag11 = text2.StartsWith(StringDecoder.oxv("lTk2"));
                                 if (flag11)
                                 {
-                                    bool flag12 = SaveManager2.GetInstance().HasClaimedId(this.codeInput.text);
+                                    bool flag12 = SaveManager2.GetInstance().HasUnlockedItem(this.codeInput.text);
                                     if (flag12)
                                     {
                                         this.game.DialogPanel.ShowDialog("已经添加过该VIP天数!",  true);
@@ -295,7 +295,7 @@ public class RedeemCodePanel : PanelBase
                                             num2,
                                             StringDecoder.oxv("Sa6d55+z")
                                         }),  true);
-                                        SaveManager2.GetInstance().AddClaimedId(this.codeInput.text);
+                                        SaveManager2.GetInstance().AddUnlockedItem(this.codeInput.text);
                                     }
                                 }
                                 else
@@ -309,7 +309,7 @@ public class RedeemCodePanel : PanelBase
                                         StringDecoder.oxv("Sa6d55+z")
                                     }),  true);
                                     RedeemCodePanel.GrantMilestoneReward(this.game, num3);
-                                    SaveManager2.GetInstance().AddHistory(this.codeInput.text);
+                                    SaveManager2.GetInstance().AddSeenItem(this.codeInput.text);
                                 }
                             }
                         }

@@ -79,7 +79,7 @@ public class ResourceLoader
             }
 
             uiBinder.AddDialogEvent(card.imageName, string.Format("{0}*{1}", target.name, target.menPai), null);
-            uiBinder.AddChoiceEvent(new string[] { StringDecoder.olt("E5Cm"), StringDecoder.olt("EJiv") }).onClick += OnClick;
+            uiBinder.AddChoiceEvent(new string[] { StringDecoder.olt("E5Cm"), StringDecoder.olt("EJiv") }).OptionSelected += OnClick;
         }
         
 
@@ -93,7 +93,7 @@ public class ResourceLoader
                 uiBinder.AddDialogEvent(imageName, "true", null);
                 break;
             case 1:
-                uiBinder.AddDialogEvent(imageName, "false", new yn(ApplyResult));
+                uiBinder.AddDialogEvent(imageName, "false", new DialogueCallback(ApplyResult));
                 break;
         }
     }

@@ -252,22 +252,22 @@ public class ResourceResolver
         return StringDecoder.ngb("sIiALeawuOS5hQ==");
     }
 
-    public string GetCategoryLabel(sp category, bool withSuffix = false)
+    public string GetCategoryLabel(SkillSchool category, bool withSuffix = false)
     {
         string suffix = withSuffix ? StringDecoder.ngc("geawuOS5hQ==") : "";
         switch (category)
         {
-            case sp.bby:
+            case SkillSchool.Sword:
                 return StringDecoder.ngc("SYmR") + suffix;
-            case sp.bbz:
+            case SkillSchool.Blade:
                 return StringDecoder.ngc("SYiA") + suffix;
-            case sp.bca:
+            case SkillSchool.Firearm:
                 return StringDecoder.ngc("Soqk6IWV") + suffix;
-            case sp.bcb:
+            case SkillSchool.Staff:
                 return StringDecoder.ngc("SomL5aWX") + suffix;
-            case sp.bcc:
+            case SkillSchool.Spear:
                 return StringDecoder.ngc("Sp6q") + suffix;
-            case sp.Nu:
+            case SkillSchool.Ranged:
                 return StringDecoder.ngc("Sbyp") + suffix;
             default:
                 return null;

@@ -20,7 +20,7 @@ public class RetaliationEffect : LayeredEffect
             {
                 percent = 0.2f;
             }
-            Owner.ApplyDamage(null, (int)(percent * ((BattleUnit)Owner).GetStats(false).GetMaxHp()), qg.tx, AttackType.um, null, false);
+            Owner.ApplyDamage(null, (int)(percent * ((BattleUnit)Owner).GetStats(false).GetMaxHp()), HitType.Normal, AttackType.Splash, null, false);
         }
     }
 

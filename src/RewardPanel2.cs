@@ -32,54 +32,54 @@ public class RewardPanel2 : DialogFlow
     }
 
     // Start is called before the first frame update
-    void Start()
+    public RewardPanel2(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        this.transform.localScale = new Vector3(1f, 0, 1);
-        MainScreen hintPopUp1 = new MainScreen().iwi(index1);
-        hintPopUp1.kms(transform);
+        MainScreen hintPopUp1 = this.host;
+        DialogueCallback popUp = null;
         switch (textCount)
         {
             case 0:
-                hintPopUp1.iww(() =>
+                popUp += (() =>
                 {
-                    hintPopUp1.GetCurrentTeam().jdr(null, null, new string[] { StringDecoder.ofw("cIKF6YC4"), GetRandomText(), GetRandomText() });
-                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).jct(new string[] { StringDecoder.ofw(""), StringDecoder.ofw(""), StringDecoder.ofw("") });
+                    hintPopUp1.GetCurrentTeam().PrepareActiveMembers(null, null, new string[] { StringDecoder.ofw("cIKF6YC4"), GetRandomText(), GetRandomText() });
+                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).SetOptions(new string[] { StringDecoder.ofw(""), StringDecoder.ofw(""), StringDecoder.ofw("") });
                 });
                 break;
             case 1:
-                hintPopUp1.iww(() =>
+                popUp += (() =>
                 {
-                    hintPopUp1.GetCurrentTeam().jdr(null, null, new string[] { StringDecoder.ofx("voKF6YC4"), GetRandomText(), GetRandomText() });
-                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).jct(new string[] { StringDecoder.ofx("vo+N5Lyk55u+LemAmuWkqQ=="), StringDecoder.ofx("vbiF6aOO6ZWc"), StringDecoder.ofx("") });
+                    hintPopUp1.GetCurrentTeam().PrepareActiveMembers(null, null, new string[] { StringDecoder.ofx("voKF6YC4"), GetRandomText(), GetRandomText() });
+                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).SetOptions(new string[] { StringDecoder.ofx("vo+N5Lyk55u+LemAmuWkqQ=="), StringDecoder.ofx("vbiF6aOO6ZWc"), StringDecoder.ofx("") });
                 });
                 break;
             case 2:
-                hintPopUp1.iww(() =>
+                popUp += (() =>
                 {
-                    hintPopUp1.GetCurrentTeam().jdr(null, null, new string[] { StringDecoder.ofy("XIKF6YC4"), GetRandomText(), GetRandomText() });
-                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).jct(new string[] { StringDecoder.ofy(""), StringDecoder.ofy(""), StringDecoder.ofy("") });
+                    hintPopUp1.GetCurrentTeam().PrepareActiveMembers(null, null, new string[] { StringDecoder.ofy("XIKF6YC4"), GetRandomText(), GetRandomText() });
+                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).SetOptions(new string[] { StringDecoder.ofy(""), StringDecoder.ofy(""), StringDecoder.ofy("") });
                 });
                 break;
             case 3:
-                hintPopUp1.iww(() =>
+                popUp += (() =>
                 {
-                    hintPopUp1.GetCurrentTeam().jdr(null, null, new string[] { StringDecoder.ofz("rYKF6YC4"), GetRandomText(), GetRandomText() });
-                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).jct(new string[] { StringDecoder.ofz(""), StringDecoder.ofz("rriF6aOO6ZWc"), StringDecoder.ofz("") });
+                    hintPopUp1.GetCurrentTeam().PrepareActiveMembers(null, null, new string[] { StringDecoder.ofz("rYKF6YC4"), GetRandomText(), GetRandomText() });
+                    this.ShowAndRecordTeam(3, new string[] { GetRandomText(), GetRandomText(), GetRandomText() }).SetOptions(new string[] { StringDecoder.ofz(""), StringDecoder.ofz("rriF6aOO6ZWc"), StringDecoder.ofz("") });
                 });
                 break;
             default:
-                hintPopUp1.iww(() =>
+                popUp += (() =>
                 {
-                    hintPopUp1.GetCurrentTeam().jdr(null, null, new string[] { StringDecoder.oga("r4KF6YC4"), GetRandomText(), GetRandomText() });
-                    this.ShowAndRecordTeam(3, new string[] { StringDecoder.oga("r4a354OI"), firstSelected, secondSelected }).jct(new string[] { StringDecoder.oga(""), StringDecoder.oga("rLiF6aOO6ZWc"), StringDecoder.oga("") });
+                    hintPopUp1.GetCurrentTeam().PrepareActiveMembers(null, null, new string[] { StringDecoder.oga("r4KF6YC4"), GetRandomText(), GetRandomText() });
+                    this.ShowAndRecordTeam(3, new string[] { StringDecoder.oga("r4a354OI"), firstSelected, secondSelected }).SetOptions(new string[] { StringDecoder.oga(""), StringDecoder.oga("rLiF6aOO6ZWc"), StringDecoder.oga("") });
                 });
                 break;
         }
-        hintPopUp1.iwm(() =>
+        popUp += (() =>
         {
             AppConfig.IsTutorialSkipped = false;
-            hintPopUp1.ProgressTracker.ior();
+            hintPopUp1.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         });
+        this.AddMessage(null, index1, popUp);
     }
 }

@@ -45,13 +45,13 @@ public class RewardTimerPanel : PanelBase
 	private void OnEnable()
 	{
 		base.OnEnable();
-		nextRewardTicks = SaveManager2.GetInstance().GetTimestampB();
+		nextRewardTicks = SaveManager2.GetInstance().GetLastRewardTime();
 		UpdateTimer();
 	}
 
 	public void RefreshCooldown()
 	{
-		nextRewardTicks = SaveManager2.GetInstance().GetTimestampB();
+		nextRewardTicks = SaveManager2.GetInstance().GetLastRewardTime();
 		UpdateTimer();
 	}
 
@@ -109,7 +109,7 @@ public class RewardTimerPanel : PanelBase
 		switch (id)
 		{
 		case GameSettings.Mode.Running:
-			SaveManager2.GetInstance().SetTimestampA(nextRewardTicks);
+			SaveManager2.GetInstance().SetLastRewardTime(nextRewardTicks);
 			UpdateTimer();
 			int num = UnityEngine.Random.Range(40, 91);
 			game.DialogPanel.ShowDialog(StringDecoder.otc("lZO25LikKw==") + num, true);
@@ -134,7 +134,7 @@ public class RewardTimerPanel : PanelBase
 		switch (id)
 		{
 		case GameSettings.Mode.Running:
-			SaveManager2.GetInstance().SetTimestampA(nextRewardTicks);
+			SaveManager2.GetInstance().SetLastRewardTime(nextRewardTicks);
 			UpdateTimer();
 			int num = UnityEngine.Random.Range(1, 6);
 			game.DialogPanel.ShowDialog(StringDecoder.otd("") + num, true);

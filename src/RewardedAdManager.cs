@@ -31,7 +31,7 @@ public class RewardedAdManager
 
     public void ShowRewardVideo(ActionCallback bkCsTmp) // 播放请求激励视频
     {
-		gameScreen.Dialog.Show(StringDecoder.nga("T5RQ0LZIm4WF"), true);
+		gameScreen.Dialog.ShowDialog(StringDecoder.nga("T5RQ0LZIm4WF"), true);
         m_unityObj.Call(StringDecoder.nga("ImxheQ=="), new AndroidPlayerListener(gameScreen, bkCsTmp));
     }
 }

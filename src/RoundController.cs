@@ -81,10 +81,10 @@ public class RoundController
 		switch (card.Kind)
 		{
 		case Card.CardKind.Swift:
-			this.screen.PromptPanel.ShowPrompt(null, StringDecoder.DecodeRules(""), new string[]
+			this.screen.PromptPanel.ShowDialog(null, StringDecoder.DecodeRules(""), new string[]
 			{
 				StringDecoder.DecodeRules("kqGu5a6a")
-			}, new ChoiceCallback(delegate(int choice)
+			}, new DialogCallback(delegate(int choice)
 			{
 				if (pending != null && pending.Id == StringDecoder.DecodeFirstBonus(""))
 				{
@@ -95,10 +95,10 @@ public class RoundController
 			}));
 			break;
 		case Card.CardKind.Quick:
-			this.screen.PromptPanel.ShowPrompt(null, StringDecoder.DecodeRules(""), new string[]
+			this.screen.PromptPanel.ShowDialog(null, StringDecoder.DecodeRules(""), new string[]
 			{
 				StringDecoder.DecodeRules("kqGu5a6a")
-			}, new ChoiceCallback(delegate(int choice)
+			}, new DialogCallback(delegate(int choice)
 			{
 				if (pending != null && pending.Id == StringDecoder.DecodeSecondBonus(""))
 				{
@@ -109,10 +109,10 @@ public class RoundController
 			}));
 			break;
 		case Card.CardKind.Passive:
-			this.screen.PromptPanel.ShowPrompt(null, StringDecoder.DecodeRules("kJu05o2V5aSn6LWb5piv5Zy65LiK6aaW5YWI5rS+5Ye6NOS4quS6uu+8jOmaj+acuuS4ieS4quS6uuWIhumFjeWIsOS4gOS4quWKv+WKm+WOu+aJk+WPpuWkluS4gOS4quS6uu+8jOavjzbova7lj5jmm7TkuIDmrKHlir/lipvjgILmnKzouqvkuI3og73mkLrluKbku7vkvZXnianlk4HvvIzov5vlhaXmiJjlnLrlkI7kvJrpmo/mnLrliIbphY3kuIDmiormrablmajvvIzkuYvlkI7nmoTmrablmajjgIHnianlk4HpgqPkupvlj6/ku6XlnKjlnLrkuIrmjaHliLDjgII="), new string[]
+			this.screen.PromptPanel.ShowDialog(null, StringDecoder.DecodeRules("kJu05o2V5aSn6LWb5piv5Zy65LiK6aaW5YWI5rS+5Ye6NOS4quS6uu+8jOmaj+acuuS4ieS4quS6uuWIhumFjeWIsOS4gOS4quWKv+WKm+WOu+aJk+WPpuWkluS4gOS4quS6uu+8jOavjzbova7lj5jmm7TkuIDmrKHlir/lipvjgILmnKzouqvkuI3og73mkLrluKbku7vkvZXnianlk4HvvIzov5vlhaXmiJjlnLrlkI7kvJrpmo/mnLrliIbphY3kuIDmiormrablmajvvIzkuYvlkI7nmoTmrablmajjgIHnianlk4HpgqPkupvlj6/ku6XlnKjlnLrkuIrmjaHliLDjgII="), new string[]
 			{
 				StringDecoder.DecodeRules("kqGu5a6a")
-			}, new ChoiceCallback(delegate(int choice)
+			}, new DialogCallback(delegate(int choice)
 			{
 				if (pending != null && pending.Id == StringDecoder.DecodeThirdBonus(""))
 				{
@@ -143,7 +143,7 @@ public class RoundController
 		{
 			this.view.CurrentStage.FillRandomCards();
 			int num = 0;
-			foreach (ItemSlot slot in this.view.Units)
+			foreach (ItemSlot slot in this.view.Slots)
 			{
 				if (num > 20)
 				{
@@ -163,7 +163,7 @@ public class RoundController
 		{
 			return;
 		}
-		foreach (Combatant2 enemy in this.view.Enemies)
+		foreach (Combatant2 enemy in this.view.Units)
 		{
 			if (enemy.Side == StringDecoder.DecodeSide("1WJfMQ=="))
 			{
@@ -189,7 +189,7 @@ public class RoundController
 			{
 				int index = UnityEngine.Random.Range(2, this.view.Menus.Count);
 				TileGroup group = this.view.Menus[index];
-				if (this.view.Enemies.Count < 2)
+				if (this.view.Units.Count < 2)
 				{
 					group.TrySpawnItem(true, true, null, 0, -1, null);
 				}
@@ -199,13 +199,13 @@ public class RoundController
 		{
 			for (int i = this.SelectedPieces.Count - 1; i >= 1; i--)
 			{
-				if (this.view.Enemies.Count >= this.SelectedPieces.Count - 1)
+				if (this.view.Units.Count >= this.SelectedPieces.Count - 1)
 				{
 					break;
 				}
 				this.SelectedPieces[i].TrySpawnItem(true, true, null, 0, -1, null);
 			}
-			while (this.view.Enemies.Count < GameTuning.HandLimit)
+			while (this.view.Units.Count < GameTuning.HandLimit)
 			{
 				TileGroup candidate = this.view.Menus[UnityEngine.Random.Range(1, this.view.Menus.Count - 1)];
 				bool flag = candidate.TrySpawnItem(true, true, null, 0, -1, null);
@@ -234,7 +234,7 @@ public class RoundController
 			break;
 		}
 		case Card.CardKind.Passive:
-			while (this.view.Enemies.Count < 4 && this.view.Menus[1].TrySpawnItem(true, false, null, 0, -1, null))
+			while (this.view.Units.Count < 4 && this.view.Menus[1].TrySpawnItem(true, false, null, 0, -1, null))
 			{
 			}
 			if (this.refreshPending)
@@ -276,11 +276,11 @@ public class RoundController
 				this.score++;
 				if (this.GetScore() >= 20)
 				{
-					this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("OXQx"), this.GetAchievementDate());
+					this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("OXQx"), this.GetAchievementDate());
 				}
 				if (this.GetScore() >= 50)
 				{
-					this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("OXQy"), this.GetAchievementDate());
+					this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("OXQy"), this.GetAchievementDate());
 				}
 				this.view.FooterText.text = StringDecoder.DecodeScore("sLey5Ye76LSl") + this.GetScore() + StringDecoder.DecodeScore("sbq6");
 				this.screen.GetSession().SaveQuickRecord(this.GetScore());
@@ -297,8 +297,8 @@ public class RoundController
 			}
 			if (flag)
 			{
-				this.screen.Dialog.ShowToast(StringDecoder.DecodeScore(""), true);
-				this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("OXQz"), this.GetAchievementDate());
+				this.screen.Dialog.ShowDialog(StringDecoder.DecodeScore(""), true);
+				this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("OXQz"), this.GetAchievementDate());
 			}
 			break;
 		}
@@ -310,11 +310,11 @@ public class RoundController
 				this.view.FooterText.text = StringDecoder.DecodeScore("sLey5Ye76LSl") + this.GetScore() + StringDecoder.DecodeScore("sbq6");
 				if (this.GetScore() >= 15)
 				{
-					this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("N3cx"), this.GetAchievementDate());
+					this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("N3cx"), this.GetAchievementDate());
 				}
 				if (this.GetScore() >= 45)
 				{
-					this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("N3cy"), this.GetAchievementDate());
+					this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("N3cy"), this.GetAchievementDate());
 				}
 				this.screen.GetSession().SaveSwiftRecord(this.GetScore());
 				TaskManager.Instance().TriggerTasks(null, ((BattleUnit)piece).GetStats(false), 1);
@@ -330,8 +330,8 @@ public class RoundController
 			}
 			if (flag2)
 			{
-				this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("N3cz"), this.GetAchievementDate());
-				this.screen.Dialog.ShowToast(StringDecoder.DecodeScore(""), true);
+				this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("N3cz"), this.GetAchievementDate());
+				this.screen.Dialog.ShowDialog(StringDecoder.DecodeScore(""), true);
 			}
 			break;
 		}
@@ -342,21 +342,21 @@ public class RoundController
 				this.score++;
 				if (this.GetScore() >= 20)
 				{
-					this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("ImIx"), this.GetAchievementDate());
+					this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("ImIx"), this.GetAchievementDate());
 				}
 				if (this.GetScore() >= 50)
 				{
-					this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("ImIy"), this.GetAchievementDate());
+					this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("ImIy"), this.GetAchievementDate());
 				}
 				this.view.FooterText.text = StringDecoder.DecodeScore("sLey5Ye76LSl") + this.GetScore() + StringDecoder.DecodeScore("sbq6");
 				this.screen.GetSession().SavePassiveRecord(this.GetScore());
 				TaskManager.Instance().TriggerTasks(null, ((BattleUnit)piece).GetStats(false), 1);
 			}
-			if (this.view.Enemies.Count == 1 && this.view.Menus[1].GetNames().Count == 0 && !((BattleUnit)this.view.GetPlayerUnit()).IsDefeated())
+			if (this.view.Units.Count == 1 && this.view.Menus[1].GetNames().Count == 0 && !((BattleUnit)this.view.GetPlayerUnit()).IsDefeated())
 			{
-				this.screen.Dialog.ShowToast(StringDecoder.DecodeScore(""), true);
+				this.screen.Dialog.ShowDialog(StringDecoder.DecodeScore(""), true);
 				this.view.FooterText.text = StringDecoder.DecodeScore("sLey5Ye76LSl") + this.GetScore() + StringDecoder.DecodeScore("sbq6");
-				this.view.Profile.GetSession().UnlockAchievement(StringDecoder.DecodeScore("ImIz"), this.GetAchievementDate());
+				this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("ImIz"), this.GetAchievementDate());
 				return;
 			}
 			break;
@@ -375,11 +375,11 @@ public class RoundController
 		if (this.savedBackpack != null)
 		{
 			this.screen.GetCurrentCity().records = this.savedBackpack;
-			this.screen.GetCurrentCity().records.IsDirty = true;
-			this.screen.GetCurrentCity().records.IsSortDirty = true;
-			this.screen.GetCurrentCity().records.IsCountDirty = true;
-			this.screen.GetCurrentCity().records.IsViewDirty = true;
-			this.screen.GetCurrentCity().records.IsSaveDirty = true;
+			this.screen.GetCurrentCity().records.gearDirty = true;
+			this.screen.GetCurrentCity().records.templatesDirty = true;
+			this.screen.GetCurrentCity().records.storageDirty = true;
+			this.screen.GetCurrentCity().records.materialsDirty = true;
+			this.screen.GetCurrentCity().records.usablesDirty = true;
 			this.savedBackpack = null;
 		}
 		SaveData task = TaskManager.Instance().GetPendingTask();
@@ -391,13 +391,13 @@ public class RoundController
 		switch (this.view.CurrentStage.Kind)
 		{
 		case Card.CardKind.Quick:
-			this.screen.Dialog.ShowToast(StringDecoder.DecodeRoundEnd("") + this.GetScore(), true);
+			this.screen.Dialog.ShowDialog(StringDecoder.DecodeRoundEnd("") + this.GetScore(), true);
 			break;
 		case Card.CardKind.Swift:
-			this.screen.Dialog.ShowToast(StringDecoder.DecodeRoundEnd("") + this.GetScore(), true);
+			this.screen.Dialog.ShowDialog(StringDecoder.DecodeRoundEnd("") + this.GetScore(), true);
 			break;
 		case Card.CardKind.Passive:
-			this.screen.Dialog.ShowToast(StringDecoder.DecodeRoundEnd("") + this.GetScore(), true);
+			this.screen.Dialog.ShowDialog(StringDecoder.DecodeRoundEnd("") + this.GetScore(), true);
 			break;
 		}
 		this.screen.IsFrozen = false;
@@ -422,11 +422,11 @@ public class RoundController
 			}
 			if (!flag && this.view.GetPlayerUnit() == this.view.TargetUnit)
 			{
-				this.view.Profile.PromptPanel.ShowPrompt(null, StringDecoder.DecodeForfeit(""), new string[]
+				this.view.Profile.PromptPanel.ShowDialog(null, StringDecoder.DecodeForfeit(""), new string[]
 				{
 					StringDecoder.DecodeForfeit("e5Cm"),
 					StringDecoder.DecodeForfeit("eJiv")
-				}, new ChoiceCallback(this.OnQuickForfeitChoice));
+				}, new DialogCallback(this.OnQuickForfeitChoice));
 				return true;
 			}
 			break;
@@ -444,11 +444,11 @@ public class RoundController
 			}
 			if (!flag2 && this.view.GetPlayerUnit() == this.view.TargetUnit)
 			{
-				this.view.Profile.PromptPanel.ShowPrompt(null, StringDecoder.DecodeForfeit(""), new string[]
+				this.view.Profile.PromptPanel.ShowDialog(null, StringDecoder.DecodeForfeit(""), new string[]
 				{
 					StringDecoder.DecodeForfeit("e5Cm"),
 					StringDecoder.DecodeForfeit("eJiv")
-				}, new ChoiceCallback(this.OnSwiftForfeitChoice));
+				}, new DialogCallback(this.OnSwiftForfeitChoice));
 				return true;
 			}
 			break;

@@ -7,7 +7,7 @@ public class RoundController2
     public RoundController2(BattleView view)
     {
         this.view = view;
-        this.screen = view.k;
+        this.screen = view.Profile;
     }
 
     public void StartRound(Card card)
@@ -116,13 +116,13 @@ public class RoundController2
                 reward.Bonus = (int)((float)this.GetRemainingCount() * 2000f * ((BattleUnit)this.view.GetPlayerUnit()).GetStats(false).GetHpRatio() * num);
                 if (this.Turn.Stats.GetRowY() >= 3 && reward.Bonus >= (int)((float)this.Turn.Stats.GetLevelIndex() * 0.8f))
                 {
-                    this.view.HudController.hxp();
+                    this.view.HudController.CloseDetail();
                     ((Component)this.screen.EventPanel).gameObject.SetActive(true);
                     this.screen.EventPanel.StartSubmit(GameSave.BuildSavePayload(this.screen, reward.Bonus), reward.Bonus);
                     this.view.EndStage();
                     return;
                 }
-                this.view.HudController.hxp();
+                this.view.HudController.CloseDetail();
                 this.screen.Dialog.ShowWithCallback(null, string.Format("是否确认输入山贼嘴中? 可获得{0}积分 {1}的对决!", text, reward.Bonus), new zn(reward.OnRewardClosed));
             }
         }

@@ -441,7 +441,7 @@ public class SaveData
         screen.Dialog.ShowDialog(string.Format(StringDecoder.oai("7Y+35aOr6Zeo"), save.LocationName), true);
         if (screen.Board.gameObject.activeSelf)
         {
-            screen.Board.hzu();
+            screen.Board.Reset();
         }
         return save;
     }

@@ -80,11 +80,11 @@ public class SaveManager
 		String text;
 		if (slotIndex == -1)
 		{
-			text = this.GetSaveDirectory() + StringDecoder.nib("9S8=") + GameUtils.Md5Hex(screen.UserId + StringDecoder.nib("9VhYREhf") + (screen.Version + 1));
+			text = this.GetSaveDirectory() + StringDecoder.nib("9S8=") + GameUtils.Md5Hex(screen.Locale + StringDecoder.nib("9VhYREhf") + (screen.Version + 1));
 		}
 		else
 		{
-			text = this.GetSaveDirectory() + StringDecoder.nib("9S8=") + GameUtils.Md5Hex(screen.UserId + StringDecoder.nib("9VhYREhf") + (slotIndex + 1));
+			text = this.GetSaveDirectory() + StringDecoder.nib("9S8=") + GameUtils.Md5Hex(screen.Locale + StringDecoder.nib("9VhYREhf") + (slotIndex + 1));
 		}
 		var fileInfo = new FileInfo(text);
 		if (fileInfo.Exists)
@@ -100,7 +100,7 @@ public class SaveManager
 
 	public String ReadSaveFile(GameScreen screen)
 	{
-		string text = this.GetSaveDirectory() + StringDecoder.nic("zC8=") + GameUtils.Md5Hex(screen.UserId + StringDecoder.nic("zFhYREhf") + (screen.Version + 1));
+		string text = this.GetSaveDirectory() + StringDecoder.nic("zC8=") + GameUtils.Md5Hex(screen.Locale + StringDecoder.nic("zFhYREhf") + (screen.Version + 1));
 		if (!new FileInfo(text).Exists)
 		{
 			return null;
@@ -373,15 +373,16 @@ public class ResourceCache
 	private Dictionary<String, AudioClip> audioClips;
 }
 
-public class PlayerDataStore
+// The map side's data kept in PlayerPrefs: coins, gems, purchases, the map team and its heroes, story and tower progress, used codes.
+public class SaveManager2
 {
-	private PlayerDataStore()
+	private SaveManager2()
 	{
 	}
 
-	public static PlayerDataStore GetInstance()
+	public static SaveManager2 GetInstance()
 	{
-		return PlayerDataStore.instance ?? (PlayerDataStore.instance = new PlayerDataStore());
+		return SaveManager2.instance ?? (SaveManager2.instance = new SaveManager2());
 	}
 
 	public void init()
@@ -415,6 +416,12 @@ public class PlayerDataStore
 			this.saveData = PlayerSave.FromHashtable(JsonMapper.ToObject<Hashtable>(text));
 			this.saveData.AddPrimaryStat(0, true);
 		}
+		this.totalPoints = string.Concat(PlayerPrefs.GetInt(StringDecoder.njn(""), 0));
+		this.ItemIds = PlayerPrefs.HasKey(StringDecoder.njm("u3M=")) ? JsonMapper.ToObject<List<int>>(PlayerPrefs.GetString(StringDecoder.njm("u3M="))) : new List<int>();
+		this.weaponCount = PlayerPrefs.GetInt(SaveManager2.ItemCountKey, 0);
+		this.ProgressCode = PlayerPrefs.GetString(SaveManager2.ProgressCodeKey, "0");
+		this.flagB = PlayerPrefs.GetInt(SaveManager2.FlagBKey, 0) == 1;
+		this.LoadTeam();
 	}
 
 	public PlayerSave GetSaveData()
@@ -828,6 +835,193 @@ public class PlayerDataStore
 		this.saveData.ToHashtable();
 	}
 
+	// Writes every pending change of the map side: heroes, records, team, lock flags, purchases and play time.
+	public void SaveAll()
+	{
+		this.FlushPendingStats();
+		this.FlushPendingRecords();
+		this.SaveTeamData();
+		this.SaveItemFlags();
+		this.SaveItemIds();
+		this.SaveTime();
+		PlayerPrefs.Save();
+	}
+
+	// 1 once the first-purchase pack has been given (MainMenu, Code46).
+	public int GetRebirthCount()
+	{
+		return PlayerPrefs.GetInt(SaveManager2.RebirthCountKey, 0);
+	}
+
+	public void SetRebirthCount(int value)
+	{
+		PlayerPrefs.SetInt(SaveManager2.RebirthCountKey, value);
+	}
+
+	// The floor of the doubling tower that the player stands on; the highest one reached is kept too.
+	public void SetProgressCode(String code)
+	{
+		this.ProgressCode = code;
+		PlayerPrefs.SetString(SaveManager2.ProgressCodeKey, code);
+		if (GameUtils.ParseIntOrDefault(code, 0) > GameUtils.ParseIntOrDefault(this.GetLastVersion(), 0))
+		{
+			PlayerPrefs.SetString(SaveManager2.LastVersionKey, code);
+		}
+	}
+
+	// The highest floor of the doubling tower reached so far.
+	public String GetLastVersion()
+	{
+		return PlayerPrefs.GetString(SaveManager2.LastVersionKey, this.ProgressCode);
+	}
+
+	// The team has just moved to another city, so the story line of that city may start (DialogFlow.HandleAction).
+	public bool IsFlagB()
+	{
+		return this.flagB;
+	}
+
+	public void SetFlagB(bool value)
+	{
+		this.flagB = value;
+		PlayerPrefs.SetInt(SaveManager2.FlagBKey, value ? 1 : 0);
+	}
+
+	// The mark that the watchdog (PeriodicChecker) sets when the coins don't behave; it stays.
+	public bool IsTutorialSeen()
+	{
+		return PlayerPrefs.GetInt(SaveManager2.TutorialSeenKey, 0) == 1;
+	}
+
+	public void MarkTutorialSeen()
+	{
+		PlayerPrefs.SetInt(SaveManager2.TutorialSeenKey, 1);
+		PlayerPrefs.Save();
+	}
+
+	// The coins stand at the cap that AddCoins keeps them under, where the watchdog's probe can't tell.
+	public bool IsScoreLimitReached()
+	{
+		return this.GetCoinCount() >= GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="), int.MaxValue);
+	}
+
+	// Sums the combat power of the team; a new best is kept as the high score.
+	public void UpdateCombatPower(bool save)
+	{
+		var power = 0;
+		foreach (var member in this.GetTeam(this.mainScreen).GetMembers())
+		{
+			power += member.GetPower();
+		}
+		if (power > this.GetHighScore())
+		{
+			this.SetHighScore(power);
+		}
+		if (save)
+		{
+			PlayerPrefs.Save();
+		}
+	}
+
+	// Brings the rank score up to date with the best combat power.
+	public void SyncRankScores()
+	{
+		this.UpdateCombatPower(false);
+		this.SetRank(this.GetHighScore());
+	}
+
+	// Counts one more purchase bonus.
+	public void GrantBonusUnit(bool save)
+	{
+		this.SetBonusCount(this.GetBonusCount() + 1);
+		if (save)
+		{
+			this.SaveAll();
+		}
+	}
+
+	// A named unique item (a labelled gear) joins the bag: it is counted and its record saved with the next SaveAll.
+	public void RegisterItem(ItemBase item)
+	{
+		this.pendingSaveRecords.Add(item);
+		this.weaponCount++;
+		PlayerPrefs.SetInt(SaveManager2.ItemCountKey, this.weaponCount);
+	}
+
+	public int GetItemCount()
+	{
+		return this.weaponCount;
+	}
+
+	public void DecrementItemCount()
+	{
+		if (this.weaponCount > 0)
+		{
+			this.weaponCount--;
+		}
+		PlayerPrefs.SetInt(SaveManager2.ItemCountKey, this.weaponCount);
+	}
+
+	// The cities whose stage was cleared in this round of the map (BattleStageBase); all of them cleared raises the level value.
+	public List<String> GetRecentNames()
+	{
+		if (this.extraNames == null)
+		{
+			this.extraNames = PlayerPrefs.HasKey(SaveManager2.RecentNamesKey) ? JsonMapper.ToObject<List<String>>(PlayerPrefs.GetString(SaveManager2.RecentNamesKey)) : new List<String>();
+		}
+		return this.extraNames;
+	}
+
+	public void AddRecentName(String name)
+	{
+		this.GetRecentNames().Add(name);
+		PlayerPrefs.SetString(SaveManager2.RecentNamesKey, JsonMapper.ToJson(this.extraNames));
+	}
+
+	public void ClearRecentNames()
+	{
+		this.GetRecentNames().Clear();
+		PlayerPrefs.SetString(SaveManager2.RecentNamesKey, JsonMapper.ToJson(this.extraNames));
+	}
+
+	// The team of the map screen: its table (SaveTeamData) and its members, listed with their lock flags (SaveItemFlags), each stored under its name (SaveStat).
+	private void LoadTeam()
+	{
+		var teamText = PlayerPrefs.GetString(StringDecoder.nkk(""));
+		this.team = (teamText == null || teamText == "") ? new Team() : Team.FromHashtable(JsonMapper.ToObject<Hashtable>(teamText));
+		var memberText = PlayerPrefs.GetString(StringDecoder.nkl(""));
+		if (memberText == null || memberText == "")
+		{
+			return;
+		}
+		foreach (var entry in memberText.Split(new String[] { StringDecoder.nkl("ig==") }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			var parts = entry.Split(new String[] { StringDecoder.nkl("qQ==") }, StringSplitOptions.None);
+			var stats = PlayerPrefs.GetString(parts[0]);
+			var member = (stats == null || stats == "") ? CardFactory.GetInstance().CreateCard(parts[0], 0, -1, false, 1f) : Combatant.FromTable(this.saveData, JsonMapper.ToObject<Hashtable>(stats));
+			member.isLocked = parts.Length > 1 && parts[1] == StringDecoder.nkl("xw==");
+			this.team.GetMembers().Add(member);
+		}
+	}
+
+	private const String RebirthCountKey = "rebirthCount";
+
+	private const String ProgressCodeKey = "progressCode";
+
+	private const String LastVersionKey = "lastVersion";
+
+	private const String FlagBKey = "flagB";
+
+	private const String TutorialSeenKey = "tutorialSeen";
+
+	private const String ItemCountKey = "itemCount";
+
+	private const String RecentNamesKey = "recentNames";
+
+	public String ProgressCode = "0";
+
+	private bool flagB;
+
 	private Team team;
 
 	private String coins;
@@ -872,5 +1066,5 @@ public class PlayerDataStore
 
 	public HashSet<ItemBase> pendingSaveRecords = new HashSet<ItemBase>();
 
-	private static PlayerDataStore instance;
+	private static SaveManager2 instance;
 }

@@ -19,7 +19,7 @@ public class ScreenBehaviour : MonoBehaviour
 		EventBus.GetInstance().RemoveListener(this.registrationHandle);
 	}
 
-	protected EventRegistration registrationHandle;
+	protected EventListener registrationHandle;
 
 	public MainScreen Hud;
 

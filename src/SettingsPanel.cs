@@ -7,22 +7,19 @@ public class SettingsPanel : DialogFlow
     public string index3 = StringDecoder.ofp("");
 
     // Start is called before the first frame update
-    void Start()
+    public SettingsPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        this.transform.localScale = new Vector3(1f, 0, 1);
-        MainScreen hintPopUp1 = new MainScreen().iwi(index1);
-        hintPopUp1
-            .kms(transform)
-            .iww(() =>
+        MainScreen hintPopUp1 = this.host;
+        this.AddMessage(null, index1, new DialogueCallback(() =>
             {
-                hintPopUp1.GetCurrentTeam().jdr(null, null, null);
+                hintPopUp1.GetCurrentTeam().PrepareActiveMembers(null, null, null);
                 this.ShowAndRecordTeam(1, new string[] { StringDecoder.ofr("soa354OI") })
-                .jct(new string[] { StringDecoder.ofr("so+N5Lyk55u+LemAmuWkqQ=="), StringDecoder.ofr(""), StringDecoder.ofr("sbiF6aOO6ZWc"), StringDecoder.ofr("soiALeawuOS5hQ=="), StringDecoder.ofr("soiALeawuOS5hQ=="), StringDecoder.ofr("soiALeawuOS5hQ==") });
+                .SetOptions(new string[] { StringDecoder.ofr("so+N5Lyk55u+LemAmuWkqQ=="), StringDecoder.ofr(""), StringDecoder.ofr("sbiF6aOO6ZWc"), StringDecoder.ofr("soiALeawuOS5hQ=="), StringDecoder.ofr("soiALeawuOS5hQ=="), StringDecoder.ofr("soiALeawuOS5hQ==") });
             })
-            .iwm(() =>
+            + new DialogueCallback(() =>
             {
-                hintPopUp1.ProgressTracker.ior();
+                hintPopUp1.ProgressTracker.AdvanceLine();
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
-            });
+            }));
     }
 }

@@ -5,6 +5,9 @@ public class ShopItemButton : ButtonBase {
     private UnityEngine.UI.Image image;
     protected UnityEngine.UI.Text costLabel;
     public int ItemIndex;
+    public int tier = 1;
+    public ProgressRecord target;
+    private GameScreen game;
     private void Start() {
         base.Start();
         Transform valueTransform = base.transform.Find("Value");
@@ -44,70 +47,87 @@ public class ShopItemButton : ButtonBase {
         }
     }
     private void OnButtonClicked() {
-        if (!owner.cityMap.isReady) {
-            if (owner.cityMap.GetCurrentCity().GetCityId() == StringDecoder.DecodeDialog("")) {
-                owner.dialogs.ShowTip(StringDecoder.DecodeDialog(""), true);
+        if (!owner.MapView.IsForced) {
+            if (owner.MapView.GetCurrentCityItem().GetCityId() == StringDecoder.DecodeDialog("")) {
+                owner.DialogPanel.ShowDialog(StringDecoder.DecodeDialog(""), true);
                 return;
             }
-            if (!AppConfig.IsDebugMode && this != owner.cityMap.GetCurrentCity() && !AppConfig.IsSoundMuted) {
-                owner.dialogs.ShowConfirm(string.Format(StringDecoder.DecodeDialog(""), GetCityId()), StringDecoder.DecodeDialog("94+W5raI"), StringDecoder.DecodeDialog(""), () => false, UseTravelTicket, false);
+            if (!AppConfig.IsDebugMode && this != owner.MapView.GetCurrentCityItem() && !AppConfig.IsSoundMuted) {
+                owner.DialogPanel.ShowChoice(string.Format(StringDecoder.DecodeDialog(""), GetCityId()), StringDecoder.DecodeDialog("94+W5raI"), StringDecoder.DecodeDialog(""), () => false, UseTravelTicket, false);
             }
             return;
         }
-        if (ItemIndex == owner.GetPlayer().cityIndex) {
+        if (ItemIndex == owner.GetCurrentTeam().posIndex) {
             NotifyItemChosen();
             return;
         }
-        int distance = owner.GetDistance(ItemIndex);
+        int distance = owner.CalculateStepDistance(ItemIndex);
         int gold = distance * 30;
         cooldown = distance;
         if (SaveManager2.GetInstance().GetRebirthCount() == 1) {
             switch (AppConfig.CurrentStage) {
             case GameStage.Normal:
-                owner.dialogs.ShowConfirm(string.Format(StringDecoder.DecodeDialog(""), GetCityId()), StringDecoder.DecodeDialog("94+W5raI"), StringDecoder.DecodeDialog(""), () => false, ConfirmFirstTripNormal, true);
+                owner.DialogPanel.ShowChoice(string.Format(StringDecoder.DecodeDialog(""), GetCityId()), StringDecoder.DecodeDialog("94+W5raI"), StringDecoder.DecodeDialog(""), () => false, ConfirmFirstTripNormal, true);
                 return;
             case GameStage.Hard:
-                owner.dialogs.ShowConfirm(string.Format(StringDecoder.DecodeDialog(""), GetCityId()), StringDecoder.DecodeDialog("94+W5raI"), StringDecoder.DecodeDialog(""), () => false, ConfirmFirstTripHard, true);
+                owner.DialogPanel.ShowChoice(string.Format(StringDecoder.DecodeDialog(""), GetCityId()), StringDecoder.DecodeDialog("94+W5raI"), StringDecoder.DecodeDialog(""), () => false, ConfirmFirstTripHard, true);
                 return;
             }
             return;
         }
         switch (AppConfig.CurrentStage) {
         case GameStage.Normal:
-            owner.dialogs.ShowConfirm(string.Format(StringDecoder.DecodeDialog(""), GetCityId(), gold), StringDecoder.DecodeDialog("94+W5raI"), gold + StringDecoder.DecodeDialog("9rik"), () => false, () => {
-                if (gold <= owner.GetPlayer().GetGold()) {
-                    owner.GetPlayer().AddGold(-gold);
+            owner.DialogPanel.ShowChoice(string.Format(StringDecoder.DecodeDialog(""), GetCityId(), gold), StringDecoder.DecodeDialog("94+W5raI"), gold + StringDecoder.DecodeDialog("9rik"), () => false, () => {
+                if (gold <= owner.GetCurrentTeam().GetGold()) {
+                    owner.GetCurrentTeam().AddGold(-gold);
                     NotifyItemChosen();
                 } else {
-                    owner.dialogs.ShowAlert(null, StringDecoder.DecodeGoldMessage(""), true);
+                    owner.DialogPanel.ShowPrompt(null, StringDecoder.DecodeGoldMessage(""), true);
                 }
                 return false;
             }, true);
             return;
         case GameStage.Hard:
             gold = (int) (gold * 1.5f);
-            owner.dialogs.ShowConfirm(string.Format(StringDecoder.DecodeDialog(""), GetCityId(), gold), StringDecoder.DecodeDialog("94+W5raI"), gold + StringDecoder.DecodeDialog("9rik"), () => false, () => {
-                if (gold <= owner.GetPlayer().GetGold()) {
-                    owner.GetPlayer().AddGold(-gold);
+            owner.DialogPanel.ShowChoice(string.Format(StringDecoder.DecodeDialog(""), GetCityId(), gold), StringDecoder.DecodeDialog("94+W5raI"), gold + StringDecoder.DecodeDialog("9rik"), () => false, () => {
+                if (gold <= owner.GetCurrentTeam().GetGold()) {
+                    owner.GetCurrentTeam().AddGold(-gold);
                     NotifyItemChosen();
                 } else {
-                    owner.dialogs.ShowAlert(null, StringDecoder.DecodeBoostedGoldMessage(""), true);
+                    owner.DialogPanel.ShowPrompt(null, StringDecoder.DecodeBoostedGoldMessage(""), true);
                 }
                 return false;
             }, true);
             return;
         }
     }
+    public void SetGame(GameScreen screen) {
+        game = screen;
+    }
+    public void RefreshTarget() {
+        target = GameManager.GetInstance().GetOrAddRecord(target.Name);
+    }
+    public void ResetState() {
+        SetHighlighted(target.Owner != null && game.GetCurrentCity() != null && target.Owner == game.GetCurrentCity().menPai);
+    }
+    public void SetLockVisible(bool visible) {
+        if (costLabel != null) {
+            costLabel.gameObject.SetActive(visible);
+        }
+    }
+    public void DimLabel() {
+        GetLabel().color = Color.gray;
+    }
     private bool UseTravelTicket() {
-        if (owner.GetPlayer().bag.FindItem(StringDecoder.DecodeTicket(""), 1) != null) {
-            owner.GetPlayer().bag.RemoveItem(StringDecoder.DecodeTicket(""), 1);
-            owner.GetPlayer().SetStepCount(0);
-            owner.GetPlayer().SetDayCount(0);
-            owner.GetPlayer().SetEventCount(0);
+        if (owner.GetCurrentTeam().backpack.FindAny(StringDecoder.DecodeTicket(""), 1) != null) {
+            owner.GetCurrentTeam().backpack.RemoveAny(StringDecoder.DecodeTicket(""), 1);
+            owner.GetCurrentTeam().SetPosLevel(0);
+            owner.GetCurrentTeam().SetIsEnter(0);
+            owner.GetCurrentTeam().SetEventCount(0);
             SaveManager2.GetInstance().SetFlagB(true);
             NotifyItemChosen();
         } else {
-            owner.dialogs.ShowAlert(null, StringDecoder.DecodeTicket(""), true);
+            owner.DialogPanel.ShowPrompt(null, StringDecoder.DecodeTicket(""), true);
         }
         return false;
     }

@@ -1,21 +1,19 @@
 using UnityEngine;
 public class ShopPanel4 : DialogFlow
 {
-    void Start()
+    public ShopPanel4(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        MainScreen hintPopUp1 = new MainScreen().iwi();
-        hintPopUp1
-            .kms(transform)
-            .iww(() =>
+        MainScreen hintPopUp1 = this.host;
+        this.AddMessage(null, null, new DialogueCallback(() =>
             {
-                hintPopUp1.DialogPanel.lsh(StringDecoder.ogg(""), true);
-                hintPopUp1.GetCurrentTeam().jds(StringDecoder.ogg(""));
+                hintPopUp1.DialogPanel.ShowDialog(StringDecoder.ogg(""), true);
+                hintPopUp1.GetCurrentTeam().AddMemberByName(StringDecoder.ogg(""));
 
             })
-            .iwm(() =>
+            + new DialogueCallback(() =>
             {
-                hintPopUp1.ProgressTracker.ior();
+                hintPopUp1.ProgressTracker.AdvanceLine();
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
-            });
+            }));
     }
 }

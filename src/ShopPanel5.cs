@@ -122,13 +122,13 @@ public class ShopPanel5 : DialogFlow
         if (_str == StringDecoder.DecodeOption(""))
         {
             AppConfig.CurrentStage = GameStage.WorldMap;
-            host.MapView.Show(true);
+            host.MapView.Open(true);
         }
         else if (_str == StringDecoder.DecodeOption("FrCP5re35re3"))
         {
             int gold = _optionIndex * 20;
             AddMessage(StringDecoder.DecodeOption(""), string.Format(StringDecoder.DecodeOption(""), _optionIndex, gold), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("FLuZ") + gold + StringDecoder.DecodeOption("F7ik"), StringDecoder.DecodeOption("FY+N5LuW")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("FLuZ") + gold + StringDecoder.DecodeOption("F7ik"), StringDecoder.DecodeOption("FY+N5LuW")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -139,7 +139,7 @@ public class ShopPanel5 : DialogFlow
                             AddMessage(StringDecoder.DecodeGoldPurchase(""), StringDecoder.DecodeGoldPurchase(""), null);
                             return;
                         }
-                        host.DialogPanel.ShowToast(StringDecoder.DecodeGoldPurchase(""), true);
+                        host.DialogPanel.ShowDialog(StringDecoder.DecodeGoldPurchase(""), true);
                         ShowTeamPanel(_optionIndex, new string[]{StringDecoder.DecodeGoldPurchase("")});
                         break;
                     case 1:
@@ -152,7 +152,7 @@ public class ShopPanel5 : DialogFlow
         {
             int gold = _optionIndex * 60;
             AddMessage(StringDecoder.DecodeOption(""), string.Format(StringDecoder.DecodeOption(""), _optionIndex, gold), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("FLuZ") + gold + StringDecoder.DecodeOption("F7ik"), StringDecoder.DecodeOption("FY+N5LuW")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("FLuZ") + gold + StringDecoder.DecodeOption("F7ik"), StringDecoder.DecodeOption("FY+N5LuW")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -163,7 +163,7 @@ public class ShopPanel5 : DialogFlow
                             AddMessage(StringDecoder.DecodeGemPurchase(""), StringDecoder.DecodeGemPurchase(""), null);
                             return;
                         }
-                        host.DialogPanel.ShowToast(StringDecoder.DecodeGemPurchase(""), true);
+                        host.DialogPanel.ShowDialog(StringDecoder.DecodeGemPurchase(""), true);
                         ShowTeamPanel(_optionIndex, new string[]{StringDecoder.DecodeGemPurchase("")});
                         break;
                     case 1:
@@ -175,7 +175,7 @@ public class ShopPanel5 : DialogFlow
         else if (_str == StringDecoder.DecodeOption("FrCP5Zyw5Li7"))
         {
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -184,7 +184,7 @@ public class ShopPanel5 : DialogFlow
                         break;
                     case 1:
                         AddMessage(StringDecoder.DecodeIntroDialog(""), StringDecoder.DecodeIntroDialog(""), null);
-                        host.GetCurrentTeam().AddMorale(4);
+                        host.GetCurrentTeam().AddStamina(4);
                         AddMessage(StringDecoder.DecodeIntroDialog(""), StringDecoder.DecodeIntroDialog(""), () => ShowTeamPanel(3, new string[]{StringDecoder.DecodeFollowUp(""), StringDecoder.DecodeFollowUp(""), StringDecoder.DecodeFollowUp("")}));
                         break;
                 }
@@ -193,18 +193,18 @@ public class ShopPanel5 : DialogFlow
         else if (_str == StringDecoder.DecodeOption(""))
         {
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("Friu5aW5"), StringDecoder.DecodeOption("Friu5LuW")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("Friu5aW5"), StringDecoder.DecodeOption("Friu5LuW")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
                     case 0:
-                        host.GetCurrentTeam().AddFood(5);
-                        host.GetCurrentTeam().AddMorale(2);
+                        host.GetCurrentTeam().AddGems(5);
+                        host.GetCurrentTeam().AddStamina(2);
                         AddMessage(StringDecoder.DecodeStatBoost(""), StringDecoder.DecodeStatBoost(""), null);
                         break;
                     case 1:
                         host.GetCurrentTeam().AddGold(70);
-                        host.GetCurrentTeam().AddMorale(-4);
+                        host.GetCurrentTeam().AddStamina(-4);
                         AddMessage(StringDecoder.DecodeStatBoost(""), StringDecoder.DecodeStatBoost(""), null);
                         break;
                 }
@@ -213,18 +213,18 @@ public class ShopPanel5 : DialogFlow
         else if (_str == StringDecoder.DecodeOption(""))
         {
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("Friu5LuW"), StringDecoder.DecodeOption("FYqi6LWw")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("Friu5LuW"), StringDecoder.DecodeOption("FYqi6LWw")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
                     case 0:
-                        host.GetCurrentTeam().AddFood(3);
+                        host.GetCurrentTeam().AddGems(3);
                         AddMessage(StringDecoder.DecodeTraining(""), StringDecoder.DecodeTraining(""), null);
                         break;
                     case 1:
                         AddMessage(StringDecoder.DecodeTraining(""), StringDecoder.DecodeTraining(""), null);
                         stats.AddItem(StringDecoder.DecodeTraining(""), 1);
-                        host.GetCurrentTeam().AddMorale(-3);
+                        host.GetCurrentTeam().AddStamina(-3);
                         break;
                 }
             };
@@ -236,7 +236,7 @@ public class ShopPanel5 : DialogFlow
         else if (_str == StringDecoder.DecodeOption(""))
         {
             AddMessage(StringDecoder.DecodeOption("n3VyZW4y"), StringDecoder.DecodeOption(""), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("FKa75byA"), StringDecoder.DecodeOption("")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("FKa75byA"), StringDecoder.DecodeOption("")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -258,7 +258,7 @@ public class ShopPanel5 : DialogFlow
                 price = 60;
             }
             AddMessage(StringDecoder.DecodeOption("n3VyZW4y"), string.Format(StringDecoder.DecodeOption(""), price), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("FKa75byA"), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("FKa75byA"), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -272,7 +272,7 @@ public class ShopPanel5 : DialogFlow
                             host.RankingPanel.OpenOffer(20, StringDecoder.DecodeSlotPurchase(""), StringDecoder.DecodeSlotPurchase(""), null);
                             return;
                         }
-                        host.DialogPanel.ShowAlert(null, StringDecoder.DecodeSlotPurchase(""), true);
+                        host.DialogPanel.ShowPrompt(null, StringDecoder.DecodeSlotPurchase(""), true);
                         break;
                     case 2:
                         if (host.GetCurrentTeam().GetGold() >= price)
@@ -281,7 +281,7 @@ public class ShopPanel5 : DialogFlow
                             host.RankingPanel.OpenOffer(20, StringDecoder.DecodeSlotPurchase(""), StringDecoder.DecodeSlotPurchase(""), null);
                             return;
                         }
-                        host.DialogPanel.ShowAlert(null, StringDecoder.DecodeSlotPurchase(""), true);
+                        host.DialogPanel.ShowPrompt(null, StringDecoder.DecodeSlotPurchase(""), true);
                         break;
                     case 3:
                         if (host.GetCurrentTeam().GetGold() >= price)
@@ -290,7 +290,7 @@ public class ShopPanel5 : DialogFlow
                             host.RankingPanel.OpenOffer(20, StringDecoder.DecodeSlotPurchase(""), StringDecoder.DecodeSlotPurchase(""), null);
                             return;
                         }
-                        host.DialogPanel.ShowAlert(null, StringDecoder.DecodeSlotPurchase(""), true);
+                        host.DialogPanel.ShowPrompt(null, StringDecoder.DecodeSlotPurchase(""), true);
                         break;
                     case 4:
                         if (host.GetCurrentTeam().GetGold() >= price)
@@ -299,7 +299,7 @@ public class ShopPanel5 : DialogFlow
                             host.RankingPanel.OpenOffer(20, StringDecoder.DecodeSlotPurchase(""), StringDecoder.DecodeSlotPurchase(""), null);
                             return;
                         }
-                        host.DialogPanel.ShowAlert(null, StringDecoder.DecodeSlotPurchase(""), true);
+                        host.DialogPanel.ShowPrompt(null, StringDecoder.DecodeSlotPurchase(""), true);
                         break;
                 }
             };
@@ -329,7 +329,7 @@ public class ShopPanel5 : DialogFlow
             {
                 choice = AddChoice(new string[]{StringDecoder.DecodeOption("FK6X5LqG"), string.Format(StringDecoder.DecodeOption(""), totalCost), StringDecoder.DecodeOption("FYmT5bel"), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")});
             }
-            choice.Selected += (int _index, List<Button> _buttons) =>
+            choice.OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -340,11 +340,11 @@ public class ShopPanel5 : DialogFlow
                         if (totalCost <= host.GetCurrentTeam().GetGold())
                         {
                             host.GetCurrentTeam().AddGold(-totalCost);
-                            host.GetCurrentTeam().RestoreHealth(1f, false);
-                            host.DialogPanel.ShowAlert(null, StringDecoder.DecodeUpgrade(""), true);
+                            host.GetCurrentTeam().HealAll(1f, false);
+                            host.DialogPanel.ShowPrompt(null, StringDecoder.DecodeUpgrade(""), true);
                             return;
                         }
-                        host.DialogPanel.ShowAlert(null, StringDecoder.DecodeUpgrade(""), true);
+                        host.DialogPanel.ShowPrompt(null, StringDecoder.DecodeUpgrade(""), true);
                         break;
                     case 2:
                         WorkForWage();
@@ -374,7 +374,7 @@ public class ShopPanel5 : DialogFlow
             {
                 choice = AddChoice(new string[]{StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")});
             }
-            choice.Selected += (int _index, List<Button> _buttons) =>
+            choice.OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -382,17 +382,17 @@ public class ShopPanel5 : DialogFlow
                         if (UnityEngine.Random.Range(0, 100) > 50)
                         {
                             AddMessage(StringDecoder.DecodeRandomReward(""), StringDecoder.DecodeRandomReward(""), null);
-                            AddChoice(new string[]{StringDecoder.DecodeRandomReward(""), StringDecoder.DecodeRandomReward("")}).Selected += (int _index2, List<Button> _buttons2) =>
+                            AddChoice(new string[]{StringDecoder.DecodeRandomReward(""), StringDecoder.DecodeRandomReward("")}).OptionSelected += (int _index2, List<Button> _buttons2) =>
                             {
                                 switch (_index2)
                                 {
                                     case 0:
                                         stats.AddItem(StringDecoder.DecodeSupplies(""), 2);
                                         AddMessage(StringDecoder.DecodeSupplies(""), StringDecoder.DecodeSupplies(""), null);
-                                        host.GetCurrentTeam().AddMorale(2);
+                                        host.GetCurrentTeam().AddStamina(2);
                                         break;
                                     case 1:
-                                        host.GetCurrentTeam().AddMorale(-3);
+                                        host.GetCurrentTeam().AddStamina(-3);
                                         host.GetCurrentTeam().AddGold(60);
                                         AddMessage(StringDecoder.DecodeSupplies(""), StringDecoder.DecodeSupplies(""), null);
                                         break;
@@ -401,17 +401,17 @@ public class ShopPanel5 : DialogFlow
                             return;
                         }
                         AddMessage(StringDecoder.DecodeRandomReward(""), StringDecoder.DecodeRandomReward(""), null);
-                        AddChoice(new string[]{StringDecoder.DecodeRandomReward("nbiu5aSn5am2"), StringDecoder.DecodeRandomReward("nbiu5aSn5Y+U")}).Selected += (int _index2, List<Button> _buttons2) =>
+                        AddChoice(new string[]{StringDecoder.DecodeRandomReward("nbiu5aSn5am2"), StringDecoder.DecodeRandomReward("nbiu5aSn5Y+U")}).OptionSelected += (int _index2, List<Button> _buttons2) =>
                         {
                             switch (_index2)
                             {
                                 case 0:
                                     AddMessage(StringDecoder.DecodeBonusSupplies(""), StringDecoder.DecodeBonusSupplies(""), null);
-                                    host.GetCurrentTeam().AddMorale(2);
-                                    host.GetCurrentTeam().AddFood(5);
+                                    host.GetCurrentTeam().AddStamina(2);
+                                    host.GetCurrentTeam().AddGems(5);
                                     break;
                                 case 1:
-                                    host.GetCurrentTeam().AddMorale(-4);
+                                    host.GetCurrentTeam().AddStamina(-4);
                                     stats.AddItem(StringDecoder.DecodeBonusSupplies(""), 3);
                                     AddMessage(StringDecoder.DecodeBonusSupplies(""), StringDecoder.DecodeBonusSupplies(""), null);
                                     break;
@@ -473,23 +473,23 @@ public class ShopPanel5 : DialogFlow
         {
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("FK6X5LqG"), StringDecoder.DecodeOption("")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("FK6X5LqG"), StringDecoder.DecodeOption("")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 if (_index == 0)
                 {
                     AddMessage(StringDecoder.DecodeCollection(""), StringDecoder.DecodeCollection(""), null);
                     return;
                 }
-                ItemBase item = stats.FindItem(StringDecoder.DecodeCollection("JrGx6LS8"), 1);
+                ItemBase item = stats.FindAny(StringDecoder.DecodeCollection("JrGx6LS8"), 1);
                 if (item == null)
                 {
                     AddMessage(StringDecoder.DecodeCollection(""), StringDecoder.DecodeCollection(""), null);
                     return;
                 }
                 int count = item.GetQuantity();
-                stats.RemoveItem(StringDecoder.DecodeCollection("JrGx6LS8"), count);
+                stats.RemoveAny(StringDecoder.DecodeCollection("JrGx6LS8"), count);
                 host.GetCurrentTeam().AddGold(45 * count);
-                host.GetCurrentTeam().AddMorale(2 * count);
+                host.GetCurrentTeam().AddStamina(2 * count);
                 AddMessage(StringDecoder.DecodeCollection(""), string.Format(StringDecoder.DecodeCollection(""), 45 * count, 2 * count), null);
             };
         }
@@ -501,24 +501,24 @@ public class ShopPanel5 : DialogFlow
         {
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption("Foqd5LuW"), StringDecoder.DecodeOption("G7i55LuW")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption("Foqd5LuW"), StringDecoder.DecodeOption("G7i55LuW")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 if (_index == 0)
                 {
                     AddMessage(StringDecoder.DecodeDiscount(""), StringDecoder.DecodeDiscount(""), null);
-                    host.GetCurrentTeam().AddMorale(3);
+                    host.GetCurrentTeam().AddStamina(3);
                     host.GetCurrentTeam().AddGold(20);
                     return;
                 }
                 AddMessage(StringDecoder.DecodeDiscount(""), StringDecoder.DecodeDiscount(""), null);
-                host.GetCurrentTeam().AddMorale(-5);
+                host.GetCurrentTeam().AddStamina(-5);
                 host.GetCurrentTeam().AddGold(80);
             };
         }
         else if (_str == StringDecoder.DecodeOption(""))
         {
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 if (_index == 0)
                 {
@@ -532,7 +532,7 @@ public class ShopPanel5 : DialogFlow
                     return;
                 }
                 AddMessage(StringDecoder.DecodeMysteryGift("YnlzdGVt"), StringDecoder.DecodeMysteryGift(""), null);
-                host.GetCurrentTeam().AddMorale(3);
+                host.GetCurrentTeam().AddStamina(3);
                 host.GetCurrentTeam().AddGold(150);
             };
         }
@@ -549,13 +549,13 @@ public class ShopPanel5 : DialogFlow
             int food = UnityEngine.Random.Range(2, 8);
             AddMessage(StringDecoder.DecodeOption(""), string.Format(StringDecoder.DecodeOption("Fayi6L+O5p2lNDM5Oea4uOaIj+ebkueOqea4uOaIj++8jOi/meaYr+aJk+i1j+S9oOeahO+8iOmTtuS4pCt7MH0g6aOf54mpK3sxfe+8iQ=="), cash, food), null);
             host.GetCurrentTeam().AddGold(cash);
-            host.GetCurrentTeam().AddFood(food);
+            host.GetCurrentTeam().AddGems(food);
         }
         else if (_str == StringDecoder.DecodeOption("G7Si5Li7"))
         {
             int rewardAmount = UnityEngine.Random.Range(int.Parse(StringDecoder.DecodeOption("wDA=")), int.Parse(StringDecoder.DecodeOption("wjUx")));
             AddMessage(StringDecoder.DecodeOption("kGFpemh1"), string.Format(StringDecoder.DecodeOption("FJyL5YiZ5bm/5ZGK5Lya5aWW5YqxezB95a6d55+z5ZaUfu+8iOavj+asoeWlluWKseaVsOmHj+mDveWPr+iDveS4jeWQjOeahO+8iQ=="), rewardAmount), null);
-            AddChoice(new string[]{StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).Selected += (int _index, List<Button> _buttons) =>
+            AddChoice(new string[]{StringDecoder.DecodeOption(""), StringDecoder.DecodeOption("")}).OptionSelected += (int _index, List<Button> _buttons) =>
             {
                 switch (_index)
                 {
@@ -563,13 +563,13 @@ public class ShopPanel5 : DialogFlow
                         AddMessage(StringDecoder.DecodeRefresh("32h1anVl"), StringDecoder.DecodeRefresh(""), null);
                         break;
                     case 1:
-                        host.DialogPanel.ShowToast(StringDecoder.DecodeRefresh(""), true);
+                        host.DialogPanel.ShowDialog(StringDecoder.DecodeRefresh(""), true);
                         delay = GameUtils.CurrentMilliseconds();
                         NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeRefresh(""), () =>
                         {
                             if (GameUtils.CurrentMilliseconds() - delay > 3000d)
                             {
-                                host.DialogPanel.ShowToast(StringDecoder.DecodeRefreshTimer("") + rewardAmount, true);
+                                host.DialogPanel.ShowDialog(StringDecoder.DecodeRefreshTimer("") + rewardAmount, true);
                                 SaveManager2.GetInstance().AddCoins(rewardAmount);
                             }
                             delay = GameUtils.CurrentMilliseconds();

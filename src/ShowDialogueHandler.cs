@@ -3,11 +3,15 @@ using UnityEngine.UI;
 
 public class ShowDialogueHandler : DialogFlow
 {
+    public ShowDialogueHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class DialogueActions
     {
         public ShowDialogueHandler Owner;
         public MainScreen Context;
-        public yn Handler;
+        public DialogueCallback Handler;
 
         internal void RunChoice(int index, List<Button> buttons)
         {
@@ -22,7 +26,7 @@ public class ShowDialogueHandler : DialogFlow
                 case 1:
                     this.Owner.AddMessage(StringDecoder.oaj(""), StringDecoder.oaj(""), null);
                     this.Owner.AddMessage(StringDecoder.oaj(""), StringDecoder.oaj(""), null);
-                    this.Owner.AddMessage(StringDecoder.oaj(""), StringDecoder.oaj(""), this.Handler ?? (this.Handler = new yn(this.ShowChoices)));
+                    this.Owner.AddMessage(StringDecoder.oaj(""), StringDecoder.oaj(""), this.Handler ?? (this.Handler = new DialogueCallback(this.ShowChoices)));
                     this.Owner.AddMessage(StringDecoder.oaj(""), StringDecoder.oaj(""), null);
                     return;
             }

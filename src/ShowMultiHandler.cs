@@ -1,5 +1,9 @@
 public class ShowMultiHandler : DialogFlow
 {
+    public ShowMultiHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class MultiActions
     {
         public ShowMultiHandler Owner;

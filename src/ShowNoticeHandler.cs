@@ -1,5 +1,9 @@
 public class ShowNoticeHandler : DialogFlow
 {
+    public ShowNoticeHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class NoticeActions
     {
         public ShowNoticeHandler Owner;

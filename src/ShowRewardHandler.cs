@@ -1,5 +1,9 @@
 public class ShowRewardHandler : DialogFlow
 {
+    public ShowRewardHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class RewardActions
     {
         public ShowRewardHandler Owner;

@@ -1,5 +1,9 @@
 public class ShowSingleHandler : DialogFlow
 {
+    public ShowSingleHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class SingleActions
     {
         public ShowSingleHandler Owner;

@@ -1,5 +1,9 @@
 public class ShowTipHandler : DialogFlow
 {
+    public ShowTipHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class TipActions
     {
         public ShowTipHandler Owner;

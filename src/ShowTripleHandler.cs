@@ -1,5 +1,9 @@
 public class ShowTripleHandler : DialogFlow
 {
+    public ShowTripleHandler(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
+    {
+    }
+
     private sealed class TripleActions
     {
         public ShowTripleHandler Owner;

@@ -29,7 +29,7 @@ public class SkillEffect : Building
                 {
                     if (unit.GetStats(false) != null && unit.Side != owner.Side)
                     {
-                        unit.ApplyDamage(owner, (int)(unit.GetStats(false).GetMaxHp() * (1f - owner.GetStats(false).GetHpRatio()) * GetOutputARatio(null)), HitQuality.Normal, AttackType.Effect, this, false);
+                        unit.ApplyDamage(owner, (int)(unit.GetStats(false).GetMaxHp() * (1f - owner.GetStats(false).GetHpRatio()) * GetOutputARatio(null)), HitType.Normal, AttackType.Effect, this, false);
                         if (unit.battle.Round % 2 == 0)
                         {
                             unit.AddAttack(-(int)(unit.GetStats(false).GetAtkWithBuff() * GetOutputCRatio(null)));
@@ -41,7 +41,7 @@ public class SkillEffect : Building
                 }
                 if (owner.battle.Round % 3 == 0)
                 {
-                    owner.ChangeHealth((int)(owner.GetStats(false).GetMaxHp() * GetOutputBRatio(null)), null, null, true, HitQuality.Normal, false, false);
+                    owner.ChangeHealth((int)(owner.GetStats(false).GetMaxHp() * GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
                 }
                 owner.jumper.Jump(Palette.Orange, 1.2f, name);
                 break;
@@ -49,7 +49,7 @@ public class SkillEffect : Building
                 ResourceB = (int)(Random.Range(GetOutputARatio(null), GetOutputBRatio(null)) * owner.GetStats(false).GetAtkWithBuff());
                 owner.AddAttack(ResourceB);
                 break;
-            case SkillKind.Poison:
+            case SkillKind.DesperateArmor:
                 int rogueStacks = 0;
                 foreach (Combatant2 unit in owner.battle.Units)
                 {
@@ -62,9 +62,9 @@ public class SkillEffect : Building
                         rogueStacks += unit.aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks();
                     }
                 }
-                owner.ChangeHealth(rogueStacks * GetOutputG(null), null, null, true, HitQuality.Normal, false, false);
+                owner.ChangeHealth(rogueStacks * GetOutputG(null), null, null, true, HitType.Normal, false, false);
                 break;
-            case SkillKind.Burn:
+            case SkillKind.HealthScaledArmor:
                 int fireStacks = 0;
                 foreach (Combatant2 unit in owner.battle.Units)
                 {
@@ -134,8 +134,8 @@ public class SkillEffect : Building
                     switch (kind)
                     {
                         case SkillKind.Reflect:
-                            source.ApplyDamage(unit, (int)(Mathf.Abs(unit.GetStats(false).GetSpdWithBuff() - source.GetStats(false).GetSpdWithBuff()) * card.GetOutputARatio(null)), HitQuality.Normal, AttackType.Effect, card, false);
-                            unit.ChangeHealth((int)(Mathf.Abs(unit.GetStats(false).GetDefWithBuff() - source.GetStats(false).GetDefWithBuff()) * card.GetOutputBRatio(null)), null, null, true, HitQuality.Normal, false, false);
+                            source.ApplyDamage(unit, (int)(Mathf.Abs(unit.GetStats(false).GetSpdWithBuff() - source.GetStats(false).GetSpdWithBuff()) * card.GetOutputARatio(null)), HitType.Normal, AttackType.Effect, card, false);
+                            unit.ChangeHealth((int)(Mathf.Abs(unit.GetStats(false).GetDefWithBuff() - source.GetStats(false).GetDefWithBuff()) * card.GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
                             break;
                         case SkillKind.Snare:
                             if (card.GetOutputD(null) > Random.Range(0, 100))
@@ -146,16 +146,16 @@ public class SkillEffect : Building
                         case SkillKind.Thorns:
                             if (card.GetOutputD(null) > Random.Range(0, 100))
                             {
-                                source.ApplyDamage(unit, (int)(unit.GetStats(false).GetAtkWithBuff() * card.GetOutputARatio(null)) * 2, HitQuality.Normal, AttackType.Ranged, null, true);
+                                source.ApplyDamage(unit, (int)(unit.GetStats(false).GetAtkWithBuff() * card.GetOutputARatio(null)) * 2, HitType.Normal, AttackType.Ranged, null, true);
                             }
                             else
                             {
-                                source.ApplyDamage(unit, (int)(unit.GetStats(false).GetAtkWithBuff() * card.GetOutputARatio(null)), HitQuality.Normal, AttackType.Ranged, null, false);
+                                source.ApplyDamage(unit, (int)(unit.GetStats(false).GetAtkWithBuff() * card.GetOutputARatio(null)), HitType.Normal, AttackType.Ranged, null, false);
                             }
                             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeEffect("CXRrX2ppYW4="), null);
                             ShowPopup(source, StringDecoder.DecodeEffect(""), 1.5f);
                             break;
-                        case SkillKind.Steal:
+                        case SkillKind.FlatEvasion:
                             if (card.GetOutputD(null) > Random.Range(0, 100))
                             {
                                 source.aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(card.GetOutputG(null));
@@ -196,7 +196,7 @@ public class SkillEffect : Building
                     case SkillKind.Haste:
                         if (source.battle.Round % 2 != 0)
                         {
-                            source.ChangeHealth(card.GetOutputF(null), null, null, true, HitQuality.Normal, false, false);
+                            source.ChangeHealth(card.GetOutputF(null), null, null, true, HitType.Normal, false, false);
                         }
                         break;
                     case SkillKind.Rally:
@@ -225,7 +225,7 @@ public class SkillEffect : Building
                         {
                             if (unit.GetStats(false) != null && unit.Side == owner.Side)
                             {
-                                unit.ChangeHealth(Mathf.RoundToInt((unit.GetStats(false).GetMaxHp() - unit.GetStats(false).GetHp()) * GetOutputARatio(null)), null, null, true, HitQuality.Normal, false, false);
+                                unit.ChangeHealth(Mathf.RoundToInt((unit.GetStats(false).GetMaxHp() - unit.GetStats(false).GetHp()) * GetOutputARatio(null)), null, null, true, HitType.Normal, false, false);
                             }
                         }
                     }
@@ -233,10 +233,10 @@ public class SkillEffect : Building
                 case SkillKind.Vanguard:
                     if (owner == owner.GetTile().GetFront() && owner.battle.Round % 2 == 0)
                     {
-                        owner.ChangeHealth(Mathf.RoundToInt((stats.GetMaxHp() - stats.GetHp()) * GetOutputARatio(null)), null, null, true, HitQuality.Normal, false, false);
+                        owner.ChangeHealth(Mathf.RoundToInt((stats.GetMaxHp() - stats.GetHp()) * GetOutputARatio(null)), null, null, true, HitType.Normal, false, false);
                     }
                     break;
-                case SkillKind.Rage:
+                case SkillKind.TurnStartAttack:
                     if (ResourceB == 1)
                     {
                         stats.ClearAtkBuff();
@@ -250,12 +250,12 @@ public class SkillEffect : Building
                         stats.AddMoveBuff(-moveBuff);
                     }
                     break;
-                case SkillKind.Detonate:
+                case SkillKind.SlowingStrike:
                     foreach (Combatant2 unit in owner.battle.Units)
                     {
                         if (unit.GetStats(false) != null && unit.Side != owner.Side && unit.aura.GetModule(ModuleManager.ModuleKind.Ranged).GetStacks() > 0)
                         {
-                            unit.ApplyDamage(owner, unit.aura.GetModule(ModuleManager.ModuleKind.Ranged).GetStacks() * GetOutputG(null), HitQuality.Critical, AttackType.Effect, null, false);
+                            unit.ApplyDamage(owner, unit.aura.GetModule(ModuleManager.ModuleKind.Ranged).GetStacks() * GetOutputG(null), HitType.Critical, AttackType.Effect, null, false);
                         }
                     }
                     break;

@@ -7,7 +7,7 @@ public class StageSelector : CooldownTimer
     public int level = 1;
     //引导内容集合
     private string[] labels;
-    public qe kind;
+    public UpgradeKind kind;
 
     // Start is called before the first frame update
     void Start()
@@ -21,12 +21,12 @@ public class StageSelector : CooldownTimer
     {
         return level;
     }
-    public void SetConfig(qe kind, int level)
+    public void SetConfig(UpgradeKind kind, int level)
     {
         this.level = level;
         this.kind = kind;
-        qe m = kind;
-        if (m == qe.uc)
+        UpgradeKind m = kind;
+        if (m == UpgradeKind.Uc)
         {
             int i = level;
             if (i == 1)
@@ -46,7 +46,7 @@ public class StageSelector : CooldownTimer
                 labels = new string[] { "", "", StringDecoder.olu("yZy45YiA"), StringDecoder.olu("yZOB5oqk6IWV"), StringDecoder.olu("yYeR5Lid5omL5aWX") };
             }
         }
-        else if (m == qe.ud)
+        else if (m == UpgradeKind.Ud)
         {
             int i = level;
             if (i == 1)
@@ -70,7 +70,7 @@ public class StageSelector : CooldownTimer
                 labels = new string[] { StringDecoder.olu("xY+N5Lyk55u+"), StringDecoder.olu("xoqX5Lyk55u+") };
             }
         }
-        else if (m == qe.ue)
+        else if (m == UpgradeKind.Ue)
         {
             int i = level;
             if (i == 1)
@@ -102,7 +102,7 @@ public class StageSelector : CooldownTimer
             }
 
         }
-        else if (m == qe.uf)
+        else if (m == UpgradeKind.Uf)
         {
             int i = level;
             if (i == 1) 
@@ -111,14 +111,14 @@ public class StageSelector : CooldownTimer
             }
 
         }
-		else if(m == qe.ug)
+		else if(m == UpgradeKind.Ug)
 		{
             if (level == 1)
             {
                 labels = new string[] { "", StringDecoder.olu("yZOB56CC57KJ"), StringDecoder.olu("yZy56Zuz5by5") };
             }
 		}
-        else if (m == qe.uh)
+        else if (m == UpgradeKind.Uh)
         {
             if (level == 1)
             {

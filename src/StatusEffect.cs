@@ -59,7 +59,7 @@ public class StatusEffect
     public virtual void AddStacks(int amount)
     {
 
-        Building resist = ((BattleUnit)Owner).FindCardFor(sr.bfw);
+        Building resist = ((BattleUnit)Owner).FindCardFor(SkillKind.bfw);
         if (resist != null && resist.GetOutputD(null) > Random.Range(0, 100))
         {
             return;

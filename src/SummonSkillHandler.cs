@@ -13,7 +13,7 @@ public class SummonSkillHandler : UnitActor
     protected override void MoveToFront()
     {
         base.MoveToFront();
-        if (CurrentAction.Effect == SkillEffect.Arsenal)
+        if (CurrentAction.Visuals == SkillKind.Arsenal)
         {
             gears.Clear();
             foreach (ItemBase item in ((BattleUnit)Owner).GetUnits())
@@ -23,8 +23,8 @@ public class SummonSkillHandler : UnitActor
                     gears.Add((GearItem)item);
                 }
             }
-            CurrentAction.Charges = gears.Count;
-            CurrentAction.ApplyCrit(((BattleUnit)Owner).GetStats(false).CritStrike());
+            CurrentAction.ResourceA = gears.Count;
+            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
             RecordUnlock(CurrentAction.name);
             ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
         }
@@ -37,28 +37,28 @@ public class SummonSkillHandler : UnitActor
 
     protected override int Strike()
     {
-        if (CurrentAction.Effect == SkillEffect.Arsenal && gears.Count > 0)
+        if (CurrentAction.Visuals == SkillKind.Arsenal && gears.Count > 0)
         {
             int hurt = 0;
             if (gears[0] != null)
             {
                 ((BattleUnit)Owner).SetSlot(gears[0]);
-                int agility = (int)(((BattleUnit)Target).GetStats(false).GetFocusWithBuff() * CurrentAction.GetSecondRatio(null));
+                int agility = (int)(((BattleUnit)Target).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputBRatio(null));
                 ((BattleUnit)Owner).AddAgility(agility);
                 ((BattleUnit)Target).AddAgility(-agility);
-                int bonus = (int)((((BattleUnit)Target).GetStats(false).GetFocusWithBuff() + ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff()) * CurrentAction.GetRatio(null));
-                HitType hitType = CurrentAction.GetChance(null) > Random.Range(0, 100) ? HitType.Critical : HitType.Normal;
+                int bonus = (int)((((BattleUnit)Target).GetStats(false).GetFocusWithBuff() + ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff()) * CurrentAction.GetOutputARatio(null));
+                HitType hitType = CurrentAction.GetOutputD(null) > Random.Range(0, 100) ? HitType.Critical : HitType.Normal;
 
                 switch (gears[0].Kind)
                 {
-                    case WeaponType.Sword:
+                    case SkillSchool.Sword:
                         if (((BattleUnit)Owner).GetTotalDefense() > Random.Range(0, 100))
                         {
-                            hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1.5f + ((BattleUnit)Owner).GetSlot().OffsetX + ((BattleUnit)Owner).GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Direct, CurrentAction, true);
+                            hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1.5f + ((BattleUnit)Owner).GetSlot().OffsetX + ((BattleUnit)Owner).GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, true);
                         }
                         else
                         {
-                            hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Direct, CurrentAction, false);
+                            hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                         }
                         if (hurt > 0)
                         {
@@ -67,8 +67,8 @@ public class SummonSkillHandler : UnitActor
                         }
                         break;
 
-                    case WeaponType.Staff:
-                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetStRatio())) + bonus, hitType, AttackType.Direct, CurrentAction, false);
+                    case SkillSchool.Staff:
+                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetStRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                         if (hurt > 0)
                         {
                             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);
@@ -84,8 +84,8 @@ public class SummonSkillHandler : UnitActor
                         }
                         break;
 
-                    case WeaponType.Firearm:
-                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetHwRatio())) + bonus, hitType, AttackType.Direct, CurrentAction, false);
+                    case SkillSchool.Firearm:
+                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetHwRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                         if (((BattleUnit)Owner).GetSlot().GetWeight() > Random.Range(0, 100))
                         {
                             ShowPopup(Target, StringDecoder.DecodeD(""), 2f);
@@ -98,12 +98,12 @@ public class SummonSkillHandler : UnitActor
                         }
                         break;
 
-                    case WeaponType.Spear:
+                    case SkillSchool.Spear:
                         if (((BattleUnit)Owner).GetSlot().GetWeight() > Random.Range(0, 100))
                         {
                             hitType = HitType.Critical;
                         }
-                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetQiangRatio())) + bonus, hitType, AttackType.Direct, CurrentAction, false);
+                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetQiangRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                         if (hurt > 0)
                         {
                             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);
@@ -111,15 +111,15 @@ public class SummonSkillHandler : UnitActor
                         }
                         break;
 
-                    case WeaponType.Blade:
-                        foreach (Combatant2 unit in ((BattleUnit)Target).GetTile().Occupants)
+                    case SkillSchool.Blade:
+                        foreach (Combatant2 unit in ((BattleUnit)Target).GetTile().items)
                         {
                             if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side
                                 && Vector2.Distance(((BattleUnit)unit).GetHomePosition(), ((BattleUnit)Target).GetHomePosition()) < 250f)
                             {
                                 if (unit == Target)
                                 {
-                                    unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Direct, CurrentAction, false);
+                                    unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                                     NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);
                                     ShowPopup(unit, StringDecoder.DecodeD(""), 1.5f);
                                 }
@@ -138,12 +138,12 @@ public class SummonSkillHandler : UnitActor
             gears.RemoveAt(0);
             if (gears.Count <= 0)
             {
-                CurrentAction.Charges = 0;
+                CurrentAction.ResourceA = 0;
             }
             return hurt;
         }
 
-        int damage = Target.ApplyDamage(Owner, ((BattleUnit)Owner).GetStats(false).GetAtkWithBuff(), HitType.Normal, AttackType.Direct, CurrentAction, false);
+        int damage = Target.ApplyDamage(Owner, ((BattleUnit)Owner).GetStats(false).GetAtkWithBuff(), HitType.Normal, AttackType.Melee, CurrentAction, false);
         if (damage > 0)
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);

@@ -16,7 +16,7 @@ public class SupportAction : UnitActor
     {
         base.MoveToFront();
         bonusDamage = 0;
-        if (CurrentAction.Owner != ActionClass.Support)
+        if (CurrentAction.Owner != SkillSchool.Firearm)
         {
             return;
         }
@@ -64,7 +64,7 @@ public class SupportAction : UnitActor
         UpdateMovement();
     }
 
-    private int HitTarget(Combatant2 target, HitQuality quality = HitQuality.Normal)
+    private int HitTarget(Combatant2 target, HitType quality = HitType.Normal)
     {
         switch (CurrentAction.Visuals)
         {
@@ -81,7 +81,7 @@ public class SupportAction : UnitActor
                 bonusDamage = (int)(CurrentAction.GetOutputARatio(null) * Owner.GetStats(false).GetDefWithBuff());
                 break;
             case SkillKind.Rampage:
-                Target = Owner.GetTile().FindEnemy(Owner, false);
+                Target = Owner.GetTile().FindNearbyItem(Owner, false);
                 break;
         }
 
@@ -107,21 +107,21 @@ public class SupportAction : UnitActor
             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeSupport(""), null);
             if (CurrentAction.Visuals == SkillKind.Chain)
             {
-                List<Combatant2> neighbours = target.GetTile().GetNeighbours(target);
+                List<Combatant2> neighbours = target.GetTile().GetItemsSortedByDistance(target);
                 if (neighbours[0].Side == Owner.Side)
                 {
-                    neighbours[0].ChangeHealth(damage, null, null, true, HitQuality.Normal, false, false);
+                    neighbours[0].ChangeHealth(damage, null, null, true, HitType.Normal, false, false);
                 }
                 else
                 {
-                    neighbours[0].ApplyDamage(Owner, damage, HitQuality.Critical, AttackType.Effect, CurrentAction, false);
+                    neighbours[0].ApplyDamage(Owner, damage, HitType.Critical, AttackType.Effect, CurrentAction, false);
                 }
             }
 
             if (Owner.GetSlot().GetCritChance() > Random.Range(0, 100))
             {
                 ShowPopup(target, StringDecoder.DecodeSupport(""), 2f);
-                target.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(Owner.GetSlot().GetCritBurn());
+                target.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(Owner.GetSlot().GetEvade());
                 if (CurrentAction.Visuals == SkillKind.Inferno)
                 {
                     if (CurrentAction.ResourceB >= CurrentAction.GetOutputF(null))
@@ -137,7 +137,7 @@ public class SupportAction : UnitActor
             else
             {
                 ShowPopup(target, StringDecoder.DecodeSupport(""), 1.5f);
-                Owner.AddDefense(Owner.GetSlot().GetBlockBonus());
+                Owner.AddDefense(Owner.GetSlot().GetBlock());
             }
         }
 
@@ -157,7 +157,7 @@ public class SupportAction : UnitActor
             {
                 if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                 {
-                    damage = HitTarget(unit, HitQuality.Normal);
+                    damage = HitTarget(unit, HitType.Normal);
                 }
             }
             foreach (Combatant2 unit in Owner.battle.Units)
@@ -167,14 +167,14 @@ public class SupportAction : UnitActor
                     int burn = unit.aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks();
                     if (burn > 0)
                     {
-                        damage = unit.ApplyDamage(Owner, (int)(burn * Owner.GetStats(false).GetDefWithBuff() * CurrentAction.GetOutputBRatio(null)), HitQuality.Critical, AttackType.Melee, CurrentAction, false);
+                        damage = unit.ApplyDamage(Owner, (int)(burn * Owner.GetStats(false).GetDefWithBuff() * CurrentAction.GetOutputBRatio(null)), HitType.Critical, AttackType.Melee, CurrentAction, false);
                     }
                 }
             }
         }
         else
         {
-            damage = HitTarget(Target, HitQuality.Normal);
+            damage = HitTarget(Target, HitType.Normal);
         }
         return damage;
     }

@@ -9,12 +9,12 @@ public class SupportSkillHandler : UnitActor
 
     protected override void MoveToFront()
     {
-        if (CurrentAction.Category == WeaponType.Hidden)
+        if (CurrentAction.Owner == SkillSchool.Hidden)
         {
             RecordUnlock(CurrentAction.name);
-            CurrentAction.Charges = CurrentAction.GetMaxCharges(null);
+            CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
             ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.ApplyCrit(((BattleUnit)Owner).GetStats(false).CritStrike());
+            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
         }
 
         ShowMarker(((BattleUnit)Owner).GetSlot().GetDisplayName());
@@ -89,29 +89,29 @@ public class SupportSkillHandler : UnitActor
     protected override int Strike()
     {
         int hurt = 0;
-        switch (CurrentAction.Effect)
+        switch (CurrentAction.Visuals)
         {
-            case SkillEffect.Chain:
-                if (CurrentAction.Charges > 0)
+            case SkillKind.bfm:
+                if (CurrentAction.ResourceA > 0)
                 {
                     ReturnSpeed = BaseSpeed;
                     if (Target != Owner)
                     {
-                        hurt = RangeAtk(Target, 1f - CurrentAction.GetDecay());
+                        hurt = RangeAtk(Target, 1f - CurrentAction.GetBonusRatio());
                     }
                     else
                     {
-                        Owner.ChangeHealth(CurrentAction.GetAmount(null), null, null, true, HitType.Normal, false, false);
+                        Owner.ChangeHealth(CurrentAction.GetOutputF(null), null, null, true, HitType.Normal, false, false);
                     }
-                    Target = ((BattleUnit)Target).tile.NextTarget(Target, Owner, true);
+                    Target = ((BattleUnit)Target).tile.PickRandomOtherGroup(Target, Owner, true);
                     RotateMarker();
                     ConsumeAction(CurrentAction);
-                    CurrentAction.Cooldown += CurrentAction.GetCooldown(null);
+                    CurrentAction.BonusPercent += CurrentAction.GetOutputA(null);
                 }
                 break;
 
-            case SkillEffect.Volley:
-                float weight = 1f - CurrentAction.GetDecay();
+            case SkillKind.Volley:
+                float weight = 1f - CurrentAction.GetBonusRatio();
                 if (weight < 0.1f)
                 {
                     weight = 0.1f;
@@ -134,23 +134,23 @@ public class SupportSkillHandler : UnitActor
             return;
         }
 
-        switch (CurrentAction.Effect)
+        switch (CurrentAction.Visuals)
         {
-            case SkillEffect.Chain:
-                if (CurrentAction.Charges == 0)
+            case SkillKind.bfm:
+                if (CurrentAction.ResourceA == 0)
                 {
                     base.OnMarkerCleared();
                 }
                 break;
 
-            case SkillEffect.Volley:
-                if (((BattleUnit)Owner).GetSlot().GetQuantity() > 0 && CurrentAction.Charges > 0)
+            case SkillKind.Volley:
+                if (((BattleUnit)Owner).GetSlot().GetQuantity() > 0 && CurrentAction.ResourceA > 0)
                 {
                     Object.Destroy(Marker.gameObject);
                     ((BattleUnit)Owner).GetSlot().AddQuantity(-1);
                     ConsumeAction(CurrentAction);
-                    CurrentAction.Cooldown += CurrentAction.GetCooldown(null);
-                    Target = ((BattleUnit)Owner).GetTile().FindTarget(Owner, false);
+                    CurrentAction.BonusPercent += CurrentAction.GetOutputA(null);
+                    Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
                     ShowMarker(((BattleUnit)Owner).GetSlot().GetDisplayName());
                     return;
                 }

@@ -608,7 +608,7 @@ public class TaskManager
                     }
                     if (matched >= tags.Count)
                     {
-                        task.CheckComplete(view.game);
+                        task.CheckComplete(view.Profile);
                     }
                 }
             }

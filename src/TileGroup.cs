@@ -13,7 +13,7 @@ public class TileGroup
     private int lastLeaderIndex = -1;
     private List<string> usedNames = new List<string>();
 
-    public qa state;
+    public UnitState state;
 
     public BattleView board;
 
@@ -73,11 +73,11 @@ public class TileGroup
         {
             Combatant2 unit = this.items[i];
             unit.zone.ClearUnit();
-            this.board.Enemies.Remove(unit);
+            this.board.Units.Remove(unit);
             this.items.Remove(unit);
             UnityEngine.Object.Destroy(unit.gameObject);
         }
-        this.state = qa.tp;
+        this.state = UnitState.Idle;
         this.currentKey = null;
         this.recentNames.Clear();
         this.usedNames.Clear();
@@ -91,7 +91,7 @@ public class TileGroup
 
     public Combatant2 PickRandomOtherGroup(Combatant2 source, Combatant2 target, bool includeTarget = false)
     {
-        List<Combatant2> list = this.board.Enemies;
+        List<Combatant2> list = this.board.Units;
         List<Combatant2> list2 = new List<Combatant2>();
         foreach (Combatant2 unit in list)
         {
@@ -117,7 +117,7 @@ public class TileGroup
     public int CountOtherGroup(Combatant2 source)
     {
         int num = 0;
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (unit.Side != source.Side)
             {
@@ -131,7 +131,7 @@ public class TileGroup
     {
         int num = 9999999;
         Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.GetStats(false).GetHp() < num)
             {
@@ -146,7 +146,7 @@ public class TileGroup
     {
         int num = 9999999;
         Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.Side == side && unit.GetStats(false).GetHp() < num)
             {
@@ -161,7 +161,7 @@ public class TileGroup
     {
         Combatant2 result = null;
         int num = 0;
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.GetStats(false).GetHp() > num)
             {
@@ -176,7 +176,7 @@ public class TileGroup
     {
         int num = 999999;
         Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.GetStats(false).GetHp() < num)
             {
@@ -190,7 +190,7 @@ public class TileGroup
     public List<Combatant2> GetItemsSortedByDistance(Combatant2 source)
     {
         this.sortedItems.Clear();
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (unit != source)
             {
@@ -216,7 +216,7 @@ public class TileGroup
     {
         float num = 100000000f;
         Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (unit != source && unit.Side != source.Side)
             {
@@ -289,7 +289,7 @@ public class TileGroup
         }
         else if (this.names[i] == StringDecoder.okm("uri76KeS"))
         {
-            combatant = this.board.Profile.icn();
+            combatant = this.board.Profile.GetCurrentCity();
             slot = this.board.FindMarkedUnit();
         }
         else
@@ -298,7 +298,7 @@ public class TileGroup
         }
         this.recentNames.Clear();
         Combatant2 unit = ResourceCache.GetInstance().SpawnPrefab((combatant.name == StringDecoder.okm("")) ? StringDecoder.okm("") : StringDecoder.okm("")).GetComponent<Combatant2>();
-        if (combatant != this.board.Profile.icn())
+        if (combatant != this.board.Profile.GetCurrentCity())
         {
             unit.keepObjects = true;
         }
@@ -345,16 +345,16 @@ public class TileGroup
         unit.SetFacing(UnityEngine.Random.Range(0, 10) > 5);
         if (this.names[i] == StringDecoder.okm("uri76KeS"))
         {
-            this.board.HudController.hye(unit.zone);
+            this.board.HudController.PlaceAt(unit.zone);
         }
         this.board.RemoveSummonOf(unit);
         this.names.RemoveAt(i);
         this.items.Add(unit);
-        this.board.Enemies.Add(unit);
+        this.board.Units.Add(unit);
         this.board.DeadUnits.Add(unit);
         if (animate)
         {
-            if (combatant.GetMode() != qh.uq)
+            if (combatant.GetMode() != AiMode.Roam)
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.okm(""), null);
                 unit.transform.DOLocalRotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate()
@@ -400,9 +400,9 @@ public class TileGroup
         unit.Initialize(combatant, this.primaryName == StringDecoder.okn("Joyh5aSp55uf"));
         this.names.Remove(name);
         this.items.Add(unit);
-        this.board.Enemies.Add(unit);
+        this.board.Units.Add(unit);
         this.board.DeadUnits.Add(unit);
-        if (combatant.GetMode() != qh.uq)
+        if (combatant.GetMode() != AiMode.Roam)
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.okn(""), null);
             unit.transform.DOLocalRotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate()
@@ -442,7 +442,7 @@ public class TileGroup
         }
         else if (this.names[i] == StringDecoder.oko("9ri76KeS"))
         {
-            combatant = this.board.Profile.icn();
+            combatant = this.board.Profile.GetCurrentCity();
             slot = this.board.FindMarkedUnit();
         }
         else
@@ -451,7 +451,7 @@ public class TileGroup
         }
         this.recentNames.Clear();
         Combatant2 unit = ResourceCache.GetInstance().SpawnPrefab((combatant.name == StringDecoder.oko("fF/lu7rnrZE=")) ? StringDecoder.oko("") : StringDecoder.oko("")).GetComponent<Combatant2>();
-        if (combatant != this.board.Profile.icn())
+        if (combatant != this.board.Profile.GetCurrentCity())
         {
             unit.keepObjects = true;
         }
@@ -502,16 +502,16 @@ public class TileGroup
         unit.SetFacing(UnityEngine.Random.Range(0, 10) > 5);
         if (this.names[i] == StringDecoder.oko("9ri76KeS"))
         {
-            this.board.HudController.hye(unit.zone);
+            this.board.HudController.PlaceAt(unit.zone);
         }
         this.board.RemoveSummonOf(unit);
         this.names.RemoveAt(i);
         this.items.Add(unit);
-        this.board.Enemies.Add(unit);
+        this.board.Units.Add(unit);
         this.board.DeadUnits.Add(unit);
         if (animate)
         {
-            if (combatant.GetMode() != qh.uq)
+            if (combatant.GetMode() != AiMode.Roam)
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.oko(""), null);
                 unit.transform.DOLocalRotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate()
@@ -564,7 +564,7 @@ public class TileGroup
     public Combatant2 FindNearbyItem(Combatant2 source, bool withinRange = false)
     {
         List<Combatant2> list = new List<Combatant2>();
-        foreach (Combatant2 unit in this.board.Enemies)
+        foreach (Combatant2 unit in this.board.Units)
         {
             if (withinRange)
             {
@@ -603,7 +603,7 @@ public class TileGroup
         unit.IsCritical = false;
         if (unit.IsDefeated())
         {
-            this.board.Enemies.Remove(unit);
+            this.board.Units.Remove(unit);
             this.items.Remove(unit);
             this.initialCount--;
             this.board.HandleUnitHit(unit);
@@ -619,7 +619,7 @@ public class TileGroup
 
     public void DestroyItem(Combatant2 unit)
     {
-        this.board.Enemies.Remove(unit);
+        this.board.Units.Remove(unit);
         this.items.Remove(unit);
         unit.zone.ClearUnit();
         unit.zone = null;
@@ -639,5 +639,17 @@ public class TileGroup
     public bool IsEmpty(bool unused = false)
     {
         return this.names.Count == 0 && this.items.Count == 0;
+    }
+
+    // The group's first unit on the board, the one in front.
+    public Combatant2 GetFront()
+    {
+        return this.items.Count > 0 ? this.items[0] : null;
+    }
+
+    // The group's last unit on the board.
+    public Combatant2 GetBack()
+    {
+        return this.items.Count > 0 ? this.items[this.items.Count - 1] : null;
     }
 }

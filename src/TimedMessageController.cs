@@ -30,7 +30,7 @@ public class TimedMessageController
     public void ClearPrimary()
     {
         this.PrimaryMessage = null;
-        screen.Board.hm.text = "";
+        screen.Board.FooterText.text = "";
     }
     public void ShowPrimary(string a, int b)
     {
@@ -66,26 +66,26 @@ public class TimedMessageController
     {
         if (this.SecondaryMessage != null)
         {
-            screen.Board.hm.text = this.SecondaryMessage.GetDisplayText();
+            screen.Board.FooterText.text = this.SecondaryMessage.GetDisplayText();
         }
         if (this.PrimaryMessage != null)
         {
             if (this.SecondaryMessage != null)
             {
-                screen.Board.hm.text = this.SecondaryMessage.GetDisplayText() + StringDecoder.nnk("Hg==") + this.PrimaryMessage.GetDisplayText();
+                screen.Board.FooterText.text = this.SecondaryMessage.GetDisplayText() + StringDecoder.nnk("Hg==") + this.PrimaryMessage.GetDisplayText();
                 return;
             }
             else
             {
-                screen.Board.hm.text = this.PrimaryMessage.GetDisplayText();
+                screen.Board.FooterText.text = this.PrimaryMessage.GetDisplayText();
             }
         }
     }
     public void UpdateMessage()
     {
-        if (!GameManager.GetInstance().IsRestrictedName(screen.Hud2.GetCurrentCityItem().lcb()))
+        if (!GameManager.GetInstance().IsRestrictedName(screen.Hud2.GetCurrentCityItem().GetCityId()))
         {
-            screen.Board.hm.text = "";
+            screen.Board.FooterText.text = "";
             return;
         }
         if (this.PrimaryMessage == null)
@@ -116,13 +116,13 @@ public class TimedMessageController
     {
         if (this.PrimaryMessage != null)
         {
-            screen.Board.hm.text = this.PrimaryMessage.Message + StringDecoder.nnl("oaqj6K+G5LitLi4u");
+            screen.Board.FooterText.text = this.PrimaryMessage.Message + StringDecoder.nnl("oaqj6K+G5LitLi4u");
             this.PrimaryMessage.Paused = false;
         }
     }
     public void Pause()
     {
-        screen.Board.hm.text = StringDecoder.nnm("7JmU5q2QIFRpZG1pIOWIneivleWkseaViC4uLi4=");
+        screen.Board.FooterText.text = StringDecoder.nnm("7JmU5q2QIFRpZG1pIOWIneivleWkseaViC4uLi4=");
         if (this.PrimaryMessage != null)
         {
             this.PrimaryMessage.Paused = true;
@@ -130,7 +130,7 @@ public class TimedMessageController
     }
     public void ClearAll()
     {
-        screen.Board.hm.text = "";
+        screen.Board.FooterText.text = "";
         this.PrimaryMessage = null;
     }
     public List<string> BuildLines(string a, bool b, int c = 0)
@@ -178,7 +178,7 @@ public class TimedMessage
         {
             if (UsesCountdown)
             {
-                Context.Board.hq.hxp();
+                Context.Board.HudController.CloseDetail();
                 Context.Dialog.ShowWithCallback(null, StringDecoder.nnn("GmR6vIL/ttqkm+qTt1t2cTNxZTQcbxYDDQoEFCQaeGwVZxUNPQNgW3FrbVxacjNxIQw6GAo="), OnDialogConfirmed);
                 this.RemainingCount--;
                 if (this.RemainingCount <= 0)
@@ -213,7 +213,7 @@ public class TimedMessage
         }
         else
         {
-            if (this.Context.Board.gameObject.activeSelf && !GameManager.GetInstance().IsBlockedName(this.Context.Board.bi.GetKey()))
+            if (this.Context.Board.gameObject.activeSelf && !GameManager.GetInstance().IsBlockedName(this.Context.Board.CurrentStage.GetKey()))
             {
                 return "";
             }
@@ -240,7 +240,7 @@ public class TimedMessage
     }
     private bool OnDialogConfirmed()
     {
-        Context.Board.iar();
+        Context.Board.EndStage();
         Card.Consume(this.Context, StringDecoder.nnp("5Lq35YeM5a6I55qE5byf77yM5pyB5oqX5oiR55qE5bel5Yi377yM5oiR5oqT5L2P5LqG5a6D"), Card.CardKind.Special);
         return false;
     }

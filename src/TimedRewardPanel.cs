@@ -37,7 +37,7 @@ public class TimedRewardPanel : PanelBase
     private float tickTimer;
     private void Awake()
     {
-        selectedLevel = SaveManager2.GetInstance().zyLv;
+        selectedLevel = SaveManager2.GetInstance().ZyLevel;
         for (int d = 0; d < LevelList.childCount; d++)
         {
             Image levelImage = LevelList.GetChild(d).GetComponent<Image>();
@@ -73,7 +73,7 @@ public class TimedRewardPanel : PanelBase
 
     private void RefreshUseButton()
     {
-        bool flag = SaveManager2.GetInstance().GetDiamonds() > 0;
+        bool flag = SaveManager2.GetInstance().GetGemCount() > 0;
         if (flag)
         {
             bool isUseZY = SaveManager2.GetInstance().isUseZY;
@@ -86,12 +86,12 @@ public class TimedRewardPanel : PanelBase
                 useButtonImage.color = UnityEngine.Color.white;
             }
         }
-        UseButton.GetComponentInChildren<Text>().text = string.Format("{0}", SaveManager2.GetInstance().GetDiamonds());
+        UseButton.GetComponentInChildren<Text>().text = string.Format("{0}", SaveManager2.GetInstance().GetGemCount());
     }
     private void OnEnable()
     {
         base.OnEnable();
-        endTime = SaveManager2.GetInstance().GetTimestampB();
+        endTime = SaveManager2.GetInstance().GetLastRewardTime();
         bool flag = endTime <= 0L;
         if (flag)
         {
@@ -114,9 +114,9 @@ public class TimedRewardPanel : PanelBase
     {
         this.TimerRoot.gameObject.SetActive(false);
         this.ReadyRoot.gameObject.SetActive(true);
-        this.selectedLevel = SaveManager2.GetInstance().zyLv;
+        this.selectedLevel = SaveManager2.GetInstance().ZyLevel;
         float num2 = SaveManager2.GetInstance().isUseZY ? 2f : 1f;
-        num2 *= SaveManager2.GetInstance().GetLevelValue() * 0.1f + 1f;
+        num2 *= SaveManager2.GetInstance().GetTotalPoints() * 0.1f + 1f;
         int num3 = (int)((float)this.durations[this.selectedLevel] * this.rewardRates[this.selectedLevel] * num2);
         int num4 = (int)((float)this.durations[this.selectedLevel] * this.rewardRates[this.selectedLevel] / 8f * num2);
         int num5 = (int)((float)this.durations[this.selectedLevel] * this.rewardRates[this.selectedLevel] / 3f * num2);
@@ -132,13 +132,13 @@ public class TimedRewardPanel : PanelBase
             num5,
             num6
         }), true);
-        SaveManager2.GetInstance().SetTimestampA(0L);
+        SaveManager2.GetInstance().SetLastRewardTime(0L);
         this.endTime = 0L;
         this.RefreshUseButton();
-        bool flag = SaveManager2.GetInstance().GetDiamonds() <= 0;
+        bool flag = SaveManager2.GetInstance().GetGemCount() <= 0;
         if (flag)
         {
-            SaveManager2.GetInstance().SetIsUseZY(false);
+            SaveManager2.GetInstance().SetZyEnabled(false);
         }
         SaveManager2.GetInstance().SaveAll();
     }
@@ -149,7 +149,7 @@ public class TimedRewardPanel : PanelBase
         if (flag)
         {
             this.firstCheck = false;
-            this.endTime = SaveManager2.GetInstance().GetTimestampB();
+            this.endTime = SaveManager2.GetInstance().GetLastRewardTime();
         }
         bool flag2 = this.game.ActiveTicks > 0L && this.endTime > 0L;
         if (flag2)
@@ -164,7 +164,7 @@ public class TimedRewardPanel : PanelBase
 
     public void ApplyDailyBonus()
     {
-        long num = SaveManager2.GetInstance().GetTimestampC();
+        long num = SaveManager2.GetInstance().GetLastLoginTime();
         long num2 = this.game.PausedTicks;
         bool flag = num2 > num && num > 0L;
         if (flag)
@@ -255,7 +255,7 @@ public class TimedRewardPanel : PanelBase
     private void OnUseButtonClicked()
     {
         NativeAudio.GetInstance().PlayCue("age", null);
-        bool flag = SaveManager2.GetInstance().GetDiamonds() > 0;
+        bool flag = SaveManager2.GetInstance().GetGemCount() > 0;
         if (flag)
         {
             bool isWhite = this.useButtonImage.color == Color.white;
@@ -282,15 +282,15 @@ public class TimedRewardPanel : PanelBase
         {
             base.gameObject.SetActive(false);
             this.game.DialogPanel.ShowDialog(StringDecoder.oxl("SryA5aeL5L+u6KGM"), true);
-            SaveManager2.GetInstance().SetIsUseZY(this.useButtonImage.color != Color.white);
+            SaveManager2.GetInstance().SetZyEnabled(this.useButtonImage.color != Color.white);
             bool flag2 = this.useButtonImage.color != Color.white;
             if (flag2)
             {
-                SaveManager2.GetInstance().AddDiamonds(-1);
+                SaveManager2.GetInstance().AddGems(-1);
             }
             SaveManager2.GetInstance().SetZyLevel(this.selectedLevel);
             this.endTime = this.game.ActiveTicks + this.durations[this.selectedLevel];
-            SaveManager2.GetInstance().SetTimestampA(this.endTime);
+            SaveManager2.GetInstance().SetLastRewardTime(this.endTime);
         }
     }
 }

@@ -33,19 +33,19 @@ public class UiPanel : PanelBase
     }
     private float GetAttr()
     {
-        float atk = context.GetPlayer().GetAttackRank()*0.02f;
-        float def = context.GetPlayer().GetDefenseRank()*0.02f;
-        float hp = context.GetPlayer().GetHealthRank()*0.02f;
+        float atk = context.GetSession().GetBwValue()*0.02f;
+        float def = context.GetSession().GetLtValue()*0.02f;
+        float hp = context.GetSession().GetWbValue()*0.02f;
         float all = 1 + atk + def + hp;
         return all;
     }
     private void LoadUI()
     {
         GameUtils.DestroyAllChildren(ItemContainer);
-        Backpack inventory = context.GetSaveData().Inventory;
+        Backpack inventory = context.GetCurrentCity().records;
         List<ItemBase> items = new List<ItemBase>();
-        items.AddRange(inventory.GetWeaponList());
-        items.AddRange(inventory.GetPetList());
+        items.AddRange(inventory.GetMaterialItems());
+        items.AddRange(inventory.GetUsableItems());
         for (int i = 0; i < items.Count; i++)
         {
             int order = i;
@@ -63,12 +63,12 @@ public class UiPanel : PanelBase
                     g.GetComponent<Button>().onClick.AddListener(() =>
                     {
                         NativeAudio.GetInstance().PlayCue(StringDecoder.Decode1(""), null);
-                        context.Dialogs.ShowDetail(items[order].GetDisplayName(), items[order].GetDisplayText(), true);
+                        context.Dialog.ShowPrompt(items[order].GetDisplayName(), items[order].GetDisplayText(), true);
                     });
                     btn.onClick.AddListener(() =>
                     {
                         NativeAudio.GetInstance().PlayCue(StringDecoder.Decode2("gHV0dG9u"), null);
-                        context.AmountPicker.Open(items[order].GetQuantity(), null, null, LoadLog);
+                        context.MailPanel.OpenOffer(items[order].GetQuantity(), null, null, LoadLog);
                         void LoadLog(int item)
                         {
                             #region 结算获得物品数
@@ -106,12 +106,12 @@ public class UiPanel : PanelBase
                                 }
                             }
                             count = (int)(count * GetAttr() /2);
-                            m_Param.GainVigor(context.GetSaveData().SexCode, count);
-                            context.Dialogs.ShowMessage("售出获得" + count + StringDecoder.Decode3("JuW9k+WJjeWPi+WlveW6puS4ug==") + m_Param.GetVigor() + string.Format(StringDecoder.Decode3(""), ((float)m_Param.GetVigor() / (float)m_Param.GetVigorCap() * 100).ToString(StringDecoder.Decode3("SjI="))) + StringDecoder.Decode3(""), true);
+                            m_Param.GainVigor(context.GetCurrentCity().sex, count);
+                            context.Dialog.ShowDialog("售出获得" + count + StringDecoder.Decode3("JuW9k+WJjeWPi+WlveW6puS4ug==") + m_Param.GetVigor() + string.Format(StringDecoder.Decode3(""), ((float)m_Param.GetVigor() / (float)m_Param.GetVigorCap() * 100).ToString(StringDecoder.Decode3("SjI="))) + StringDecoder.Decode3(""), true);
                           
-                            if (inventory.FindStack(items[order], item) == null)
+                            if (inventory.ConsumeMaterial(items[order], item) == null)
                             {
-                                inventory.RemoveStack(items[order], item);
+                                inventory.ConsumeUsable(items[order], item);
                             }
                             if (items[order].GetQuantity() == 0)
                             {
@@ -133,7 +133,7 @@ public class UiPanel : PanelBase
     }
     private void LoadTrainUI(int index)
     {
-        HeroProgress hero = context.GetPlayer().Heroes[index];
+        HeroProgress hero = context.GetSession().SectSlots[index];
         string classes = "";
         switch (index)
         {
@@ -151,13 +151,13 @@ public class UiPanel : PanelBase
                 break;
         }
         GameUtils.DestroyAllChildren(ItemContainer);
-        Backpack inventory = context.GetSaveData().Inventory;
+        Backpack inventory = context.GetCurrentCity().records;
         List<ItemBase> items = new List<ItemBase>();
-        if (context.GetPlayer().GetPoints() >= 20)
+        if (context.GetSession().GetTrainingPoints() >= 20)
         {
             ItemBase points = new ItemBase();
             points.name = StringDecoder.Decode8("");
-            int amount = context.GetPlayer().GetPoints() / 20;
+            int amount = context.GetSession().GetTrainingPoints() / 20;
             if (amount > 1000)
             {
                 amount = 1000;
@@ -166,8 +166,8 @@ public class UiPanel : PanelBase
             points.EmptyLabel = StringDecoder.Decode8("");
             items.Add(points);
         }
-        items.AddRange(inventory.GetWeaponList());
-        items.AddRange(inventory.GetPetList());
+        items.AddRange(inventory.GetMaterialItems());
+        items.AddRange(inventory.GetUsableItems());
         for (int i = 0; i < items.Count; i++)
         {
             int order = i;
@@ -183,12 +183,12 @@ public class UiPanel : PanelBase
                 g.GetComponent<Button>().onClick.AddListener(() =>
                 {
                     NativeAudio.GetInstance().PlayCue(StringDecoder.Decode4("rXV0dG9u"), null);
-                    context.Dialogs.ShowDetail(items[order].GetDisplayName(), items[order].GetDisplayText(), true);
+                    context.Dialog.ShowPrompt(items[order].GetDisplayName(), items[order].GetDisplayText(), true);
                 });
                 btn.onClick.AddListener(() =>
                 {
                     NativeAudio.GetInstance().PlayCue(StringDecoder.Decode5(""), null);
-                    context.AmountPicker.Open(items[order].GetQuantity(), null, null, Train);
+                    context.MailPanel.OpenOffer(items[order].GetQuantity(), null, null, Train);
                     void Train(int amount)
                     {
                         int gain = 0;
@@ -245,12 +245,12 @@ public class UiPanel : PanelBase
                             }
                             total = total + gain;
                             levelUps = levelUps + hero.AddExperience(gain);
-                            if (hero.GetLevel() >= context.GetPlayer().GetMaxLevel())
+                            if (hero.GetLevel() >= context.GetSession().GetMaxEnergy())
                             {
                                 break;
                             }
                         }
-                        context.Dialogs.ShowMessage(string.Format(StringDecoder.Decode6(""), hero.name, total + 34 * amount, hero.GetLevel(), hero.GetProgressText()), true);
+                        context.Dialog.ShowDialog(string.Format(StringDecoder.Decode6(""), hero.name, total + 34 * amount, hero.GetLevel(), hero.GetProgressText()), true);
                         if (levelUps > 0)
                         {
                             string bonus = "";
@@ -307,12 +307,12 @@ public class UiPanel : PanelBase
                                         break;
                                 }
                             }
-                            context.Dialogs.ShowMessage(StringDecoder.Decode6("") + levelUps + StringDecoder.Decode6("mA==") + bonus, true);
+                            context.Dialog.ShowDialog(StringDecoder.Decode6("") + levelUps + StringDecoder.Decode6("mA==") + bonus, true);
                         }
                         if (items[order].name == StringDecoder.Decode6(""))
                         {
-                            context.GetPlayer().AddPoints(-amount * 20);
-                            int remaining = context.GetPlayer().GetPoints() / 20;
+                            context.GetSession().AddTrainingPoints(-amount * 20);
+                            int remaining = context.GetSession().GetTrainingPoints() / 20;
                             if (remaining > 1000)
                             {
                                 remaining = 1000;
@@ -329,9 +329,9 @@ public class UiPanel : PanelBase
                         }
                         else
                         {
-                            if (inventory.FindStack(items[order], amount) == null)
+                            if (inventory.ConsumeMaterial(items[order], amount) == null)
                             {
-                                inventory.RemoveStack(items[order], amount);
+                                inventory.ConsumeUsable(items[order], amount);
                             }
                             if (items[order].GetQuantity() == 0)
                             {
@@ -344,14 +344,14 @@ public class UiPanel : PanelBase
                         }
                         if (requested > amount)
                         {
-                            context.Dialogs.ShowToast(StringDecoder.Decode6("er+U6L+Y") + (requested - amount) + StringDecoder.Decode6(""), null);
+                            context.Dialog.QueueDialog(StringDecoder.Decode6("er+U6L+Y") + (requested - amount) + StringDecoder.Decode6(""), null);
                         }
-                        if (hero.GetLevel() >= context.GetPlayer().GetMaxLevel())
+                        if (hero.GetLevel() >= context.GetSession().GetMaxEnergy())
                         {
                             gameObject.SetActive(false);
                         }
                         EventBus.GetInstance().Dispatch(EventBus.EventKind.Code43, true);
-                        context.Save();
+                        context.ScheduleRefresh();
                     }
                 });
             }

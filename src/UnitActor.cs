@@ -15,11 +15,11 @@ public class UnitActor
 	public void Start(Building action, Combatant2 target)
 	{
 		this.AttemptCount = 0;
-		if (action.Owner == CharacterClass.Necromancer && !(this is SummonSkillHandler))
+		if (action.Owner == SkillSchool.Summon && !(this is SummonSkillHandler))
 		{
-			SummonSkillHandler summonHandler = (SummonSkillHandler)((BattleUnit)this.Owner).GetAttributes () [CharacterClass.Necromancer];
+			SummonSkillHandler summonHandler = (SummonSkillHandler)((BattleUnit)this.Owner).GetAttributes () [SkillSchool.Summon];
 			if (summonHandler == null) {
-				((BattleUnit)this.Owner).GetAttributes ().Add (CharacterClass.Necromancer, summonHandler = new SummonSkillHandler (this.Owner));
+				((BattleUnit)this.Owner).GetAttributes ().Add (SkillSchool.Summon, summonHandler = new SummonSkillHandler (this.Owner));
 			}
 			((BattleUnit)this.Owner).activeEffect = summonHandler;
 			summonHandler.Start (action, target);
@@ -38,9 +38,9 @@ public class UnitActor
 		} else {
 			this.CurrentAction = this.IdleAction;
 		}
-		if (this.CurrentAction != this.IdleAction && (int)this.CurrentAction.Owner == 0 && this.CurrentAction.Visuals != SkillType.SilverSickle && !(this is SupportSkillHandler) && !(this is RangedAttack)) {
+		if (this.CurrentAction != this.IdleAction && (int)this.CurrentAction.Owner == 0 && this.CurrentAction.Visuals != SkillKind.ChargeStrike && !(this is SupportSkillHandler) && !(this is RangedAttack)) {
 			((BattleUnit)this.Owner).jumper.Jump (Palette.Orange, 1f, this.CurrentAction.name);
-			this.CurrentAction.AddExperience (((BattleUnit)this.Owner).GetStats (false).GetUserId ());
+			this.CurrentAction.AddExperience (((BattleUnit)this.Owner).GetStats (false).GetInsight ());
 			this.RecordUnlock (this.CurrentAction.name);
 		}
 		this.CurrentAction.ResourceB = 0;
@@ -49,15 +49,15 @@ public class UnitActor
 			this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
 			switch (this.CurrentAction.Visuals)
 			{
-			case SkillType.WaterSpirit:
+			case SkillKind.WaterSpirit:
 				{
-					List<Combatant2> units = ((BattleUnit)this.Owner).battle.units;
+					List<Combatant2> units = ((BattleUnit)this.Owner).battle.Units;
 					int totalWeight = 0;
 					foreach (Combatant2 unit in units)
 					{
 						if (((BattleUnit)unit).GetStats (false) != null && unit.Side != this.Owner.Side)
 						{
-							((BattleUnit)unit).aura.GetModule (ModuleManager.ModuleKind.Healer).SetCap (this.CurrentAction.GetOutputF (null));
+							((BattleUnit)unit).aura.GetModule (ModuleManager.ModuleKind.Healer).AddStacks (this.CurrentAction.GetOutputF (null));
 						}
 					}
 					foreach (Combatant2 unit in units)
@@ -67,14 +67,14 @@ public class UnitActor
 							totalWeight += ((BattleUnit)unit).aura.ComputeWeight ();
 						}
 					}
-					((BattleUnit)this.Owner).GetStats (false).ChangeCost (this.CostDelta = (int)(((BattleUnit)this.Owner).GetStats (false).GetBaseCost () * this.CurrentAction.GetOutputARatio (null)));
+					((BattleUnit)this.Owner).GetStats (false).AddTmBuff (this.CostDelta = (int)(((BattleUnit)this.Owner).GetStats (false).GetTm () * this.CurrentAction.GetOutputARatio (null)));
 					((BattleUnit)this.Owner).AddAttack (totalWeight * this.CurrentAction.GetOutputH (null));
 					break;
 				}
-			case SkillType.Longinus:
+			case SkillKind.Longinus:
 				{
 					int count = 0;
-					foreach (Combatant2 occupant in ((BattleUnit)this.Owner).GetTile ().occupants)
+					foreach (Combatant2 occupant in ((BattleUnit)this.Owner).GetTile ().items)
 					{
 						if (((BattleUnit)occupant).GetStats (false) != null)
 						{
@@ -84,24 +84,24 @@ public class UnitActor
 					this.CurrentAction.ResourceA = count;
 					break;
 				}
-			case SkillType.Stitching:
-				if (1f - ((BattleUnit)this.Owner).GetStats (false).GetHealthRatio () > UnityEngine.Random.Range (0f, 1f)) {
+			case SkillKind.FlatStrike:
+				if (1f - ((BattleUnit)this.Owner).GetStats (false).GetHpRatio () > UnityEngine.Random.Range (0f, 1f)) {
 					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
 					break;
 				}
 				this.CurrentAction.ResourceA = 0;
 				break;
-			case SkillType.HerbBreeding:
-				if (((BattleUnit)target).battle.turn % 2 == 0) {
+			case SkillKind.TimedStrike:
+				if (((BattleUnit)target).battle.Round % 2 == 0) {
 					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
 					break;
 				}
 				this.CurrentAction.ResourceA = 0;
 				break;
-			case SkillType.FaerieBoots:
+			case SkillKind.ExecuteStrike:
 				{
 					int enemyCount = 0;
-					foreach (Combatant2 unit in ((BattleUnit)this.Owner).battle.units)
+					foreach (Combatant2 unit in ((BattleUnit)this.Owner).battle.Units)
 					{
 						((BattleUnit)unit).GetStats (false);
 						if (this.Owner.Side != unit.Side)
@@ -112,10 +112,10 @@ public class UnitActor
 					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null) + enemyCount;
 					break;
 				}
-			case SkillType.SwordSwallower:
+			case SkillKind.CombinedStrike:
 				this.CurrentAction.ResourceA = ((BattleUnit)this.Owner).GetStats (false).GetPower () / this.CurrentAction.GetOutputF (null);
 				break;
-			case SkillType.Wolfblood:
+			case SkillKind.Multiplier:
 				this.CurrentAction.ResourceA = 999;
 				break;
 			}
@@ -140,7 +140,7 @@ public class UnitActor
 	{
 	}
 
-	public Building GetAction(SkillType skillType)
+	public Building GetAction(SkillKind skillType)
 	{
 		if (this.CurrentAction != null && this.CurrentAction.Visuals == skillType) {
 			return this.CurrentAction;
@@ -154,15 +154,15 @@ public class UnitActor
 		{
 			switch (this.CurrentAction.Visuals)
 			{
-			case SkillType.BloodedSickle:
+			case SkillKind.BloodedSickle:
 				{
-					int stolen = (int)(((BattleUnit)this.Target).GetStats (false).GetDefense () * this.CurrentAction.GetOutputARatio (null));
+					int stolen = (int)(((BattleUnit)this.Target).GetStats (false).GetDef () * this.CurrentAction.GetOutputARatio (null));
 					this.CurrentAction.ResourceB += stolen;
 					((BattleUnit)this.Target).AddDefense (-stolen);
 					((BattleUnit)this.Owner).AddAttack (stolen);
 					break;
 				}
-			case SkillType.FaerieBoots:
+			case SkillKind.ExecuteStrike:
 				if (this.Target == this.Owner)
 				{
 					((BattleUnit)this.Owner).AddAttack (this.CurrentAction.GetOutputF (null));
@@ -171,7 +171,7 @@ public class UnitActor
 				break;
 			}
 		}
-		else if (this.CurrentAction.Visuals == SkillType.WaterBobby && this.Target == this.Owner)
+		else if (this.CurrentAction.Visuals == SkillKind.WaterBobby && this.Target == this.Owner)
 		{
 			this.CurrentAction.BonusPercent += this.CurrentAction.GetOutputA (null);
 		}
@@ -193,7 +193,7 @@ public class UnitActor
 	{
 		switch (((BattleUnit)this.Owner).state)
 		{
-		case BattleState.Advancing:
+		case UnitState.Advancing:
 			{
 				this.OwnerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.OwnerRect.anchoredPosition3D, this.TargetPosition, this.MoveSpeed);
 				((BattleUnit)this.Owner).SetFacing (this.TargetPosition.x < this.OwnerRect.anchoredPosition3D.x);
@@ -202,14 +202,14 @@ public class UnitActor
 					return;
 				}
 				int damage = 0;
-				SkillType kind = this.CurrentAction.Visuals;
-				if (kind == SkillType.FaerieBoots)
+				SkillKind kind = this.CurrentAction.Visuals;
+				if (kind == SkillKind.ExecuteStrike)
 				{
 					if (this.CurrentAction.ResourceA > 1)
 					{
 						this.MoveSpeed = this.BaseSpeed * 1.5f;
 						damage = this.ResolveHit ();
-						this.Target = ((BattleUnit)this.Target).tile.FindNextTarget (this.Target, this.Owner, true);
+						this.Target = ((BattleUnit)this.Target).tile.PickRandomOtherGroup (this.Target, this.Owner, true);
 						this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
 						this.ConsumeAction (this.CurrentAction);
 						return;
@@ -219,9 +219,9 @@ public class UnitActor
 					this.ReturnToStart ();
 					return;
 				}
-				if (kind == SkillType.WaterBobby)
+				if (kind == SkillKind.WaterBobby)
 				{
-					if (this.CurrentAction.Owner != CharacterClass.Ball)
+					if (this.CurrentAction.Owner != SkillSchool.Staff)
 					{
 						return;
 					}
@@ -231,7 +231,7 @@ public class UnitActor
 						damage = this.ResolveHit ();
 						if (this.CurrentAction.ResourceA > 0)
 						{
-							this.Target = ((BattleUnit)this.Target).tile.FindNextTarget (this.Target, this.Owner, true);
+							this.Target = ((BattleUnit)this.Target).tile.PickRandomOtherGroup (this.Target, this.Owner, true);
 							this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
 							this.ConsumeAction (this.CurrentAction);
 							return;
@@ -243,9 +243,9 @@ public class UnitActor
 					return;
 				}
 				kind = this.CurrentAction.Visuals;
-				if (kind == SkillType.WaterSpirit || kind == SkillType.Longinus)
+				if (kind == SkillKind.WaterSpirit || kind == SkillKind.Longinus)
 				{
-					List<Combatant2> units = ((BattleUnit)this.Owner).battle.units;
+					List<Combatant2> units = ((BattleUnit)this.Owner).battle.Units;
 					Combatant2 savedTarget = this.Target;
 					foreach (Combatant2 unit in units)
 					{
@@ -263,9 +263,9 @@ public class UnitActor
 				}
 				switch (this.CurrentAction.Visuals)
 				{
-				case SkillType.EliteLaser:
+				case SkillKind.PowerStrike:
 					{
-						Combatant2 next = ((BattleUnit)this.Target).GetTile ().GetNextOccupant ();
+						Combatant2 next = ((BattleUnit)this.Target).GetTile ().FindLowestValueItem ();
 						if (next != null && next.Side != this.Owner.Side)
 						{
 							this.Target = next;
@@ -276,9 +276,9 @@ public class UnitActor
 						}
 						break;
 					}
-				case SkillType.PiercingLance:
+				case SkillKind.PiercingLance:
 					{
-						Combatant2 previous = ((BattleUnit)this.Target).GetTile ().GetPreviousOccupant ();
+						Combatant2 previous = ((BattleUnit)this.Target).GetTile ().FindMaxValueItem ();
 						if (previous != null && previous.Side != this.Owner.Side)
 						{
 							this.Target = previous;
@@ -289,20 +289,20 @@ public class UnitActor
 						}
 						break;
 					}
-				case SkillType.SwordSwallower:
-					this.Target = ((BattleUnit)this.Owner).GetTile ().GetRandomUnit (this.Owner, false);
+				case SkillKind.CombinedStrike:
+					this.Target = ((BattleUnit)this.Owner).GetTile ().FindNearbyItem (this.Owner, false);
 					break;
-				case SkillType.SilverSickle:
-					this.Target = ((BattleUnit)this.Owner).GetTile ().GetRandomUnit (this.Owner, false);
+				case SkillKind.ChargeStrike:
+					this.Target = ((BattleUnit)this.Owner).GetTile ().FindNearbyItem (this.Owner, false);
 					break;
-				case SkillType.Wolfblood:
+				case SkillKind.Multiplier:
 					if (UnityEngine.Random.Range (0, 100) < 40)
 					{
 						this.Target = this.Origin;
 					}
 					else
 					{
-						this.Target = ((BattleUnit)this.Owner).GetTile ().GetRandomUnit (this.Owner, false);
+						this.Target = ((BattleUnit)this.Owner).GetTile ().FindNearbyItem (this.Owner, false);
 					}
 					if (this.Origin == this.Target)
 					{
@@ -324,11 +324,11 @@ public class UnitActor
 				}
 				return;
 			}
-		case BattleState.Recoiling:
+		case UnitState.Recoiling:
 			this.OwnerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.OwnerRect.anchoredPosition3D, this.TargetPosition, this.MoveSpeed * 0.9f);
 			if (Vector2.Distance (this.OwnerRect.anchoredPosition3D, this.TargetPosition) < 20f)
 			{
-				((BattleUnit)this.Owner).state = BattleState.Advancing;
+				((BattleUnit)this.Owner).state = UnitState.Advancing;
 				this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
 			}
 			break;
@@ -337,9 +337,9 @@ public class UnitActor
 
 	public void ReturnToStart ()
 	{
-		((BattleUnit)this.Owner).state = BattleState.Returning;
+		((BattleUnit)this.Owner).state = UnitState.Returning;
 		this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
-		if (!((BattleUnit)this.Target).IsDefeated () && (int)((BattleUnit)this.Owner).GetStats (false).GetState () == 0)
+		if (!((BattleUnit)this.Target).IsDefeated () && (int)((BattleUnit)this.Owner).GetStats (false).GetMode () == 0)
 		{
 			this.Owner.transform.DOLocalRotate (new Vector3 (0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate {
 				this.Owner.transform.localEulerAngles = Vector2.zero;
@@ -352,9 +352,9 @@ public class UnitActor
 			((BattleUnit)this.Owner).isSelected = false;
 			((BattleUnit)this.Owner).AssignZone (((BattleUnit)this.Target).zone);
 			((BattleUnit)this.Owner).GetRectTransform ().anchoredPosition = ((BattleUnit)this.Owner).homePosition;
-			if (this.Owner.Side == ((BattleUnit)this.Owner).battle.GetPlayer ().Side || ((BattleUnit)this.Owner).battle.card.Kind == Card.CardKind.Passive)
+			if (this.Owner.Side == ((BattleUnit)this.Owner).battle.GetPlayerUnit ().Side || ((BattleUnit)this.Owner).battle.CurrentStage.Kind == Card.CardKind.Passive)
 			{
-				((BattleUnit)this.Owner).zone.ShowUnit (this.Owner, true);
+				((BattleUnit)this.Owner).zone.Attach (this.Owner, true);
 			}
 			this.Owner.transform.DOLocalRotate (new Vector3 (0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate {
 				this.Owner.transform.localEulerAngles = Vector2.zero;
@@ -365,10 +365,10 @@ public class UnitActor
 		this.OwnerRect.DOAnchorPos3D (((BattleUnit)this.Owner).homePosition, 0.5f, false).onComplete += delegate {
 			((BattleUnit)this.Owner).isSelected = false;
 			((BattleUnit)this.Owner).GetRectTransform ().anchoredPosition = ((BattleUnit)this.Owner).GetHomePosition ();
-			if (this.GetAction (SkillType.Stitching).ResourceA > 0)
+			if (this.GetAction (SkillKind.FlatStrike).ResourceA > 0)
 			{
-				this.ConsumeAction (this.GetAction (SkillType.Stitching));
-				((BattleUnit)this.Owner).state = BattleState.Advancing;
+				this.ConsumeAction (this.GetAction (SkillKind.FlatStrike));
+				((BattleUnit)this.Owner).state = UnitState.Advancing;
 			}
 			else
 			{
@@ -383,9 +383,9 @@ public class UnitActor
 		{
 			return;
 		}
-		((BattleUnit)this.Owner).GetStats (false).ChangeStat (-this.StatOffset);
-		((BattleUnit)this.Owner).GetStats (false).ChangeCost (-this.CostDelta);
-		if (this.CurrentAction.Visuals == SkillType.BloodedSickle)
+		((BattleUnit)this.Owner).GetStats (false).AddAtkBuff (-this.StatOffset);
+		((BattleUnit)this.Owner).GetStats (false).AddTmBuff (-this.CostDelta);
+		if (this.CurrentAction.Visuals == SkillKind.BloodedSickle)
 		{
 			((BattleUnit)this.Owner).AddAttack (-this.CurrentAction.ResourceB);
 			((BattleUnit)this.Target).AddDefense (this.CurrentAction.ResourceB);
@@ -396,7 +396,7 @@ public class UnitActor
 
 	protected virtual int Strike()
 	{
-		return this.Target.ApplyDamage (this.Owner, ((BattleUnit)this.Owner).GetStats (false).GetPower (), DamageKind.Physical, AttackType.Melee, this.CurrentAction, false);
+		return this.Target.ApplyDamage (this.Owner, ((BattleUnit)this.Owner).GetStats (false).GetPower (), HitType.Normal, AttackType.Melee, this.CurrentAction, false);
 	}
 
 	private void DestroyMarker()
@@ -416,7 +416,7 @@ public class UnitActor
 
 	protected void UpdateMarker()
 	{
-		if (((BattleUnit)this.Owner).state == BattleState.Advancing && this.Marker != null)
+		if (((BattleUnit)this.Owner).state == UnitState.Advancing && this.Marker != null)
 		{
 			this.markerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.markerRect.anchoredPosition3D, ((BattleUnit)this.Target).GetRectTransform ().anchoredPosition3D, this.ReturnSpeed);
 			if (Vector2.Distance (this.markerRect.anchoredPosition3D, ((BattleUnit)this.Target).GetRectTransform ().anchoredPosition3D) < 40f)
@@ -510,12 +510,12 @@ public class UnitActor
 			this.TargetPosition.x = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.x - num * Mathf.Sin (f);
 			this.TargetPosition.y = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.y - num * Mathf.Cos (f);
 		}
-		((BattleUnit)this.Owner).state = BattleState.Recoiling;
+		((BattleUnit)this.Owner).state = UnitState.Recoiling;
 	}
 
 	protected void RecordUnlock(string actionName)
 	{
-		string unlockData = ((BattleUnit)this.Owner).battle.context.GetProfile ().unlockData;
+		string unlockData = ((BattleUnit)this.Owner).battle.Profile.GetSession ().zjStr;
 		if (this.Owner.IsPreview && unlockData != null && unlockData.StartsWith (((BattleUnit)this.Owner).GetStats (false).name) && !((BattleUnit)this.Owner).battle.unlockedNames.Contains (actionName))
 		{
 			((BattleUnit)this.Owner).battle.unlockedNames.Add (actionName);

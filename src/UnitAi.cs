@@ -19,10 +19,10 @@ public class UnitAi {
         }
     }
     public void Think() {
-        if (owner == Self.battle.GetActivePlayer() && Self.isAttacking) {
+        if (owner == Self.battle.GetPlayerUnit() && Self.isAttacking) {
             return;
         }
-        if (owner.IsCharging || Self.GetStats(false).range == 0) {
+        if (owner.IsCharging || Self.GetStats(false).radius == 0) {
             Self.ResetState(true);
             return;
         }
@@ -34,7 +34,7 @@ public class UnitAi {
         GearItem gear;
         if (Self.GetStats(false).GetMode() == AiMode.Roam) {
             ConsumeOffset();
-            Combatant2 nearTarget = Self.GetTile().FindTarget(owner, true);
+            Combatant2 nearTarget = Self.GetTile().FindNearbyItem(owner, true);
             if (nearTarget != null) {
                 owner.StartCardEffect(nearTarget, Self.currentSlot);
                 return;
@@ -43,8 +43,8 @@ public class UnitAi {
                 candidateSlots = new List<ItemSlot>();
             }
             candidateSlots.Clear();
-            foreach (ItemSlot slot in Self.battle.slots) {
-                if (!slot.HasUnit() && Vector2.Distance(slot.GetAnchorPosition(), Self.GetHomePosition()) < Self.GetStats(false).range) {
+            foreach (ItemSlot slot in Self.battle.Slots) {
+                if (!slot.HasUnit() && Vector2.Distance(slot.GetAnchorPosition(), Self.GetHomePosition()) < Self.GetStats(false).radius) {
                     candidateSlots.Add(slot);
                 }
             }
@@ -60,21 +60,21 @@ public class UnitAi {
             Self.JumpToHome();
             return;
         }
-        if (Self.battle.card.Kind == Card.CardKind.Passive && Random.Range(0, 10) > 6) {
+        if (Self.battle.CurrentStage.Kind == Card.CardKind.Passive && Random.Range(0, 10) > 6) {
             ItemSlot randomSlot = PickRandomNearbyTarget();
             if (randomSlot != null) {
                 randomSlot.Attach(owner, false);
                 return;
             }
         }
-        if (owner.Side != Self.battle.GetActivePlayer().Side && !HasEnemy()) {
+        if (owner.Side != Self.battle.GetPlayerUnit().Side && !HasEnemy()) {
             Self.JumpToHome();
             return;
         }
-        if (Self.battle.pendingEffect == null) {
-            foreach (Combatant2 member in Self.battle.combatants) {
-                if (member.Side == owner.Side && ((BattleUnit) member).GetStats(false).GetLevel() >= 1 && ((BattleUnit) member).GetStats(false).GetLevel() + 1 >= Self.GetStats(false).GetLevel() && Vector2.Distance(((BattleUnit) member).GetHomePosition(), Self.GetHomePosition()) <= Self.GetStats(false).range) {
-                    if (((BattleUnit) member).GetStats(false) != null && ((BattleUnit) member).GetStats(false).GetHealthRatio() < Random.Range(0f, 0.6f)) {
+        if (Self.battle.PendingAttack == null) {
+            foreach (Combatant2 member in Self.battle.Units) {
+                if (member.Side == owner.Side && ((BattleUnit) member).GetStats(false).GetLevel() >= 1 && ((BattleUnit) member).GetStats(false).GetLevel() + 1 >= Self.GetStats(false).GetLevel() && Vector2.Distance(((BattleUnit) member).GetHomePosition(), Self.GetHomePosition()) <= Self.GetStats(false).radius) {
+                    if (((BattleUnit) member).GetStats(false) != null && ((BattleUnit) member).GetStats(false).GetHpRatio() < Random.Range(0f, 0.6f)) {
                         foreach (ItemBase item in Self.GetUnits()) {
                             if (item is ConsumableItem && ((ConsumableItem) item).PercentHeal > 0 && !item.IsSelected) {
                                 ConsumeOffset();
@@ -87,7 +87,7 @@ public class UnitAi {
                         continue;
                     }
                     if (((BattleUnit) member).GetStats(false) != null) {
-                        string element = ((BattleUnit) member).aura.GetElement();
+                        string element = ((BattleUnit) member).aura.GetLabel();
                         if (element != null && Random.Range(0, 10) > 2) {
                             if (element == StringDecoder.DecodeTag("oWluZw==")) {
                                 foreach (ItemBase item in Self.GetUnits()) {
@@ -125,19 +125,19 @@ public class UnitAi {
                 }
             }
         }
-        target = Self.GetTile().FindTarget(owner, true);
+        target = Self.GetTile().FindNearbyItem(owner, true);
         gear = null;
         if (target == null) {
             foreach (ItemBase item in Self.GetUnits()) {
                 if (ItemFactory.IsSpecialSchoolPair(item.Kind) && !item.IsSelected) {
                     gear = (GearItem) item;
-                    target = Self.GetTile().FindTarget(owner, false);
+                    target = Self.GetTile().FindNearbyItem(owner, false);
                     break;
                 }
             }
         }
         if (target != null) {
-            List<Building> buildings = Self.GetStats(false).GetBuildings();
+            List<Building> buildings = Self.GetStats(false).GetAllSkills();
             if (buildings.Count > 0) {
                 foreach (Building building in buildings) {
                     if (building.GetProgressPercent() >= 100) {
@@ -188,13 +188,13 @@ public class UnitAi {
             candidateSlots = new List<ItemSlot>();
         }
         candidateSlots.Clear();
-        foreach (ItemSlot slot in Self.battle.slots) {
-            if (!slot.HasUnit() && Vector2.Distance(slot.GetAnchorPosition(), Self.GetHomePosition()) < Self.GetStats(false).range) {
+        foreach (ItemSlot slot in Self.battle.Slots) {
+            if (!slot.HasUnit() && Vector2.Distance(slot.GetAnchorPosition(), Self.GetHomePosition()) < Self.GetStats(false).radius) {
                 candidateSlots.Add(slot);
             }
         }
         if (candidateSlots.Count > 0) {
-            if (owner.Side != Self.battle.GetActivePlayer().Side) {
+            if (owner.Side != Self.battle.GetPlayerUnit().Side) {
                 Self.isSelected = true;
                 ItemSlot destination = PickClosestSlot(candidateSlots);
                 Self.SetFacing(destination.GetAnchorPosition().x < Self.zone.GetAnchorPosition().x);
@@ -212,8 +212,8 @@ public class UnitAi {
     }
     public ItemSlot PickRandomNearbyTarget() {
         nearbySlots.Clear();
-        foreach (ItemSlot slot in Self.battle.slots) {
-            if (Vector2.Distance(slot.GetAnchorPosition(), Self.GetHomePosition()) < Self.GetStats(false).range && !slot.HasUnit()) {
+        foreach (ItemSlot slot in Self.battle.Slots) {
+            if (Vector2.Distance(slot.GetAnchorPosition(), Self.GetHomePosition()) < Self.GetStats(false).radius && !slot.HasUnit()) {
                 if (slot.IsPopupActive()) {
                     nearbySlots.Clear();
                     return slot;
@@ -227,7 +227,7 @@ public class UnitAi {
         return nearbySlots[Random.Range(0, nearbySlots.Count)];
     }
     private ItemSlot PickClosestSlot(List<ItemSlot> slots) {
-        Combatant2 enemy = Self.GetTile().FindNearestEnemy(owner);
+        Combatant2 enemy = Self.GetTile().FindNearestOtherGroup(owner);
         if (enemy == null) {
             return slots[Random.Range(0, slots.Count)];
         }
@@ -244,14 +244,14 @@ public class UnitAi {
         return closest;
     }
     private bool HasEnemy() {
-        foreach (Combatant2 member in Self.battle.combatants) {
+        foreach (Combatant2 member in Self.battle.Units) {
             if (member.Side != owner.Side) {
                 return true;
             }
         }
         return false;
     }
-    private ItemBase PickItemOfKind(ItemSchool kind) {
+    private ItemBase PickItemOfKind(SkillSchool kind) {
         ItemBase found = null;
         foreach (ItemBase item in Self.GetUnits()) {
             if (item.Kind == kind && !item.IsSelected) {

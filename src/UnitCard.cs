@@ -54,7 +54,7 @@ public class UnitCard : MonoBehaviour
     /// <summary>
     /// 重置状态
     /// </summary>
-    private void 状态重置()
+    public void 状态重置()
     {
         随机刷新状态标记 = false;
         RefreshSprite();
@@ -72,8 +72,8 @@ public class UnitCard : MonoBehaviour
         if (list == null)
         {
             list = new List<Building>();
-            List<Building> 精英门派弟子 = gameContext.game.icn().GetPrimarySkills();
-            List<Building> 普通门派弟子 = gameContext.game.icn().GetSecondarySkills();
+            List<Building> 精英门派弟子 = gameContext.Profile.GetCurrentCity().GetPrimarySkills();
+            List<Building> 普通门派弟子 = gameContext.Profile.GetCurrentCity().GetSecondarySkills();
             List<Building> 贡献学生 = Champion.GetPrimaryLinks();
             List<Building> 贡献弟子 = Champion.GetSecondaryLinks();
             foreach (var item in 精英门派弟子)
@@ -102,14 +102,14 @@ public class UnitCard : MonoBehaviour
         if (list.Count == 0)
         {
             string _文件值 = Champion.sex == 1 ? StringDecoder.onb("PKW5") : StringDecoder.onb("PbuW");
-            gameContext.game.df.lsh(StringDecoder.onb("") + _文件值 + "，  你门派未有可贡献的弟子哦~", true);
+            gameContext.Profile.Dialog.ShowDialog(StringDecoder.onb("") + _文件值 + "，  你门派未有可贡献的弟子哦~", true);
             return;
         }
 
         level = Champion.GetLevel();
         int cost = 1500 * level - (int)(700 * level * Champion.GetVigorRatio());
         float multiplier = 0.2f + level / 8f;
-        _loyalityValue = Champion.menPai == gameContext.game.icn().menPai ? 0.7f : 1f;
+        _loyalityValue = Champion.menPai == gameContext.Profile.GetCurrentCity().menPai ? 0.7f : 1f;
         cost = (int)(cost * _loyalityValue);
         string title;
         if (Champion.displayKey.Contains(StringDecoder.onb("P5yo")))
@@ -129,7 +129,7 @@ public class UnitCard : MonoBehaviour
             title = StringDecoder.onb("MJO25Lik");
         }
 
-        gameContext.game.df.lsr(string.Concat(new object[]
+        gameContext.Profile.Dialog.ShowChoiceWithHandlers(string.Concat(new object[]
         {
             StringDecoder.onb("P4yH5a+86IO95aKe5Yqg5L2g56ym5ZCI5p2h5Lu25Yqf5rOV77yI5Yqf5rOV562J57qn5bCP5LqOOO+8ieS4remaj+acuuS4gOS4queahOe7j+mqjOWAvO+8jOiLpeWFtuivpeWKn+azleeahOetiee6p+i2iumrmOWKoOeahOe7j+mqjOi2iuWkmu+8jOatpOS6uuivt+aVmeS4gOasoemcgOimgQ=="),
             cost,
@@ -137,7 +137,7 @@ public class UnitCard : MonoBehaviour
             StringDecoder.onb("0++8iOS4jeWQjOS6uuaKpemFrOeahOi1hOa6kOexu+Wei+WPr+iDveS4jeWQjO+8jOW5tuS4lOWPi+WlveW6pui2iumrmOaKpemFrOi2iuWwj++8jOWQjOmXqOa0vuaKpemFrOS5n+S8mumZjeS9jjMwJe+8iQ==")
         }), () =>
         {
-            gameContext.game.ed.mau(50, null, title + StringDecoder.omp("Bg==") + cost, count =>
+            gameContext.Profile.MailPanel.OpenOffer(50, null, title + StringDecoder.omp("Bg==") + cost, count =>
             {
                 string names = "";
                 for (int n = 0; n < count; n++)
@@ -150,7 +150,7 @@ public class UnitCard : MonoBehaviour
                     }
                 }
                 names = names.Substring(0, names.Length - 1);
-                gameContext.game.df.lsh(names + StringDecoder.omq(""), true);
+                gameContext.Profile.Dialog.ShowDialog(names + StringDecoder.omq(""), true);
             });
             return false;
         }, () => false, false);
@@ -161,44 +161,44 @@ public class UnitCard : MonoBehaviour
     /// </summary>
     private void 门派收徒()
     {
-        int _备用年龄 = gameContext.game.icm().ivg(Champion.name);
+        int _备用年龄 = gameContext.Profile.GetSession().GetTaskCount(Champion.name);
         if (_备用年龄 == 2)
         {
-            gameContext.game.df.lsh("VIP才可收徒70岁以上的角色。", true);
+            gameContext.Profile.Dialog.ShowDialog("VIP才可收徒70岁以上的角色。", true);
             return;
         }
         switch (_备用年龄)
         {
             case 0:
-                gameContext.game.df.lsh("不到能拜师的年纪哦~", true);
+                gameContext.Profile.Dialog.ShowDialog("不到能拜师的年纪哦~", true);
                 return;
             case 1:
-                gameContext.Dialogue.kbv(gameContext.game.icn().imgName, "不够让你看的，哼~", null);
-                if (gameContext.game.icm().ivb() <= 1)
+                gameContext.Dialogue.AddDialogEvent(gameContext.Profile.GetCurrentCity().imgName, "不够让你看的，哼~", null);
+                if (gameContext.Profile.GetSession().CountActiveTasks() <= 1)
                 {
-                    string _img = gameContext.game.icn().imgName;
-                    gameContext.Dialogue.kbv(imageName, "怎么样？一眼就上头的眼光吧~", null);
-                    gameContext.Dialogue.kbv(_img, "那我就先记录找过来的顾客，也不知他们那一方到底是谁。", null);
-                    gameContext.Dialogue.kbv(imageName, "发生什么事了？", null);
-                    gameContext.Dialogue.kbv(_img, "不用害怕，我来跟你讲，有些不想参与内部纷争的弟子，在门派都是一个不受待见的眼中钉，尤其是在商讨内部决策的时候。", null);
-                    gameContext.Dialogue.kbv(imageName, "这样啊！先介绍一下我的门派吧？", null);
-                    gameContext.Dialogue.kbv(imageName, "正想请你介绍一下我们门派呢~", null);
-                    gameContext.Dialogue.kbv(_img, "这样啊。", null);
-                    gameContext.Dialogue.kbv(imageName, "有什么疑问可以询问我们门派所有人~", null);
-                    gameContext.Dialogue.kbv(_img, "能加入门派确实有了一丝安全感。", null);
-                    gameContext.Dialogue.kbv(imageName, StringDecoder.onc(""), null);
-                    gameContext.Dialogue.kbv(_img, StringDecoder.onc(""), null);
-                    gameContext.Dialogue.kbv(imageName, StringDecoder.onc(""), null);
-                    gameContext.Dialogue.kbv(StringDecoder.onc(""), StringDecoder.onc("") + Champion.name, new yn(收徒完成));
+                    string _img = gameContext.Profile.GetCurrentCity().imgName;
+                    gameContext.Dialogue.AddDialogEvent(imageName, "怎么样？一眼就上头的眼光吧~", null);
+                    gameContext.Dialogue.AddDialogEvent(_img, "那我就先记录找过来的顾客，也不知他们那一方到底是谁。", null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, "发生什么事了？", null);
+                    gameContext.Dialogue.AddDialogEvent(_img, "不用害怕，我来跟你讲，有些不想参与内部纷争的弟子，在门派都是一个不受待见的眼中钉，尤其是在商讨内部决策的时候。", null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, "这样啊！先介绍一下我的门派吧？", null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, "正想请你介绍一下我们门派呢~", null);
+                    gameContext.Dialogue.AddDialogEvent(_img, "这样啊。", null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, "有什么疑问可以询问我们门派所有人~", null);
+                    gameContext.Dialogue.AddDialogEvent(_img, "能加入门派确实有了一丝安全感。", null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onc(""), null);
+                    gameContext.Dialogue.AddDialogEvent(_img, StringDecoder.onc(""), null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onc(""), null);
+                    gameContext.Dialogue.AddDialogEvent(StringDecoder.onc(""), StringDecoder.onc("") + Champion.name, new DialogueCallback(收徒完成));
                 }
                 else
                 {
-                    gameContext.Dialogue.kbv(imageName, "点击中间标记的双交叉剑，有概率讲述门派历史", null);
-                    gameContext.Dialogue.kbv(StringDecoder.onc(""), "...没办法收徒、甚至聊天还不如去试试别的~", null);
-                    gameContext.Dialogue.kbv(imageName, StringDecoder.onc(""), null);
-                    gameContext.Dialogue.kbv(StringDecoder.onc(""), StringDecoder.onc("") + (Champion.sex == 1 ? StringDecoder.onc("") : StringDecoder.onc("")), new yn(收徒完成2));
+                    gameContext.Dialogue.AddDialogEvent(imageName, "点击中间标记的双交叉剑，有概率讲述门派历史", null);
+                    gameContext.Dialogue.AddDialogEvent(StringDecoder.onc(""), "...没办法收徒、甚至聊天还不如去试试别的~", null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onc(""), null);
+                    gameContext.Dialogue.AddDialogEvent(StringDecoder.onc(""), StringDecoder.onc("") + (Champion.sex == 1 ? StringDecoder.onc("") : StringDecoder.onc("")), new DialogueCallback(收徒完成2));
                 }
-                gameContext.Dialogue.kce();
+                gameContext.Dialogue.RefreshBoard();
                 return;
         }
     }
@@ -210,26 +210,26 @@ public class UnitCard : MonoBehaviour
     {
         if (pendingAction != null)
         {
-            gameContext.Dialogue.kbp(pendingAction);
+            gameContext.Dialogue.ShowDialog(pendingAction);
             return;
         }
         if (TaskManager.Instance().HasTaskEndingWith(Champion.name))
         {
-            gameContext.Dialogue.kbv(StringDecoder.ond(""), StringDecoder.ond(""), null);
+            gameContext.Dialogue.AddDialogEvent(StringDecoder.ond(""), StringDecoder.ond(""), null);
             return;
         }
-        Combatant player = gameContext.game.icn();
+        Combatant player = gameContext.Profile.GetCurrentCity();
         int roll;
-        if (gameContext.game.icm().isMz)
+        if (gameContext.Profile.GetSession().IsSectLeader)
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.ond(""), null);
-            gameContext.Dialogue.kbv(player.imgName, StringDecoder.ond(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.ond(""), null);
+            gameContext.Dialogue.AddDialogEvent(player.imgName, StringDecoder.ond(""), null);
         }
         else if (Champion.GetProLevel() < player.GetProLevel())
         {
             string code = UnitCatalog.GetInstance().ResolveCode(player.menPai, player.GetProLevel());
-            gameContext.Dialogue.kbv(imageName, code + StringDecoder.ond(""), null);
-            gameContext.Dialogue.kbv(player.imgName, StringDecoder.ond(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, code + StringDecoder.ond(""), null);
+            gameContext.Dialogue.AddDialogEvent(player.imgName, StringDecoder.ond(""), null);
         }
         roll = UnityEngine.Random.Range(0, 11);
         if (Champion.GetProLevel() > 0 && 8 > roll)
@@ -256,19 +256,19 @@ public class UnitCard : MonoBehaviour
     /// </summary>
     private void 门派情报()
     {
-        Combatant player = gameContext.game.icn();
-        if (gameContext.game.icm().isMz)
+        Combatant player = gameContext.Profile.GetCurrentCity();
+        if (gameContext.Profile.GetSession().IsSectLeader)
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.one(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.one(""), null);
             return;
         }
         if (Champion.GetProLevel() >= player.GetProLevel() || Champion.menPai != player.menPai)
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.one(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.one(""), null);
             return;
         }
         string code = UnitCatalog.GetInstance().ResolveCode(player.menPai, player.GetProLevel());
-        gameContext.Dialogue.kbv(imageName, code + StringDecoder.one(""), null);
+        gameContext.Dialogue.AddDialogEvent(imageName, code + StringDecoder.one(""), null);
     }
 
     /// <summary>
@@ -276,15 +276,15 @@ public class UnitCard : MonoBehaviour
     /// </summary>
     private void 发起挑战()
     {
-        if (gameContext.Enemies.Count > 1)
+        if (gameContext.Units.Count > 1)
         {
-            gameContext.game.df.lsh(StringDecoder.onf(""), true);
-            gameContext.Dialogue.kbe().bxd = true;
+            gameContext.Profile.Dialog.ShowDialog(StringDecoder.onf(""), true);
+            gameContext.Dialogue.GetBoard().keepChoice = true;
             return;
         }
         EventBus.GetInstance().Dispatch(EventBus.EventKind.Code11, unitKey);
         Dismiss();
-        gameContext.game.dv.OnTap(null);
+        gameContext.Profile.StatsPanel.OnTap(null);
     }
 
     /// <summary>
@@ -294,17 +294,17 @@ public class UnitCard : MonoBehaviour
     {
         if (unitKey.Contains(StringDecoder.ong("R7i76KeS")))
         {
-            gameContext.Dialogue.kbx(new string[] { StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).onClick += new ym(设施菜单);
+            gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).OptionSelected += new OptionSelectedHandler(设施菜单);
             return;
         }
         if (((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai != Champion.menPai)
         {
-            gameContext.Dialogue.kbx(new string[] { StringDecoder.ong(""), StringDecoder.ong("RoiH56OL"), StringDecoder.ong("SoCB56S8"), StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).onClick += new ym(外门设施菜单);
+            gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.ong(""), StringDecoder.ong("RoiH56OL"), StringDecoder.ong("SoCB56S8"), StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).OptionSelected += new OptionSelectedHandler(外门设施菜单);
             return;
         }
         Combatant source = ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false);
         int proLv = source.GetProLevel();
-        gameContext.Dialogue.kbx(new string[] { StringDecoder.ong(""), proLv == 6 ? StringDecoder.ong("Ro+W6ICM5Luj5LmL") : StringDecoder.ong(""), StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).onClick += (index, buttons) =>
+        gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.ong(""), proLv == 6 ? StringDecoder.ong("Ro+W6ICM5Luj5LmL") : StringDecoder.ong(""), StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).OptionSelected += (index, buttons) =>
         {
             switch (index)
             {
@@ -319,24 +319,24 @@ public class UnitCard : MonoBehaviour
                         {
                             if (TaskManager.Instance().GetPendingTask() == null || TaskManager.Instance().GetPendingTask().Id != StringDecoder.omr(""))
                             {
-                                gameContext.Dialogue.kbv(imageName, StringDecoder.omr(""), null);
+                                gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.omr(""), null);
                                 设施交互();
                                 return;
                             }
-                            gameContext.Dialogue.kbv(imageName, StringDecoder.omr(""), null);
-                            gameContext.Dialogue.kbx(new string[] { StringDecoder.omr(""), StringDecoder.omr("") }).onClick += (choice, choiceButtons) =>
+                            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.omr(""), null);
+                            gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.omr(""), StringDecoder.omr("") }).OptionSelected += (choice, choiceButtons) =>
                             {
                                 switch (choice)
                                 {
                                     case 0:
-                                        if (gameContext.Enemies.Count > 1)
+                                        if (gameContext.Units.Count > 1)
                                         {
-                                            gameContext.game.df.lsh(StringDecoder.oms(""), true);
-                                            gameContext.Dialogue.kbe().bxd = true;
+                                            gameContext.Profile.Dialog.ShowDialog(StringDecoder.oms(""), true);
+                                            gameContext.Dialogue.GetBoard().keepChoice = true;
                                             return;
                                         }
                                         EventBus.GetInstance().Dispatch(EventBus.EventKind.Code10, deck.BuildHand());
-                                        gameContext.game.dv.OnTap(null);
+                                        gameContext.Profile.StatsPanel.OnTap(null);
                                         return;
                                     case 1:
                                         设施交互();
@@ -345,19 +345,19 @@ public class UnitCard : MonoBehaviour
                             };
                             return;
                         }
-                        if (gameContext.game.icm().yxjd < 1)
+                        if (gameContext.Profile.GetSession().GameProgress < 1)
                         {
-                            gameContext.game.df.lsh(StringDecoder.omr(""), true);
+                            gameContext.Profile.Dialog.ShowDialog(StringDecoder.omr(""), true);
                             设施交互();
                             return;
                         }
                         if (UnitCatalog.GetInstance().TryEscapeMenu())
                         {
                             string code = UnitCatalog.GetInstance().ResolveCode(source.menPai, GameTuning.DeckSize);
-                            gameContext.Dialogue.kbv(source.imgName, code + StringDecoder.omr(""), null);
-                            gameContext.Dialogue.kbv(imageName, StringDecoder.omr(""), null);
-                            gameContext.Dialogue.kbv(StringDecoder.omr(""), Champion.name + StringDecoder.omr(""), null);
-                            gameContext.Dialogue.kbv(StringDecoder.omr(""), StringDecoder.omr("") + code, new yn(晋升完成));
+                            gameContext.Dialogue.AddDialogEvent(source.imgName, code + StringDecoder.omr(""), null);
+                            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.omr(""), null);
+                            gameContext.Dialogue.AddDialogEvent(StringDecoder.omr(""), Champion.name + StringDecoder.omr(""), null);
+                            gameContext.Dialogue.AddDialogEvent(StringDecoder.omr(""), StringDecoder.omr("") + code, new DialogueCallback(晋升完成));
                             return;
                         }
                         设施交互();
@@ -365,7 +365,7 @@ public class UnitCard : MonoBehaviour
                     }
                     break;
                 case 2:
-                    gameContext.game.iw.ltr(Champion, false);
+                    gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
                     break;
             }
         };
@@ -415,14 +415,14 @@ public class UnitCard : MonoBehaviour
         }
         if (pendingAction != null)
         {
-            gameContext.Dialogue.kbp(pendingAction);
+            gameContext.Dialogue.ShowDialog(pendingAction);
             return pendingAction;
         }
         SaveData entry = new SaveData();
         entry.SetNpc(this);
         entry.Id = name;
         entry.SetImageName(imageName);
-        string hostImage = gameContext.game.icm().ise().imgName;
+        string hostImage = gameContext.Profile.GetSession().GetTeam().imgName;
         pendingAction = entry;
         int level = 1;
         int proLv = 0;
@@ -434,7 +434,7 @@ public class UnitCard : MonoBehaviour
             entry.AddStats(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -443,7 +443,7 @@ public class UnitCard : MonoBehaviour
             entry.AddStats(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -453,7 +453,7 @@ public class UnitCard : MonoBehaviour
             entry.AddStats(new string[] { label + StringDecoder.oni("") });
             entry.SetDialogue(StringDecoder.oni("") + label);
             entry.Title = StringDecoder.oni("") + label;
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -463,37 +463,37 @@ public class UnitCard : MonoBehaviour
             entry.LocationName = UnitCatalog.GetInstance().GetCategory();
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.LocationName));
             entry.Title = string.Format(StringDecoder.oni(""), entry.LocationName);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
-            level = gameContext.game.icn().GetProLevel();
+            level = gameContext.Profile.GetCurrentCity().GetProLevel();
             entry.Active = false;
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
             GameManager.GetInstance().ResetMapTimer(true);
         }
         else if (name == StringDecoder.oni(""))
         {
-            level = gameContext.game.icn().GetProLevel();
+            level = gameContext.Profile.GetCurrentCity().GetProLevel();
             entry.Active = false;
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
             GameManager.GetInstance().ResetMapTimer(true);
         }
         else if (name == StringDecoder.oni(""))
         {
-            level = gameContext.game.icn().GetProLevel();
+            level = gameContext.Profile.GetCurrentCity().GetProLevel();
             entry.Active = false;
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
-            entry.LocationName = gameContext.game.icn().menPai;
+            entry.LocationName = gameContext.Profile.GetCurrentCity().menPai;
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -503,7 +503,7 @@ public class UnitCard : MonoBehaviour
             entry.LocationName = UnitCatalog.GetInstance().GetCategory();
             entry.Title = string.Format(StringDecoder.oni(""), entry.LocationName);
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.LocationName));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -513,7 +513,7 @@ public class UnitCard : MonoBehaviour
             entry.LocationName = StringDecoder.oni("");
             entry.Title = string.Format(StringDecoder.oni(""), entry.LocationName);
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.LocationName));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -523,7 +523,7 @@ public class UnitCard : MonoBehaviour
             entry.LocationName = StringDecoder.oni("");
             entry.Title = string.Format(StringDecoder.oni(""), entry.LocationName);
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.LocationName));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -532,7 +532,7 @@ public class UnitCard : MonoBehaviour
             entry.AddItemCounts(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
             entry.Title = StringDecoder.oni("");
             entry.SetDialogue(StringDecoder.oni(""));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -541,7 +541,7 @@ public class UnitCard : MonoBehaviour
             entry.LocationName = StringDecoder.oni("");
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -550,7 +550,7 @@ public class UnitCard : MonoBehaviour
             entry.LocationName = StringDecoder.oni("");
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -559,21 +559,21 @@ public class UnitCard : MonoBehaviour
             entry.LocationName = StringDecoder.oni("");
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
-            proLv = gameContext.game.icn().GetProLevel();
-            gameContext.Dialogue.kbv(imageName, string.Format(StringDecoder.oni(""), 3 + proLv * 2), null);
-            gameContext.Dialogue.kbv(gameContext.game.icm().ise().imgName, StringDecoder.oni(""), new yn(() =>
+            proLv = gameContext.Profile.GetCurrentCity().GetProLevel();
+            gameContext.Dialogue.AddDialogEvent(imageName, string.Format(StringDecoder.oni(""), 3 + proLv * 2), null);
+            gameContext.Dialogue.AddDialogEvent(gameContext.Profile.GetSession().GetTeam().imgName, StringDecoder.oni(""), new DialogueCallback(() =>
             {
                 gameContext.BeginWaitStep();
                 entry = new SaveData();
                 entry.Id = name;
                 entry.Active = false;
                 entry.SetFlags(new string[] { StringDecoder.omy("") + (proLv + 1) * 1000 });
-                entry.SetDialogue(string.Format(StringDecoder.omy(""), UnitCatalog.GetInstance().ResolveCode(gameContext.game.icm().ise().menPai, 7)));
-                entry.Title = string.Format(StringDecoder.omy(""), UnitCatalog.GetInstance().ResolveCode(gameContext.game.icm().ise().menPai, 7));
+                entry.SetDialogue(string.Format(StringDecoder.omy(""), UnitCatalog.GetInstance().ResolveCode(gameContext.Profile.GetSession().GetTeam().menPai, 7)));
+                entry.Title = string.Format(StringDecoder.omy(""), UnitCatalog.GetInstance().ResolveCode(gameContext.Profile.GetSession().GetTeam().menPai, 7));
                 TaskManager.Instance().AddTask(entry);
             }));
         }
@@ -603,7 +603,7 @@ public class UnitCard : MonoBehaviour
             }
             entry.Active = false;
             entry.Id = entry.Id + StringDecoder.oni("") + Champion.name;
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -631,7 +631,7 @@ public class UnitCard : MonoBehaviour
             }
             entry.Active = false;
             entry.Id = entry.Id + StringDecoder.oni("") + Champion.name;
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -643,7 +643,7 @@ public class UnitCard : MonoBehaviour
                     entry.AddStats(new string[] { StringDecoder.oni("") });
                     entry.SetDialogue(StringDecoder.oni(""));
                     entry.Title = StringDecoder.oni("");
-                    gameContext.Dialogue.kbp(entry);
+                    gameContext.Dialogue.ShowDialog(entry);
                     entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
                     break;
                 case 1:
@@ -660,7 +660,7 @@ public class UnitCard : MonoBehaviour
                     entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
                     break;
             }
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -672,7 +672,7 @@ public class UnitCard : MonoBehaviour
                     entry.AddStats(new string[] { StringDecoder.oni("") });
                     entry.SetDialogue(StringDecoder.oni(""));
                     entry.Title = StringDecoder.oni("");
-                    gameContext.Dialogue.kbp(entry);
+                    gameContext.Dialogue.ShowDialog(entry);
                     entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
                     break;
                 case 1:
@@ -689,11 +689,11 @@ public class UnitCard : MonoBehaviour
                     entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
                     break;
             }
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
-            level = gameContext.game.icn().GetProLevel();
+            level = gameContext.Profile.GetCurrentCity().GetProLevel();
             entry.Active = false;
             entry.SetFlags(new string[]
             {
@@ -703,12 +703,12 @@ public class UnitCard : MonoBehaviour
             });
             entry.SetDialogue(StringDecoder.oni(""));
             entry.Title = StringDecoder.oni("");
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
             GameManager.GetInstance().ResetMapTimer(false);
         }
         else if (name == StringDecoder.oni(""))
         {
-            level = gameContext.game.icn().GetProLevel();
+            level = gameContext.Profile.GetCurrentCity().GetProLevel();
             entry.Active = false;
             entry.SetFlags(new string[]
             {
@@ -716,168 +716,168 @@ public class UnitCard : MonoBehaviour
                 StringDecoder.oni("") + (150f + 120f * Mathf.Pow(level + 1, 2f)),
                 StringDecoder.oni("")
             });
-            List<string> images = (List<string>)UnitCatalog.GetInstance().Groups[gameContext.game.icn().menPai];
+            List<string> images = (List<string>)UnitCatalog.GetInstance().Groups[gameContext.Profile.GetCurrentCity().menPai];
             entry.ImageKey = images[level];
             entry.SetDialogue(string.Format(StringDecoder.oni(""), AppConfig.NormalizeKey(entry.ImageKey)));
             entry.Title = string.Format(StringDecoder.oni(""), AppConfig.NormalizeKey(entry.ImageKey));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
             GameManager.GetInstance().ResetMapTimer(false);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
-            gameContext.Dialogue.kbp(entry);
-        }
-        else if (name == StringDecoder.oni(""))
-        {
-            entry.SetFlags(new string[] { StringDecoder.oni("") });
-            entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
-            entry.SetProLevel(2);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetProLevel(2);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetProLevel(2);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
+        }
+        else if (name == StringDecoder.oni(""))
+        {
+            entry.SetFlags(new string[] { StringDecoder.oni("") });
+            entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
+            entry.SetProLevel(2);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1]));
             entry.SetProLevel(2);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1]));
             entry.SetProLevel(4);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetProLevel(4);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetProLevel(4);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1], entry.Flags[2]));
             entry.SetProLevel(4);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetStage(4);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1]));
             entry.SetStage(3);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetStage(4);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1]));
             entry.SetStage(5);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetStage(10);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1]));
             entry.SetStage(5);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1], entry.Flags[2]));
             entry.SetStage(20);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1]));
             entry.SetStage(20);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni(""), StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0], entry.Flags[1]));
             entry.SetStage(20);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
             entry.SetFlags(new string[] { StringDecoder.oni("") });
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetStage(20);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -885,7 +885,7 @@ public class UnitCard : MonoBehaviour
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetSlot(30);
             entry.Id = entry.Id + StringDecoder.oni("") + Champion.name;
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -893,7 +893,7 @@ public class UnitCard : MonoBehaviour
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetSlot(30);
             entry.Id = entry.Id + StringDecoder.oni("") + Champion.name;
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -901,7 +901,7 @@ public class UnitCard : MonoBehaviour
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Flags[0]));
             entry.SetSlot(30);
             entry.Id = entry.Id + StringDecoder.oni("") + Champion.name;
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
@@ -912,50 +912,50 @@ public class UnitCard : MonoBehaviour
             string code = UnitCatalog.GetInstance().ResolveCode(entry.Tags[0], level);
             entry.SetDialogue(string.Format(StringDecoder.oni(""), entry.Tags[0], code));
             entry.Title = string.Format(StringDecoder.oni(""), entry.Tags[0], code);
-            gameContext.Dialogue.kbp(entry);
+            gameContext.Dialogue.ShowDialog(entry);
         }
         else if (name == StringDecoder.oni(""))
         {
-            if (gameContext.game.icn().menPai == StringDecoder.oni(""))
+            if (gameContext.Profile.GetCurrentCity().menPai == StringDecoder.oni(""))
             {
-                List<string> rivals = UnitCatalog.GetInstance().PickExcluding(gameContext.game.icn().menPai, 5);
-                gameContext.Dialogue.kbv(imageName, string.Format(StringDecoder.oni("")), null);
-                gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), null);
-                gameContext.Dialogue.kbv(hostImage, StringDecoder.oni(""), null);
-                gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), new yn(() => gameContext.game.ico().jbh(gameContext.game, StringDecoder.omt(""), 1)));
-                gameContext.Dialogue.kbv(StringDecoder.oni(""), StringDecoder.oni(""), null);
-                gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), null);
-                gameContext.game.icm().ivs(gameContext.game.icn().menPai).ivx(300);
+                List<string> rivals = UnitCatalog.GetInstance().PickExcluding(gameContext.Profile.GetCurrentCity().menPai, 5);
+                gameContext.Dialogue.AddDialogEvent(imageName, string.Format(StringDecoder.oni("")), null);
+                gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), null);
+                gameContext.Dialogue.AddDialogEvent(hostImage, StringDecoder.oni(""), null);
+                gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), new DialogueCallback(() => gameContext.Profile.GetResources().AddItemWithNotice(gameContext.Profile, StringDecoder.omt(""), 1)));
+                gameContext.Dialogue.AddDialogEvent(StringDecoder.oni(""), StringDecoder.oni(""), null);
+                gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), null);
+                gameContext.Profile.GetSession().GetSect(gameContext.Profile.GetCurrentCity().menPai).AddCoins(300);
                 foreach (string rival in rivals)
                 {
-                    gameContext.game.icm().ivs(rival).ivx(-800);
+                    gameContext.Profile.GetSession().GetSect(rival).AddCoins(-800);
                 }
             }
             else
             {
-                List<string> rivals = UnitCatalog.GetInstance().PickExcluding(gameContext.game.icn().menPai + StringDecoder.oni(""), 1);
-                gameContext.Dialogue.kbv(imageName, string.Format(StringDecoder.oni("")), null);
-                gameContext.Dialogue.kbv(imageName, string.Format(StringDecoder.oni(""), rivals[0]), null);
-                gameContext.Dialogue.kbv(hostImage, StringDecoder.oni(""), null);
-                gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), new yn(() => gameContext.game.ico().jbh(gameContext.game, StringDecoder.omu(""), 1)));
-                gameContext.Dialogue.kbv(StringDecoder.oni(""), StringDecoder.oni(""), null);
-                gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), null);
-                gameContext.game.icm().ivs(gameContext.game.icn().menPai).ivx(300);
-                gameContext.game.icm().ivs(rivals[0]).ivx(-400);
-                gameContext.game.icm().ivs(StringDecoder.oni("")).ivx(-800);
+                List<string> rivals = UnitCatalog.GetInstance().PickExcluding(gameContext.Profile.GetCurrentCity().menPai + StringDecoder.oni(""), 1);
+                gameContext.Dialogue.AddDialogEvent(imageName, string.Format(StringDecoder.oni("")), null);
+                gameContext.Dialogue.AddDialogEvent(imageName, string.Format(StringDecoder.oni(""), rivals[0]), null);
+                gameContext.Dialogue.AddDialogEvent(hostImage, StringDecoder.oni(""), null);
+                gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), new DialogueCallback(() => gameContext.Profile.GetResources().AddItemWithNotice(gameContext.Profile, StringDecoder.omu(""), 1)));
+                gameContext.Dialogue.AddDialogEvent(StringDecoder.oni(""), StringDecoder.oni(""), null);
+                gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), null);
+                gameContext.Profile.GetSession().GetSect(gameContext.Profile.GetCurrentCity().menPai).AddCoins(300);
+                gameContext.Profile.GetSession().GetSect(rivals[0]).AddCoins(-400);
+                gameContext.Profile.GetSession().GetSect(StringDecoder.oni("")).AddCoins(-800);
             }
             pendingAction = null;
-            CreateActionEntry(TaskManager.Instance().NextTaskName(), gameContext.game.icn().GetProLevel());
-            gameContext.Dialogue.kce();
+            CreateActionEntry(TaskManager.Instance().NextTaskName(), gameContext.Profile.GetCurrentCity().GetProLevel());
+            gameContext.Dialogue.RefreshBoard();
         }
         else if (name == StringDecoder.oni(""))
         {
-            gameContext.Dialogue.kce();
+            gameContext.Dialogue.RefreshBoard();
         }
         else if (name == StringDecoder.oni(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), null);
-            gameContext.Dialogue.kbx(new string[] { StringDecoder.oni(""), StringDecoder.oni("") }).onClick += (index, buttons) =>
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), null);
+            gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.oni(""), StringDecoder.oni("") }).OptionSelected += (index, buttons) =>
             {
                 switch (index)
                 {
@@ -966,25 +966,25 @@ public class UnitCard : MonoBehaviour
                         RewardedAdManager.GetInstance().ShowRewardVideo(() =>
                         {
                             状态重置();
-                            int amount = (int)(UnityEngine.Random.Range(100, 500) * (1f + gameContext.game.icm().iss() * 0.25f));
+                            int amount = (int)(UnityEngine.Random.Range(100, 500) * (1f + gameContext.Profile.GetSession().GetWordLevel() * 0.25f));
                             if (UnityEngine.Random.Range(0, 10) > 5)
                             {
-                                gameContext.game.df.lsj(StringDecoder.omv("eqOf54mpKw==") + amount, true);
-                                gameContext.game.icm().iuf(amount, true);
+                                gameContext.Profile.Dialog.ShowDialogOnce(StringDecoder.omv("eqOf54mpKw==") + amount, true);
+                                gameContext.Profile.GetSession().AddStamina(amount, true);
                                 return;
                             }
-                            gameContext.game.df.lsj(StringDecoder.omv("epO25LikKw==") + amount, true);
-                            gameContext.game.icm().iug(amount, true);
+                            gameContext.Profile.Dialog.ShowDialogOnce(StringDecoder.omv("epO25LikKw==") + amount, true);
+                            gameContext.Profile.GetSession().AddPrimaryStat(amount, true);
                         });
                         return;
                 }
             };
-            gameContext.Dialogue.kce();
+            gameContext.Dialogue.RefreshBoard();
         }
         else if (name == StringDecoder.oni(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), null);
-            gameContext.Dialogue.kbx(new string[] { StringDecoder.oni(""), StringDecoder.oni("") }).onClick += (index, buttons) =>
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), null);
+            gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.oni(""), StringDecoder.oni("") }).OptionSelected += (index, buttons) =>
             {
                 switch (index)
                 {
@@ -995,25 +995,25 @@ public class UnitCard : MonoBehaviour
                         RewardedAdManager.GetInstance().ShowRewardVideo(() =>
                         {
                             状态重置();
-                            int amount = (int)(UnityEngine.Random.Range(100, 500) * (1f + gameContext.game.icm().iss() * 0.25f));
+                            int amount = (int)(UnityEngine.Random.Range(100, 500) * (1f + gameContext.Profile.GetSession().GetWordLevel() * 0.25f));
                             if (UnityEngine.Random.Range(0, 10) > 5)
                             {
-                                gameContext.game.df.lsj(StringDecoder.omw("XJyo5p2QKw==") + amount, true);
-                                gameContext.game.icm().ium(amount, true);
+                                gameContext.Profile.Dialog.ShowDialogOnce(StringDecoder.omw("XJyo5p2QKw==") + amount, true);
+                                gameContext.Profile.GetSession().AddTertiaryStat(amount, true);
                                 return;
                             }
-                            gameContext.game.df.lsj(StringDecoder.omw("") + amount, true);
-                            gameContext.game.icm().iun(amount, true);
+                            gameContext.Profile.Dialog.ShowDialogOnce(StringDecoder.omw("") + amount, true);
+                            gameContext.Profile.GetSession().AddQuaternaryStat(amount, true);
                         });
                         return;
                 }
             };
-            gameContext.Dialogue.kce();
+            gameContext.Dialogue.RefreshBoard();
         }
         else if (name == StringDecoder.oni(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.oni(""), null);
-            gameContext.Dialogue.kbx(new string[] { StringDecoder.oni(""), StringDecoder.oni("") }).onClick += (index, buttons) =>
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.oni(""), null);
+            gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.oni(""), StringDecoder.oni("") }).OptionSelected += (index, buttons) =>
             {
                 switch (index)
                 {
@@ -1024,18 +1024,18 @@ public class UnitCard : MonoBehaviour
                         RewardedAdManager.GetInstance().ShowRewardVideo(() =>
                         {
                             状态重置();
-                            int amount = (int)(UnityEngine.Random.Range(80, 400) * (1f + gameContext.game.icm().iss() * 0.25f));
+                            int amount = (int)(UnityEngine.Random.Range(80, 400) * (1f + gameContext.Profile.GetSession().GetWordLevel() * 0.25f));
                             if (UnityEngine.Random.Range(0, 10) > 5)
                             {
-                                gameContext.game.df.lsj(StringDecoder.omx("") + amount, true);
-                                gameContext.game.icm().iue(amount, true);
+                                gameContext.Profile.Dialog.ShowDialogOnce(StringDecoder.omx("") + amount, true);
+                                gameContext.Profile.GetSession().AddGold(amount, true);
                                 return;
                             }
                             if (UnityEngine.Random.Range(0, 10) > 5)
                             {
                                 amount /= 8;
-                                gameContext.game.df.lsj(StringDecoder.omx("yoWD5a6dKw==") + amount, true);
-                                gameContext.game.icm().iul(amount);
+                                gameContext.Profile.Dialog.ShowDialogOnce(StringDecoder.omx("yoWD5a6dKw==") + amount, true);
+                                gameContext.Profile.GetSession().AddTrainingPoints(amount);
                                 return;
                             }
                             int tier = 2;
@@ -1051,12 +1051,12 @@ public class UnitCard : MonoBehaviour
                             {
                                 tier = 4;
                             }
-                            gameContext.game.icm().iuj(tier);
+                            gameContext.Profile.GetSession().AddBookExp(tier);
                         });
                         return;
                 }
             };
-            gameContext.Dialogue.kce();
+            gameContext.Dialogue.RefreshBoard();
         }
         return entry;
     }
@@ -1097,139 +1097,139 @@ public class UnitCard : MonoBehaviour
     {
         if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6bqm5Z+OMQ=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6YW05beeMQ=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6YW05beeMg=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6YW05beeMw=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6YW05beeNA=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6a6B5beeMQ=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6aeR5aiYX+WugeW3njE="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6rSb5beeMQ=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6rSb5beeMg=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6rSb5beeMw=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6YeJ5beeMQ=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6YeJ5beeMg=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6YeJ5beeMw=="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6aeR5aiYX+W6n+ivnTE="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk("6aeR5aiYX+W6n+ivnTI="))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
         else if (outcome == StringDecoder.onk(""))
         {
-            gameContext.Dialogue.kbv(imageName, StringDecoder.onk(""), null);
+            gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onk(""), null);
         }
     }
 
@@ -1281,15 +1281,15 @@ public class UnitCard : MonoBehaviour
             {
                 if (unitKey.Contains(StringDecoder.onl("iLi76KeS")))
                 {
-                    gameContext.Dialogue.kbv(StringDecoder.onl(""), StringDecoder.onl(""), null);
+                    gameContext.Dialogue.AddDialogEvent(StringDecoder.onl(""), StringDecoder.onl(""), null);
                 }
-                else if (gameContext.game.icm().isMz)
+                else if (gameContext.Profile.GetSession().IsSectLeader)
                 {
-                    gameContext.Dialogue.kbv(imageName, StringDecoder.onl(""), null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onl(""), null);
                 }
                 else
                 {
-                    gameContext.Dialogue.kbv(imageName, StringDecoder.onl(""), null);
+                    gameContext.Dialogue.AddDialogEvent(imageName, StringDecoder.onl(""), null);
                 }
                 设施交互();
             }
@@ -1302,11 +1302,11 @@ public class UnitCard : MonoBehaviour
                 }
                 else if (player.menPai != Champion.menPai)
                 {
-                    gameContext.Dialogue.kbx(new string[] { StringDecoder.onl(""), StringDecoder.onl("iYiH56OL"), StringDecoder.onl("hLCD5p+l"), StringDecoder.onl("hYCB56S8"), StringDecoder.onl("ioub5o+9"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).onClick += new ym(外门菜单);
+                    gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.onl(""), StringDecoder.onl("iYiH56OL"), StringDecoder.onl("hLCD5p+l"), StringDecoder.onl("hYCB56S8"), StringDecoder.onl("ioub5o+9"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).OptionSelected += new OptionSelectedHandler(外门菜单);
                 }
                 else
                 {
-                    gameContext.Dialogue.kbx(new string[] { StringDecoder.onl("iLu75Yqh"), StringDecoder.onl(""), StringDecoder.onl("iYiH56OL"), StringDecoder.onl("hYCB56S8"), StringDecoder.onl("hLCD5p+l"), StringDecoder.onl("hL6e6YCA"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).onClick += new ym(本门菜单);
+                    gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.onl("iLu75Yqh"), StringDecoder.onl(""), StringDecoder.onl("iYiH56OL"), StringDecoder.onl("hYCB56S8"), StringDecoder.onl("hLCD5p+l"), StringDecoder.onl("hL6e6YCA"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).OptionSelected += new OptionSelectedHandler(本门菜单);
                 }
             }
             else
@@ -1314,14 +1314,14 @@ public class UnitCard : MonoBehaviour
                 门派情报();
                 if (player.menPai != Champion.menPai)
                 {
-                    gameContext.Dialogue.kbx(new string[] { StringDecoder.onl("iYiH56OL"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).onClick += new ym(外门新人菜单);
+                    gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.onl("iYiH56OL"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).OptionSelected += new OptionSelectedHandler(外门新人菜单);
                 }
                 else
                 {
-                    gameContext.Dialogue.kbx(new string[] { StringDecoder.onl("iLu75Yqh"), StringDecoder.onl("iYiH56OL"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).onClick += new ym(本门新人菜单);
+                    gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.onl("iLu75Yqh"), StringDecoder.onl("iYiH56OL"), StringDecoder.onl(""), StringDecoder.onl("i6a75byA") }).OptionSelected += new OptionSelectedHandler(本门新人菜单);
                 }
             }
-            gameContext.Dialogue.kce();
+            gameContext.Dialogue.RefreshBoard();
         }
     }
 
@@ -1345,39 +1345,39 @@ public class UnitCard : MonoBehaviour
             case 4:
                 if (UnitCatalog.GetInstance().GetUnits(((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai).Count >= 18)
                 {
-                    gameContext.game.df.lsh(StringDecoder.onm(""), true);
+                    gameContext.Profile.Dialog.ShowDialog(StringDecoder.onm(""), true);
                     return;
                 }
-                if (Champion.GetSkillPower() >= gameContext.game.icn().GetSkillPower())
+                if (Champion.GetSkillPower() >= gameContext.Profile.GetCurrentCity().GetSkillPower())
                 {
-                    gameContext.game.df.lsh(StringDecoder.onm(""), true);
+                    gameContext.Profile.Dialog.ShowDialog(StringDecoder.onm(""), true);
                     return;
                 }
                 if (Champion.GetLevel() >= 5)
                 {
                     int required = Champion.GetLevel() * 18;
-                    if (required > gameContext.game.icm().isj())
+                    if (required > gameContext.Profile.GetSession().GetTotalPower())
                     {
-                        gameContext.game.df.lsh(StringDecoder.onm("") + required + StringDecoder.onm(""), true);
+                        gameContext.Profile.Dialog.ShowDialog(StringDecoder.onm("") + required + StringDecoder.onm(""), true);
                         return;
                     }
                 }
                 if (Champion.GetVigorRatio() < 0.95f)
                 {
-                    gameContext.game.df.lsh(StringDecoder.onm(""), true);
+                    gameContext.Profile.Dialog.ShowDialog(StringDecoder.onm(""), true);
                     return;
                 }
-                gameContext.game.df.lsr(StringDecoder.onm("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new zn(确认收编), () => false, false);
+                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.onm("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new zn(确认收编), () => false, false);
                 return;
             case 5:
-                gameContext.game.iw.ltr(Champion, false);
+                gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
                 return;
         }
     }
 
     private bool 确认收编()
     {
-        gameContext.game.df.lsh(Champion.name + StringDecoder.onn("8qa75byA") + Champion.menPai + StringDecoder.onn("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, true);
+        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onn("8qa75byA") + Champion.menPai + StringDecoder.onn("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, true);
         UnitCatalog.GetInstance().MoveToMenu(Champion, ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai);
         Dismiss();
         return false;
@@ -1403,23 +1403,23 @@ public class UnitCard : MonoBehaviour
                 门派收徒();
                 return;
             case 5:
-                if (Champion.GetProLevel() >= gameContext.game.icn().GetProLevel())
+                if (Champion.GetProLevel() >= gameContext.Profile.GetCurrentCity().GetProLevel())
                 {
-                    gameContext.game.df.lsh(StringDecoder.ono(""), true);
+                    gameContext.Profile.Dialog.ShowDialog(StringDecoder.ono(""), true);
                     return;
                 }
-                gameContext.game.df.lsr(StringDecoder.ono("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new zn(确认逐出), () => false, false);
+                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.ono("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new zn(确认逐出), () => false, false);
                 return;
             case 6:
-                gameContext.game.iw.ltr(Champion, false);
+                gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
                 return;
         }
     }
 
     private bool 确认逐出()
     {
-        gameContext.game.df.lsh(Champion.name + StringDecoder.onp("P6a75byA") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai + StringDecoder.onp(""), true);
-        gameContext.game.icm().suicongs.Remove(Champion.name);
+        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onp("P6a75byA") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai + StringDecoder.onp(""), true);
+        gameContext.Profile.GetSession().suicongs.Remove(Champion.name);
         Champion.GainVigor(Champion.sex, -(int)(Champion.GetVigor() * 0.3f));
         UnitCatalog.GetInstance().MoveToRandomMenu(Champion);
         Dismiss();
@@ -1434,7 +1434,7 @@ public class UnitCard : MonoBehaviour
                 发起挑战();
                 return;
             case 1:
-                gameContext.game.iw.ltr(Champion, false);
+                gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
                 return;
         }
     }
@@ -1450,36 +1450,36 @@ public class UnitCard : MonoBehaviour
                 发起挑战();
                 return;
             case 2:
-                gameContext.game.iw.ltr(Champion, false);
+                gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
                 return;
         }
     }
 
     private void 收徒完成()
     {
-        Champion.GainVigor(gameContext.game.icn().sex, 5000);
-        gameContext.game.df.lsh(Champion.name + StringDecoder.onq(""), true);
-        int remaining = 60 - gameContext.game.ico().jca(StringDecoder.onq(""), 1).izm();
-        gameContext.game.ico().jbg(StringDecoder.onq(""), remaining);
-        int times = gameContext.game.icm().ive(Champion.name) + 1;
-        gameContext.game.df.lso(StringDecoder.onq("") + (6000 / times + 300), null);
-        gameContext.game.icm().ivj(6000 / times + 300);
-        gameContext.game.icm().ivc(Champion.name, 2);
-        gameContext.game.df.lso(StringDecoder.onq("") + remaining, null);
-        gameContext.game.icm().yxjd = 1;
-        gameContext.game.df.lso(StringDecoder.onq(""), null);
+        Champion.GainVigor(gameContext.Profile.GetCurrentCity().sex, 5000);
+        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onq(""), true);
+        int remaining = 60 - gameContext.Profile.GetResources().FindUsable(StringDecoder.onq(""), 1).GetQuantity();
+        gameContext.Profile.GetResources().AddItem(StringDecoder.onq(""), remaining);
+        int times = gameContext.Profile.GetSession().GetTaskLevel(Champion.name) + 1;
+        gameContext.Profile.Dialog.QueueDialog(StringDecoder.onq("") + (6000 / times + 300), null);
+        gameContext.Profile.GetSession().GainExperience(6000 / times + 300);
+        gameContext.Profile.GetSession().UpdateTaskLevel(Champion.name, 2);
+        gameContext.Profile.Dialog.QueueDialog(StringDecoder.onq("") + remaining, null);
+        gameContext.Profile.GetSession().GameProgress = 1;
+        gameContext.Profile.Dialog.QueueDialog(StringDecoder.onq(""), null);
     }
 
     private void 收徒完成2()
     {
-        Champion.GainVigor(gameContext.game.icn().sex, 5000);
-        gameContext.game.df.lsh(Champion.name + StringDecoder.onr(""), true);
-        gameContext.game.ico().jbg(StringDecoder.onr(""), 1);
-        int times = gameContext.game.icm().ive(Champion.name) + 1;
-        gameContext.game.df.lso(StringDecoder.onr("") + (6000 / times + 300), null);
-        gameContext.game.icm().ivj(6000 / times + 300);
-        gameContext.game.icm().ivc(Champion.name, 2);
-        gameContext.game.df.lso(StringDecoder.onr(""), null);
+        Champion.GainVigor(gameContext.Profile.GetCurrentCity().sex, 5000);
+        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onr(""), true);
+        gameContext.Profile.GetResources().AddItem(StringDecoder.onr(""), 1);
+        int times = gameContext.Profile.GetSession().GetTaskLevel(Champion.name) + 1;
+        gameContext.Profile.Dialog.QueueDialog(StringDecoder.onr("") + (6000 / times + 300), null);
+        gameContext.Profile.GetSession().GainExperience(6000 / times + 300);
+        gameContext.Profile.GetSession().UpdateTaskLevel(Champion.name, 2);
+        gameContext.Profile.Dialog.QueueDialog(StringDecoder.onr(""), null);
     }
 
     private void 设施菜单(int index, List<Button> buttons)
@@ -1504,7 +1504,7 @@ public class UnitCard : MonoBehaviour
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code39, Champion);
                 return;
             case 3:
-                gameContext.game.iw.ltr(Champion, false);
+                gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
                 return;
         }
     }
@@ -1512,9 +1512,9 @@ public class UnitCard : MonoBehaviour
     private void 晋升完成()
     {
         UnitCatalog.GetInstance().RefreshProgress();
-        gameContext.game.icn().AddProLevel(1);
-        gameContext.game.icm().hsZmTk = true;
-        gameContext.game.icn().records.jbh(gameContext.game, StringDecoder.ons(""), 2);
+        gameContext.Profile.GetCurrentCity().AddProLevel(1);
+        gameContext.Profile.GetSession().HasZhuishaTask = true;
+        gameContext.Profile.GetCurrentCity().records.AddItemWithNotice(gameContext.Profile, StringDecoder.ons(""), 2);
         gameContext.Reset();
     }
     #endregion

@@ -150,7 +150,7 @@ public class UnitDetailPanel : PanelBase
 		}
 		this.ParentText.text = StringDecoder.owf("65eo5rS+IA==") + ((this.combatant.menPai == null) ? StringDecoder.owf("5Jeg") : this.combatant.menPai);
 		this.LocationText.text = StringDecoder.owf("6oGM5L2NIA==") + UnitCatalog.GetInstance().ResolveCode(this.combatant.menPai, this.combatant.GetProLevel());
-		if (this.combatant == this.context.GetCurrentCity() && this.context.GetSession().isMz)
+		if (this.combatant == this.context.GetCurrentCity() && this.context.GetSession().IsSectLeader)
 		{
 			this.LocationText.text = StringDecoder.owf("6oGM5L2NIOatpuael+ebn+S4uw==");
 		}

@@ -22,7 +22,7 @@ public class WaveSpawner : PanelBase
     public void BeginWave()
     {
         time = 2f;
-        level = context.Hud2.GetCurrentCityItem().lcb();
+        level = context.Hud2.GetCurrentCityItem().GetCityId();
         LogText.text = "";
         isExp = UnitCatalog.GetInstance().IsCurrentMenu(level);
         if (!isInitIcon)
@@ -34,7 +34,7 @@ public class WaveSpawner : PanelBase
         myTJDamages.Clear();
 
         string title = "";
-        int gas = context.GetSession().GetSect(context.Hud2.GetCurrentCityItem().lcb()).ivv();
+        int gas = context.GetSession().GetSect(context.Hud2.GetCurrentCityItem().GetCityId()).GetCoinsEarned();
         if (gas > 600)
             gas = 600;
         int r = isExp ? 300 : (800 - gas / 2);
@@ -51,7 +51,7 @@ public class WaveSpawner : PanelBase
         {
             foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
-                if (item.Owner == sp.bbz || item.Owner == sp.bcb)
+                if (item.Owner == SkillSchool.Blade || item.Owner == SkillSchool.Staff)
                     myDamages.Add(item);
                 title = StringDecoder.oxa("TQ==") + rStr;
             }
@@ -60,7 +60,7 @@ public class WaveSpawner : PanelBase
         {
             foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
-                if (item.Owner == sp.bca || item.Owner == sp.bcc)
+                if (item.Owner == SkillSchool.Firearm || item.Owner == SkillSchool.Spear)
                     myDamages.Add(item);
                 title = StringDecoder.oxa("T5==") + rStr;
             }
@@ -69,7 +69,7 @@ public class WaveSpawner : PanelBase
         {
             foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
-                if (item.Owner == sp.Nu)
+                if (item.Owner == SkillSchool.Ranged)
                     myDamages.Add(item);
                 title = StringDecoder.oxa("PYs=") + rStr;
             }
@@ -78,7 +78,7 @@ public class WaveSpawner : PanelBase
         {
             foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
-                if (item.Owner == sp.bby)
+                if (item.Owner == SkillSchool.Sword)
                     myDamages.Add(item);
                 title = StringDecoder.oxa("R5==") + rStr;
             }
@@ -87,7 +87,7 @@ public class WaveSpawner : PanelBase
         {
             foreach (var item in context.GetCurrentCity().GetPrimaryLinks())
             {
-                if (item.Owner == sp.bcd)
+                if (item.Owner == SkillSchool.Hidden)
                     myDamages.Add(item);
                 title = StringDecoder.oxa("S5==") + rStr;
             }
@@ -118,7 +118,7 @@ public class WaveSpawner : PanelBase
             }
             else
             {
-                int gas = context.GetSession().GetSect(context.Hud2.GetCurrentCityItem().lcb()).ivv();
+                int gas = context.GetSession().GetSect(context.Hud2.GetCurrentCityItem().GetCityId()).GetCoinsEarned();
                 if (gas > 600)
                     gas = 600;
                 int r = 800 - gas / 2;

@@ -1,4 +1,6 @@
 public class RewardClaimDialog : DialogFlow {
+    public RewardClaimDialog(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ClaimActions {
         public MainScreen Context;
         public ClaimActions() {
@@ -10,13 +12,15 @@ public class RewardClaimDialog : DialogFlow {
             combatant.AddAtkBuff(20);
             combatant.AddDefBuff(15);
             combatant.AddSpdBuff(20);
-            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            SaveManager2.GetInstance().pendingSaveItems.Add(combatant);
             Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
         }
     }
 }
 public class WarningDialog : DialogFlow {
+    public WarningDialog(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class WarningActions {
         public WarningDialog Owner;
         public MainScreen Context;
@@ -33,6 +37,8 @@ public class WarningDialog : DialogFlow {
     }
 }
 public class NoticeDialog : DialogFlow {
+    public NoticeDialog(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class NoticeActions {
         public NoticeDialog Owner;
         public MainScreen Context;
@@ -48,6 +54,8 @@ public class NoticeDialog : DialogFlow {
     }
 }
 public class BatchRequestPanel : DialogFlow {
+    public BatchRequestPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class BatchRequestActions {
         public MainScreen Context;
         public BatchRequestPanel Owner;
@@ -75,6 +83,8 @@ public class BatchRequestPanel : DialogFlow {
     }
 }
 public class SimpleClosePanel : DialogFlow {
+    public SimpleClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class SimpleCloseActions {
         public MainScreen Context;
         public SimpleCloseActions() {
@@ -86,6 +96,8 @@ public class SimpleClosePanel : DialogFlow {
     }
 }
 public class ListRequestPanel : DialogFlow {
+    public ListRequestPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ListRequestActions {
         public MainScreen Context;
         public ListRequestPanel Owner;
@@ -102,6 +114,8 @@ public class ListRequestPanel : DialogFlow {
     }
 }
 public class EmptyClosePanel : DialogFlow {
+    public EmptyClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class EmptyCloseActions {
         public MainScreen Context;
         public EmptyCloseActions() {
@@ -113,6 +127,8 @@ public class EmptyClosePanel : DialogFlow {
     }
 }
 public class PlainClosePanel : DialogFlow {
+    public PlainClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class PlainCloseActions {
         public MainScreen Context;
         public PlainCloseActions() {
@@ -124,6 +140,8 @@ public class PlainClosePanel : DialogFlow {
     }
 }
 public class DetailRequestPanel : DialogFlow {
+    public DetailRequestPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class DetailRequestActions {
         public MainScreen Context;
         public DetailRequestPanel Owner;
@@ -144,6 +162,8 @@ public class DetailRequestPanel : DialogFlow {
     }
 }
 public class StatusClosePanel : DialogFlow {
+    public StatusClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class StatusCloseActions {
         public MainScreen Context;
         public StatusCloseActions() {
@@ -155,6 +175,8 @@ public class StatusClosePanel : DialogFlow {
     }
 }
 public class ItemQueryPanel : DialogFlow {
+    public ItemQueryPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ItemQueryActions {
         public MainScreen Context;
         public ItemQueryPanel Owner;
@@ -175,6 +197,8 @@ public class ItemQueryPanel : DialogFlow {
     }
 }
 public class ConfirmDeletePanel : DialogFlow {
+    public ConfirmDeletePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ConfirmDeleteActions {
         public ConfirmDeletePanel Owner;
         public MainScreen Context;
@@ -190,6 +214,8 @@ public class ConfirmDeletePanel : DialogFlow {
     }
 }
 public class SettingsSavePanel : DialogFlow {
+    public SettingsSavePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class SettingsSaveActions {
         public SettingsSavePanel Owner;
         public MainScreen Context;
@@ -205,7 +231,7 @@ public class SettingsSavePanel : DialogFlow {
     }
     [System.Serializable]
     private sealed class StaticCloseActions {
-        public static yn SharedHandler;
+        public static DialogueCallback SharedHandler;
         public static readonly SettingsSavePanel.StaticCloseActions Instance = new SettingsSavePanel.StaticCloseActions();
         public StaticCloseActions() {
         }
@@ -215,6 +241,8 @@ public class SettingsSavePanel : DialogFlow {
     }
 }
 public class HelpClosePanel : DialogFlow {
+    public HelpClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class HelpCloseActions {
         public MainScreen Context;
         public HelpCloseActions() {
@@ -226,6 +254,8 @@ public class HelpClosePanel : DialogFlow {
     }
 }
 public class AccountPanel : DialogFlow {
+    public AccountPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class AccountActions {
         public MainScreen Context;
         public AccountPanel Owner;
@@ -249,6 +279,8 @@ public class AccountPanel : DialogFlow {
     }
 }
 public class ProfilePanel : DialogFlow {
+    public ProfilePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ProfileActions {
         public MainScreen Context;
         public ProfilePanel Owner;
@@ -265,6 +297,8 @@ public class ProfilePanel : DialogFlow {
     }
 }
 public class PromptClosePanel : DialogFlow {
+    public PromptClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class PromptCloseActions {
         public MainScreen Context;
         public PromptCloseActions() {
@@ -276,6 +310,8 @@ public class PromptClosePanel : DialogFlow {
     }
 }
 public class TipClosePanel : DialogFlow {
+    public TipClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class TipCloseActions {
         public MainScreen Context;
         public TipCloseActions() {
@@ -287,6 +323,8 @@ public class TipClosePanel : DialogFlow {
     }
 }
 public class InfoClosePanel : DialogFlow {
+    public InfoClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class InfoCloseActions {
         public MainScreen Context;
         public InfoCloseActions() {
@@ -298,6 +336,8 @@ public class InfoClosePanel : DialogFlow {
     }
 }
 public class MessageClosePanel : DialogFlow {
+    public MessageClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class MessageCloseActions {
         public MainScreen Context;
         public MessageCloseActions() {
@@ -309,6 +349,8 @@ public class MessageClosePanel : DialogFlow {
     }
 }
 public class SearchPanel : DialogFlow {
+    public SearchPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class SearchActions {
         public MainScreen Context;
         public SearchPanel Owner;
@@ -325,6 +367,8 @@ public class SearchPanel : DialogFlow {
     }
 }
 public class ExportPanel : DialogFlow {
+    public ExportPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ExportActions {
         public ExportPanel Owner;
         public MainScreen Context;
@@ -340,6 +384,8 @@ public class ExportPanel : DialogFlow {
     }
 }
 public class ReportClosePanel : DialogFlow {
+    public ReportClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ReportCloseActions {
         public MainScreen Context;
         public ReportCloseActions() {
@@ -351,6 +397,8 @@ public class ReportClosePanel : DialogFlow {
     }
 }
 public class ImportPanel : DialogFlow {
+    public ImportPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ImportActions {
         public ImportPanel Owner;
         public MainScreen Context;
@@ -370,6 +418,8 @@ public class ImportPanel : DialogFlow {
     }
 }
 public class LevelRequestPanel : DialogFlow {
+    public LevelRequestPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class LevelRequestActions {
         public MainScreen Context;
         public LevelRequestPanel Owner;
@@ -386,6 +436,8 @@ public class LevelRequestPanel : DialogFlow {
     }
 }
 public class CodeRequestPanel : DialogFlow {
+    public CodeRequestPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class CodeRequestActions {
         public MainScreen Context;
         public CodeRequestPanel Owner;
@@ -406,6 +458,8 @@ public class CodeRequestPanel : DialogFlow {
     }
 }
 public class RetryClosePanel : DialogFlow {
+    public RetryClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class RetryCloseActions {
         public MainScreen Context;
         public RetryCloseActions() {
@@ -417,6 +471,8 @@ public class RetryClosePanel : DialogFlow {
     }
 }
 public class ErrorClosePanel : DialogFlow {
+    public ErrorClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ErrorCloseActions {
         public MainScreen Context;
         public ErrorCloseActions() {
@@ -428,6 +484,8 @@ public class ErrorClosePanel : DialogFlow {
     }
 }
 public class LinkPanel : DialogFlow {
+    public LinkPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class LinkActions {
         public LinkPanel Owner;
         public MainScreen Context;
@@ -443,6 +501,8 @@ public class LinkPanel : DialogFlow {
     }
 }
 public class LogClosePanel : DialogFlow {
+    public LogClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class LogCloseActions {
         public MainScreen Context;
         public LogCloseActions() {
@@ -454,6 +514,8 @@ public class LogClosePanel : DialogFlow {
     }
 }
 public class ServerSelectPanel : DialogFlow {
+    public ServerSelectPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ServerSelectActions {
         public MainScreen Context;
         public ServerSelectPanel Owner;
@@ -481,6 +543,8 @@ public class ServerSelectPanel : DialogFlow {
     }
 }
 public class HistoryPanel : DialogFlow {
+    public HistoryPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class HistoryActions {
         public MainScreen Context;
         public HistoryActions() {
@@ -496,6 +560,8 @@ public class HistoryPanel : DialogFlow {
     }
 }
 public class RankPanel2 : DialogFlow {
+    public RankPanel2(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class RankActions {
         public MainScreen Context;
         public RankActions() {
@@ -511,6 +577,8 @@ public class RankPanel2 : DialogFlow {
     }
 }
 public class FriendPanel : DialogFlow {
+    public FriendPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class FriendActions {
         public MainScreen Context;
         public FriendPanel Owner;
@@ -527,6 +595,8 @@ public class FriendPanel : DialogFlow {
     }
 }
 public class DelayPanel : DialogFlow {
+    public DelayPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class DelayActions {
         public MainScreen Context;
         public DelayActions() {
@@ -542,6 +612,8 @@ public class DelayPanel : DialogFlow {
     }
 }
 public class GuildPanel : DialogFlow {
+    public GuildPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class GuildActions {
         public MainScreen Context;
         public GuildPanel Owner;
@@ -562,6 +634,8 @@ public class GuildPanel : DialogFlow {
     }
 }
 public class GiftClosePanel : DialogFlow {
+    public GiftClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class GiftCloseActions {
         public MainScreen Context;
         public GiftCloseActions() {
@@ -573,6 +647,8 @@ public class GiftClosePanel : DialogFlow {
     }
 }
 public class MailClosePanel : DialogFlow {
+    public MailClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class MailCloseActions {
         public MainScreen Context;
         public MailCloseActions() {
@@ -584,6 +660,8 @@ public class MailClosePanel : DialogFlow {
     }
 }
 public class TaskClosePanel : DialogFlow {
+    public TaskClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class TaskCloseActions {
         public MainScreen Context;
         public TaskCloseActions() {
@@ -595,6 +673,8 @@ public class TaskClosePanel : DialogFlow {
     }
 }
 public class EventClosePanel : DialogFlow {
+    public EventClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class EventCloseActions {
         public MainScreen Context;
         public EventCloseActions() {
@@ -606,6 +686,8 @@ public class EventClosePanel : DialogFlow {
     }
 }
 public class BannerPanel : DialogFlow {
+    public BannerPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class BannerActions {
         public MainScreen Context;
         public BannerPanel Owner;
@@ -622,6 +704,8 @@ public class BannerPanel : DialogFlow {
     }
 }
 public class TrophyClosePanel : DialogFlow {
+    public TrophyClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class TrophyCloseActions {
         public MainScreen Context;
         public TrophyCloseActions() {
@@ -633,6 +717,8 @@ public class TrophyClosePanel : DialogFlow {
     }
 }
 public class ItemCreatePanel : DialogFlow {
+    public ItemCreatePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ItemCreateActions {
         public MainScreen Context;
         public ItemCreateActions() {
@@ -640,7 +726,7 @@ public class ItemCreatePanel : DialogFlow {
         internal void CreateItem() {
             Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.oek("joeV5769"));
             combatant.imgName = StringDecoder.oek("EGFueXUy");
-            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            SaveManager2.GetInstance().pendingSaveItems.Add(combatant);
             SaveManager2.GetInstance().SaveAll();
         }
         internal void CloseItemCreatePanel() {
@@ -650,6 +736,8 @@ public class ItemCreatePanel : DialogFlow {
     }
 }
 public class MarketPanel : DialogFlow {
+    public MarketPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class MarketActions {
         public MainScreen Context;
         public MarketPanel Owner;
@@ -666,6 +754,8 @@ public class MarketPanel : DialogFlow {
     }
 }
 public class ChatPanel : DialogFlow {
+    public ChatPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ChatActions {
         public MainScreen Context;
         public ChatPanel Owner;
@@ -682,6 +772,8 @@ public class ChatPanel : DialogFlow {
     }
 }
 public class ShopClosePanel : DialogFlow {
+    public ShopClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ShopCloseActions {
         public MainScreen Context;
         public ShopCloseActions() {
@@ -693,6 +785,8 @@ public class ShopClosePanel : DialogFlow {
     }
 }
 public class CreditClosePanel : DialogFlow {
+    public CreditClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class CreditCloseActions {
         public MainScreen Context;
         public CreditCloseActions() {
@@ -704,6 +798,8 @@ public class CreditClosePanel : DialogFlow {
     }
 }
 public class OptionsPanel2 : DialogFlow {
+    public OptionsPanel2(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class OptionsActions {
         public MainScreen Context;
         public OptionsPanel2 Owner;
@@ -740,6 +836,8 @@ public class OptionsPanel2 : DialogFlow {
     }
 }
 public class ArchiveClosePanel : DialogFlow {
+    public ArchiveClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ArchiveCloseActions {
         public MainScreen Context;
         public ArchiveCloseActions() {
@@ -751,6 +849,8 @@ public class ArchiveClosePanel : DialogFlow {
     }
 }
 public class CouponPanel : DialogFlow {
+    public CouponPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class CouponActions {
         public MainScreen Context;
         public CouponPanel Owner;
@@ -771,6 +871,8 @@ public class CouponPanel : DialogFlow {
     }
 }
 public class ProgressClosePanel : DialogFlow {
+    public ProgressClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class ProgressCloseActions {
         public MainScreen Context;
         public ProgressCloseActions() {
@@ -782,13 +884,15 @@ public class ProgressClosePanel : DialogFlow {
     }
 }
 public class SaveRecordPanel : DialogFlow {
+    public SaveRecordPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class SaveRecordActions {
         public MainScreen Context;
         public SaveRecordActions() {
         }
         internal void SaveRecord() {
             Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.ofe("PoKF6YC4"));
-            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            SaveManager2.GetInstance().pendingSaveItems.Add(combatant);
             Context.DialogPanel.ShowDialog(StringDecoder.ofe(""), true);
             Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
@@ -796,13 +900,15 @@ public class SaveRecordPanel : DialogFlow {
     }
 }
 public class UpdateRecordPanel : DialogFlow {
+    public UpdateRecordPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class UpdateRecordActions {
         public MainScreen Context;
         public UpdateRecordActions() {
         }
         internal void UpdateRecord() {
             Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.ofg(""));
-            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            SaveManager2.GetInstance().pendingSaveItems.Add(combatant);
             Context.DialogPanel.ShowDialog(StringDecoder.ofg(""), true);
             Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
@@ -810,13 +916,15 @@ public class UpdateRecordPanel : DialogFlow {
     }
 }
 public class DeleteRecordPanel : DialogFlow {
+    public DeleteRecordPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class DeleteRecordActions {
         public MainScreen Context;
         public DeleteRecordActions() {
         }
         internal void DeleteRecord() {
             Combatant combatant = Context.GetCurrentTeam().FindMember(StringDecoder.ofi("B7KJ6aao5YS/"));
-            SaveManager2.GetInstance().dirtyHeroes.Add(combatant);
+            SaveManager2.GetInstance().pendingSaveItems.Add(combatant);
             Context.DialogPanel.ShowDialog(StringDecoder.ofi(""), true);
             Context.ProgressTracker.AdvanceLine();
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code20, null);
@@ -824,6 +932,8 @@ public class DeleteRecordPanel : DialogFlow {
     }
 }
 public class LoadingClosePanel : DialogFlow {
+    public LoadingClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class LoadingCloseActions {
         public MainScreen Context;
         public LoadingCloseActions() {
@@ -835,6 +945,8 @@ public class LoadingClosePanel : DialogFlow {
     }
 }
 public class WaitClosePanel : DialogFlow {
+    public WaitClosePanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class WaitCloseActions {
         public MainScreen Context;
         public WaitCloseActions() {
@@ -846,6 +958,8 @@ public class WaitClosePanel : DialogFlow {
     }
 }
 public class VersionPanel : DialogFlow {
+    public VersionPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent) {
+    }
     private sealed class VersionActions {
         public MainScreen Context;
         public VersionPanel Owner;

@@ -14,38 +14,38 @@ public class AttackSkill : UnitActor
 
         move = 0;
         #region 特殊类型战斗处理
-        if (CurrentAction.cls == sp.bcb)
+        if (CurrentAction.Owner == SkillSchool.Staff)
         {
             RecordUnlock(CurrentAction.name);
-            CurrentAction.bil = CurrentAction.kap(null);
+            CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
             ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.kac(((BattleUnit)Owner).GetStats(false).CritStrike());
+            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
         }
         #endregion
 
         #region 受击索敌类型驱动
-        sr aim = CurrentAction.wm;
+        SkillKind aim = CurrentAction.Visuals;
         switch (aim)
         {
-            case sr.bef:
-                move = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.kae(null));
+            case SkillKind.bef:
+                move = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
                 break;
-            case sr.bej:
-                move = -(int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * CurrentAction.kae(null));
+            case SkillKind.PiercingLance:
+                move = -(int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * CurrentAction.GetOutputARatio(null));
 
                 int c = 0;
-                foreach (Combatant2 item in ((BattleUnit)Owner).battle.hh)
+                foreach (Combatant2 item in ((BattleUnit)Owner).battle.Units)
                 {
                     if (item.Side != Owner.Side) { c++; }
                 }
                 if (c == 0) { c = 1; }
-                CurrentAction.bil = UnityEngine.Random.Range(CurrentAction.kap(null), CurrentAction.kap(null) + c);
+                CurrentAction.ResourceA = UnityEngine.Random.Range(CurrentAction.GetOutputI(null), CurrentAction.GetOutputI(null) + c);
                 break;
-            case sr.bhh:
-                move = (int)(((BattleUnit)Owner).GetStats(false).GetDefWithBuff() * CurrentAction.kae(null));
+            case SkillKind.LifeLink:
+                move = (int)(((BattleUnit)Owner).GetStats(false).GetDefWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
-            case sr.bdy:
-                move = (int)(((BattleUnit)Target).GetStats(false).GetFocusWithBuff() * CurrentAction.kae(null));
+            case SkillKind.bdy:
+                move = (int)(((BattleUnit)Target).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
         }
         #endregion
@@ -58,51 +58,51 @@ public class AttackSkill : UnitActor
     int hurtCul(Combatant2 m)
     {
         int hu = 0;
-        sr aim = CurrentAction.wm;
+        SkillKind aim = CurrentAction.Visuals;
         switch (aim)
         {
-            case sr.beg:
-                move = (int)((((BattleUnit)m).GetTotalAttack() + ((BattleUnit)Owner).GetTotalAttack()) * CurrentAction.kae(null));
+            case SkillKind.beg:
+                move = (int)((((BattleUnit)m).GetTotalAttack() + ((BattleUnit)Owner).GetTotalAttack()) * CurrentAction.GetOutputARatio(null));
                 break;
-            case sr.bdz:
-                move = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * (1f + ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() * CurrentAction.kae(null)));
+            case SkillKind.bdz:
+                move = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * (1f + ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() * CurrentAction.GetOutputARatio(null)));
                 break;
-            case sr.bec:
-                move = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.kan(null);
+            case SkillKind.bec:
+                move = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.GetOutputG(null);
                 break;
-            case sr.bed:
+            case SkillKind.bed:
                 int t = GameUtils.MaxOf(new int[] { ((BattleUnit)m).GetStats(false).GetAtkWithBuff(), ((BattleUnit)m).GetStats(false).GetDefWithBuff(), ((BattleUnit)m).GetStats(false).GetSpdWithBuff(), ((BattleUnit)m).GetStats(false).GetFocusWithBuff() });
-                move = (int)(t * CurrentAction.kae(null));
+                move = (int)(t * CurrentAction.GetOutputARatio(null));
                 break;
-            case sr.bef:
-                move = CurrentAction.kan(null);
+            case SkillKind.bef:
+                move = CurrentAction.GetOutputG(null);
                 break;
-            case sr.beh:
-                move = (int)(((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() * CurrentAction.kae(null));
+            case SkillKind.WaterBobby:
+                move = (int)(((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
         }
-        hu = m.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetStRatio())) + move, qg.tx, AttackType.uj, CurrentAction, false);
+        hu = m.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetStRatio())) + move, HitType.Normal, AttackType.Melee, CurrentAction, false);
 
         if (hu > 0)
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.nya("5Lq65Y+j"), null);
             ShowPopup(m, StringDecoder.nya("5Lq65Y+j"), 1.5f);
 
-            if (((BattleUnit)Owner).GetSlot().izp() > UnityEngine.Random.Range(0, 100))
-                Owner.ChangeHealth((int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * ((BattleUnit)Owner).GetSlot().xz), null, null, true, qg.tx, false, false);
+            if (((BattleUnit)Owner).GetSlot().GetCritChance() > UnityEngine.Random.Range(0, 100))
+                Owner.ChangeHealth((int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * ((BattleUnit)Owner).GetSlot().OffsetX), null, null, true, HitType.Normal, false, false);
             else
-                ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().izr());
+                ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().GetEvade());
             #region 打击效果类型
 
             if (CurrentAction != null)
             {
-                aim = CurrentAction.wm;
+                aim = CurrentAction.Visuals;
                 BattleUnit target = (BattleUnit)m;
                 BattleUnit self = (BattleUnit)Owner;
                 switch (aim)
                 {
-                    case sr.bee:
-                        int b = CurrentAction.kam(null);
+                    case SkillKind.bee:
+                        int b = CurrentAction.GetOutputF(null);
                         int g = 0, p = 0, t = 0, n = 0, l = 0;
                         if (target.GetStats(false).GetDefWithBuff() > 0)
                         {
@@ -130,39 +130,39 @@ public class AttackSkill : UnitActor
                         }
                         self.AddAttack(p + t + n + l);
                         break;
-                    case sr.beg:
+                    case SkillKind.beg:
                         switch (UnityEngine.Random.Range(0, 4))
                         {
-                            case 0: target.AddAttack(-CurrentAction.kam(null)); break;
-                            case 1: target.AddDefense(-CurrentAction.kam(null)); break;
-                            case 2: target.AddSpeed(-CurrentAction.kam(null)); break;
-                            case 3: target.AddAgility(-CurrentAction.kam(null)); break;
+                            case 0: target.AddAttack(-CurrentAction.GetOutputF(null)); break;
+                            case 1: target.AddDefense(-CurrentAction.GetOutputF(null)); break;
+                            case 2: target.AddSpeed(-CurrentAction.GetOutputF(null)); break;
+                            case 3: target.AddAgility(-CurrentAction.GetOutputF(null)); break;
                         }
                         break;
-                    case sr.beh:
-                        int d = CurrentAction.kam(null);
+                    case SkillKind.WaterBobby:
+                        int d = CurrentAction.GetOutputF(null);
                         if (target.GetStats(false).GetSpdWithBuff() <= 0) { break; }
                         d = target.GetStats(false).GetSpdWithBuff() > d ? d : target.GetStats(false).GetSpdWithBuff();
                         target.AddSpeed(-d);
                         self.AddSpeed(d);
                         break;
-                    case sr.bdy:
-                        target.aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(CurrentAction.kam(null));
+                    case SkillKind.bdy:
+                        target.aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(CurrentAction.GetOutputF(null));
                         break;
-                    case sr.bea:
-                        int h = (int)(GetAction(sr.bea).kae(null) * hu);
+                    case SkillKind.bea:
+                        int h = (int)(GetAction(SkillKind.bea).GetOutputARatio(null) * hu);
                         self.AddDefense(h < 1 ? 1 : h);
                         break;
-                    case sr.bdz:
-                        target.aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(CurrentAction.kam(null));
+                    case SkillKind.bdz:
+                        target.aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(CurrentAction.GetOutputF(null));
                         break;
-                    case sr.bed:
-                        Owner.ChangeHealth(move, null, null, true, qg.tx, false, false);
+                    case SkillKind.bed:
+                        Owner.ChangeHealth(move, null, null, true, HitType.Normal, false, false);
                         break;
-                    case sr.beb:
-                        target.aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(CurrentAction.kam(null));
+                    case SkillKind.beb:
+                        target.aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(CurrentAction.GetOutputF(null));
                         int t1 = target.aura.GetModule(ModuleManager.ModuleKind.Ranged).GetStacks();
-                        self.AddDefense(t1 * CurrentAction.kan(null));
+                        self.AddDefense(t1 * CurrentAction.GetOutputG(null));
                         break;
                 }
             }
@@ -173,27 +173,27 @@ public class AttackSkill : UnitActor
     protected override int Strike()
     {
         int hurt = 0;
-        List<Combatant2> roles = ((BattleUnit)Owner).battle.hh;
-        sr aim = CurrentAction.wm;
+        List<Combatant2> roles = ((BattleUnit)Owner).battle.Units;
+        SkillKind aim = CurrentAction.Visuals;
         switch (aim)
         {
-            case sr.bec:
-                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.kam(null));
+            case SkillKind.bec:
+                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
                 hurt = hurtCul(Target);
                 break;
-            case sr.bej:
-                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.kam(null));
-                int v = (int)(((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.kag(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * 0.5f);
+            case SkillKind.PiercingLance:
+                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
+                int v = (int)(((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * 0.5f);
                 ((BattleUnit)Owner).GetStats(false).AddEvadeBuff(v);
                 hurt = hurtCul(Target);
                 ((BattleUnit)Owner).GetStats(false).AddEvadeBuff(-v);
                 break;
-            case sr.beg:
-            case sr.beh:
+            case SkillKind.beg:
+            case SkillKind.WaterBobby:
                 hurt = hurtCul(Target);
-                Target = ((BattleUnit)Owner).GetTile().kyy(Owner, false);
+                Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
                 break;
-            case sr.bef:
+            case SkillKind.bef:
                 foreach (var item in roles)
                 {
                     if (((BattleUnit)item).GetStats(false) != null && item.Side != Owner.Side)
@@ -203,7 +203,7 @@ public class AttackSkill : UnitActor
                     }
                 }
                 break;
-            case sr.bee:
+            case SkillKind.bee:
                 for (int i = 0; i < roles.Count; i++)
                 {
                     if (((BattleUnit)roles[i]).GetStats(false) != null && roles[i].Side != Owner.Side)
@@ -306,7 +306,7 @@ public class StageController
 
     }
 
-    public DialogLine AddItem(qd pos, int _selOpStyle, string _fName, string _lbStr, params string[] strs)
+    public DialogLine AddItem(LineOwner pos, int _selOpStyle, string _fName, string _lbStr, params string[] strs)
     {
         DialogLine so = new DialogLine();
         so.speaker = _fName;
@@ -320,10 +320,10 @@ public class StageController
         so.level = _selOpStyle;
         so.owner = pos;
         buttonItems.Add(so);
-        board.lmc(so, null);
+        board.AddCard(so, null);
         return so;
     }
-    public DialogLine AddItemFromSlot(qd pos, SaveData r, params string[] strs)
+    public DialogLine AddItemFromSlot(LineOwner pos, SaveData r, params string[] strs)
     {
         DialogLine so = new DialogLine();
         so.speaker = r.Id;
@@ -338,8 +338,8 @@ public class StageController
         so.owner = pos;
         buttonItems.Add(so);
         owner.StatsPanel.gameObject.SetActive(true);
-        owner.StatsPanel.llo(this);
-        board.lmc(so, r);
+        owner.StatsPanel.SetController(this);
+        board.AddCard(so, r);
         return so;
     }
 
@@ -357,54 +357,54 @@ public class StageController
         AddPromptEvent(r.GetImageName(), r.GetDialogue(), true);
         if (!r.Id.EndsWith(StringDecoder.nyf("")))
         {
-            AddChoiceEvent(StringDecoder.nyf(""), StringDecoder.nyf(""), StringDecoder.nyf("")).bab += delegate (int id, List<Button> btns)
+            AddChoiceEvent(StringDecoder.nyf(""), StringDecoder.nyf(""), StringDecoder.nyf("")).OptionSelected += delegate (int id, List<Button> btns)
             {
                 switch (id)
                 {
                     case 0:
                         {
-                            if (owner.GetCurrentCity().kqo() < r.GetProLevel())
+                            if (owner.GetCurrentCity().GetProLevel() < r.GetProLevel())
                             {
-                                owner.Dialog.lsh(string.Format(StringDecoder.nyb(""), UnitCatalog.GetInstance().ResolveCode(owner.GetCurrentCity().menPai, r.GetProLevel())), true);
+                                owner.Dialog.ShowDialog(string.Format(StringDecoder.nyb(""), UnitCatalog.GetInstance().ResolveCode(owner.GetCurrentCity().menPai, r.GetProLevel())), true);
                                 break;
                             }
-                            if (owner.GetCurrentCity().kqs() < r.GetStage())
+                            if (owner.GetCurrentCity().GetExperienceLevel() < r.GetStage())
                             {
-                                owner.Dialog.lsh(string.Format(StringDecoder.nyb(""), r.GetStage()), true);
+                                owner.Dialog.ShowDialog(string.Format(StringDecoder.nyb(""), r.GetStage()), true);
                                 break;
                             }
-                            if (r.GetNpc().stats.kqk() * 100f < r.GetSlot())
+                            if (r.GetNpc().Champion.GetVigorRatio() * 100f < r.GetSlot())
                             {
-                                owner.Dialog.lsh(string.Format(StringDecoder.nyb(""), r.GetSlot()), true);
+                                owner.Dialog.ShowDialog(string.Format(StringDecoder.nyb(""), r.GetSlot()), true);
                                 break;
                             }
-                            if (r.Active && TaskManager.Instance().AutoTasks().Count >= owner.GetSession().iti())
+                            if (r.Active && TaskManager.Instance().AutoTasks().Count >= owner.GetSession().GetTrainingCount())
                             {
-                                owner.Dialog.lsh(StringDecoder.nyb("") + owner.GetSession().iti() + StringDecoder.nyb(""), true);
+                                owner.Dialog.ShowDialog(StringDecoder.nyb("") + owner.GetSession().GetTrainingCount() + StringDecoder.nyb(""), true);
                             }
-                            else if (!r.Active && TaskManager.Instance().ActiveTasks().Count >= owner.GetSession().iti())
+                            else if (!r.Active && TaskManager.Instance().ActiveTasks().Count >= owner.GetSession().GetTrainingCount())
                             {
-                                owner.Dialog.lsh(StringDecoder.nyb("") + owner.GetSession().iti() + StringDecoder.nyb(""), true);
+                                owner.Dialog.ShowDialog(StringDecoder.nyb("") + owner.GetSession().GetTrainingCount() + StringDecoder.nyb(""), true);
                             }
                             else
                             {
                                 if (TaskManager.Instance().HasTaskOrAuto(r.Id))
                                 {
-                                    owner.Dialog.lsh(StringDecoder.nyb(""), true);
+                                    owner.Dialog.ShowDialog(StringDecoder.nyb(""), true);
                                     break;
                                 }
                                 TaskManager.Instance().AddTask(r);
-                                r.GetNpc().lgo();
+                                r.GetNpc().状态重置();
                             }
                             break;
                         }
                     case 2:
                         if (r.Active)
                         {
-                            owner.Dialog.lsh(r.Title, true);
+                            owner.Dialog.ShowDialog(r.Title, true);
                             break;
                         }
-                        owner.Dialog.lsh(r.Title + StringDecoder.nyb("") + r.JoinFlags(), true);
+                        owner.Dialog.ShowDialog(r.Title + StringDecoder.nyb("") + r.JoinFlags(), true);
                         break;
                 }
             };
@@ -431,6 +431,14 @@ public class StageController
     {
         buttonItems.Clear();
     }
+
+    /// <summary>
+    /// A line's card was closed on the board: fill the list up again
+    /// </summary>
+    public void OnLineClosed()
+    {
+        RunUntilReady();
+    }
     public virtual bool IsFinished()
     {
         return false;
@@ -440,7 +448,7 @@ public class StageController
         DialogEntry rv = new DialogEntry();
         rv.SoundId = fName;
         rv.content = text;
-        board.llv(rv);
+        board.ShowEntry(rv);
         return rv;
     }
 
@@ -452,7 +460,7 @@ public class StageController
             currentNode = eventQueue.AddAfter(currentNode, node);
     }
 
-    public DialogEntry AddDialogEvent(string fName, string text, yn act = null)
+    public DialogEntry AddDialogEvent(string fName, string text, DialogueCallback act = null)
     {
         DialogEntry rv = new DialogEntry();
         rv.SoundId = fName;
@@ -461,7 +469,7 @@ public class StageController
         InsterNode(rv);
         return rv;
     }
-    public DialogEntry AddPromptEvent(string fName, string text, bool isLoadBG, yn act = null)
+    public DialogEntry AddPromptEvent(string fName, string text, bool isLoadBG, DialogueCallback act = null)
     {
         DialogEntry fileNode = new DialogEntry();
         fileNode.SoundId = fName;
@@ -474,7 +482,7 @@ public class StageController
     public ChoiceNode AddChoiceEvent(params string[] strs)
     {
         ChoiceNode sn = new ChoiceNode();
-        sn.bap = strs;
+        sn.options = strs;
         if (strs[0] == StringDecoder.nyg("raa75byA"))
             sn.IsEnabled = false;
         InsterNode(sn);
@@ -503,7 +511,7 @@ public class StageController
 
     public void ShowBoard()
     {
-        owner.StatsPanel.lls();
+        owner.StatsPanel.Refresh();
     }
 
     /// <summary>
@@ -526,8 +534,8 @@ public class StageController
 
     public void RefreshBoard()
     {
-        owner.StatsPanel.llo(this);
-        owner.StatsPanel.llp();
+        owner.StatsPanel.SetController(this);
+        owner.StatsPanel.Play();
     }
 
     public virtual void SelectOption(string headImage, int id = 1)
@@ -545,12 +553,16 @@ public class StageController
 public class RetryStage : DialogFlow
 {
     private DialogFlow parentFlow;
+    public RetryStage(MainScreen manager, ShopItemButton button, DialogFlow parent = null) : base(manager, button, parent)
+    {
+        parentFlow = parent;
+    }
     public override void OnStep(int id)
     {
     }
     public override bool TryAdvance()
     {
-        AddChoice(new string[] { StringDecoder.nyi("Kqa75byA"), StringDecoder.nyi("") }).bab += OnRetryChoice;
+        AddChoice(new string[] { StringDecoder.nyi("Kqa75byA"), StringDecoder.nyi("") }).OptionSelected += OnRetryChoice;
         return true;
     }
     private void OnRetryChoice(int id, List<Button> btns)
@@ -561,7 +573,7 @@ public class RetryStage : DialogFlow
         }
         else
         {
-            AppConfig.CurrentStage = qc.tt;
+            AppConfig.CurrentStage = GameStage.Normal;
             host.MapView.Open(true);
         }
     }
@@ -605,7 +617,7 @@ public class StageNavigator : DialogFlow
             int next = i == host.GetItemSlots().Count - 1 ? 0 : i + 1;
             if (currentStage.sequenceIndex + 1 > currentStage.retryLimit)
             {
-                AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId(), (host.GetItemSlots()[next] as ButtonBase).GetCityId() }).bab += delegate (int id, List<Button> btns)
+                AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId(), (host.GetItemSlots()[next] as ButtonBase).GetCityId() }).OptionSelected += delegate (int id, List<Button> btns)
                 {
                     switch (id)
                     {
@@ -624,7 +636,7 @@ public class StageNavigator : DialogFlow
             }
             else
             {
-                AddChoice(new string[] { string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pgIbml7bpkogp"), (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId()), StringDecoder.nyj("Srun57ut"), string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pobrml7bpkogp"), (host.GetItemSlots()[next] as ButtonBase).GetCityId()) }).bab += delegate (int id, List<Button> btns)
+                AddChoice(new string[] { string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pgIbml7bpkogp"), (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId()), StringDecoder.nyj("Srun57ut"), string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pobrml7bpkogp"), (host.GetItemSlots()[next] as ButtonBase).GetCityId()) }).OptionSelected += delegate (int id, List<Button> btns)
                 {
                     switch (id)
                     {
@@ -637,7 +649,7 @@ public class StageNavigator : DialogFlow
                             {
                                 currentStage.sequenceIndex++;
                                 host.GetCurrentTeam().posLv = currentStage.sequenceIndex;
-                                host.GetCurrentTeam().jdd(host.GetCurrentTeam().eventCount + 1);
+                                host.GetCurrentTeam().SetEventCount(host.GetCurrentTeam().eventCount + 1);
                                 currentStage.TryAdvance();
                                 break;
                             }
@@ -662,7 +674,7 @@ public class StageNavigator : DialogFlow
     {
         int preIndex = i == 0 ? host.GetItemSlots().Count - 1 : i - 1;
         int next = i == host.GetItemSlots().Count - 1 ? 0 : i + 1;
-        AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId() + StringDecoder.nyk(""), (host.GetItemSlots()[next] as ButtonBase).GetCityId() + StringDecoder.nyk("") }).bab += delegate (int id, List<Button> btns)
+        AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId() + StringDecoder.nyk(""), (host.GetItemSlots()[next] as ButtonBase).GetCityId() + StringDecoder.nyk("") }).OptionSelected += delegate (int id, List<Button> btns)
         {
             switch (id)
             {
@@ -692,7 +704,7 @@ public class StageNavigator : DialogFlow
                     ClearNodes();
                     if (currentStage is BattleStageBase)
                         (currentStage as BattleStageBase).TryEnterStage();
-                    view.lln(this);
+                    view.ShowFlow(this);
                 }
                 else
                 {
@@ -704,7 +716,7 @@ public class StageNavigator : DialogFlow
                 ClearNodes();
                 i = (int)param;
                 IniWeb();
-                view.lln(this);
+                view.ShowFlow(this);
                 break;
             case EventBus.EventKind.Code20:
                 ClearNodes();

@@ -25,6 +25,8 @@ namespace UnityEngine
 		public static event Action FrameUpdate;
 		// Which component types the scene holds inactive until the code opens them (the scene files did).
 		public static Func<Type, bool> StartsInactive = t => false;
+		// How many elements a serialized array of scene objects holds (the scene files set it).
+		public static int ArrayLength = 4;
 		public static string ActiveSceneName = "";
 		public static int FrameCount;
 
@@ -694,35 +696,54 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 				{
 					Type type = f.FieldType;
-					if (f.IsNotSerialized || f.GetValue(c) != null || !(type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) || type.IsAbstract)
+					if (f.IsNotSerialized || f.GetValue(c) != null)
 					{
 						continue;
 					}
-					Object existing = Engine.IsEngineType(type) ? null : Engine.FindInScene(type);
-					if (existing != null)
+					if (type.IsArray && Engine.Fillable(type.GetElementType()))
 					{
-						f.SetValue(c, existing);
-						continue;
-					}
-					GameObject child = Engine.MakeChild(c.gameObject, f.Name);
-					if (type == typeof(GameObject))
-					{
-						f.SetValue(c, child);
-					}
-					else if (typeof(Transform).IsAssignableFrom(type))
-					{
-						f.SetValue(c, child.transform);
-					}
-					else
-					{
-						if (Engine.StartsInactive(type))
+						Array array = Array.CreateInstance(type.GetElementType(), Engine.ArrayLength);
+						for (int i = 0; i < array.Length; i++)
 						{
-							child.activeSelfFlag = false;
+							array.SetValue(Engine.FillOne(c, f.Name + "[" + i + "]", type.GetElementType()), i);
 						}
-						f.SetValue(c, child.AddComponent(type));
+						f.SetValue(c, array);
+					}
+					else if (Engine.Fillable(type))
+					{
+						f.SetValue(c, Engine.FillOne(c, f.Name, type));
 					}
 				}
 			}
+		}
+
+		private static bool Fillable(Type type)
+		{
+			return (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && !type.IsAbstract;
+		}
+
+		// The scene's existing object of a game type, else a new child named after the field that carries it.
+		private static Object FillOne(Component c, string name, Type type)
+		{
+			Object existing = Engine.IsEngineType(type) ? null : Engine.FindInScene(type);
+			if (existing != null)
+			{
+				return existing;
+			}
+			GameObject child = Engine.MakeChild(c.gameObject, name);
+			if (type == typeof(GameObject))
+			{
+				return child;
+			}
+			if (typeof(Transform).IsAssignableFrom(type))
+			{
+				return child.transform;
+			}
+			if (Engine.StartsInactive(type))
+			{
+				child.activeSelfFlag = false;
+			}
+			return child.AddComponent(type);
 		}
 
 		private static Object FindInScene(Type type)

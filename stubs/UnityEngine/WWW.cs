@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.WWW (Unity engine): real HTTP through HttpClient. The game's URLs are hidden or
 // blank, so the setting GAME_SERVER_URL (an environment variable, see the README) sends every request to
-// the game-server stand-in on this machine; the URL as the code has it goes along in the X-Game-Url header.
+// the game-server stand-in on this machine; the URL as the code has it goes along in the X-Game-Url header,
+// and a header whose name is blank (a hidden literal) goes as X-Game-Header.
 // The request completes when it is made, so a coroutine that yields it goes on at once.
 using System;
 using System.Collections.Generic;
@@ -61,10 +62,7 @@ namespace UnityEngine
 			{
 				foreach (KeyValuePair<string, string> header in headers)
 				{
-					if (header.Key != "")
-					{
-						request.Headers.TryAddWithoutValidation(header.Key, header.Value);
-					}
+					request.Headers.TryAddWithoutValidation(header.Key == "" ? "X-Game-Header" : header.Key, header.Value);
 				}
 			}
 			HttpResponseMessage response = WWW.client.Send(request);

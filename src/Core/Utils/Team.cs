@@ -16,7 +16,7 @@ namespace Core.Utils {
 				public string gold = StringDecoder.nrp("7zAw");
 				public string gems = StringDecoder.nrp("7DA=");
 				public int sed = 60;
-				public int kc = 30;
+				public int Charisma = 30;
 				public string medals = StringDecoder.nrp("6Q==");
 				public string tickets = StringDecoder.nrp("6Q==");
 				public bool changed = false;
@@ -184,7 +184,7 @@ namespace Core.Utils {
 								if (memberName == item.name)
 								{
 										changed = true;
-										SaveManager2.GetInstance().isDirty = true;
+										SaveManager2.GetInstance().IsDirty = true;
 										members.Remove(item);
 										return;
 								}
@@ -313,10 +313,10 @@ namespace Core.Utils {
 								}
 						}
 						changed = true;
-						SaveManager2.GetInstance().isDirty = true;
+						SaveManager2.GetInstance().IsDirty = true;
 						members.Add(member);
 						EventBus.GetInstance().Dispatch(EventBus.EventKind.Code59, null);
-						SaveManager2.GetInstance().SaveHero(member);
+						SaveManager2.GetInstance().SaveStat(member);
 				}
 
 				public void HealAll(float ratio, bool force = false)
@@ -326,7 +326,7 @@ namespace Core.Utils {
 								if (item.GetHp() != item.GetMaxHp() || force)
 								{
 										item.Heal((int)((float)item.GetMaxHp() * ratio));
-										SaveManager2.GetInstance().dirtyHeroes.Add(item);
+										SaveManager2.GetInstance().pendingSaveItems.Add(item);
 								}
 						}
 				}
@@ -432,7 +432,7 @@ namespace Core.Utils {
 
 				public Hashtable ToHashtable()
 				{
-						return new Hashtable { { StringDecoder.nru("vm9sZA=="), gold }, { StringDecoder.nru("v29vZA=="), gems }, { "eA==", string.Concat(score) }, { StringDecoder.nru("qmVk"), string.Concat(sed) }, { StringDecoder.nru("smM="), string.Concat(kc) }, { "gQ==", medals }, { StringDecoder.nru("rnVYdWVWYWw="), tickets }, { "Qw==", currPosFileName }, { StringDecoder.nru("qW9zTHY="), string.Concat(posLv) }, { "WA==", string.Concat(isEnter) }, { "Hw==", string.Concat(eventCount) } };
+						return new Hashtable { { StringDecoder.nru("vm9sZA=="), gold }, { StringDecoder.nru("v29vZA=="), gems }, { "eA==", string.Concat(score) }, { StringDecoder.nru("qmVk"), string.Concat(sed) }, { StringDecoder.nru("smM="), string.Concat(Charisma) }, { "gQ==", medals }, { StringDecoder.nru("rnVYdWVWYWw="), tickets }, { "Qw==", currPosFileName }, { StringDecoder.nru("qW9zTHY="), string.Concat(posLv) }, { "WA==", string.Concat(isEnter) }, { "Hw==", string.Concat(eventCount) } };
 				}
 
 				public static Team FromHashtable(Hashtable table)
@@ -443,7 +443,7 @@ namespace Core.Utils {
 								gems = ((table[StringDecoder.nrv("XW9vZA==")] == null) ? StringDecoder.nrv("Cw==") : table[StringDecoder.nrv("XW9vZA==")].ToString()),
 								score = GameUtils.ParseIntOrDefault(table["eA=="], 0),
 								sed = GameUtils.ParseIntOrDefault(table[StringDecoder.nrv("SGVk")], 0),
-								kc = GameUtils.ParseIntOrDefault(table[StringDecoder.nrv("UGM=")], 0),
+								Charisma = GameUtils.ParseIntOrDefault(table[StringDecoder.nrv("UGM=")], 0),
 								medals = ((table["gQ=="] == null) ? StringDecoder.nrv("Cw==") : table["gQ=="].ToString()),
 								tickets = ((table[StringDecoder.nrv("THVYdWVWYWw=")] == null) ? StringDecoder.nrv("Cw==") : table[StringDecoder.nrv("THVYdWVWYWw=")].ToString()),
 								currPosFileName = ((table["Qw=="] == null) ? null : table["Qw=="].ToString()),

@@ -19,7 +19,7 @@ namespace App.Core.Common
             {
                 this.elapsed = 0f;
                 SaveManager2.GetInstance().AddCoins(SaveManager2.GetInstance().GetRebirthCount() == 1 ? PurchaseShop.GetHighestTierAmount() : int.Parse(StringDecoder.nnq("jg==")));
-                Label.text = StringDecoder.nnq("Wq6d55+zIA==") + SaveManager2.GetInstance().GetCoins();
+                Label.text = StringDecoder.nnq("Wq6d55+zIA==") + SaveManager2.GetInstance().GetCoinCount();
             }
             else
             {
@@ -54,7 +54,7 @@ public class PurchaseShop : PanelBase, IStoreListener
     // Start is called before the first frame update
     void Start()
     {
-        game.Dialog.lsh(StringDecoder.nnr("PIid5aeL5YyW5LitLi4u"), true);
+        game.DialogPanel.ShowDialog(StringDecoder.nnr("PIid5aeL5YyW5LitLi4u"), true);
         var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
         for (int i = 0; i < productAmounts.Length; i++)
         {
@@ -70,20 +70,20 @@ public class PurchaseShop : PanelBase, IStoreListener
     {
         if (!IsInitialized())
         {
-            game.Dialog.lsh(StringDecoder.nns("vYid5aeL5YyW5LitLi4u"), true);
+            game.DialogPanel.ShowDialog(StringDecoder.nns("vYid5aeL5YyW5LitLi4u"), true);
             return;
         }
         if (purchasing)
         {
-            game.Dialog.lsh(StringDecoder.nns("6K6i5Y2V5Ye65LqG6Zeu6aKY77yM6K+36YeN5p2g5bqU55So"), true);
+            game.DialogPanel.ShowDialog(StringDecoder.nns("6K6i5Y2V5Ye65LqG6Zeu6aKY77yM6K+36YeN5p2g5bqU55So"), true);
             return;
         }
-        if (SaveManager2.GetInstance().unlockedIds.Contains(a))
+        if (SaveManager2.GetInstance().ItemIds.Contains(a))
         {
             return;
         }
         purchasing = true;
-        game.Dialog.lsh(StringDecoder.nns("5q2j5Zyo5omT5byA5oGw5aSa56We56eY5ZWG5Z+O"), true);
+        game.DialogPanel.ShowDialog(StringDecoder.nns("5q2j5Zyo5omT5byA5oGw5aSa56We56eY5ZWG5Z+O"), true);
         storeController.InitiatePurchase(productIds[a]);
     }
     public string GetLocalizedPrice(string a)
@@ -125,10 +125,10 @@ public class PurchaseShop : PanelBase, IStoreListener
         {
             return;
         }
-        game.Dialog.lsh(StringDecoder.nnu("xYid5aeL5YyW5LitLi4u"), false);
+        game.DialogPanel.ShowDialog(StringDecoder.nnu("xYid5aeL5YyW5LitLi4u"), false);
         extensionProvider.GetExtension<IAppleExtensions>().RestoreTransactions((a) =>
         {
-            game.Dialog.OnTap(null);
+            game.DialogPanel.OnTap(null);
             if (a)
             {
                 this.restored = true;
@@ -145,7 +145,7 @@ public class PurchaseShop : PanelBase, IStoreListener
             int p = i;
             var b = ButtonContainer.GetChild(p).GetComponent<Button>();
             var text = b.GetComponentInChildren<Text>();
-            if (SaveManager2.GetInstance().unlockedIds.Contains(p))
+            if (SaveManager2.GetInstance().ItemIds.Contains(p))
             {
                 text.text = StringDecoder.nnv("7LqU6LSt5q2k6YCJ6aG577yM6K+36YCJ5oupIA==");
             }
@@ -169,7 +169,7 @@ public class PurchaseShop : PanelBase, IStoreListener
     {
         string[] hitObjectsPerSet = { StringDecoder.nnw("fg=="), StringDecoder.nnw("fw=="), StringDecoder.nnw("fQ=="), StringDecoder.nnw("cw=="), StringDecoder.nnw("ezM="), StringDecoder.nnw("eDM="), StringDecoder.nnw("fjM="), StringDecoder.nnw("ezAz") };
         int max = -1;
-        foreach (var tid in SaveManager2.GetInstance().unlockedIds)
+        foreach (var tid in SaveManager2.GetInstance().ItemIds)
         {
             if (max < tid)
             {
@@ -192,7 +192,7 @@ public class PurchaseShop : PanelBase, IStoreListener
         string[] hitObjectsPerSet = { StringDecoder.nnx("sw=="), StringDecoder.nnx("sg=="), StringDecoder.nnx("sA=="), StringDecoder.nnx("vg=="), StringDecoder.nnx("tjM="), StringDecoder.nnx("tTM="), StringDecoder.nnx("szM="), StringDecoder.nnx("tjAz") };
         string[] persentPerSet = { StringDecoder.nnx("tw=="), StringDecoder.nnx("tw=="), StringDecoder.nnx("tDA="), StringDecoder.nnx("szA="), StringDecoder.nnx("sjA="), StringDecoder.nnx("sTA="), StringDecoder.nnx("vzA="), StringDecoder.nnx("tjAw") };
         int max = -1;
-        foreach (var tid in SaveManager2.GetInstance().unlockedIds)
+        foreach (var tid in SaveManager2.GetInstance().ItemIds)
         {
             if (max < tid)
             {
@@ -208,7 +208,7 @@ public class PurchaseShop : PanelBase, IStoreListener
     //内购初始化失败回调
     public void OnInitializeFailed(InitializationFailureReason a)
     {
-        game.Dialog.lsh(StringDecoder.nny("5Yid5aeL5YyW5aSx6LSlIA==") + a, true);
+        game.DialogPanel.ShowDialog(StringDecoder.nny("5Yid5aeL5YyW5aSx6LSlIA==") + a, true);
     }
     //内购购买成功回调
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs a)
@@ -224,15 +224,15 @@ public class PurchaseShop : PanelBase, IStoreListener
                 break;
             }
         }
-        if (SaveManager2.GetInstance().unlockedIds.Contains(i))
+        if (SaveManager2.GetInstance().ItemIds.Contains(i))
         {
             return PurchaseProcessingResult.Complete;
         }
-        SaveManager2.GetInstance().unlockedIds.Add(i);
+        SaveManager2.GetInstance().ItemIds.Add(i);
         if (purchasing)
         {
             purchasing = false;
-            game.Dialog.lsh(StringDecoder.nnz("hbSt5Lmw5oiQ5YqfCuWuneefsys=") + productAmounts[i], true);
+            game.DialogPanel.ShowDialog(StringDecoder.nnz("hbSt5Lmw5oiQ5YqfCuWuneefsys=") + productAmounts[i], true);
             SaveManager2.GetInstance().AddCoins(int.Parse(productAmounts[i]));
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, productAmounts[i]);
         }
@@ -242,7 +242,7 @@ public class PurchaseShop : PanelBase, IStoreListener
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
         }
         text.text = StringDecoder.nnz("6LSt5LmwIA==");
-        SaveManager2.GetInstance().SaveUnlockedIds();
+        SaveManager2.GetInstance().SaveItemIds();
         SaveManager2.GetInstance().GrantBonusUnit(false);
         SaveManager2.GetInstance().SaveAll();
         return PurchaseProcessingResult.Complete;
@@ -253,7 +253,7 @@ public class PurchaseShop : PanelBase, IStoreListener
         if (purchasing)
         {
             purchasing = false;
-            game.Dialog.lsh(StringDecoder.noa("6LSt5LmwIOWksei0pSA="), true);
+            game.DialogPanel.ShowDialog(StringDecoder.noa("6LSt5LmwIOWksei0pSA="), true);
         }
     }
     public void OnOpened()

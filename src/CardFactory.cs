@@ -1,0 +1,89 @@
+// Builds the character cards (Combatant) by name: a fresh card with the vigor and school that the session keeps
+// for that name (UnitCatalog.SaveName), raised to a level and scaled by grade and factor as the battle tiles scale theirs.
+using System;
+
+public class CardFactory
+{
+	private CardFactory()
+	{
+	}
+
+	public static CardFactory GetInstance()
+	{
+		return CardFactory.instance ?? (CardFactory.instance = new CardFactory());
+	}
+
+	public void SetSession(GameScreen screen)
+	{
+		this.screen = screen;
+	}
+
+	public Combatant CreateCard(string name, int level, int grade, bool hardMode, float scale)
+	{
+		var combatant = new Combatant();
+		combatant.name = name;
+		combatant.imgName = name;
+		combatant.isHardMode = hardMode;
+		combatant.records = new Backpack();
+		this.ApplySessionRecord(combatant);
+		if (level > 0)
+		{
+			combatant.SetExperienceLevel(level);
+			combatant.LevelUpStats(1f);
+		}
+		var factor = this.GetGradeFactor(grade) * scale;
+		if (factor != 1f)
+		{
+			combatant.BoostStats(factor);
+			combatant.ScaleAllMasteries(factor);
+			combatant.TrainSkills(0f, factor);
+		}
+		return combatant;
+	}
+
+	private void ApplySessionRecord(Combatant combatant)
+	{
+		if (this.screen == null || this.screen.GetSession() == null)
+		{
+			return;
+		}
+		var record = this.screen.GetSession().mpRenMap[combatant.name] as string;
+		if (record == null)
+		{
+			return;
+		}
+		var parts = record.Split(new string[] { StringDecoder.ngw("GA==") }, StringSplitOptions.None);
+		combatant.SetVigor(GameUtils.ParseIntOrDefault(parts[0], combatant.GetVigor()));
+		if (parts.Length > 1)
+		{
+			var index = GameUtils.ParseIntOrDefault(parts[1], -1);
+			if (index >= 0 && index < UnitCatalog.GetInstance().Labels.Count)
+			{
+				combatant.menPai = UnitCatalog.GetInstance().Labels[index];
+			}
+		}
+	}
+
+	private float GetGradeFactor(int grade)
+	{
+		if (grade < 0)
+		{
+			return 1f;
+		}
+		switch (grade)
+		{
+		case 0:
+			return 0.3f;
+		case 1:
+			return 0.5f;
+		case 2:
+			return 1f;
+		default:
+			return 1.2f;
+		}
+	}
+
+	private static CardFactory instance;
+
+	private GameScreen screen;
+}

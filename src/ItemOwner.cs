@@ -1,0 +1,5 @@
+// Who an item belongs to (ItemBase.Owner).
+public enum ItemOwner
+{
+	Player
+}

@@ -1,0 +1,8 @@
+// The kind of the battle that a stage (BattleStageBase) or the doubling tower (DoublingGamble) starts next (AppConfig.CurrentProfile).
+public enum qj
+{
+	uu,
+	uv,
+	uw,
+	ux
+}

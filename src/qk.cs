@@ -1,0 +1,10 @@
+// The six sect training slots of a save (PlayerSave.StatRows / SectSlots), one for each school; callers only count them.
+public enum qk
+{
+	uy,
+	uz,
+	va,
+	vb,
+	vc,
+	vd
+}
