@@ -47,7 +47,11 @@ public static class Program
 					break;
 				}
 			}
-			catch (Exception e)
+			catch (TargetInvocationException e)
+			{
+				Debug.LogException(e.InnerException);
+			}
+			catch (ArgumentException e)
 			{
 				Console.WriteLine("error: " + e.Message);
 			}
@@ -109,23 +113,23 @@ public static class Program
 		Button button = go.GetComponent<Button>();
 		if (button != null && button.interactable && button.isActiveAndEnabled)
 		{
-			button.onClick.Invoke();
+			Program.Handle(button.onClick.Invoke);
 			return;
 		}
 		PointerEventData data = new PointerEventData();
 		foreach (IPointerDownHandler handler in go.GetComponents<IPointerDownHandler>())
 		{
-			handler.OnPointerDown(data);
+			Program.Handle(() => handler.OnPointerDown(data));
 		}
 		foreach (IPointerUpHandler handler in go.GetComponents<IPointerUpHandler>())
 		{
-			handler.OnPointerUp(data);
+			Program.Handle(() => handler.OnPointerUp(data));
 		}
 		foreach (IPointerClickHandler handler in go.GetComponents<IPointerClickHandler>())
 		{
 			if (!(handler is Button))
 			{
-				handler.OnPointerClick(data);
+				Program.Handle(() => handler.OnPointerClick(data));
 			}
 		}
 	}
@@ -148,14 +152,7 @@ public static class Program
 					Type type = parameters[i].ParameterType;
 					values[i] = type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
 				}
-				try
-				{
-					info.Invoke(component, values);
-				}
-				catch (TargetInvocationException e)
-				{
-					Debug.LogException(e.InnerException);
-				}
+				info.Invoke(component, values);
 				return;
 			}
 		}
@@ -170,7 +167,20 @@ public static class Program
 			throw new ArgumentException("no input field on " + go.name);
 		}
 		field.text = text;
-		field.onValueChanged.Invoke(text);
-		field.onEndEdit.Invoke(text);
+		Program.Handle(() => field.onValueChanged.Invoke(text));
+		Program.Handle(() => field.onEndEdit.Invoke(text));
+	}
+
+	// An event handler of the game that throws is reported with its stack, as Unity's event system does.
+	private static void Handle(Action handler)
+	{
+		try
+		{
+			handler();
+		}
+		catch (Exception e)
+		{
+			Debug.LogException(e);
+		}
 	}
 }

@@ -22,7 +22,7 @@ public class ActionLookup
 				Building settings = ItemFactory.BuildSettingsByKind (skillType, 1, 0);
 				if (settings.name != null)
 				{
-					ActionLookup.actionsByName.Add (settings.name, skillType);
+					ActionLookup.actionsByName[settings.name] = skillType;
 				}
 			}
 		}

@@ -25,8 +25,9 @@ public static class AppConfig
 	// The first battle of the story: the team can't be switched and a fallen locked fighter can't fight (no code sets it).
 	public static bool IsFirstLaunch;
 
-	// The client's build tag "major_minor", compared with the save's version and the server's version at login.
-	public static string BuildTag;
+	// The client's build tag "major_minor", compared with the save's version and the server's version at login: the
+	// version that RedeemCodePanel shows the player ("1-1780-1").
+	public static string BuildTag = "1_1780";
 
 	// The kind of the battle that a stage or the doubling tower starts next.
 	public static qj CurrentProfile;

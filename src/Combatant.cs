@@ -1345,13 +1345,13 @@ public class Combatant
 		hashtable.Add(StringDecoder.ojn("7GV4"), string.Concat(this.sex));
 		hashtable.Add(StringDecoder.ojn("73JvTHY="), string.Concat(this.proLv));
 		hashtable.Add(StringDecoder.ojn("+nhw"), string.Concat(this.exp));
-		hashtable.Add(StringDecoder.ojn(""), string.Concat(this.bladeMastery));
-		hashtable.Add(StringDecoder.ojn(""), string.Concat(this.jianJJD));
-		hashtable.Add(StringDecoder.ojn(""), string.Concat(this.qiangJJD));
-		hashtable.Add(StringDecoder.ojn(""), string.Concat(this.fireMastery));
+		hashtable[StringDecoder.ojn("")] = string.Concat(this.bladeMastery);
+		hashtable[StringDecoder.ojn("")] = string.Concat(this.jianJJD);
+		hashtable[StringDecoder.ojn("")] = string.Concat(this.qiangJJD);
+		hashtable[StringDecoder.ojn("")] = string.Concat(this.fireMastery);
 		hashtable.Add(StringDecoder.ojn("7HRKSkQ="), string.Concat(this.staffMastery));
 		hashtable.Add(StringDecoder.ojn("+G9uZ0pKRA=="), string.Concat(this.gongJJD));
-		hashtable.Add(StringDecoder.ojn(""), string.Concat(this.waterMastery));
+		hashtable[StringDecoder.ojn("")] = string.Concat(this.waterMastery);
 		hashtable.Add(StringDecoder.ojn("8mVuUGFp"), this.menPai);
 		if (!compact)
 		{
@@ -1391,9 +1391,9 @@ public class Combatant
 					(k >= this.generalSkills.Count) ? "" : StringDecoder.ojn("4w==")
 				});
 			}
-			hashtable.Add(StringDecoder.ojn(""), primaryText);
-			hashtable.Add(StringDecoder.ojn(""), secondaryText);
-			hashtable.Add(StringDecoder.ojn(""), generalText);
+			hashtable[StringDecoder.ojn("")] = primaryText;
+			hashtable[StringDecoder.ojn("")] = secondaryText;
+			hashtable[StringDecoder.ojn("")] = generalText;
 		}
 		string primaryLinkText = "";
 		for (int l = 0; l < this.primaryLinks.Count; l++)
@@ -1419,16 +1419,16 @@ public class Combatant
 				(m >= this.secondaryLinks.Count) ? "" : StringDecoder.ojn("4w==")
 			});
 		}
-		hashtable.Add(StringDecoder.ojn(""), primaryLinkText);
-		hashtable.Add(StringDecoder.ojn(""), secondaryLinkText);
+		hashtable[StringDecoder.ojn("")] = primaryLinkText;
+		hashtable[StringDecoder.ojn("")] = secondaryLinkText;
 		if (!compact)
 		{
-			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeStorage());
-			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeMaterials());
-			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeTemplates());
-			hashtable.Add(StringDecoder.ojn(""), this.records.SerializeUsables());
+			hashtable[StringDecoder.ojn("")] = this.records.SerializeStorage();
+			hashtable[StringDecoder.ojn("")] = this.records.SerializeMaterials();
+			hashtable[StringDecoder.ojn("")] = this.records.SerializeTemplates();
+			hashtable[StringDecoder.ojn("")] = this.records.SerializeUsables();
 		}
-		hashtable.Add(StringDecoder.ojn(""), this.records.SerializeBag());
+		hashtable[StringDecoder.ojn("")] = this.records.SerializeBag();
 		return hashtable;
 	}
 

@@ -202,6 +202,7 @@ public class DialogView : MonoBehaviour
 		for (int i = 0; i < buttons.Count; i++)
 		{
 			int index = i;
+			buttons[i].name = "Option" + i;
 			buttons[i].onClick.AddListener(delegate
 			{
 				this.OnChoiceClicked(choice, index, buttons);

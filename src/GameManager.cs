@@ -138,7 +138,7 @@ public class GameManager
 
 	public void RegisterGroup(string a, params string[] names)
 	{
-		this.groupRegistry.Add(a, names);
+		this.groupRegistry[a] = names;
 	}
 
 	public void UpdateMapEvents(bool a)

@@ -367,7 +367,7 @@ public class MainScreen : ScreenBehaviour
 		}
 		this.currentTeam.posIndex = this.FindSlotByName(this.currentTeam.currPosFileName).GetComponent<ShopItemButton>().ItemIndex;
 		this.TutorialButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnTutorialClick));
-		this.NavigationBar.ShowFlow(LevelTracker.GetInstance().CreateHandler(this, null, StringDecoder.ncz(""), null));
+		this.NavigationBar.ShowFlow(LevelTracker.GetInstance().CreateHandler(this, null, StringDecoder.oab("ipqr5raI6Zeo"), null));
 		this.BackButton.onClick.AddListener(MainScreen.ButtonHandlers.OpenArenaAction ?? (MainScreen.ButtonHandlers.OpenArenaAction = new UnityEngine.Events.UnityAction(MainScreen.ButtonHandlers.Instance.OpenArenaPanel)));
 		this.PageNumberText.text = string.Concat(new object[]
 		{
@@ -384,7 +384,20 @@ public class MainScreen : ScreenBehaviour
 
 	public string HashName(string name)
 	{
-		return TextCipher.Decrypt(name);
+		// A city's name is a TextCipher text in the scene; one that isn't (the scene isn't here) adds nothing, as a
+		// wrong code is refused in RedeemCodePanel.
+		try
+		{
+			return TextCipher.Decrypt(name);
+		}
+		catch (FormatException)
+		{
+			return "";
+		}
+		catch (System.Security.Cryptography.CryptographicException)
+		{
+			return "";
+		}
 	}
 
 	private void Start()

@@ -565,7 +565,7 @@ public class NameGenerator2
 		{
 			list.Add(item);
 		}
-		NameSets.Add(menpai, list);
+		NameSets[menpai] = list;
 	}
 
 	private void AddTitleSet(string menpai, params string[] names)
@@ -575,7 +575,7 @@ public class NameGenerator2
 		{
 			list.Add(item);
 		}
-		TitleSets.Add(menpai, list);
+		TitleSets[menpai] = list;
 	}
 
 	public static NameGenerator2 GetInstance()

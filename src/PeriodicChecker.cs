@@ -7,7 +7,7 @@ public class PeriodicChecker : MonoBehaviour
     private void Start()
     {
         base.transform.gameObject.SetActive(SaveManager2.GetInstance().IsTutorialSeen());
-        this.visibilityInterval = Random.Range(int.Parse(StringDecoder.oxw("7zgwMA==")), int.Parse(StringDecoder.oxw("7TYwMA==")));
+        this.visibilityInterval = Random.Range(GameUtils.ParseIntOrDefault(StringDecoder.oxw("7zgwMA==")), GameUtils.ParseIntOrDefault(StringDecoder.oxw("7TYwMA==")));
     }
 
     public void ApplyTimedPenalty()
@@ -21,7 +21,7 @@ public class PeriodicChecker : MonoBehaviour
             {
                 int num = SaveManager2.GetInstance().GetCoinCount();
                 SaveManager2.GetInstance().AddCoins(-1000);
-                bool flag3 = SaveManager2.GetInstance().GetCoinCount() >= num || (SaveManager2.GetInstance().GetTotalPoints() < int.Parse(StringDecoder.oxx("LTAw")) && num > int.Parse(StringDecoder.oxx("LTAwMDAwMA==")));
+                bool flag3 = SaveManager2.GetInstance().GetCoinCount() >= num || (SaveManager2.GetInstance().GetTotalPoints() < GameUtils.ParseIntOrDefault(StringDecoder.oxx("LTAw")) && num > GameUtils.ParseIntOrDefault(StringDecoder.oxx("LTAwMDAwMA==")));
                 if (flag3)
                 {
                     SaveManager2.GetInstance().MarkTutorialSeen();

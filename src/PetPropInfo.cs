@@ -45,11 +45,11 @@ public class TemplateItem : ItemBase
         bool flag4 = rawName.EndsWith(StringDecoder.nrc("Fa6L56ug"));
         if (flag4)
         {
-            this.DisplayText = building.GetDisplayText(null) + string.Format(StringDecoder.nrc("到达{0}时，可使用(强化):耗费{1}SP,{2}点回合冷却时间"), ItemFactory.GetSourceLabel(this.skType), this.Level);
+            this.DisplayText = building.GetDisplayText(null) + string.Format(StringDecoder.nrc("到达{0}时，可使用(强化):耗费{1}SP,{2}点回合冷却时间"), ItemFactory.GetSourceLabel(this.skType), this.GetBaseCost(), this.Level);
         }
         else
         {
-            this.DisplayText = building.GetDisplayText(null) + string.Format(StringDecoder.nrc("到达{0}时，可使用:耗费{1}SP"), ItemFactory.GetSourceLabel(this.skType));
+            this.DisplayText = building.GetDisplayText(null) + string.Format(StringDecoder.nrc("到达{0}时，可使用:耗费{1}SP"), ItemFactory.GetSourceLabel(this.skType), this.GetBaseCost());
         }
     }
 
@@ -61,7 +61,7 @@ public class TemplateItem : ItemBase
     public void ShrinkName()
     {
         this.name = this.name.Substring(0, this.name.Length - 2);
-        this.DisplayText = this.Prefix + string.Format(StringDecoder.nrd("到达{0}时，可使用:耗费{1}SP"), ItemFactory.GetSourceLabel(this.skType));
+        this.DisplayText = this.Prefix + string.Format(StringDecoder.nrd("到达{0}时，可使用:耗费{1}SP"), ItemFactory.GetSourceLabel(this.skType), this.GetBaseCost());
     }
 }
 

@@ -602,16 +602,16 @@ public class SaveManager2
 	public int AddCoins(int amount)
 	{
 		int num = int.Parse(this.coins);
-		if (num > int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA==")))
+		if (num > GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA==")))
 		{
-			num = int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA=="));
+			num = GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="));
 		}
 		else
 		{
 			num += amount;
-			if (num > int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA==")))
+			if (num > GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA==")))
 			{
-				num = int.Parse(StringDecoder.njo("NTAwMDAwMDAwMA=="));
+				num = GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="));
 			}
 		}
 		this.coins = string.Concat(num);

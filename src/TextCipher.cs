@@ -11,7 +11,7 @@ public class TextCipher
 	public static string Decrypt(string pToDecrypt)
 	{
 		string sKey=StringDecoder.nfs("g25kIQ==");
-		byte[] key = UnicodeEncoding.Unicode.GetBytes(sKey);
+		byte[] key = UnicodeEncoding.Unicode.GetBytes(sKey.PadRight(4, '\0').Substring(0, 4));
 		byte[] inputByteArray = Convert.FromBase64String(pToDecrypt);
 		DESCryptoServiceProvider des = new DESCryptoServiceProvider();
 		MemoryStream ms = new MemoryStream();
@@ -24,7 +24,7 @@ public class TextCipher
 	public static string Encrypt(string pToEncrypt, string sKey)
 	{
 		DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-		byte[] key = UnicodeEncoding.Unicode.GetBytes(sKey);
+		byte[] key = UnicodeEncoding.Unicode.GetBytes(sKey.PadRight(4, '\0').Substring(0, 4));
 		byte[] inputByteArray = UnicodeEncoding.Unicode.GetBytes(pToEncrypt);
 		//建立加密对象的密钥和偏移量，此值重要，不能修改
 		//将DES算法的密钥和偏移量，设置成密钥key值

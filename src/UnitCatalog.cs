@@ -151,7 +151,7 @@ public class UnitCatalog
         {
             itemq.Add(s);
         }
-        Groups.Add(key, itemq);
+        Groups[key] = itemq;
     }
 
     public void AddPairs(params string[] names)
@@ -160,8 +160,8 @@ public class UnitCatalog
         foreach (string s in names)
         {
             string[] split = s.Split('|');
-            itemq.Add(split[0], split[1]);
-            itemq.Add(split[1], split[0]);
+            itemq[split[0]] = split[split.Length - 1];
+            itemq[split[split.Length - 1]] = split[0];
         }
         pairMaps.Add(itemq);
     }
@@ -457,11 +457,11 @@ public class UnitCatalog
         {
 
             screen.GetSession().mpZmMap.Add(StringDecoder.ngs(""), StringDecoder.ngs(""));
-            screen.GetSession().mpZmMap.Add(StringDecoder.ngs(""), StringDecoder.ngs(""));
-            screen.GetSession().mpZmMap.Add(StringDecoder.ngs(""), StringDecoder.ngs(""));
-            screen.GetSession().mpZmMap.Add(StringDecoder.ngs(""), StringDecoder.ngs(""));
-            screen.GetSession().mpZmMap.Add(StringDecoder.ngs(""), StringDecoder.ngs(""));
-            screen.GetSession().mpZmMap.Add(StringDecoder.ngs(""), StringDecoder.ngs(""));
+            screen.GetSession().mpZmMap[StringDecoder.ngs("")] = StringDecoder.ngs("");
+            screen.GetSession().mpZmMap[StringDecoder.ngs("")] = StringDecoder.ngs("");
+            screen.GetSession().mpZmMap[StringDecoder.ngs("")] = StringDecoder.ngs("");
+            screen.GetSession().mpZmMap[StringDecoder.ngs("")] = StringDecoder.ngs("");
+            screen.GetSession().mpZmMap[StringDecoder.ngs("")] = StringDecoder.ngs("");
 
         }
         RefreshProgress();
@@ -736,11 +736,11 @@ public class UnitCatalog
         ResolveNames(list);
         if (a)
         {
-            templateMap.Add(b, list);
+            templateMap[b] = list;
         }
         else
         {
-            screen.GetSession().mpUnitMap.Add(b, list);
+            screen.GetSession().mpUnitMap[b] = list;
 
         }
     }

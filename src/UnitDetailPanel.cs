@@ -67,8 +67,8 @@ public class UnitDetailPanel : PanelBase
 			NativeAudio.GetInstance().PlayCue(StringDecoder.owi("QXV0dG9u"), null);
 			Hashtable hashtable = new Hashtable();
 			hashtable.Add(StringDecoder.owi(""), this.combatant);
-			hashtable.Add(StringDecoder.owi(""), BuildingCategory.ut);
-			hashtable.Add(StringDecoder.owi(""), 0);
+			hashtable[StringDecoder.owi("")] = BuildingCategory.ut;
+			hashtable[StringDecoder.owi("")] = 0;
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
 		});
 		this.HelpButton.GetComponent<Button>().onClick.AddListener(delegate()
@@ -191,8 +191,8 @@ public class UnitDetailPanel : PanelBase
 					NativeAudio.GetInstance().PlayCue(StringDecoder.ovx(""), null);
 					Hashtable hashtable = new Hashtable();
 					hashtable.Add(StringDecoder.ovx(""), this.context.GetCurrentCity());
-					hashtable.Add(StringDecoder.ovx(""), BuildingCategory.bcm);
-					hashtable.Add(StringDecoder.ovx(""), j);
+					hashtable[StringDecoder.ovx("")] = BuildingCategory.bcm;
+					hashtable[StringDecoder.ovx("")] = j;
 					EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
 				});
 				this.ItemSlots[i].GetComponent<Button>().onClick.AddListener(delegate()
@@ -242,8 +242,8 @@ public class UnitDetailPanel : PanelBase
 					NativeAudio.GetInstance().PlayCue(StringDecoder.owa(""), null);
 					Hashtable hashtable = new Hashtable();
 					hashtable.Add(StringDecoder.owa(""), this.context.GetCurrentCity());
-					hashtable.Add(StringDecoder.owa(""), BuildingCategory.bcn);
-					hashtable.Add(StringDecoder.owa(""), l);
+					hashtable[StringDecoder.owa("")] = BuildingCategory.bcn;
+					hashtable[StringDecoder.owa("")] = l;
 					EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
 				});
 				this.SkillSlots[k].GetComponent<Button>().onClick.AddListener(delegate()

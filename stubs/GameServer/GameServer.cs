@@ -97,7 +97,9 @@ public sealed class GameServer : IDisposable
 				{
 					["3YbkqqqMLr"] = new JsonObject { ["3Iv8qqqMLr"] = "0_0" },
 					["7mFtZQ=="] = user,
-					["3Iv8qqqMLr"] = Guid.NewGuid().ToString("N")
+					["3Iv8qqqMLr"] = Guid.NewGuid().ToString("N"),
+					// No recharge on this server.
+					["8GxheWVySW5mbw=="] = ""
 				}
 			};
 		}

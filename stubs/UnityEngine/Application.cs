@@ -35,7 +35,15 @@ namespace UnityEngine
 
 		public static void LogException(Exception exception)
 		{
-			Console.Error.WriteLine(exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace);
+			System.Text.StringBuilder trace = new System.Text.StringBuilder();
+			foreach (string frame in (exception.StackTrace ?? "").Split('\n'))
+			{
+				if (!frame.Contains(" System.Reflection.") && !frame.Contains(" InvokeStub_"))
+				{
+					trace.Append('\n').Append(frame.TrimEnd());
+				}
+			}
+			Console.Error.WriteLine(exception.GetType().FullName + ": " + exception.Message + trace);
 		}
 	}
 

@@ -21,6 +21,23 @@ namespace UnityEngine
 			get { return this.owner.transform; }
 		}
 
+		// A component's name is its object's name.
+		public override string name
+		{
+			get { return this.owner != null ? this.owner.name : base.name; }
+			set
+			{
+				if (this.owner != null)
+				{
+					this.owner.name = value;
+				}
+				else
+				{
+					base.name = value;
+				}
+			}
+		}
+
 		public string tag
 		{
 			get { return this.owner.tag; }

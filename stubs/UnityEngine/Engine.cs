@@ -24,7 +24,9 @@ namespace UnityEngine
 		private static float fixedAccumulator;
 		public static event Action FrameUpdate;
 		// Which component types the scene holds inactive until the code opens them (the scene files did).
-		public static Func<Type, bool> StartsInactive = t => false;
+		public static Func<FieldInfo, bool> StartsInactive = f => false;
+		// Run once a scene's fields are filled, before its Awake: the scene's own content that the code reads.
+		public static Action SceneFilled;
 		// How many elements a serialized array of scene objects holds (the scene files set it).
 		public static int ArrayLength = 4;
 		public static string ActiveSceneName = "";
@@ -58,6 +60,7 @@ namespace UnityEngine
 			Engine.pendingWake.Clear();
 			Engine.pendingScene = null;
 			Engine.FrameUpdate = null;
+			Engine.SceneFilled = null;
 			Engine.FrameCount = 0;
 			Engine.fixedAccumulator = 0f;
 			Time.time = 0f;
@@ -377,14 +380,22 @@ namespace UnityEngine
 
 		private static void EndLoad()
 		{
-			if (--Engine.loadDepth > 0)
+			if (Engine.loadDepth > 1)
 			{
+				Engine.loadDepth--;
 				return;
 			}
 			for (int i = 0; i < Engine.pendingWake.Count; i++)
 			{
 				Engine.Fill(Engine.pendingWake[i]);
+				if (i == Engine.pendingWake.Count - 1 && Engine.SceneFilled != null)
+				{
+					Action filled = Engine.SceneFilled;
+					Engine.SceneFilled = null;
+					filled();
+				}
 			}
+			Engine.loadDepth--;
 			Component[] toWake = Engine.pendingWake.ToArray();
 			Engine.pendingWake.Clear();
 			foreach (Component c in toWake)
@@ -705,13 +716,13 @@ namespace UnityEngine
 						Array array = Array.CreateInstance(type.GetElementType(), Engine.ArrayLength);
 						for (int i = 0; i < array.Length; i++)
 						{
-							array.SetValue(Engine.FillOne(c, f.Name + "[" + i + "]", type.GetElementType()), i);
+							array.SetValue(Engine.FillOne(c, f, f.Name + "[" + i + "]", type.GetElementType()), i);
 						}
 						f.SetValue(c, array);
 					}
 					else if (Engine.Fillable(type))
 					{
-						f.SetValue(c, Engine.FillOne(c, f.Name, type));
+						f.SetValue(c, Engine.FillOne(c, f, f.Name, type));
 					}
 				}
 			}
@@ -723,7 +734,7 @@ namespace UnityEngine
 		}
 
 		// The scene's existing object of a game type, else a new child named after the field that carries it.
-		private static Object FillOne(Component c, string name, Type type)
+		private static Object FillOne(Component c, FieldInfo field, string name, Type type)
 		{
 			Object existing = Engine.IsEngineType(type) ? null : Engine.FindInScene(type);
 			if (existing != null)
@@ -731,6 +742,7 @@ namespace UnityEngine
 				return existing;
 			}
 			GameObject child = Engine.MakeChild(c.gameObject, name);
+			child.activeSelfFlag = !Engine.StartsInactive(field);
 			if (type == typeof(GameObject))
 			{
 				return child;
@@ -738,10 +750,6 @@ namespace UnityEngine
 			if (typeof(Transform).IsAssignableFrom(type))
 			{
 				return child.transform;
-			}
-			if (Engine.StartsInactive(type))
-			{
-				child.activeSelfFlag = false;
 			}
 			return child.AddComponent(type);
 		}
@@ -764,7 +772,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		internal static GameObject MakeChild(GameObject parent, string name)
+		public static GameObject MakeChild(GameObject parent, string name)
 		{
 			GameObject child = new GameObject(name);
 			child.placeholder = true;
@@ -786,6 +794,15 @@ namespace UnityEngine
 		{
 			Transform parent = go.transform.parent;
 			return parent == null ? go.name : Engine.PathOf(parent.gameObject) + "/" + go.name;
+		}
+
+		// A root object of a scene that isn't written, found by the code under its name: its children are made as
+		// the code finds them.
+		public static GameObject AddSceneRoot(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.placeholder = true;
+			return go;
 		}
 
 		public static GameObject FindPath(string path)

@@ -8,7 +8,13 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name = "";
+		private string objectName = "";
+
+		public virtual string name
+		{
+			get { return this.objectName; }
+			set { this.objectName = value; }
+		}
 		internal bool destroyed;
 
 		public static bool operator ==(Object a, Object b)

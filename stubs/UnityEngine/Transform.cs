@@ -119,6 +119,10 @@ namespace UnityEngine
 			Transform current = this;
 			foreach (string part in path.Split('/'))
 			{
+				if (part == "")
+				{
+					continue;
+				}
 				Transform next = null;
 				foreach (Transform child in current.children)
 				{

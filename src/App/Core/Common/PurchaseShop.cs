@@ -18,7 +18,7 @@ namespace App.Core.Common
             if (this.elapsed >= 10f)
             {
                 this.elapsed = 0f;
-                SaveManager2.GetInstance().AddCoins(SaveManager2.GetInstance().GetRebirthCount() == 1 ? PurchaseShop.GetHighestTierAmount() : int.Parse(StringDecoder.nnq("jg==")));
+                SaveManager2.GetInstance().AddCoins(SaveManager2.GetInstance().GetRebirthCount() == 1 ? PurchaseShop.GetHighestTierAmount() : GameUtils.ParseIntOrDefault(StringDecoder.nnq("jg==")));
                 Label.text = StringDecoder.nnq("Wq6d55+zIA==") + SaveManager2.GetInstance().GetCoinCount();
             }
             else
