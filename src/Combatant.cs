@@ -732,7 +732,7 @@ public class Combatant
 			{
 				'_'
 			});
-			this.AddSkill(ItemFactory.BuildSettingsByName(parts[0], int.Parse(parts[1])));
+			this.AddSkill(ItemFactory.BuildSettingsByName(parts[0], GameUtils.ParseIntOrDefault(parts[parts.Length - 1])));
 		}
 	}
 

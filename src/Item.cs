@@ -146,7 +146,7 @@ public class ItemBase
 
     public int GetQuantity()
     {
-        return int.Parse(this.quantity) - 5;
+        return GameUtils.ParseIntOrDefault(this.quantity, 5) - 5;
     }
 
     public void SetQuantity(int value)

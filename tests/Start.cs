@@ -20,4 +20,37 @@ public static class Start
 	{
 		Scenes.Start(folder, "test-device");
 	}
+
+	public static void Click(string path)
+	{
+		Program.Click(Engine.FindPath(path));
+		Engine.RunFrames(1);
+	}
+
+	// The device login (three seconds after the start), then the save slot given: a session.
+	public static GameScreen Session(int slot = 0)
+	{
+		Engine.RunSeconds(4f);
+		UnityEngine.Object.FindObjectOfType<SaveSlotPanel>().ChooseSlot(slot);
+		Engine.RunFrames(1);
+		return UnityEngine.Object.FindObjectOfType<GameScreen>();
+	}
+
+	// A new hero: the intro's lines, the gender and school chosen, and the last line closed.
+	public static GameScreen NewGame(int gender = 0, int school = 2)
+	{
+		GameScreen screen = Start.Session();
+		for (int i = 0; i < 20 && Engine.FindPath("GameScreen/StatsPanel/ChoiceRoot/Option0") == null; i++)
+		{
+			Start.Click("GameScreen/StatsPanel/NextButton");
+		}
+		Start.Click("GameScreen/StatsPanel/ChoiceRoot/Option" + gender);
+		Start.Click("GameScreen/Dialog/ConfirmButton");
+		Start.Click("GameScreen/StatsPanel/NextButton");
+		Start.Click("GameScreen/StatsPanel/ChoiceRoot/Option" + school);
+		Start.Click("GameScreen/Dialog/ConfirmButton");
+		Start.Click("GameScreen/StatsPanel/NextButton");
+		Engine.RunSeconds(1f);
+		return screen;
+	}
 }
