@@ -134,10 +134,11 @@ public static class Program
 		}
 	}
 
-	// Calls a public method of a component there, as a button's listener set in the scene would.
+	// Calls a public method of a component there, or of the object itself (SetActive), as a button's listener set in
+	// the scene would.
 	public static void Call(GameObject go, string method, string[] args)
 	{
-		foreach (MonoBehaviour component in go.GetComponents<MonoBehaviour>())
+		foreach (object component in new List<object>(go.GetComponents<MonoBehaviour>()) { go })
 		{
 			foreach (MethodInfo info in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public))
 			{

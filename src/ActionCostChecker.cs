@@ -52,7 +52,7 @@ public class ActionCostChecker
         {
             game.Dialog.ShowDialog(name + StringDecoder.nmz("HueUn+WRvSs=") + amount, true);
         }
-        game.GetCurrentCity().Heal(-amount);
+        game.GetCurrentCity().Heal(amount);
         return true;
     }
 }

@@ -26,7 +26,9 @@ public class ActionMenu
 		hero.rightButton.gameObject.SetActive(false);
 	}
 
-	// The hero's action button is usable while one of its skills is charged.
+	// Whether one of the hero's skills is charged (the unit's own action button is its detail tap, always usable).
+	public bool SkillReady;
+
 	public void RefreshSkills()
 	{
 		Combatant2 hero = this.board.GetPlayerUnit();
@@ -34,16 +36,15 @@ public class ActionMenu
 		{
 			return;
 		}
-		bool ready = false;
+		this.SkillReady = false;
 		foreach (Building skill in hero.GetStats(true).GetPrimaryLinks())
 		{
 			if (skill.GetProgressPercent() >= 100)
 			{
-				ready = true;
+				this.SkillReady = true;
 				break;
 			}
 		}
-		hero.actionButton.interactable = ready;
 	}
 
 	// Items marked as used this turn show dimmed, the others in full.

@@ -51,7 +51,7 @@ public class AndroidPlayerListener : AndroidJavaProxy
 		screen.Dialog.HideDialog(false);
 		// The callback fires only when more than the configured interval has passed since
 		// construction; otherwise the dialog closes with no reward.
-		if (screen.GetServerTime() - StartTime > long.Parse(StringDecoder.pik("STAwMDA=")))
+		if (screen.GetServerTime() - StartTime > GameUtils.ParseLongOrDefault(StringDecoder.pik("STAwMDA=")))
 		{
 			callback();
 		}

@@ -96,7 +96,7 @@ public class Backpack
 		owner = save;
 		foreach (string entry in bagData)
 		{
-			string[] parts = entry.Split('_');
+			string[] parts = entry.Split(StringDecoder.nrk("Mg=="));
             ItemBase item = ResourceResolver.GetInstance().ResolveByKind(StringDecoder.nrh("znRs"), parts[0]);
             if (item != null)
             {
@@ -152,7 +152,7 @@ public class Backpack
 		foreach (string entry in usableData)
 		{
 			bool skip = false;
-			string[] parts = entry.Split('_');
+			string[] parts = entry.Split(StringDecoder.nrl("AA=="));
             ItemBase item = ResourceResolver.GetInstance().ResolveByKind(StringDecoder.nrh("23k="), parts[0]);
             if (item != null)
             {
@@ -169,8 +169,8 @@ public class Backpack
 		foreach (string entry in templateData)
 		{
 			bool skip = false;
-			string[] parts = entry.Split('_');
-            ItemBase item = ResourceResolver.GetInstance().ResolveByKind(StringDecoder.nrh("23g="), parts[0]);
+			string[] parts = entry.Split(StringDecoder.nro("kg=="));
+            ItemBase item = ResourceResolver.GetInstance().ResolveByKind(StringDecoder.ngg("Mng="), parts[0]);
             if (item != null)
             {
                 item.SetQuantity(int.Parse(parts[1]));

@@ -82,7 +82,7 @@ public class BattleStageBase : DialogFlow
         foreach (string item in names)
         {
             bool flag = true;
-            if (item.StartsWith(StringDecoder.nzg("")))
+            if (item.StartsWith(StringDecoder.nzg("")) && item.Contains(StringDecoder.nzg("cw==")))
             {
                 string clothingID = item.Substring(4, item.IndexOf(StringDecoder.nzg("cw==")) - 4);
                 if(host.GetCurrentTeam().HasMember(clothingID))

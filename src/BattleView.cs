@@ -20,10 +20,11 @@ public class BattleView : MonoBehaviour
 
 	public ProgressRecord CurrentRecord;
 
-	// The groups of the stage; the first is the player's side.
+	// The groups of the stage: first the wild group of the stage's Lines (ActionMenu), then one for each of the
+	// stage's ChoiceGroups, the hero's own first (Menus[1]), as the modes index them.
 	public List<TileGroup> Menus = new List<TileGroup>();
 
-	// The player's side, where reinforcements come in.
+	// The wild group: it comes in by chance as the units walk (ComboCount) or as the modes send it.
 	public TileGroup ActionMenu;
 
 	// Every unit on the board.
@@ -41,9 +42,12 @@ public class BattleView : MonoBehaviour
 
 	public List<UnitCard> Summons = new List<UnitCard>();
 
+	// Runtime state, not scene objects.
+	[System.NonSerialized]
 	public UnitCard LeaderUnit;
 
 	// The unit whose turn it is.
+	[System.NonSerialized]
 	public Combatant2 TargetUnit;
 
 	public Transform LeftSpawn;
@@ -95,6 +99,9 @@ public class BattleView : MonoBehaviour
 
 	private int labelCounter;
 
+	// A battle from the formation: the fighters of each side as they are, the player's first.
+	private List<List<Combatant>> teamSides = new List<List<Combatant>>();
+
 	private void Awake()
 	{
 		if (this.Slots.Count == 0)
@@ -105,16 +112,22 @@ public class BattleView : MonoBehaviour
 		{
 			slot.Board = this;
 		}
-		this.gameObject.SetActive(false);
 	}
 
 	public void HandleEvent(EventBus.EventKind kind, object payload)
 	{
 		if (kind == EventBus.EventKind.Code4)
 		{
-			if (payload is Card)
+			// The map reaches the board through both screens (MainScreen.MapView is GameScreen.Hud2): a stage
+			// already on the board isn't started again.
+			if (payload is Card && payload != this.CurrentStage)
 			{
 				this.StartStage((Card)payload);
+			}
+			else if (payload is Core.Utils.Team)
+			{
+				List<List<Combatant>> sides = new List<List<Combatant>>();
+				this.StartStage(this.BuildTeamStage((Core.Utils.Team)payload, sides), sides);
 			}
 			return;
 		}
@@ -140,15 +153,25 @@ public class BattleView : MonoBehaviour
 			{
 				this.ArenaMode.OnMessage(kind);
 			}
+			else if (kind == EventBus.EventKind.Code81 && this.ReserveUnits.Count == 0 && this.BenchUnits.Count > 0)
+			{
+				// Without a guide that deals the loot out (PhaseController shows four at once), one slot's loot shows
+				// when none is left to pick up.
+				this.BenchUnits[Random.Range(0, this.BenchUnits.Count)].ShowPopup();
+			}
 			break;
 		}
 	}
 
-	private void StartStage(Card card)
+	private void StartStage(Card card, List<List<Combatant>> sides = null)
 	{
 		if (this.CurrentStage != null && this.gameObject.activeSelf)
 		{
-			this.EndStage();
+			this.CloseStage();
+		}
+		if (sides != null)
+		{
+			this.teamSides.AddRange(sides);
 		}
 		this.gameObject.SetActive(true);
 		this.CurrentStage = card;
@@ -202,6 +225,7 @@ public class BattleView : MonoBehaviour
 			this.WaveSize += slot.matchedCards.Count;
 		}
 		this.Menus.Clear();
+		this.Menus.Add(new TileGroup(this, card.Lines, this.DrawLabelId()));
 		for (int i = 0; i < card.ChoiceGroups.Count; i++)
 		{
 			TileGroup group = new TileGroup(this, card.ChoiceGroups[i], this.DrawLabelId());
@@ -212,9 +236,16 @@ public class BattleView : MonoBehaviour
 			this.Menus.Add(group);
 		}
 		this.ActionMenu = this.Menus.Count > 0 ? this.Menus[0] : null;
+		for (int i = 1; i < this.Menus.Count && i <= this.teamSides.Count; i++)
+		{
+			foreach (Combatant fighter in this.teamSides[i - 1])
+			{
+				this.Menus[i].TrySpawnItem(true, false, null, 0, -1, fighter);
+			}
+		}
 		foreach (TileGroup group in this.Menus.ToArray())
 		{
-			while (group.TrySpawnItem(true, true, null, 0, -1, null))
+			while (group != this.ActionMenu && group.TrySpawnItem(true, true, null, 0, -1, null))
 			{
 			}
 		}
@@ -230,6 +261,34 @@ public class BattleView : MonoBehaviour
 		{
 			this.BeginWaitStep();
 		}
+	}
+
+	// FormationPanel sends the opposing team with Code4: the fighters placed in the formation (the locked members of
+	// MainScreen's team) meet its members. BattleStageBase waits for the outcome as Code78: the winning group, or
+	// nothing when the player's side fell.
+	private Card BuildTeamStage(Core.Utils.Team opponents, List<List<Combatant>> sides)
+	{
+		Card card = new Card(this.Profile);
+		List<Combatant> own = new List<Combatant>();
+		foreach (Combatant member in this.Profile.Hud.GetCurrentTeam().GetActiveMembers())
+		{
+			if (member.isLocked)
+			{
+				own.Add(member);
+			}
+		}
+		sides.Add(own);
+		sides.Add(new List<Combatant>(opponents.GetActiveMembers()));
+		foreach (List<Combatant> side in sides)
+		{
+			List<string> names = new List<string>();
+			foreach (Combatant fighter in side)
+			{
+				names.Add(fighter.name);
+			}
+			card.AddGroup(names);
+		}
+		return card;
 	}
 
 	// The stage's introduction is over: the turns begin (or go on).
@@ -316,16 +375,31 @@ public class BattleView : MonoBehaviour
 	{
 		this.IsRoundEnding = false;
 		this.RoundCount++;
+		// Loot on the board shows anew each round once the shown loot is taken (PhaseController handles Code81,
+		// which nothing else sends).
+		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code81, null);
 		this.battleMode.RunEnemyTurn(false);
 		this.roundMode.RunAutoPlay(false);
 		this.roundMode.RefreshBoard();
 		this.arenaRound.PlayRevealAnimation(false);
 		this.arenaRound.Tick();
-		this.BossMode.ShowStartHint(false);
+		if (this.BossMode != null)
+		{
+			this.BossMode.ShowStartHint(false);
+		}
 		if (this.ArenaMode != null)
 		{
 			this.ArenaMode.OnTurnEnd(false);
 			this.ArenaMode.AdvanceTutorial();
+		}
+		// A group with fighters left sends one more while it has fewer than GameTuning.MinPlayers on the board (a
+		// selected group comes one fighter at a time, as BattleController sends it).
+		foreach (TileGroup group in this.Menus.ToArray())
+		{
+			if (group != this.ActionMenu && !group.isSequenced && group.CanSpawnMore())
+			{
+				group.TrySpawnItem(true, true, null, 0, -1, null);
+			}
 		}
 		this.turnOrder.Clear();
 		foreach (Combatant2 unit in this.Units)
@@ -360,11 +434,16 @@ public class BattleView : MonoBehaviour
 		this.actsAgain = true;
 	}
 
-	// Every hostile group is beaten (a stage without hostile groups is a visit and ends by an exit).
+	// Every hostile group is beaten and no wild unit is left (a stage without hostile groups is a visit and ends
+	// by an exit).
 	private bool IsCleared()
 	{
 		Combatant2 hero = this.GetPlayerUnit();
 		int hostile = 0;
+		if (this.ActionMenu != null && this.ActionMenu.GetItemCount() > 0)
+		{
+			return false;
+		}
 		foreach (TileGroup group in this.Menus)
 		{
 			if (group != this.ActionMenu && (hero == null || group != hero.GetTile()))
@@ -390,7 +469,12 @@ public class BattleView : MonoBehaviour
 		{
 			this.ArenaMode.TryFinish();
 		}
+		bool team = this.teamSides.Count > 0;
 		this.EndStage();
+		if (team)
+		{
+			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code78, null);
+		}
 	}
 
 	private void FinishStage()
@@ -404,16 +488,22 @@ public class BattleView : MonoBehaviour
 		{
 			this.ArenaMode.TryFinish();
 		}
+		bool team = this.teamSides.Count > 0;
+		TileGroup winner = this.GetPlayerUnit() != null ? this.GetPlayerUnit().GetTile() : null;
 		if (this.CurrentStage != null)
 		{
 			this.EndStage();
+		}
+		if (team)
+		{
+			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code78, winner);
 		}
 	}
 
 	// The hero stepped on an exit: the stage ends unless a mode holds the player back.
 	private void TryLeave()
 	{
-		if (this.battleMode.ShowBlockedMessage() || this.BossMode.TryBlockAction() || this.arenaRound.CanExit() || this.roundMode.CheckForfeit())
+		if (this.battleMode.ShowBlockedMessage() || (this.BossMode != null && this.BossMode.TryBlockAction()) || this.arenaRound.CanExit() || this.roundMode.CheckForfeit())
 		{
 			return;
 		}
@@ -424,20 +514,34 @@ public class BattleView : MonoBehaviour
 		this.EndStage();
 	}
 
-	// Ends the stage: the modes settle it, the units and cards leave and the board closes.
+	// Ends the stage and goes back to the map (MapPanel opens on Code61, which nothing else sends).
 	public void EndStage()
 	{
 		if (this.CurrentStage == null)
 		{
 			return;
 		}
+		bool team = this.teamSides.Count > 0;
+		this.CloseStage();
+		if (!team)
+		{
+			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code61, null);
+		}
+	}
+
+	// The modes settle the stage, the units, cards and loot leave and the board closes.
+	private void CloseStage()
+	{
 		this.running = false;
 		this.turnEnded = false;
 		this.actsAgain = false;
 		this.HudController.CloseDetail();
 		this.roundMode.ResetRound();
 		this.arenaRound.ClearRound();
-		this.BossMode.ClearSelection();
+		if (this.BossMode != null)
+		{
+			this.BossMode.ClearSelection();
+		}
 		this.TargetUnit = null;
 		foreach (TileGroup group in this.Menus.ToArray())
 		{
@@ -456,7 +560,7 @@ public class BattleView : MonoBehaviour
 		}
 		foreach (ItemSlot slot in this.Slots)
 		{
-			slot.ClearUnit();
+			slot.ClearSlot();
 		}
 		this.Menus.Clear();
 		this.Units.Clear();
@@ -467,6 +571,7 @@ public class BattleView : MonoBehaviour
 		this.ActionMenu = null;
 		this.ArenaMode = null;
 		this.CurrentStage = null;
+		this.teamSides.Clear();
 		if (this.FooterText != null)
 		{
 			this.FooterText.text = "";
@@ -488,6 +593,7 @@ public class BattleView : MonoBehaviour
 		}
 	}
 
+	// The hero's unit; in a battle from the formation, the first of the player's fighters still standing.
 	public Combatant2 GetPlayerUnit()
 	{
 		if (this.Profile == null)
@@ -497,7 +603,7 @@ public class BattleView : MonoBehaviour
 		Combatant hero = this.Profile.GetCurrentCity();
 		foreach (Combatant2 unit in this.Units)
 		{
-			if (unit != null && hero != null && unit.GetStats(true) == hero)
+			if (unit != null && (this.teamSides.Count > 0 ? this.teamSides[0].Contains(unit.GetStats(true)) && !unit.IsDefeated() : hero != null && unit.GetStats(true) == hero))
 			{
 				return unit;
 			}
@@ -631,7 +737,11 @@ public class BattleView : MonoBehaviour
 		{
 			return;
 		}
-		this.BossMode.OnPieceRemoved(unit);
+		// PurchaseController drops itself (BossMode = null) once its sect war is settled.
+		if (this.BossMode != null)
+		{
+			this.BossMode.OnPieceRemoved(unit);
+		}
 	}
 
 	// A unit ended its charge: the player may act again.

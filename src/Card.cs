@@ -560,7 +560,7 @@ public class Card
 	public void AddRandomSuiconGroup(PlayerSave save, int count = 1, System.Random random = null)
 	{
 		List<string> group = new List<string>();
-		group.Add(StringDecoder.npi("37i76KeS"));
+		group.Add(StringDecoder.okm("uri76KeS"));
 		if (count > 2 && save.suicongs.Count > 0)
 		{
 			foreach (string suicong in save.suicongs)
@@ -587,7 +587,7 @@ public class Card
 	public void AddSuiconGroup(PlayerSave save)
 	{
 		List<string> group = new List<string>();
-		group.Add(StringDecoder.npj("zbi76KeS"));
+		group.Add(StringDecoder.okm("uri76KeS"));
 		if (save.hasSuicong)
 		{
 			group.AddRange(save.suicongs);
@@ -599,7 +599,7 @@ public class Card
 	public void AddPlainGroup()
 	{
 		List<string> group = new List<string>();
-		group.Add(StringDecoder.npk("Q7i76KeS"));
+		group.Add(StringDecoder.okm("uri76KeS"));
 		ChoiceGroups.Add(group);
 	}
 

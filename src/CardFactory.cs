@@ -24,8 +24,8 @@ public class CardFactory
 		combatant.name = name;
 		combatant.imgName = name;
 		combatant.isHardMode = hardMode;
-		combatant.records = new Backpack();
 		this.ApplySessionRecord(combatant);
+		this.ApplySect(combatant);
 		if (level > 0)
 		{
 			combatant.SetExperienceLevel(level);
@@ -60,6 +60,25 @@ public class CardFactory
 			if (index >= 0 && index < UnitCatalog.GetInstance().Labels.Count)
 			{
 				combatant.menPai = UnitCatalog.GetInstance().Labels[index];
+			}
+		}
+	}
+
+	// A sect's member belongs to the sect whose roster in the session holds its name (UnitCard compares the sects of
+	// an NPC and the hero, UnitCatalog.MoveToMenu takes it off its sect's roster).
+	private void ApplySect(Combatant combatant)
+	{
+		if (this.screen == null || this.screen.GetSession() == null)
+		{
+			return;
+		}
+		foreach (System.Collections.DictionaryEntry sect in this.screen.GetSession().mpUnitMap)
+		{
+			System.Collections.Generic.List<string> members = sect.Value as System.Collections.Generic.List<string>;
+			if (members != null && members.Contains(combatant.name))
+			{
+				combatant.menPai = (string)sect.Key;
+				return;
 			}
 		}
 	}

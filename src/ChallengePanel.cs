@@ -195,7 +195,7 @@ public class ChallengePanel : PanelBase
 		this.nameButton.onClick.AddListener(delegate
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.pbw(""), null);
-			bool flag = PlayerPrefs.GetString(StringDecoder.pbw("jmlja05hbWU=")).Length > 0;
+			bool flag = PlayerPrefs.GetString(StringDecoder.pby("H2lja05hbWU=")).Length > 0;
 			if (flag)
 			{
 				this.context.PromptPanel.ShowDialog(null, StringDecoder.pbw(""), new string[]
@@ -416,7 +416,7 @@ public class ChallengePanel : PanelBase
 		this.storedLevel = level + GameUtils.SignedOffsets[2];
 		this.pendingContent = content;
 		this.context.Dialog.ShowSilent(StringDecoder.pbl(""));
-		this.fetchRetried = false;
+		this.submitRetried = false;
 		base.StartCoroutine(this.SubmitRoutine(StringDecoder.pbl(""), content));
 	}
 
@@ -476,7 +476,7 @@ public class ChallengePanel : PanelBase
 
 	private string BuildClaimStamp()
 	{
-		return 1 + StringDecoder.pbq("2A==") + GameUtils.UnixToLocalDate(this.context.pendingSeconds);
+		return 1 + "|" + GameUtils.UnixToLocalDate(this.context.pendingSeconds);
 	}
 
 	public void GrantRewards(int score)
@@ -519,7 +519,7 @@ public class ChallengePanel : PanelBase
 				{
 					'|'
 				});
-				bool flag6 = array2[1] != GameUtils.UnixToLocalDate(this.context.pendingSeconds);
+				bool flag6 = array2[array2.Length - 1] != GameUtils.UnixToLocalDate(this.context.pendingSeconds);
 				if (flag6)
 				{
 					array2[0] = StringDecoder.pbr("9g==");

@@ -208,7 +208,7 @@ public class CharacterPanel : PanelBase
                     game.DialogPanel.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOaOpeaKpOS4jeWPr+aPkOWNhw==") + count, true);
                     return false;
                 }
-                handle.AddDefBuff(1);
+                handle.AddDef(1);
                 ThirdStatText.text = StringDecoder.ovb("xpiy5b6hIA==") + handle.GetDef();
                 break;
             case 3:
@@ -218,7 +218,7 @@ public class CharacterPanel : PanelBase
                     game.DialogPanel.ShowPrompt(null, StringDecoder.ovb("9ueCuembtO+8jOacrOWFs+WNoeeahOmtlOaKpOS4jeWPr+aPkOWNhw==") + count, true);
                     return false;
                 }
-                handle.AddSpdBuff(1);
+                handle.AddSpd(1);
                 FourthStatText.text = StringDecoder.ovb("xoCf5bqmIA==") + handle.GetSpd();
                 break;
             default:

@@ -129,7 +129,7 @@ public class CharacterStats
 
 	public string ToAlternateText()
 	{
-		return string.Format("{0}|{1}|{2}|{3}|{4}|{5}|颜|输|华|学|点|武\n{6} |{7} |{8} |{9} |{10} |{11} |{12} |{13}", new object[]
+		return string.Format("{0}_{1}_{2}_{3}_{4}_{5}_{6}_{7}_{8}_{10}_{11}_{9}_{12}_{13}", new object[]
 		{
 			this.Gold,
 			this.maxHp,

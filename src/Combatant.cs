@@ -785,7 +785,7 @@ public class Combatant
 
 	public void FullHeal()
 	{
-		this.SetHp(0);
+		this.SetHp(this.GetMaxHp());
 	}
 
 	public int Heal(int amount)
@@ -1332,7 +1332,7 @@ public class Combatant
 	{
 		System.Collections.Hashtable hashtable = new System.Collections.Hashtable();
 		hashtable.Add(StringDecoder.ojn("8WFtZQ=="), this.name);
-		hashtable.Add(StringDecoder.ojn(""), this.imgName);
+		hashtable.Add(StringDecoder.ojo("WG1nTmFtZQ=="), this.imgName);
 		hashtable.Add(StringDecoder.ojn("93A="), string.Concat(this.hp));
 		hashtable.Add(StringDecoder.ojn("8mF4SHA="), string.Concat(this.maxHp));
 		hashtable.Add(StringDecoder.ojn("/nRr"), string.Concat(this.atk));
@@ -1351,7 +1351,7 @@ public class Combatant
 		hashtable[StringDecoder.ojn("")] = string.Concat(this.fireMastery);
 		hashtable.Add(StringDecoder.ojn("7HRKSkQ="), string.Concat(this.staffMastery));
 		hashtable.Add(StringDecoder.ojn("+G9uZ0pKRA=="), string.Concat(this.gongJJD));
-		hashtable[StringDecoder.ojn("")] = string.Concat(this.waterMastery);
+		hashtable[StringDecoder.ojo("UHFKSkQ=")] = string.Concat(this.waterMastery);
 		hashtable.Add(StringDecoder.ojn("8mVuUGFp"), this.menPai);
 		if (!compact)
 		{
@@ -1425,10 +1425,10 @@ public class Combatant
 		{
 			hashtable[StringDecoder.ojn("")] = this.records.SerializeStorage();
 			hashtable[StringDecoder.ojn("")] = this.records.SerializeMaterials();
-			hashtable[StringDecoder.ojn("")] = this.records.SerializeTemplates();
+			hashtable[StringDecoder.ojo("QWFja0Jvb2s=")] = this.records.SerializeTemplates();
 			hashtable[StringDecoder.ojn("")] = this.records.SerializeUsables();
 		}
-		hashtable[StringDecoder.ojn("")] = this.records.SerializeBag();
+		hashtable[StringDecoder.ojo("QWFja0J0bA==")] = this.records.SerializeBag();
 		return hashtable;
 	}
 
@@ -1439,31 +1439,31 @@ public class Combatant
 			return null;
 		}
 		Combatant combatant = new Combatant();
-		combatant.name = table[StringDecoder.ojo("X2FtZQ==")].ToString();
+		combatant.name = table[StringDecoder.ojn("8WFtZQ==")].ToString();
 		combatant.imgName = table[StringDecoder.ojo("WG1nTmFtZQ==")].ToString();
-		combatant.hp = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("WXA=")], combatant.hp);
-		combatant.maxHp = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("XGF4SHA=")], combatant.maxHp);
-		combatant.atk = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("UHRr")], combatant.atk);
-		combatant.def = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("VWVm")], combatant.def);
-		combatant.spd = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("QnBk")], combatant.spd);
-		combatant.nl = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("X2w=")], combatant.nl);
-		combatant.morale = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("Rng=")], combatant.morale);
-		combatant.endurance = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("VXQ=")], combatant.endurance);
-		combatant.maxEndurance = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("XGF4RHQ=")], combatant.maxEndurance);
+		combatant.hp = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("93A=")], combatant.hp);
+		combatant.maxHp = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("8mF4SHA=")], combatant.maxHp);
+		combatant.atk = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("/nRr")], combatant.atk);
+		combatant.def = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("+2Vm")], combatant.def);
+		combatant.spd = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("7HBk")], combatant.spd);
+		combatant.nl = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("8Ww=")], combatant.nl);
+		combatant.morale = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("6Hg=")], combatant.morale);
+		combatant.endurance = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("+3Q=")], combatant.endurance);
+		combatant.maxEndurance = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("8mF4RHQ=")], combatant.maxEndurance);
 		combatant.vigor = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("WWdk")], combatant.vigor);
-		combatant.sex = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("QmV4")], combatant.sex);
-		combatant.proLv = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("QXJvTHY=")], combatant.proLv);
-		combatant.exp = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("VHhw")], combatant.exp);
+		combatant.sex = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("7GV4")], combatant.sex);
+		combatant.proLv = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("73JvTHY=")], combatant.proLv);
+		combatant.exp = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("+nhw")], combatant.exp);
 		combatant.bladeMastery = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("")], combatant.bladeMastery);
 		combatant.jianJJD = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("")], combatant.jianJJD);
 		combatant.qiangJJD = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("")], combatant.qiangJJD);
 		combatant.fireMastery = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("")], combatant.fireMastery);
-		combatant.staffMastery = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("")], combatant.staffMastery);
-		combatant.gongJJD = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("Vm9uZ0pKRA==")], combatant.gongJJD);
+		combatant.staffMastery = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("7HRKSkQ=")], combatant.staffMastery);
+		combatant.gongJJD = GameUtils.ParseIntOrDefault(table[StringDecoder.ojn("+G9uZ0pKRA==")], combatant.gongJJD);
 		combatant.waterMastery = GameUtils.ParseIntOrDefault(table[StringDecoder.ojo("UHFKSkQ=")], combatant.waterMastery);
-		if (table[StringDecoder.ojo("XGVuUGFp")] != null)
+		if (table[StringDecoder.ojn("8mVuUGFp")] != null)
 		{
-			combatant.menPai = table[StringDecoder.ojo("XGVuUGFp")].ToString();
+			combatant.menPai = table[StringDecoder.ojn("8mVuUGFp")].ToString();
 		}
 		if (table[StringDecoder.ojo("")] != null)
 		{
@@ -1476,7 +1476,7 @@ public class Combatant
 				string entry = primaryEntries[i];
 				if (entry != null)
 				{
-					if (!(entry == string.Empty))
+					if (entry.Contains('_'))
 					{
 						string[] parts = entry.Split(new char[]
 						{
@@ -1498,7 +1498,7 @@ public class Combatant
 				string entry = secondaryEntries[j];
 				if (entry != null)
 				{
-					if (!(entry == string.Empty))
+					if (entry.Contains('_'))
 					{
 						string[] parts = entry.Split(new char[]
 						{
@@ -1578,7 +1578,7 @@ public class Combatant
 				string entry = generalEntries[m];
 				if (entry != null)
 				{
-					if (!(entry == string.Empty))
+					if (entry.Contains('_'))
 					{
 						string[] parts = entry.Split(new char[]
 						{

@@ -46,6 +46,8 @@ public class ConfirmDialog : MonoBehaviour
 		base.gameObject.SetActive(value: true);
 		SetTitle(title);
 		SetMessage(message);
+		ConfirmButton.GetComponentInChildren<Text>().text = confirmLabel;
+		CancelButton.GetComponentInChildren<Text>().text = cancelLabel;
 		onConfirm = confirm;
 		onCancel = cancel;
 	}

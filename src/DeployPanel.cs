@@ -115,7 +115,7 @@ public class DeployPanel : PanelBase
         }
         obj.transform.SetParent(parent);
         obj.transform.localScale = Vector3.one;
-        Button btnMain = obj.transform.Find(StringDecoder.oso("jHV0dG9u")).GetComponent<Button>();
+        Button btnMain = obj.transform.Find("btnUpgrade").GetComponent<Button>();
         btnMain.gameObject.SetActive(item.IsHidden);
 
         if (item is TemplateItem)
@@ -150,7 +150,7 @@ public class DeployPanel : PanelBase
         btnMain.onClick.AddListener(delegate
         {
             NativeAudio.GetInstance().PlayCue("button", null);
-            if (btnMain.GetComponentInChildren<Text>().text == "出售")
+            if (btnMain.GetComponentInChildren<Text>().text == StringDecoder.osk("HI2W5Ye6"))
             {
                 UseSkillItem(obj, item);
                 return;
@@ -207,7 +207,7 @@ public class DeployPanel : PanelBase
             removeItem1 = null;
             removeGt1 = null;
         }
-        else
+        else if (removeGt1 != null)
         {
             removeItem1.transform.Find("txtItemName").GetComponent<Text>().text = removeGt1.name + StringDecoder.osn("LCA=") + removeGt1.GetQuantity();
         }
@@ -242,7 +242,7 @@ public class DeployPanel : PanelBase
         {
             game.GetCurrentTeam().GetBackpack().templatesDirty = false;
             GameUtils.DestroyAllChildren(StorageContainer);
-            List<ItemBase> items = backpack.GetStorageItems();
+            List<ItemBase> items = backpack.GetTemplateItems();
             for (int i = 0; i < items.Count; i++)
             {
                 ItemBase item = items[i];

@@ -85,6 +85,10 @@ public class DialogView : MonoBehaviour
 			{
 				base.gameObject.SetActive(false);
 			}
+			else
+			{
+				this.NextButton.gameObject.SetActive(true);
+			}
 			return;
 		}
 		if (node is ChoiceNode)

@@ -13,7 +13,7 @@ public class DoublingGamble : DialogFlow
 	public void Restart()
 	{
 		DoublingGamble.isReady = true;
-		if (int.Parse(SaveManager2.GetInstance().ProgressCode) > 0)
+		if (GameUtils.ParseIntOrDefault(SaveManager2.GetInstance().ProgressCode) > 0)
 		{
 			DoublingGamble.IsPlaying = true;
 			this.ShowBetPrompt();
@@ -147,20 +147,20 @@ public class DoublingGamble : DialogFlow
 			if (text == null || text2 != text)
 			{
 				SaveManager2.GetInstance().SetUserName(text2);
-				this.stake = StringDecoder.ojb("kDA=");
+				this.stake = "" + GameUtils.ParseIntOrDefault(StringDecoder.ojb("kDA="));
 				SaveManager2.GetInstance().SetConsumableId(this.stake);
 			}
 			else
 			{
 				this.stake = SaveManager2.GetInstance().GetConsumableId();
-				if (int.Parse(this.stake) > int.Parse(StringDecoder.ojb("kjAwMDAwMA==")))
+				if (int.Parse(this.stake) > GameUtils.ParseIntOrDefault(StringDecoder.ojb("kjAwMDAwMA==")))
 				{
 					this.stake = StringDecoder.ojb("kjAwMDAwMA==");
 				}
 				SaveManager2.GetInstance().SetConsumableId(this.stake);
 			}
 			this.AddMessage(StringDecoder.ojb(""), string.Format(StringDecoder.ojb(""), this.stake), null);
-			int winnings = int.Parse(this.stake) * int.Parse(SaveManager2.GetInstance().GetLastVersion());
+			int winnings = int.Parse(this.stake) * GameUtils.ParseIntOrDefault(SaveManager2.GetInstance().GetLastVersion());
 			this.AddChoice(new string[]
 			{
 				StringDecoder.ojb("R7uO56ysMeWxguW8gOWniwo=") + this.stake + StringDecoder.ojb(""),

@@ -53,7 +53,6 @@ public class EncounterPanel : PanelBase
         {
             int poolIndex = random.Next(0, 4);
             Card card = new Card(context);
-            poolIndex = 3;
             card.Weight = poolIndex;
             this.gameObject.SetActive(false);
             card.Key = encounterPools[poolIndex][random.Next(0, encounterPools[poolIndex].Length)];
@@ -156,7 +155,7 @@ public class EncounterPanel : PanelBase
     }
     public int GetCount()
     {
-        return int.Parse(countState.Split('~')[1]);
+        return GameUtils.ParseIntOrDefault(countState.Split('~')[^1]);
     }
     public void IncrementCount()
     {

@@ -192,10 +192,10 @@ public class GameManager
 				ProgressRecord target = button.target;
 				if (target != null && target.Owner != null && target.Owner.Contains(global::StringDecoder.DecodeEventText("PQ==")))
 				{
-					string[] array = target.Owner.Split(new char[]
+					string[] array = target.Owner.Split(new string[]
 					{
-						'|'
-					});
+						global::StringDecoder.DecodeEventText("PQ==")
+					}, StringSplitOptions.None);
 					target.Owner = array[1];
 					if (array[0] == this.context.GetCurrentCity().menPai)
 					{

@@ -54,7 +54,7 @@ public class GameSave
     public static string BuildSavePayload(GameScreen screen, int bonus)
     {
         Hashtable hashtable = new Hashtable();
-        hashtable.Add(StringDecoder.nbe("r24="), PlayerPrefs.GetString(StringDecoder.nbe("r2lja05hbWU=")));
+        hashtable.Add(StringDecoder.nbe("r24="), PlayerPrefs.GetString(StringDecoder.pby("H2lja05hbWU=")));
         hashtable.Add(StringDecoder.nbe("rXpIcg=="), JsonMapper.ToJson(screen.GetCurrentCity().ToTable(false)));
         hashtable.Add(StringDecoder.nbe("tHM="), JsonMapper.ToJson(screen.GetSession().suicongs));
         hashtable.Add(StringDecoder.nbe("tkx2"), screen.GetSession().GetWordLevel() + (int)GameUtils.SignedOffsets[3]);
@@ -82,25 +82,25 @@ public class GameSave
                 switch (i)
                 {
                     case 0:
-                        text2 = text2 + StringDecoder.nbe("vQ==") + progress.Attack;
+                        text2 = text2 + "|" + progress.Attack;
                         continue;
                     case 1:
-                        text2 = text2 + StringDecoder.nbe("vQ==") + progress.Magic;
+                        text2 = text2 + "|" + progress.Magic;
                         continue;
                     case 2:
-                        text2 = text2 + StringDecoder.nbe("vQ==") + progress.Defense;
+                        text2 = text2 + "|" + progress.Defense;
                         continue;
                     case 3:
-                        text2 = text2 + StringDecoder.nbe("vQ==") + progress.Speed;
+                        text2 = text2 + "|" + progress.Speed;
                         continue;
                     case 4:
-                        text2 = text2 + StringDecoder.nbe("vQ==") + progress.Luck;
+                        text2 = text2 + "|" + progress.Luck;
                         break;
                 }
             }
             list.Add(text2);
         }
-        hashtable.Add("sx", JsonMapper.ToJson(list));
+        hashtable.Add("skill", JsonMapper.ToJson(list));
         return SaveManager.Encrypt(JsonMapper.ToJson(hashtable));
     }
 
@@ -182,8 +182,8 @@ public class GameSave
             }
             player.SectSlots = list;
         }
-        save.nickName = GameUtils.ToStringOrDefault(hashtable[StringDecoder.nbf("xG4=")], null);
-        save.Profile = Combatant.FromTable(player, JsonMapper.ToObject<Hashtable>(hashtable[StringDecoder.nbf("xnpIcg==")].ToString()));
+        save.nickName = GameUtils.ToStringOrDefault(hashtable[StringDecoder.nbe("r24=")], null);
+        save.Profile = Combatant.FromTable(player, JsonMapper.ToObject<Hashtable>(hashtable[StringDecoder.nbe("rXpIcg==")].ToString()));
         string text3 = GameUtils.ToStringOrDefault(hashtable[StringDecoder.nbf("33M=")], null);
         if (text3 != null && text3 != "")
         {

@@ -246,6 +246,15 @@ public class GameUtils
 		return long.TryParse(value.ToString(), out var result) ? result : defaultValue;
 	}
 
+	public static float ParseFloatOrDefault(object value, float defaultValue = 0f)
+	{
+		if (value == null)
+		{
+			return defaultValue;
+		}
+		return float.TryParse(value.ToString(), out var result) ? result : defaultValue;
+	}
+
 	public static bool ParseBoolOrDefault(object value, bool defaultValue = false)
 	{
 		if (value == null)
@@ -315,7 +324,7 @@ public class GameUtils
 		StringBuilder stringBuilder = new StringBuilder();
 		foreach (byte b in hash)
 		{
-			stringBuilder.Append(b.ToString(StringDecoder.oki("BDI=")));
+			stringBuilder.Append(b);
 		}
 		return stringBuilder.ToString();
 	}

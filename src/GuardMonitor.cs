@@ -124,42 +124,42 @@ public class GuardMonitor : MonoBehaviour
                             }
                             else
                             {
-                                bool flag15 = this.gameHub.GetSession().GetSecondaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="));
+                                bool flag15 = this.gameHub.GetSession().GetSecondaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="), int.MaxValue);
                                 if (flag15)
                                 {
                                     this.FlagTampering();
                                 }
                                 else
                                 {
-                                    bool flag16 = this.gameHub.GetSession().GetPrimaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="));
+                                    bool flag16 = this.gameHub.GetSession().GetPrimaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="), int.MaxValue);
                                     if (flag16)
                                     {
                                         this.FlagTampering();
                                     }
                                     else
                                     {
-                                        bool flag17 = this.gameHub.GetSession().GetQuaternaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="));
+                                        bool flag17 = this.gameHub.GetSession().GetQuaternaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="), int.MaxValue);
                                         if (flag17)
                                         {
                                             this.FlagTampering();
                                         }
                                         else
                                         {
-                                            bool flag18 = this.gameHub.GetSession().GetTertiaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="));
+                                            bool flag18 = this.gameHub.GetSession().GetTertiaryStat() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("LTAwMDA="), int.MaxValue);
                                             if (flag18)
                                             {
                                                 this.FlagTampering();
                                             }
                                             else
                                             {
-                                                bool flag19 = this.gameHub.GetSession().GetGold() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("KjAwMA=="));
+                                                bool flag19 = this.gameHub.GetSession().GetGold() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("KjAwMA=="), int.MaxValue);
                                                 if (flag19)
                                                 {
                                                     this.FlagTampering();
                                                 }
                                                 else
                                                 {
-                                                    bool flag20 = this.gameHub.GetSession().GetTrainingPoints() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("KjAw"));
+                                                    bool flag20 = this.gameHub.GetSession().GetTrainingPoints() > GameUtils.ParseIntOrDefault(StringDecoder.oxn("KjAw"), int.MaxValue);
                                                     if (flag20)
                                                     {
                                                         this.FlagTampering();

@@ -148,7 +148,7 @@ public class ItemListPanel2 : PanelBase
 				break;
 			case BuildingCategory.ut:
 				sell.price = itemEntry.item.ComputeIncome();
-				sell.price = (int)(sell.price * (1f - float.Parse(itemEntry.item.GetLevelProgressText()) / 100f));
+				sell.price = (int)(sell.price * (1f - GameUtils.ParseFloatOrDefault(itemEntry.item.GetLevelProgressText()) / 100f));
 				itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otl(""), sell.price), new zn(sell.TryBuy), Callbacks.cachedSell ?? (Callbacks.cachedSell = new zn(Callbacks.Instance.SkipSell)), false);
 				break;
 			}
@@ -196,7 +196,7 @@ public class ItemListPanel2 : PanelBase
 		internal bool TryBuy()
 		{
 			price = row.itemEntry.item.ComputeIncome();
-			price = (int)(price * (1f - float.Parse(row.itemEntry.item.GetLevelProgressText()) / 100f));
+			price = (int)(price * (1f - GameUtils.ParseFloatOrDefault(row.itemEntry.item.GetLevelProgressText()) / 100f));
 			if (row.itemEntry.context.panel.context.GetSession().GetGold() >= price)
 			{
 				row.itemEntry.context.panel.context.GetSession().AddGold(-price, true);

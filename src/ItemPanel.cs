@@ -96,7 +96,7 @@ public class ItemPanel : PanelBase
                 inventory.storageDirty = true;
                 return;
             }
-            case 1:
+            case 2:
             {
                 for (int i = 0; i < this.SecondCategoryRoot.childCount; i++)
                 {
@@ -107,11 +107,11 @@ public class ItemPanel : PanelBase
                 inventory.templatesDirty = true;
                 return;
             }
-            case 2:
+            case 1:
             {
-                for (int i = 0; i < this.ThirdCategoryRoot.childCount; i++)
+                for (int i = 0; i < this.FirstCategoryRoot.childCount; i++)
                 {
-                    Button component4 = this.ThirdCategoryRoot.GetChild(i).Find(StringDecoder.orw("fXV0dG9u")).GetComponent<Button>();
+                    Button component4 = this.FirstCategoryRoot.GetChild(i).Find(StringDecoder.orw("fXV0dG9u")).GetComponent<Button>();
                     component4.gameObject.SetActive(true);
                     component4.GetComponentInChildren<Text>().text = StringDecoder.orw("");
                 }

@@ -85,7 +85,7 @@ public class ItemSlot : MonoBehaviour
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code35, Board.CurrentStage);
 		}
-		else if (label == StringDecoder.ont("Hoe65Y+j"))
+		else if (label == StringDecoder.onv("Soe65Y+j"))
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code12, this);
 		}
@@ -205,7 +205,7 @@ public class ItemSlot : MonoBehaviour
 		for (int i = Board.CurrentStage.Cards.Count - 1; i >= 0; i--)
 		{
 			ItemBase item = Board.CurrentStage.Cards[i];
-			if (item.ClassName == cardClass || item.ClassName == StringDecoder.ony("NYWD"))
+			if (item?.ClassName == cardClass || item?.ClassName == StringDecoder.ony("NYWD"))
 			{
 				matchedCards.Add(item);
 				Board.CurrentStage.Cards.Remove(item);

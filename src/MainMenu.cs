@@ -54,7 +54,7 @@ public class MainMenu : PanelBase
                     game.GetCurrentTeam().AddMedals(1000);
 
                     var label = LabelProvider.GetInstance().PickRandomLabel(true);
-                    var item = ResourceResolver.GetInstance().ResolveByTypes(label);
+                    var item = ResourceResolver.GetInstance().ResolveByTypes(label) ?? ResourceResolver.GetInstance().CreateLiteral(label);
                     item.CustomName = label;
                     SaveManager2.GetInstance().RegisterItem(item);
                     game.GetCurrentTeam().GetBackpack().Store(item, 1);
@@ -148,6 +148,11 @@ public class MainMenu : PanelBase
 
 
             var item = ResourceResolver.GetInstance().ResolveByTypes(entries[i]);
+            // A good whose hidden name no catalog knows isn't offered.
+            if (item == null)
+            {
+                continue;
+            }
             var uigo2 = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.pad("5ZWG5ZOB"));
             uigo2.transform.SetParent(ListRoot);
             uigo2.transform.localScale = Vector3.one;

@@ -252,6 +252,12 @@ public class MainScreen : ScreenBehaviour
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code52, null);
 	}
 
+	// The heal button: HealPanel handles Code53, which no other code sends.
+	public void OnHealClick()
+	{
+		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code53, null);
+	}
+
 	public void OnGCClick()
 	{
 		NativeAudio.GetInstance().PlayCue(StringDecoder.ndl(""), null);

@@ -245,7 +245,7 @@ public class MapPanel : PanelBase
 				}
 				else
 				{
-					this.currentCity = (ShopItemButton)payload;
+					this.currentCity = payload is int ? this.CityContainer.GetChild((int)payload).GetComponent<ShopItemButton>() : (ShopItemButton)payload;
 				}
 				if (this.currentCity.gameObject.name != StringDecoder.oog("ػ太㐭鷪"))
 				{
@@ -416,7 +416,7 @@ public class MapPanel : PanelBase
 
 	private void FocusCurrentCity()
 	{
-		if (this.currentCity.gameObject.name == StringDecoder.ooh("ႤⅢ"))
+		if (this.currentCity?.gameObject.name == StringDecoder.ooh("ႤⅢ"))
 		{
 			return;
 		}
@@ -433,6 +433,10 @@ public class MapPanel : PanelBase
 			this.pointer.gameObject.SetActive(false);
 		}
 		this.UpdateCityStates();
+		if (this.currentCity == null)
+		{
+			return;
+		}
 		RectTransform component = this.currentCity.GetComponent<RectTransform>();
 		RectTransform component2 = this.CityContainer.GetComponent<RectTransform>();
 		int num = 295;

@@ -130,27 +130,27 @@ public class MenuListPanel :PanelBase
                 gameObject.transform.SetParent(ContentRoot);
                 gameObject.transform.localScale = Vector3.one;
                 gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = entry.name;
-                gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = String.Format(StringDecoder.opl(""), UnitCatalog.GetInstance().ResolveCode(context.GetCurrentCity().menPai, int.Parse(entry.Price)), entry.Effect);
+                gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Text>().text = String.Format(StringDecoder.opl(""), UnitCatalog.GetInstance().ResolveCode(context.GetCurrentCity().menPai, GameUtils.ParseIntOrDefault(entry.Price)), entry.Effect);
                 gameObject.transform.Find(StringDecoder.opl("")).GetComponentInChildren<Text>().text = StringDecoder.opl("") + entry.Category;
                 gameObject.transform.Find(StringDecoder.opl("")).GetComponent<Button>().onClick.AddListener(() =>
                 {
                     NativeAudio.GetInstance().PlayCue(StringDecoder.opb(""), null);
-                    if (roster.GetProLevel() < int.Parse(entry.Price))
+                    if (roster.GetProLevel() < GameUtils.ParseIntOrDefault(entry.Price))
                     {
                         context.Dialog.ShowDialog(StringDecoder.opb(""), true);
                         return;
                     }
-                    if (roster.GetExperienceLevel() < int.Parse(entry.Effect))
+                    if (roster.GetExperienceLevel() < GameUtils.ParseIntOrDefault(entry.Effect))
                     {
                         context.Dialog.ShowDialog(StringDecoder.opb(""), true);
                         return;
                     }
-                    if (int.Parse(entry.Category) <= context.GetSession().GetGold())
+                    if (GameUtils.ParseIntOrDefault(entry.Category) <= context.GetSession().GetGold())
                     {
                         Building skill = ItemFactory.BuildSettingsByName(entry.name, 1);
                         if (context.GetCurrentCity().CountSkills() < context.GetSession().GetRecruitLimit())
                         {
-                            context.GetSession().AddGold(-int.Parse(entry.Category), true);
+                            context.GetSession().AddGold(-GameUtils.ParseIntOrDefault(entry.Category), true);
                             context.GetCurrentCity().AddSkill(skill);
                             context.Dialog.ShowPrompt(null, StringDecoder.opb("") + entry.name, true);
                             context.Board.HudController.RefreshSkills();
@@ -197,6 +197,11 @@ public class MenuListPanel :PanelBase
 	            {
 	                row.catalogEntry = ResourceResolver.GetInstance().ResolveByTypes(row.buildingName, new ResourceResolver.SourceKind[] { ResourceResolver.SourceKind.Secondary, ResourceResolver.SourceKind.Tertiary, ResourceResolver.SourceKind.Primary });
 	            }
+	            // A good whose hidden name no catalog knows has no price: it isn't listed.
+	            if (row.catalogEntry == null)
+	            {
+	                continue;
+	            }
 	            GameObject gameObject = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.opm(""));
 				gameObject.transform.SetParent(ContentRoot);
 	            gameObject.transform.localScale = Vector3.one;
@@ -222,6 +227,11 @@ public class MenuListPanel :PanelBase
             foodsMate.itemName = yhs[i];
             foodsMate.quantity = 1;
             foodsMate.entry = ConsumableCatalog.GetInstance().Find(foodsMate.itemName);
+            // A hidden name finds no item, or a blank one finds the catalog's first, which has no recipe: nothing to make.
+            if (foodsMate.entry == null || foodsMate.entry.Category == null)
+            {
+                continue;
+            }
             GameObject gameObject = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.opn(""));
             foodsMate.cost = foodsMate.entry.GetRarity();
            gameObject.transform.Find(StringDecoder.opn("gXV0dG9u")).GetComponentInChildren<Text>().text = StringDecoder.opn("JZyo5p2Q") + foodsMate.cost;
@@ -334,6 +344,12 @@ public class MenuListPanel :PanelBase
                     upgrade.entry = ResourceResolver.GetInstance().ResolveByTypes(upgrade.upgradeName, new ResourceResolver.SourceKind[]{ResourceResolver.SourceKind.Tertiary, ResourceResolver.SourceKind.Primary});
                    gameObject.transform.Find(StringDecoder.opo("enV0dG9u")).GetComponentInChildren<Text>().text = StringDecoder.opo("");
                     break;
+            }
+            // As in RebuildRecipeList: an item found by no name, or without a recipe, can't be forged.
+            if (upgrade.entry == null || upgrade.entry.Category == null)
+            {
+                Destroy(gameObject);
+                continue;
             }
             gameObject.transform.SetParent(ContentRoot);
             gameObject.transform.localScale = Vector3.one;

@@ -80,7 +80,7 @@ public class NativeAudio
 
 	public void PlayCue(string a, ActionCallback b = null)
 	{
-		if (a.StartsWith(global::StringDecoder.DecodeCueText("")))
+		if (global::StringDecoder.DecodeCueText("") != "" && a.StartsWith(global::StringDecoder.DecodeCueText("")))
 		{
 			this.playSound(a, 1f);
 			this.bridge.Call(global::StringDecoder.DecodeCueText("TmxheVVybA=="), new object[]

@@ -87,12 +87,12 @@ public class OptionsPanel : PanelBase
     public static void SetToggleState(bool isCan)
     {
         NativeAudio.GetInstance().soundEnabled = isCan;
-        PlayerPrefs.SetString(StringDecoder.oyh("nnRodHI="), isCan ? StringDecoder.oyh("") : StringDecoder.oyh(""));
+        PlayerPrefs.SetString(StringDecoder.oyh("nnRodHI="), isCan ? StringDecoder.oyh("") : StringDecoder.oyh("") + isCan);
     }
 
     public static bool GetToggleState()
     {
-        return PlayerPrefs.GetString(StringDecoder.oyi("onRodHI="), StringDecoder.oyi("")) == StringDecoder.oyi("");
+        return PlayerPrefs.GetString(StringDecoder.oyh("nnRodHI="), StringDecoder.oyi("")) == StringDecoder.oyi("");
     }
 
     public static void CycleSpeed()
@@ -103,19 +103,19 @@ public class OptionsPanel : PanelBase
         {
             index = 0;
         }
-        PlayerPrefs.SetInt(StringDecoder.oyj(""), index);
+        PlayerPrefs.SetInt(StringDecoder.nex("V1ItbWU="), index);
     }
 
     //游戏加速度
     public static int GetSpeedIndex()
     {
-        return PlayerPrefs.GetInt(StringDecoder.oyk(""), 1);
+        return PlayerPrefs.GetInt(StringDecoder.nex("V1ItbWU="), 1);
     }
 
     //设置背景音乐
     public static void SetMusicState(bool isCan)
     {
-        PlayerPrefs.SetString(StringDecoder.oyl(""), isCan ? StringDecoder.oyl("") : StringDecoder.oyl(""));
+        PlayerPrefs.SetString(StringDecoder.oyl(""), isCan ? StringDecoder.oyl("") : StringDecoder.oyl("") + isCan);
     }
 
     //背景音乐

@@ -1091,7 +1091,7 @@ public class PlayerSave
         int num = 0;
         foreach (string item in s.StatRows)
         {
-            string[] array = item.Split('|');
+            string[] array = item.Split(StringDecoder.@not("9g=="));
             HeroProgress hero = new HeroProgress(s);
             switch (num)
             {
@@ -1302,11 +1302,11 @@ public class PlayerSave
     public static PlayerSave FromHashtable(Hashtable map)
     {
         PlayerSave save = new PlayerSave();
-        save.yl = ((map[StringDecoder.nou("Hmw=")] == null) ? save.yl : map[StringDecoder.nou("Hmw=")].ToString());
-        save.secondaryStat = ((map[StringDecoder.nou("FHc=")] == null) ? save.secondaryStat : map[StringDecoder.nou("FHc=")].ToString());
-        save.mc = ((map[StringDecoder.nou("CmM=")] == null) ? save.mc : map[StringDecoder.nou("CmM=")].ToString());
-        save.yc = ((map[StringDecoder.nou("HmM=")] == null) ? save.yc : map[StringDecoder.nou("HmM=")].ToString());
-        save.yb = ((map[StringDecoder.nou("HmI=")] == null) ? save.yb : map[StringDecoder.nou("HmI=")].ToString());
+        save.yl = ((map[StringDecoder.@not("82w=")] == null) ? save.yl : map[StringDecoder.@not("82w=")].ToString());
+        save.secondaryStat = ((map[StringDecoder.@not("+Xc=")] == null) ? save.secondaryStat : map[StringDecoder.@not("+Xc=")].ToString());
+        save.mc = ((map[StringDecoder.@not("52M=")] == null) ? save.mc : map[StringDecoder.@not("52M=")].ToString());
+        save.yc = ((map[StringDecoder.@not("82M=")] == null) ? save.yc : map[StringDecoder.@not("82M=")].ToString());
+        save.yb = ((map[StringDecoder.@not("82I=")] == null) ? save.yb : map[StringDecoder.@not("82I=")].ToString());
         save.swCkLv = ((map[StringDecoder.nou("FHdDa0x2")] == null) ? save.swCkLv : map[StringDecoder.nou("FHdDa0x2")].ToString());
         save.ylCkLv = ((map[StringDecoder.nou("HmxDa0x2")] == null) ? save.ylCkLv : map[StringDecoder.nou("HmxDa0x2")].ToString());
         save.mcCkLv = ((map[StringDecoder.nou("CmNDa0x2")] == null) ? save.mcCkLv : map[StringDecoder.nou("CmNDa0x2")].ToString());
@@ -1325,19 +1325,19 @@ public class PlayerSave
         save.maxJL = ((map["5pyA5aSn6YeN6YeP"] == null) ? save.maxJL : map["5pyA5aSn6YeN6YeP"].ToString());
         save.mxExp = ((map[StringDecoder.nou("CnhFeHA=")] == null) ? save.mxExp : map[StringDecoder.nou("CnhFeHA=")].ToString());
         save.difficulty = ((map[StringDecoder.nou("FXY=")] == null) ? save.difficulty : map[StringDecoder.nou("FXY=")].ToString());
-        save.gx = ((map[StringDecoder.nou("AHg=")] == null) ? save.gx : map[StringDecoder.nou("AHg=")].ToString());
+        save.gx = ((map[StringDecoder.@not("7Xg=")] == null) ? save.gx : map[StringDecoder.@not("7Xg=")].ToString());
         save.mxGfCount = ((map["5pyA5aSn6LCD5oiQ5Liq5pWwMw=="] == null) ? save.mxGfCount : map["5pyA5aSn6LCD5oiQ5Liq5pWwMw=="].ToString());
         save.mxZsPoint = ((map[StringDecoder.nou("Cnhac1BvaW50")] == null) ? save.mxZsPoint : map[StringDecoder.nou("Cnhac1BvaW50")].ToString());
         save.mxJjPoint = ((map[StringDecoder.nou("CnhKalBvaW50")] == null) ? save.mxJjPoint : map[StringDecoder.nou("CnhKalBvaW50")].ToString());
         save.zjStr = ((map["57yT5Yay6LWw5Yq/"] == null) ? save.zjStr : map["57yT5Yay6LWw5Yq/"].ToString());
         save.currCityId = ((map["57yT5Yay6KeG6Zew"] == null) ? save.currCityId : map["57yT5Yay6KeG6Zew"].ToString());
         save.zhuishaMp = ((map[StringDecoder.nou("HWh1aXNoYU1w")] == null) ? save.zhuishaMp : map[StringDecoder.nou("HWh1aXNoYU1w")].ToString());
-        save.UserId = GameUtils.ToStringOrDefault(map[StringDecoder.nou("EnM=")], save.UserId);
+        save.UserId = GameUtils.ToStringOrDefault(map[StringDecoder.@not("/3M=")], save.UserId);
         save.JcKey = GameUtils.ToStringOrDefault(map[StringDecoder.nou("DWM=")], save.JcKey);
         save.GgmtKey = GameUtils.ToStringOrDefault(map["6Kej5rGqUw=="], save.GgmtKey);
         save.vTag = GameUtils.ToStringOrDefault(map["771T5pS2VGFn"], save.vTag);
         save.bkExp = GameUtils.ToStringOrDefault(map[StringDecoder.nou("BWtFeHA=")], save.bkExp);
-        save.time = GameUtils.ParseIntOrDefault(map[StringDecoder.nou("E2ltZQ==")], save.time);
+        save.time = GameUtils.ParseIntOrDefault(map["5a6J5aWW5pe26Ze0"], save.time);
         save.GameProgress = GameUtils.ParseIntOrDefault(map["6K6p5YKK5rS757uP6aqM"], save.GameProgress);
         save.mapTime = GameUtils.ParseIntOrDefault(map["5Zyw5Zu+5aKe5rqQ5pe26Ze0"], save.mapTime);
         save.zhuishaTime = GameUtils.ParseIntOrDefault(map["6L+96YCh5pe26Ze0"], save.zhuishaTime);
@@ -1353,25 +1353,25 @@ public class PlayerSave
         save.LastProcessedCode = GameUtils.ToStringOrDefault(map[StringDecoder.nou("A2ht")], save.LastProcessedCode);
         save.TimeStampB = GameUtils.ParseLongOrDefault(map[StringDecoder.nou("BWtU")], 0L);
         save.TimeStampA = GameUtils.ParseLongOrDefault(map[StringDecoder.nou("HmJU")], 0L);
-        save.TimeStampC = GameUtils.ParseLongOrDefault(map[StringDecoder.nou("C3hU")], 0L);
+        save.TimeStampC = GameUtils.ParseLongOrDefault(map[StringDecoder.@not("5nhU")], 0L);
         save.ElapsedMinutes = GameUtils.ParseIntOrDefault(map["5LqM5oiY5pe26Ze0"], 0);
         save.gxIndex = GameUtils.ParseIntOrDefault(map["5pyJ5b2h5YWz5rOo5pCc57SiSW5kZXg="], save.gxIndex);
         save.wordLv = GameUtils.ToStringOrDefault(map[StringDecoder.nou("EG9yZEx2")], save.wordLv);
         save.ysCount = GameUtils.ToStringOrDefault(map["83NDb3VudA=="], save.ysCount);
         save.ExpUseCount = GameUtils.ParseIntOrDefault(map["6rGg55qE5YyC6KKl5pyA6auY6K6w5b2V"], 0);
-        if (map[StringDecoder.nou("D3I=")] == null)
+        if (map[StringDecoder.@not("4nI=")] == null)
         {
             save.team = null;
         }
         else
         {
-            save.team = Combatant.FromTable(save, JsonMapper.ToObject<Hashtable>(map[StringDecoder.nou("D3I=")].ToString()));
+            save.team = Combatant.FromTable(save, JsonMapper.ToObject<Hashtable>(map[StringDecoder.@not("4nI=")].ToString()));
         }
         if (save.gxIndex == -1)
         {
             save.gxIndex = UnityEngine.Random.Range(0, 3);
         }
-        string text = GameUtils.ToStringOrDefault(map[StringDecoder.nou("EHFqbHM=")], null);
+        string text = GameUtils.ToStringOrDefault(map["8na1XQ=="], null);
         if (text != null && text != "")
         {
             save.StatRows = JsonMapper.ToObject<List<string>>(text);
@@ -1381,7 +1381,7 @@ public class PlayerSave
         {
             save.suicongs = JsonMapper.ToObject<List<string>>(text2);
         }
-        string text3 = GameUtils.ToStringOrDefault(map[StringDecoder.nou("H3Rz")], null);
+        string text3 = GameUtils.ToStringOrDefault(map[StringDecoder.@not("8nRz")], null);
         if (text3 != null && text3 != "")
         {
             List<string> list = JsonMapper.ToObject<List<string>>(text3);
@@ -1395,7 +1395,7 @@ public class PlayerSave
         {
             save.MapNames = JsonMapper.ToObject<List<string>>(text4);
         }
-        string text5 = GameUtils.ToStringOrDefault(map["6Zeocwk="], null);
+        string text5 = GameUtils.ToStringOrDefault(map[StringDecoder.@not("52VucGFpTWFw")], null);
         if (text5 != null && text5 != "")
         {
             save.menpaiMap = JsonMapper.ToObject<Hashtable>(text5);
@@ -1414,7 +1414,7 @@ public class PlayerSave
         {
             save.InitializeNewGame(null);
         }
-        BuildSectSlots(false, save);
+        if (save.SectSlots.Count == 0) BuildSectSlots(false, save);
         string text6 = GameUtils.ToStringOrDefault(map["6Z2W5Y2V5paw6IGe"], null);
         if (text6 != null && text6 != "")
         {

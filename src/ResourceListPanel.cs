@@ -52,10 +52,10 @@ public class ResourceListPanel : PanelBase
                     Hashtable p = context.GetSession().StatMap;
                     for (int i = 0; i < mallList.Length; i++)
                     {
-                        string[] mall = mallList[i].Split('_');
+                        string[] mall = (mallList[i] + "___").Split('_');
                         if (p.Contains(mall[0]))
                         {
-                            p[mall[0]] = int.Parse(mall[2]);
+                            p[mall[0]] = GameUtils.ParseIntOrDefault(mall[2]);
                         }
                     }
                     context.GetSession().TimeStampA = context.pendingSeconds;
@@ -80,7 +80,8 @@ public class ResourceListPanel : PanelBase
             mallItem.itemTransform = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.pba("")).transform;
             mallItem.itemTransform.SetParent(ContentRoot);
             mallItem.itemTransform.localScale = Vector3.one;
-            mallItem.parts = mallList[i].Split('_');
+            // Each entry is "name_amount_limit_price" in hidden form, where no '_' shows: the missing parts are blank and read as 0.
+            mallItem.parts = (mallList[i] + "___").Split('_');
             string key = mallItem.parts[0];
             if (key == StringDecoder.pba("d5O25Lik") || key == StringDecoder.pba("d6Of54mp") || key == StringDecoder.pba("eJyo5p2Q") || key == StringDecoder.pba("x6+r5pud") || key == StringDecoder.pba("er+u5Li6"))
             {
@@ -144,7 +145,7 @@ public class ResourceListPanel : PanelBase
             }
             if (!counts.Contains(parts[0]))
             {
-                counts.Add(parts[0], int.Parse(parts[2]));
+                counts.Add(parts[0], GameUtils.ParseIntOrDefault(parts[2]));
             }
             if ((int)counts[parts[0]] <= 0)
             {

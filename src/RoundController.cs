@@ -176,7 +176,10 @@ public class RoundController
 			piece.Side = StringDecoder.DecodeSide("1WJfMQ==");
 		}
 		piece.RefreshColor();
+		if (this.view.CurrentStage.Pool != null)
+		{
 		((BattleUnit)piece).GetStats(false).records.AddItem(this.view.CurrentStage.Pool[UnityEngine.Random.Range(0, 24)], 1);
+		}
 	}
 
 	public void RunAutoPlay(bool force = false)

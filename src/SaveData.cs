@@ -12,7 +12,7 @@ public class SaveData
     public int Level;
     public int Exp;
     public string[] Flags;
-    public List<string> Tags;
+    public List<string> Tags = new List<string>();
     public Hashtable ItemCounts;
     public Hashtable Skills;
     public Hashtable Stats;
@@ -271,7 +271,7 @@ public class SaveData
         foreach (string text in prms)
         {
             string[] array = text.Split('|');
-            this.Stats.Add(array[0], int.Parse(array[1]));
+            this.Stats.Add(array[0], GameUtils.ParseIntOrDefault(array[array.Length - 1]));
         }
     }
     public void SetFlags(params string[] prms)
@@ -361,7 +361,7 @@ public class SaveData
         foreach (string text in this.Flags)
         {
             string[] array = text.Split('+');
-            int value = int.Parse(array[1]);
+            int value = GameUtils.ParseIntOrDefault(array[array.Length - 1]);
             string key = array[0];
 
             if (key == StringDecoder.oag("h5O25Lik"))
@@ -431,7 +431,7 @@ public class SaveData
     }
     public static SaveData CreateDefault(GameScreen screen)
     {
-        SaveData save = new SaveData();
+        SaveData save = new SaveData { Flags = new string[0] };
         save.Id = StringDecoder.oai("X5ue5biI6Zeo5oql5ZGKLemXqOa0vg==");
         save.LocationName = screen.GetSession().GetTeam().menPai;
         save.Title = string.Format(StringDecoder.oai("7Y+35aOr6Zeo"), save.LocationName);

@@ -65,16 +65,16 @@ public class SaveManager
 		if (encrypt)
 		{
 			content = StringCipher.Encrypt(content, StringCipher.SecretKey);
-			content = content.Replace(StringDecoder.nib("uA=="), this.replacementTokens[int.Parse(this.tokenIndices[0])]);
-			content = content.Replace(StringDecoder.nib("vg=="), this.replacementTokens[int.Parse(this.tokenIndices[1])]);
-			content = content.Replace(StringDecoder.nib("vA=="), this.replacementTokens[int.Parse(this.tokenIndices[3])]);
-			content = content.Replace(StringDecoder.nib("vQ=="), this.replacementTokens[int.Parse(this.tokenIndices[4])]);
-			content = content.Replace(StringDecoder.nib("vA=="), this.replacementTokens[int.Parse(this.tokenIndices[5])]);
-			content = content.Replace(StringDecoder.nib("sQ=="), this.replacementTokens[int.Parse(this.tokenIndices[6])]);
-			content = content.Replace(StringDecoder.nib("qQ=="), this.replacementTokens[int.Parse(this.tokenIndices[7])]);
-			content = content.Replace(StringDecoder.nib("sA=="), this.replacementTokens[int.Parse(this.tokenIndices[8])]);
-			content = content.Replace(StringDecoder.nib("sg=="), this.replacementTokens[int.Parse(this.tokenIndices[9])]);
-			content = content.Replace(StringDecoder.nib("tA=="), this.replacementTokens[int.Parse(this.tokenIndices[10])]);
+			content = content.Replace(StringDecoder.nib("uA=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[0], 0)]);
+			content = content.Replace(StringDecoder.nib("vg=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[1], 1)]);
+			content = content.Replace(StringDecoder.nib("vA=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[3], 3)]);
+			content = content.Replace(StringDecoder.nib("vQ=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[4], 4)]);
+			content = content.Replace(StringDecoder.nib("vA=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[5], 5)]);
+			content = content.Replace(StringDecoder.nib("sQ=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[6], 6)]);
+			content = content.Replace(StringDecoder.nib("qQ=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[7], 7)]);
+			content = content.Replace(StringDecoder.nib("sA=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[8], 8)]);
+			content = content.Replace(StringDecoder.nib("sg=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[9], 9)]);
+			content = content.Replace(StringDecoder.nib("tA=="), this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[10], 10)]);
 			content = StringCipher.Encrypt(content, StringCipher.SecretKey);
 		}
 		String text;
@@ -100,7 +100,7 @@ public class SaveManager
 
 	public String ReadSaveFile(GameScreen screen)
 	{
-		string text = this.GetSaveDirectory() + StringDecoder.nic("zC8=") + GameUtils.Md5Hex(screen.Locale + StringDecoder.nic("zFhYREhf") + (screen.Version + 1));
+		string text = this.GetSaveDirectory() + StringDecoder.nib("9S8=") + GameUtils.Md5Hex(screen.Locale + StringDecoder.nib("9VhYREhf") + (screen.Version + 1));
 		if (!new FileInfo(text).Exists)
 		{
 			return null;
@@ -115,48 +115,48 @@ public class SaveManager
 		this.reader.Dispose();
 		this.reader.Close();
 		text2 = StringCipher.Decrypt(text2, StringCipher.SecretKey);
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[0])], StringDecoder.nic("gQ=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[1])], StringDecoder.nic("hw=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[3])], StringDecoder.nic("hQ=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[4])], StringDecoder.nic("hA=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[5])], StringDecoder.nic("hQ=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[6])], StringDecoder.nic("iA=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[7])], StringDecoder.nic("kA=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[8])], StringDecoder.nic("iQ=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[9])], StringDecoder.nic("iw=="));
-		text2 = text2.Replace(this.replacementTokens[int.Parse(this.tokenIndices[10])], StringDecoder.nic("jQ=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[0], 0)], StringDecoder.nib("uA=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[1], 1)], StringDecoder.nib("vg=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[3], 3)], StringDecoder.nib("vA=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[4], 4)], StringDecoder.nib("vQ=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[5], 5)], StringDecoder.nib("vA=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[6], 6)], StringDecoder.nib("sQ=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[7], 7)], StringDecoder.nib("qQ=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[8], 8)], StringDecoder.nib("sA=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[9], 9)], StringDecoder.nib("sg=="));
+		text2 = text2.Replace(this.replacementTokens[GameUtils.ParseIntOrDefault(this.tokenIndices[10], 10)], StringDecoder.nib("tA=="));
 		return StringCipher.Decrypt(text2, StringCipher.SecretKey);
 	}
 
 	public static String Encrypt(String text)
 	{
 		text = StringCipher.Encrypt(text, StringCipher.SecretKey);
-		text = text.Replace(StringDecoder.nid("bw=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[0])]);
-		text = text.Replace(StringDecoder.nid("ag=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[1])]);
-		text = text.Replace(StringDecoder.nid("aA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[3])]);
-		text = text.Replace(StringDecoder.nid("bQ=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[4])]);
-		text = text.Replace(StringDecoder.nid("aA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[5])]);
-		text = text.Replace(StringDecoder.nid("ZQ=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[6])]);
-		text = text.Replace(StringDecoder.nid("fQ=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[7])]);
-		text = text.Replace(StringDecoder.nid("ZA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[8])]);
-		text = text.Replace(StringDecoder.nid("Zg=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[9])]);
-		text = text.Replace(StringDecoder.nid("YA=="), SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[10])]);
+		text = text.Replace(StringDecoder.nid("bw=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[0], 0)]);
+		text = text.Replace(StringDecoder.nid("ag=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[1], 1)]);
+		text = text.Replace(StringDecoder.nid("aA=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[3], 3)]);
+		text = text.Replace(StringDecoder.nid("bQ=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[4], 4)]);
+		text = text.Replace(StringDecoder.nid("aA=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[5], 5)]);
+		text = text.Replace(StringDecoder.nid("ZQ=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[6], 6)]);
+		text = text.Replace(StringDecoder.nid("fQ=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[7], 7)]);
+		text = text.Replace(StringDecoder.nid("ZA=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[8], 8)]);
+		text = text.Replace(StringDecoder.nid("Zg=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[9], 9)]);
+		text = text.Replace(StringDecoder.nid("YA=="), SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[10], 10)]);
 		return StringCipher.Encrypt(text, StringCipher.SecretKey);
 	}
 
 	public static String Decrypt(String text)
 	{
 		text = StringCipher.Decrypt(text, StringCipher.SecretKey);
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[0])], StringDecoder.nie("dQ=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[1])], StringDecoder.nie("cA=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[3])], StringDecoder.nie("cg=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[4])], StringDecoder.nie("dw=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[5])], StringDecoder.nie("cg=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[6])], StringDecoder.nie("fw=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[7])], StringDecoder.nie("Zw=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[8])], StringDecoder.nie("fg=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[9])], StringDecoder.nie("fA=="));
-		text = text.Replace(SaveManager.cipherKeys[int.Parse(SaveManager.cipherKeyIndices[10])], StringDecoder.nie("eg=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[0], 0)], StringDecoder.nie("dQ=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[1], 1)], StringDecoder.nie("cA=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[3], 3)], StringDecoder.nie("cg=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[4], 4)], StringDecoder.nie("dw=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[5], 5)], StringDecoder.nie("cg=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[6], 6)], StringDecoder.nie("fw=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[7], 7)], StringDecoder.nie("Zw=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[8], 8)], StringDecoder.nie("fg=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[9], 9)], StringDecoder.nie("fA=="));
+		text = text.Replace(SaveManager.cipherKeys[GameUtils.ParseIntOrDefault(SaveManager.cipherKeyIndices[10], 10)], StringDecoder.nie("eg=="));
 		return StringCipher.Decrypt(text, StringCipher.SecretKey);
 	}
 
@@ -322,7 +322,7 @@ public class ResourceCache
 
 	public GameObject SpawnPrefab(String name)
 	{
-		return UnityEngine.Object.Instantiate<GameObject>(this.prefabTemplates[name]);
+		return UnityEngine.Object.Instantiate<GameObject>(this.prefabTemplates.ContainsKey(name) ? this.prefabTemplates[name] : Resources.Load<GameObject>(name));
 	}
 
 	public Sprite GetSprite(String name)
@@ -397,14 +397,14 @@ public class SaveManager2
 	{
 		var @string = PlayerPrefs.GetString(StringDecoder.nis(""));
 		this.coins = string.Concat(PlayerPrefs.GetInt(StringDecoder.nis(""), 0));
-		this.gems = string.Concat(PlayerPrefs.GetInt(StringDecoder.nis("Snk="), 0));
-		this.progressLevel = PlayerPrefs.GetInt(StringDecoder.nis("RGhydA=="), 0);
+		this.gems = string.Concat(PlayerPrefs.GetInt(StringDecoder.njp("gHk="), 0));
+		this.progressLevel = PlayerPrefs.GetInt(StringDecoder.njl("XWhydA=="), 0);
 		this.soundOn = (PlayerPrefs.GetInt(StringDecoder.nis("UXV0bw=="), 1) == 1);
 		NativeAudio.GetInstance().soundEnabled = (PlayerPrefs.GetInt(StringDecoder.nis(""), 1) == 1);
-		this.isUseZY = (PlayerPrefs.GetInt(StringDecoder.nis("WXNVc2VaWQ=="), 0) == 1);
+		this.isUseZY = (PlayerPrefs.GetInt(StringDecoder.njk("jXNVc2VaWQ=="), 0) == 1);
 		this.ZyLevel = PlayerPrefs.GetInt(StringDecoder.nis(""), 0);
 		GearItem.IsReady = (PlayerPrefs.GetInt(StringDecoder.nis("U25tYjE="), 0) == 1);
-		this.time = PlayerPrefs.GetInt(StringDecoder.nis(""), 0);
+		this.time = PlayerPrefs.GetInt(StringDecoder.nke("42ltZQ=="), 0);
 		string text = @string;
 		if (text == null || text == "")
 		{
@@ -437,12 +437,12 @@ public class SaveManager2
 	public void SetSoundEnabled(bool enabled)
 	{
 		this.soundOn = enabled;
-		PlayerPrefs.SetInt(StringDecoder.nit(""), enabled ? 1 : 0);
+		PlayerPrefs.SetInt(StringDecoder.nis("UXV0bw=="), enabled ? 1 : 0);
 	}
 
 	public String GetStoredText()
 	{
-		var @string = PlayerPrefs.GetString(StringDecoder.niu(""));
+		var @string = PlayerPrefs.GetString(StringDecoder.niv("225lbXlUZWFt"));
 		if (@string == null || @string.Length == 0)
 		{
 			return null;
@@ -529,7 +529,7 @@ public class SaveManager2
 
 	public void SetHighScore(int value)
 	{
-		PlayerPrefs.SetInt(StringDecoder.njf(""), value);
+		PlayerPrefs.SetInt(StringDecoder.njg("LGJnbDEx"), value);
 	}
 
 	public int GetHighScore()
@@ -549,7 +549,7 @@ public class SaveManager2
 
 	public int GetRank()
 	{
-		return PlayerPrefs.GetInt(StringDecoder.nji("60pC"), 0);
+		return PlayerPrefs.GetInt(StringDecoder.njh("9kpC"), 0);
 	}
 
 	public void SetZyLevel(int value)
@@ -651,7 +651,7 @@ public class SaveManager2
 		{
 			return 0L;
 		}
-		return long.Parse(@string);
+		return GameUtils.ParseLongOrDefault(@string);
 	}
 
 	public void SetLastRewardTime(long value)
@@ -667,7 +667,7 @@ public class SaveManager2
 		{
 			return 0L;
 		}
-		return long.Parse(@string);
+		return GameUtils.ParseLongOrDefault(@string);
 	}
 
 	public void SetUserName(String name)
@@ -677,7 +677,7 @@ public class SaveManager2
 
 	public String GetUserName()
 	{
-		var @string = PlayerPrefs.GetString(StringDecoder.njw("xGltZVRUVA=="));
+		var @string = PlayerPrefs.GetString(StringDecoder.njv("OGltZVRUVA=="));
 		if (@string == null || @string == "")
 		{
 			return null;
@@ -692,7 +692,7 @@ public class SaveManager2
 
 	public String GetConsumableId()
 	{
-		var @string = PlayerPrefs.GetString(StringDecoder.njy(""));
+		var @string = PlayerPrefs.GetString(StringDecoder.njx("PFRUQ29uc3VtZTI="));
 		if (@string == null || @string.Length == 0)
 		{
 			return StringDecoder.njy("gzA=");
@@ -733,7 +733,7 @@ public class SaveManager2
 
 	public float LoadTime()
 	{
-		this.time = PlayerPrefs.GetInt(StringDecoder.nkf(""), 0);
+		this.time = PlayerPrefs.GetInt(StringDecoder.nke("42ltZQ=="), 0);
 		return this.time;
 	}
 
@@ -744,7 +744,7 @@ public class SaveManager2
 
 	public String GetNickname()
 	{
-		return PlayerPrefs.GetString(StringDecoder.nkh("JmFu"), StringDecoder.nkh("CW4="));
+		return PlayerPrefs.GetString(StringDecoder.nkg("GGFu"), StringDecoder.nkh("CW4="));
 	}
 
 	public void SetVibration(bool enabled)

@@ -4,6 +4,7 @@ public class ScreenBehaviour : MonoBehaviour
 {
 	protected void Awake()
 	{
+		EventBus.GetInstance().AddListener(this.registrationHandle = new EventListener(this.HandleEvent));
 	}
 
 	public virtual void HandleEvent(EventBus.EventKind kind, object data)

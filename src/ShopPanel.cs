@@ -83,6 +83,11 @@ public class ShopPanel : PanelBase
         for (int i = 0; i < picks.Length; i++)
         {
             var item = ResourceResolver.GetInstance().ResolveByTypes(picks[i]);
+            // A good whose hidden name no catalog knows isn't offered.
+            if (item == null)
+            {
+                continue;
+            }
             var uigo = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.ozu("VHRlbVNob3A="));
             uigo.transform.SetParent(ItemsRoot);
             uigo.transform.localScale = Vector3.one;

@@ -293,7 +293,7 @@ public class TaskManager
                 {
                     '+'
                 });
-                int value = int.Parse(parts[1]);
+                int value = GameUtils.ParseIntOrDefault(parts[parts.Length - 1]);
                 string kind = parts[0];
                 if (kind == StringDecoder.nnd("bKOf54mp"))
                 {
@@ -336,7 +336,7 @@ public class TaskManager
                 {
                     '+'
                 });
-                int value = int.Parse(parts[1]);
+                int value = GameUtils.ParseIntOrDefault(parts[parts.Length - 1]);
                 string kind = parts[0];
                 if (kind == StringDecoder.nne("攻"))
                 {

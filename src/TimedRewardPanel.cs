@@ -91,7 +91,7 @@ public class TimedRewardPanel : PanelBase
     private void OnEnable()
     {
         base.OnEnable();
-        endTime = SaveManager2.GetInstance().GetLastRewardTime();
+        endTime = endTime > 0L ? endTime : SaveManager2.GetInstance().GetLastRewardTime();
         bool flag = endTime <= 0L;
         if (flag)
         {

@@ -109,7 +109,7 @@ public class UiPanel : PanelBase
                             m_Param.GainVigor(context.GetCurrentCity().sex, count);
                             context.Dialog.ShowDialog("售出获得" + count + StringDecoder.Decode3("JuW9k+WJjeWPi+WlveW6puS4ug==") + m_Param.GetVigor() + string.Format(StringDecoder.Decode3(""), ((float)m_Param.GetVigor() / (float)m_Param.GetVigorCap() * 100).ToString(StringDecoder.Decode3("SjI="))) + StringDecoder.Decode3(""), true);
                           
-                            if (inventory.ConsumeMaterial(items[order], item) == null)
+                            if ((inventory.GetMaterialItems().Contains(items[order]) ? inventory.ConsumeMaterial(items[order], item) : null) == null)
                             {
                                 inventory.ConsumeUsable(items[order], item);
                             }
@@ -329,7 +329,7 @@ public class UiPanel : PanelBase
                         }
                         else
                         {
-                            if (inventory.ConsumeMaterial(items[order], amount) == null)
+                            if ((inventory.GetMaterialItems().Contains(items[order]) ? inventory.ConsumeMaterial(items[order], amount) : null) == null)
                             {
                                 inventory.ConsumeUsable(items[order], amount);
                             }

@@ -314,7 +314,7 @@ public class UnitCard : MonoBehaviour
                 case 1:
                     if (linkedFacility is CardDeck deck)
                     {
-                        int.Parse(linkedFacility.GetSubtitle().Split(new char[] { '_' })[1]);
+                        GameUtils.ParseIntOrDefault(linkedFacility.GetSubtitle().Split(new char[] { '_' })[^1]);
                         if (proLv < 6)
                         {
                             if (TaskManager.Instance().GetPendingTask() == null || TaskManager.Instance().GetPendingTask().Id != StringDecoder.omr(""))

@@ -364,7 +364,7 @@ public class UnitCatalog
         foreach (string name in screen.GetSession().MapNames)
         {
             PlayerStats i = (PlayerStats)(screen.GetSession().menpaiMap[name]);
-            if (i.Score == 0 && i.GetCoinsEarned() < 400 && name != screen.GetCurrentCity().menPai)
+            if (i?.Score == 0 && i.GetCoinsEarned() < 400 && name != screen.GetCurrentCity().menPai)
             {
                 itemq.Add(name);
                 EligibleCount++;
@@ -591,7 +591,7 @@ public class UnitCatalog
             b = 18;
         }
         EnsureUnitMaps(true);
-        List<string> itemw = (List<string>)templateMap[itemq];
+        List<string> itemw = (List<string>)templateMap[itemq] ?? new List<string>();
         List<string> itemr = new List<string>();
         foreach (string s in itemw)
         {
@@ -688,7 +688,7 @@ public class UnitCatalog
     public void MoveToRandomMenu(Combatant combatant)
     {
         List<string> itemw = new List<string>();
-        foreach (string name in screen.GetSession().MapNames)
+        foreach (string name in screen.GetSession().mpUnitMap.Keys)
         {
             if (screen.GetCurrentCity().menPai != name)
             {
@@ -709,12 +709,12 @@ public class UnitCatalog
     }
     public List<string> GetUnits(string a)
     {
-        return (List<string>)screen.GetSession().mpUnitMap[a];
+        return (List<string>)screen.GetSession().mpUnitMap[a] ?? new List<string>();
     }
 
     public List<string> GetUnitsShuffled(string a)
     {
-        List<string> e = (List<string>)screen.GetSession().mpUnitMap[a];
+        List<string> e = (List<string>)screen.GetSession().mpUnitMap[a] ?? new List<string>();
         ResolveNames(e);
         return e;
     }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class UpgradePanel : PanelBase
 {
     public Transform ItemContainer;
-    Hashtable entries = new Hashtable();
+    System.Collections.Specialized.OrderedDictionary entries = new System.Collections.Specialized.OrderedDictionary();
     string[] entryKeys = { StringDecoder.oyz("MGIx"), StringDecoder.oyz("MGIy"), StringDecoder.oyz("MGIz")
     ,StringDecoder.oyz("JXcx"),StringDecoder.oyz("JXcy"),StringDecoder.oyz("JXcz")
     ,StringDecoder.oyz("K3Qx"),StringDecoder.oyz("K3Qy"),StringDecoder.oyz("K3Qz")};
@@ -67,7 +67,7 @@ public class UpgradePanel : PanelBase
                 carianTra = ItemContainer.GetChild(i);
             }
             string Key = entryKeys[i];
-            string[] Parts = entries[Key].ToString().Split('|');
+            string[] Parts = entries[i].ToString().Split('|');
             carianTra.Find(StringDecoder.oyy("袕JGI05ZCN56ew")).GetComponent<Text>().text = Parts[0];
             string desStr = StringDecoder.oyy("v6WW5Yqx77ya");
             for (int j = 1; j < Parts.Length; j++)
@@ -101,9 +101,9 @@ public class UpgradePanel : PanelBase
             }
             Button ActionButton = carianTra.Find(StringDecoder.oyy("GHV0dG9u")).GetComponent<Button>();
             Text getBtnCon = ActionButton.GetComponentInChildren<Text>();
-            if (context.GetSession().liPinMap.Contains(Key))
+            if (context.GetSession().TargetMap.Contains(Key))
             {
-                string[] isIsGet = context.GetSession().liPinMap[Key].ToString().Split('|');
+                string[] isIsGet = context.GetSession().TargetMap[Key].ToString().Split('|');
                 if (isIsGet[1] != GameUtils.UnixToLocalDate(context.pendingSeconds))
                 {
                     isIsGet[0] = StringDecoder.oyy("ag==");

@@ -6,6 +6,7 @@ public class EventBusTests
 	[Fact]
 	public void DispatchReachesListenersUntilRemoved()
 	{
+		Start.Fresh();
 		List<string> heard = new List<string>();
 		EventListener first = (kind, payload) => heard.Add("first " + kind + " " + payload);
 		EventListener second = (kind, payload) => heard.Add("second " + kind);

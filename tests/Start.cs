@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,13 +12,24 @@ public static class Start
 	public static string Fresh()
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		Scenes.Start(folder, "test-device");
+		Start.Again(folder);
 		return folder;
 	}
 
-	// Starts the player again on the same data folder, as a second run would.
+	// Starts the player again on the same data folder, as a second run (a new process) would: the game's
+	// singletons (the EventBus, the save managers, the catalogs) start empty.
 	public static void Again(string folder)
 	{
+		foreach (Type type in typeof(GameScreen).Assembly.GetTypes())
+		{
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (field.FieldType == type && !field.IsInitOnly && !field.IsLiteral)
+				{
+					field.SetValue(null, null);
+				}
+			}
+		}
 		Scenes.Start(folder, "test-device");
 	}
 

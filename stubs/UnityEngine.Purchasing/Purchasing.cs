@@ -159,10 +159,11 @@ namespace UnityEngine.Purchasing
 			listener.OnInitialized(UnityPurchasing.store, UnityPurchasing.store);
 		}
 
-		// The test seam: the store reports a product as bought, as the real store would after payment.
+		// The test seam: the store reports a product as bought, as the real store would after payment (a product that
+		// the game didn't list, too, as the store reports whatever the account bought).
 		public static PurchaseProcessingResult CompletePurchaseForTest(string productId)
 		{
-			return UnityPurchasing.store.listener.ProcessPurchase(new PurchaseEventArgs(UnityPurchasing.store.products.WithID(productId)));
+			return UnityPurchasing.store.listener.ProcessPurchase(new PurchaseEventArgs(UnityPurchasing.store.products.WithID(productId) ?? new Product(new ProductDefinition(productId, ProductType.NonConsumable))));
 		}
 
 		private sealed class Store : IStoreController, IExtensionProvider, IAppleExtensions

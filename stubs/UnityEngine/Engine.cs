@@ -67,6 +67,9 @@ namespace UnityEngine
 			Time.realtimeSinceStartup = 0f;
 			Time.timeScale = 1f;
 			Application.quitting = false;
+			// A tap of the last run must not fall on the next one's frames.
+			Input.pressFrame = -1;
+			Input.releaseFrame = -1;
 		}
 
 		public static void RegisterScene(string name, Action build)

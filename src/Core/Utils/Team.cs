@@ -56,17 +56,17 @@ namespace Core.Utils {
 
 				public int GetGold()
 				{
-						return int.Parse(gold);
+						return GameUtils.ParseIntOrDefault(gold);
 				}
 
 				public int GetGems()
 				{
-						return int.Parse(gems);
+						return GameUtils.ParseIntOrDefault(gems);
 				}
 
 				public int GetMedals()
 				{
-						return int.Parse(medals);
+						return GameUtils.ParseIntOrDefault(medals);
 				}
 
 				public int GetTickets()
@@ -138,7 +138,7 @@ namespace Core.Utils {
 						{
 								changed = true;
 						}
-						int total = int.Parse(medals);
+						int total = GameUtils.ParseIntOrDefault(medals);
 						total = GameUtils.AddClampedInt(total, amount, true);
 						medals = string.Concat(total);
 						return total;
@@ -150,7 +150,7 @@ namespace Core.Utils {
 						{
 								changed = true;
 						}
-						int total = int.Parse(tickets);
+						int total = GameUtils.ParseIntOrDefault(tickets);
 						total = GameUtils.AddClampedInt(total, amount, true);
 						tickets = string.Concat(total);
 						return total;
@@ -314,6 +314,9 @@ namespace Core.Utils {
 						}
 						changed = true;
 						SaveManager2.GetInstance().IsDirty = true;
+						// A new member gets its bag as NameGenerator2 fills one (a card comes without a bag: the board's
+						// NameGenerator.PopulateBag fills an enemy's the same way).
+						NameGenerator2.GetInstance().InitializeNames(member);
 						members.Add(member);
 						EventBus.GetInstance().Dispatch(EventBus.EventKind.Code59, null);
 						SaveManager2.GetInstance().SaveStat(member);
@@ -374,9 +377,9 @@ namespace Core.Utils {
 						{
 								changed = true;
 						}
-						int total = int.Parse(gold);
+						int total = GameUtils.ParseIntOrDefault(gold);
 						total += amount;
-						int max = int.Parse(StringDecoder.nrs("bDAwMDAwMDAwMA=="));
+						int max = GameUtils.ParseIntOrDefault(StringDecoder.nrs("bDAwMDAwMDAwMA=="), int.MaxValue);
 						if (total > max)
 						{
 								total = max;
@@ -392,9 +395,9 @@ namespace Core.Utils {
 						{
 								changed = true;
 						}
-						int total = int.Parse(gems);
+						int total = GameUtils.ParseIntOrDefault(gems);
 						total = GameUtils.AddClampedInt(total, amount, true);
-						int max = int.Parse(StringDecoder.nrt("6zAwMDAwMDAwMA=="));
+						int max = GameUtils.ParseIntOrDefault(StringDecoder.nrt("6zAwMDAwMDAwMA=="), int.MaxValue);
 						if (total > max)
 						{
 								total = max;

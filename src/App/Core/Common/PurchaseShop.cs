@@ -151,7 +151,7 @@ public class PurchaseShop : PanelBase, IStoreListener
             }
             else
             {
-                if (int.Parse(bonusAmounts[p]) > 0)
+                if (GameUtils.ParseIntOrDefault(bonusAmounts[p]) > 0)
                 {
                     string s = p >= 7 ? StringDecoder.nnv("cAo=") : "";
                     text.text = GetLocalizedPrice(productIds[p]) + StringDecoder.nnv("AQ==") + productAmounts[p] + StringDecoder.nnv("5pyJ77yM5pu+5Y6fICA") + originalPrices[p] + StringDecoder.nnv("Aeemu+e6v+Wuneefs+aUtuebig==") + bonusAmounts[p] + StringDecoder.nnv("Lgo=") + s;
@@ -185,7 +185,7 @@ public class PurchaseShop : PanelBase, IStoreListener
             else
                 return (1);
         }
-        return int.Parse(hitObjectsPerSet[max]);
+        return GameUtils.ParseIntOrDefault(hitObjectsPerSet[max]);
     }
     static public int GetHighestTierBonus()
     {
@@ -203,7 +203,7 @@ public class PurchaseShop : PanelBase, IStoreListener
         {
             return 0;
         }
-        return (int)(int.Parse(hitObjectsPerSet[max]) * (float.Parse(persentPerSet[max]) / 100f));
+        return (int)(GameUtils.ParseIntOrDefault(hitObjectsPerSet[max]) * (GameUtils.ParseIntOrDefault(persentPerSet[max]) / 100f));
     }
     //内购初始化失败回调
     public void OnInitializeFailed(InitializationFailureReason a)
@@ -224,7 +224,7 @@ public class PurchaseShop : PanelBase, IStoreListener
                 break;
             }
         }
-        if (SaveManager2.GetInstance().ItemIds.Contains(i))
+        if (text == null || SaveManager2.GetInstance().ItemIds.Contains(i))
         {
             return PurchaseProcessingResult.Complete;
         }
@@ -233,12 +233,12 @@ public class PurchaseShop : PanelBase, IStoreListener
         {
             purchasing = false;
             game.DialogPanel.ShowDialog(StringDecoder.nnz("hbSt5Lmw5oiQ5YqfCuWuneefsys=") + productAmounts[i], true);
-            SaveManager2.GetInstance().AddCoins(int.Parse(productAmounts[i]));
+            SaveManager2.GetInstance().AddCoins(GameUtils.ParseIntOrDefault(productAmounts[i]));
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, productAmounts[i]);
         }
         else
         {
-            SaveManager2.GetInstance().AddCoins(int.Parse(productAmounts[i]));
+            SaveManager2.GetInstance().AddCoins(GameUtils.ParseIntOrDefault(productAmounts[i]));
             EventBus.GetInstance().Dispatch(EventBus.EventKind.Code46, null);
         }
         text.text = StringDecoder.nnz("6LSt5LmwIA==");
