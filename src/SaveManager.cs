@@ -602,16 +602,16 @@ public class SaveManager2
 	public int AddCoins(int amount)
 	{
 		int num = int.Parse(this.coins);
-		if (num > GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA==")))
+		if (num > GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="), int.MaxValue))
 		{
-			num = GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="));
+			num = GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="), int.MaxValue);
 		}
 		else
 		{
 			num += amount;
-			if (num > GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA==")))
+			if (num > GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="), int.MaxValue))
 			{
-				num = GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="));
+				num = GameUtils.ParseIntOrDefault(StringDecoder.njo("NTAwMDAwMDAwMA=="), int.MaxValue);
 			}
 		}
 		this.coins = string.Concat(num);
