@@ -33,7 +33,6 @@ public class SaveSlotPanel : PanelBase
 		{
 			return;
 		}
-		NativeAudio.GetInstance().PlayCue("button", null);
 		base.gameObject.SetActive(false);
 		this.context.Version = index;
 		this.context.Initialize();

@@ -613,7 +613,6 @@ namespace UnityEngine
 				}
 				Component made = (Component)Activator.CreateInstance(c.GetType());
 				made.gameObject = copy;
-				made.name = copy.name;
 				if (c is Behaviour b)
 				{
 					((Behaviour)made).enabledFlag = b.enabledFlag;

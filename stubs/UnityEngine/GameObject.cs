@@ -85,7 +85,6 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
-			c.name = this.name;
 			this.components.Add(c);
 			Engine.ComponentAdded(c);
 			return c;
