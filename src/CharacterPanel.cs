@@ -58,7 +58,7 @@ public class CharacterPanel : PanelBase
         InfoButton.GetComponent<Button>().onClick.AddListener(onClickUse);
         RulesButton.GetComponent<Button>().onClick.AddListener(onClickRules);
 
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; this.handle != null && i < 4; i++)
         {
             getCraftPrice(i);
         }
