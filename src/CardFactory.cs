@@ -1,4 +1,4 @@
-// Builds the character cards (Combatant) by name: a fresh card with the vigor and school that the session keeps
+// Builds the character cards (Combatant) by name: a fresh card with the base stats, and with the vigor and school that the session keeps
 // for that name (UnitCatalog.SaveName), raised to a level and scaled by grade and factor as the battle tiles scale theirs.
 using System;
 
@@ -24,6 +24,7 @@ public class CardFactory
 		combatant.name = name;
 		combatant.imgName = name;
 		combatant.isHardMode = hardMode;
+		this.ApplyBaseStats(combatant);
 		this.ApplySessionRecord(combatant);
 		this.ApplySect(combatant);
 		if (level > 0)
@@ -39,6 +40,17 @@ public class CardFactory
 			combatant.TrainSkills(0f, factor);
 		}
 		return combatant;
+	}
+
+	// Setting a card's health reads the hero's checks (Combatant.ValidateHp), which need the session: without one (the
+	// main screen's navigator before a save slot is chosen) a card keeps the constructor's zeros.
+	private void ApplyBaseStats(Combatant combatant)
+	{
+		if (this.screen == null || this.screen.GetSession() == null)
+		{
+			return;
+		}
+		combatant.SetStats(CardFactory.BaseStats[0], CardFactory.BaseStats[1], CardFactory.BaseStats[2], CardFactory.BaseStats[3], CardFactory.BaseStats[4], combatant.GetLevel());
 	}
 
 	private void ApplySessionRecord(Combatant combatant)
@@ -101,6 +113,10 @@ public class CardFactory
 			return 1.2f;
 		}
 	}
+
+	// The game's table of each card's base stats is lost; every card starts from one row: health, attack, defence,
+	// speed and inner force at the top of CharacterPanel's cheapest raise tier (health 500, the others 50).
+	private static readonly int[] BaseStats = { 500, 50, 50, 50, 50 };
 
 	private static CardFactory instance;
 

@@ -8,7 +8,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 // Issue 15: battles on the board, the tutorial battle, the arena and bandit modes, the online challenge ranking.
-// The cards that CardFactory makes carry no figures (no HP, no attack), so the tests give the fighters theirs.
+// The cards that CardFactory makes all start from one row of figures; tests that need an outcome give the fighters theirs.
 public class BattleTests
 {
 	// The game's singletons (the EventBus, the save managers, the catalogs) start empty, as in a new process.
@@ -58,11 +58,12 @@ public class BattleTests
 		return screen;
 	}
 
-	// A hero past the first stage (it has no figures, so it falls at once and the tutorial ends).
+	// A hero past the first stage: the tutorial fought to its end.
 	private static GameScreen Hero()
 	{
 		GameScreen screen = BattleTests.Create();
 		Start.Click("GameScreen/StatsPanel/NextButton");
+		Start.Fight(screen.Board, 60f, () => screen.Board.CurrentStage.Kind != Card.CardKind.Skipped);
 		Engine.RunSeconds(2f);
 		// The tutorial's opening line is still on the dialogue bar: read it.
 		for (int i = 0; i < 5 && screen.StatsPanel.gameObject.activeSelf; i++)
@@ -98,20 +99,6 @@ public class BattleTests
 		return card;
 	}
 
-	// Runs the board: the hero's left button (act) is pressed whenever it waits for the player.
-	private static void Fight(BattleView board, float seconds, Func<bool> done)
-	{
-		for (int i = 0; i < seconds * 50 && !done(); i++)
-		{
-			Combatant2 hero = board.GetPlayerUnit();
-			if (hero != null && board.TargetUnit == hero && hero.leftButton.gameObject.activeSelf && hero.activeEffect == null)
-			{
-				Program.Click(hero.leftButton.gameObject);
-			}
-			Engine.RunFrames(1);
-		}
-	}
-
 	[Fact]
 	public void TheFirstStageIsTheTutorialFoughtToItsEnd()
 	{
@@ -128,13 +115,11 @@ public class BattleTests
 		Assert.Equal(3, board.Menus.Count);
 		Combatant2 guide = board.Menus[2].GetFront();
 		Assert.NotEqual(hero.Side, guide.Side);
-		BattleTests.Figures(hero, 300, 60, 20, 40);
-		BattleTests.Figures(guide, 200, 40, 10, 30);
-		BattleTests.Fight(board, 30f, () => board.CurrentStage == null || board.CurrentStage.Kind != Card.CardKind.Skipped);
+		Start.Fight(board, 30f, () => board.CurrentStage == null || board.CurrentStage.Kind != Card.CardKind.Skipped);
 		// The guide's fighter fell to the hero; the sealed hero took nothing; the next stage follows.
 		Assert.True(guide.IsDefeated());
 		Assert.Same(hero, guide.LastAttacker);
-		Assert.Equal(300, hero.GetStats(true).GetHp());
+		Assert.Equal(hero.GetStats(true).GetMaxHp(), hero.GetStats(true).GetHp());
 		Assert.False(screen.GetCurrentCity().isSealed);
 		Engine.RunFrames(2);
 		Assert.Equal(2, stages.Count);
@@ -159,7 +144,7 @@ public class BattleTests
 		BattleTests.Figures(ally, 500, 70, 20, 35);
 		BattleTests.Figures(foes[0], 300, 50, 10, 30);
 		BattleTests.Figures(foes[1], 300, 50, 10, 25);
-		BattleTests.Fight(board, 60f, () => board.CurrentStage == null);
+		Start.Fight(board, 60f, () => board.CurrentStage == null);
 		// Both foes fell; the ally struck one of them; the foes struck back.
 		Assert.Null(board.CurrentStage);
 		Assert.All(foes, foe => Assert.True(foe.IsDefeated()));
@@ -195,7 +180,7 @@ public class BattleTests
 		Assert.True(board.gameObject.activeSelf);
 		Assert.Same(members[0], board.GetPlayerUnit().GetStats(true));
 		Assert.Equal(4, board.Units.Count);
-		BattleTests.Fight(board, 60f, () => outcome.Count > 0);
+		Start.Fight(board, 60f, () => outcome.Count > 0);
 		Assert.IsType<TileGroup>(Assert.Single(outcome));
 		Assert.All(enemies.GetActiveMembers(), foe => Assert.True(foe.GetHp() <= 0));
 		// What the fighters lost stays lost (the formation heals it for biscuits).
@@ -217,7 +202,7 @@ public class BattleTests
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code1, enemies);
 		Program.Click(main.BattlePanel.benchRoot.GetChild(0).Find("RestButtonTapImage").gameObject);
 		Program.Click(main.BattlePanel.actionButton.gameObject);
-		BattleTests.Fight(screen.Board, 60f, () => outcome.Count > 0);
+		Start.Fight(screen.Board, 60f, () => outcome.Count > 0);
 		Assert.Null(Assert.Single(outcome));
 		Assert.True(member.GetHp() <= 0);
 	}
@@ -238,7 +223,7 @@ public class BattleTests
 		Assert.Same(board.Menus[1], npc.GetTile());
 		Assert.NotEqual(hero.Side, npc.Side);
 		BattleTests.Figures(npc, 150, 30, 10, 20);
-		BattleTests.Fight(board, 30f, () => npc.IsDefeated());
+		Start.Fight(board, 30f, () => npc.IsDefeated());
 		Engine.RunSeconds(1f);
 		// The challenger fell; the visit goes on with the hero alone.
 		Assert.True(npc.IsDefeated());
@@ -259,8 +244,7 @@ public class BattleTests
 		Engine.RunSeconds(1f);
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code11, "n4eV5769");
 		BattleTests.Figures(board.Units[1], 900, 200, 50, 60);
-		BattleTests.Fight(board, 30f, () => hero.IsDefeated() && screen.Dialog.gameObject.activeSelf);
-		Engine.RunSeconds(1f);
+		Start.Fight(board, 30f, () => hero.IsDefeated() && screen.Dialog.gameObject.activeSelf);
 		Assert.Contains(string.Format("pushed back by {0} meters", distance / 2), screen.Dialog.MessageText.text);
 		Assert.NotNull(board.CurrentStage);
 		// A tap closes the message and runs its callback.
@@ -481,7 +465,7 @@ public class BattleTests
 		Assert.Equal(0, board.RoundCount);
 		BattleTests.ChoosePrompt(screen, 0);
 		string footer = null;
-		BattleTests.Fight(board, 60f, () =>
+		Start.Fight(board, 60f, () =>
 		{
 			footer = board.FooterText.text != "" ? board.FooterText.text : footer;
 			return board.CurrentStage == null;
@@ -558,15 +542,15 @@ public class BattleTests
 		BattleView board = screen.Board;
 		Assert.Equal(Card.CardKind.Legendary, board.CurrentStage.Kind);
 		Assert.Contains(StringDecoder.nbg("8pOC5Li7"), board.ActionMenu.GetNames());
-		BattleTests.Fight(board, 3f, () => board.Units.Count > 1);
+		Start.Fight(board, 3f, () => board.Units.Count > 1);
 		Combatant2 hero = board.GetPlayerUnit();
 		Assert.Same(board.Menus[1], hero.GetTile());
-		BattleTests.Figures(hero, 3000, 300, 30, 60);
+		BattleTests.Figures(hero, 30000, 3000, 30, 60);
 		foreach (Combatant2 unit in board.ActionMenu.items)
 		{
 			BattleTests.Figures(unit, 100, 10, 0, 10);
 		}
-		BattleTests.Fight(board, 30f, () => board.CurrentStage == null);
+		Start.Fight(board, 30f, () => board.CurrentStage == null);
 		// Won with points above the challenger's (6000 x 0.8): the score goes to the ranking through
 		// GameSave.BuildSavePayload, and the server now gives it back.
 		int bonus = (int)(1 * 2000f * hero.GetStats(true).GetHpRatio() * 4f);
@@ -630,7 +614,7 @@ public class BattleTests
 		tile.matchedCards.Add(ResourceResolver.GetInstance().CreateLiteral("erq/57Si"));
 		board.BenchUnits.Add(tile);
 		BattleTests.ChoosePrompt(screen, 0);
-		BattleTests.Fight(board, 2f, () => tile.IsPopupActive());
+		Start.Fight(board, 2f, () => tile.IsPopupActive());
 		Assert.True(tile.IsPopupActive());
 		Assert.Equal(new ItemSlot[] { tile }, board.ReserveUnits);
 		// The hero comes onto the tile: the item goes into its bag (in this arena the bag lent for the round).
@@ -683,12 +667,12 @@ public class BattleTests
 		Combatant2 hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 500, 1, 10, 30);
 		// No walking yet: the wild group stays away.
-		BattleTests.Fight(board, 1f, () => board.RoundCount >= 1);
+		Start.Fight(board, 1f, () => board.RoundCount >= 1);
 		Assert.Equal(0, board.ActionMenu.GetItemCount());
 		// Every step onto a tile raises the chance by two in a hundred (ItemSlot.Attach); at a hundred one comes each round.
 		board.ComboCount = 100;
 		int round = board.RoundCount;
-		BattleTests.Fight(board, 5f, () => board.RoundCount > round);
+		Start.Fight(board, 5f, () => board.RoundCount > round);
 		Assert.Equal(1, board.ActionMenu.GetItemCount());
 		Assert.NotEqual(hero.Side, board.ActionMenu.GetFront().Side);
 		Assert.Equal(2, board.ActionMenu.GetNameCount());
@@ -706,7 +690,7 @@ public class BattleTests
 		// An NPC's task deck sends its fighters (UnitCard, Code10): they come in one by one, each on its own side.
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code10, new List<string> { "J52o6LaK", "rLKJ6aao5YS/" });
 		Assert.True(screen.IsFrozen);
-		BattleTests.Fight(board, 2f, () => board.Units.Count > 1);
+		Start.Fight(board, 2f, () => board.Units.Count > 1);
 		Assert.Equal(2, board.Units.Count);
 		TileGroup selected = board.Units[1].GetTile();
 		Assert.True(selected.isSequenced);

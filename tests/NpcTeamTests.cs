@@ -102,6 +102,7 @@ public class NpcTeamTests
 		Team team = main.GetCurrentTeam();
 		team.AddMedals(500);
 		Combatant member = team.GetMembers()[0];
+		int atk = member.GetAtk();
 		main.OnEquipClick();
 		Engine.RunFrames(1);
 		NpcTeamTests.Click(main.TeamPanel.BulkUpgradeStatTwoButton);
@@ -110,9 +111,9 @@ public class NpcTeamTests
 		NpcTeamTests.Click(picker.PlusButton);
 		NpcTeamTests.Click(picker.PlusButton);
 		NpcTeamTests.Click(picker.ConfirmButton);
-		Assert.Equal(3, member.GetAtk());
-		// The attack price is attack / 3 + 1: 1, 1 and 1.
-		Assert.Equal(497, team.GetMedals());
+		Assert.Equal(atk + 3, member.GetAtk());
+		// The attack price is attack / fold + 1 (fold 3 up to 50, 2 above): 17, 26 and 27 from 50.
+		Assert.Equal(500 - 70, team.GetMedals());
 	}
 
 	[Fact]
@@ -121,6 +122,8 @@ public class NpcTeamTests
 		MainScreen main = NpcTeamTests.Team("J52o6LaK");
 		Team team = main.GetCurrentTeam();
 		Combatant member = team.GetMembers()[0];
+		member.AddDef(-member.GetDef());
+		member.AddSpd(-member.GetSpd());
 		main.OnEquipClick();
 		Engine.RunFrames(1);
 		NpcTeamTests.Click(main.TeamPanel.UpgradeStatThreeButton);
@@ -192,8 +195,8 @@ public class NpcTeamTests
 		MainScreen main = NpcTeamTests.Team("J52o6LaK", "rLKJ6aao5YS/");
 		Team team = main.GetCurrentTeam();
 		List<Combatant> members = team.GetMembers();
-		members[0].HealMaxHp(23, false);
-		members[1].HealMaxHp(10, false);
+		members[0].Heal(-23);
+		members[1].Heal(-10);
 		main.OnTeamClick();
 		Engine.RunFrames(1);
 		FormationPanel formation = main.BattlePanel;
@@ -210,10 +213,10 @@ public class NpcTeamTests
 			team.AddGems(10);
 			// 5 HP a biscuit, rounded up: 5 for 23, 2 for 10.
 			NpcTeamTests.Click(formation.benchRoot.GetChild(0).Find("CardHead"));
-			Assert.Equal(23, members[0].GetHp());
+			Assert.Equal(members[0].GetMaxHp(), members[0].GetHp());
 			Assert.Equal(5, team.GetGems());
 			NpcTeamTests.Click(formation.healButton);
-			Assert.Equal(10, members[1].GetHp());
+			Assert.Equal(members[1].GetMaxHp(), members[1].GetHp());
 			Assert.Equal(3, team.GetGems());
 			Assert.Equal("已使用2个提拉米苏为全队恢复血量", NpcTeamTests.Message(main.DialogPanel));
 		}
@@ -229,8 +232,8 @@ public class NpcTeamTests
 		MainScreen main = NpcTeamTests.Team("J52o6LaK", "rLKJ6aao5YS/");
 		Team team = main.GetCurrentTeam();
 		List<Combatant> members = team.GetMembers();
-		members[0].HealMaxHp(25, false);
-		members[1].HealMaxHp(40, false);
+		members[0].Heal(-25);
+		members[1].Heal(-40);
 		main.OnHealClick();
 		Engine.RunFrames(1);
 		HealPanel heal = main.SettingsPanel;
@@ -242,7 +245,7 @@ public class NpcTeamTests
 		team.AddGems(5);
 		// 10 HP a unit of medicine, rounded up; healing all stops when the medicine is out.
 		NpcTeamTests.Click(heal.listContainer.GetChild(0).Find("btnUpgrade"));
-		Assert.Equal(25, members[0].GetHp());
+		Assert.Equal(members[0].GetMaxHp(), members[0].GetHp());
 		Assert.Equal(2, team.GetGems());
 		int hp = members[1].GetHp();
 		NpcTeamTests.Click(heal.healButton);
@@ -344,10 +347,13 @@ public class NpcTeamTests
 	}
 
 	// A new hero on the game screen.
+	// A new hero that has left its sect's hall (the stage after the tutorial) by the exit: the board is closed.
 	private static GameScreen Hero()
 	{
 		Start.Fresh();
-		return Start.NewGame();
+		GameScreen screen = Start.NewGame();
+		screen.Board.EndStage();
+		return screen;
 	}
 
 	[Fact]
@@ -434,7 +440,8 @@ public class NpcTeamTests
 		ItemListPanel2 skills = screen.BuildingPanel;
 		// The skill in the slot isn't offered; the one in the other slot is, without its equip text.
 		Assert.Equal(2, skills.itemContainer.childCount);
-		Transform row = skills.itemContainer.GetChild(1);
+		Transform row = skills.itemContainer.GetChild(0).Find(StringDecoder.otp("0XRleHQ=")).gameObject.activeSelf ? skills.itemContainer.GetChild(0) : skills.itemContainer.GetChild(1);
+		Assert.False((row == skills.itemContainer.GetChild(0) ? skills.itemContainer.GetChild(1) : skills.itemContainer.GetChild(0)).Find(StringDecoder.otp("0XRleHQ=")).gameObject.activeSelf);
 		NpcTeamTests.Click(row.Find(StringDecoder.otp("yGFuZWwy")).Find(StringDecoder.otp("0Idl7Iqw2Izj+ILa576/")));
 		Assert.Same(spare, hero.GetSecondaryLinks()[0]);
 		Assert.Equal(new object[] { hero }, changed);

@@ -48,7 +48,7 @@ public static class Start
 		return UnityEngine.Object.FindObjectOfType<GameScreen>();
 	}
 
-	// A new hero: the intro's lines, the gender and school chosen, and the last line closed.
+	// A new hero: the intro's lines, the gender and school chosen, the last line closed and the tutorial battle fought.
 	public static GameScreen NewGame(int gender = 0, int school = 2)
 	{
 		GameScreen screen = Start.Session();
@@ -62,7 +62,22 @@ public static class Start
 		Start.Click("GameScreen/StatsPanel/ChoiceRoot/Option" + school);
 		Start.Click("GameScreen/Dialog/ConfirmButton");
 		Start.Click("GameScreen/StatsPanel/NextButton");
+		Start.Fight(screen.Board, 60f, () => screen.Board.CurrentStage == null || screen.Board.CurrentStage.Kind != Card.CardKind.Skipped);
 		Engine.RunSeconds(1f);
 		return screen;
+	}
+
+	// Runs the board: the hero's left button (act) is pressed whenever it waits for the player.
+	public static void Fight(BattleView board, float seconds, Func<bool> done)
+	{
+		for (int i = 0; i < seconds * 50 && !done(); i++)
+		{
+			Combatant2 hero = board.GetPlayerUnit();
+			if (hero != null && board.TargetUnit == hero && hero.leftButton.gameObject.activeSelf && hero.activeEffect == null)
+			{
+				Program.Click(hero.leftButton.gameObject);
+			}
+			Engine.RunFrames(1);
+		}
 	}
 }

@@ -168,8 +168,8 @@ public class StartTests
 		string folder = Start.Fresh();
 		GameScreen screen = Start.NewGame();
 		long start = screen.pendingSeconds;
-		// The clock sync's answer: the server stand-in's time in seconds.
-		Assert.InRange(start, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 30, DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 1);
+		// The clock sync's answer: the server stand-in's time in seconds, since run on by the tutorial battle's frames.
+		Assert.InRange(start, DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 30, DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60);
 		int stat = screen.GetSession().GetPrimaryStat();
 		Engine.RunSeconds(11f);
 		Assert.InRange(screen.pendingSeconds - start, 10, 12);
