@@ -263,9 +263,15 @@ public class BattleView : MonoBehaviour
 		}
 	}
 
+	// A team battle's outcome: BattleStageBase waits for it as Code78, the doubling tower's round (AppConfig.CurrentProfile
+	// ux) as Code79.
+	private EventBus.EventKind GetOutcomeKind()
+	{
+		return AppConfig.CurrentProfile == qj.ux ? EventBus.EventKind.Code79 : EventBus.EventKind.Code78;
+	}
+
 	// FormationPanel sends the opposing team with Code4: the fighters placed in the formation (the locked members of
-	// MainScreen's team) meet its members. BattleStageBase waits for the outcome as Code78: the winning group, or
-	// nothing when the player's side fell.
+	// MainScreen's team) meet its members. The outcome is the winning group, or nothing when the player's side fell.
 	private Card BuildTeamStage(Core.Utils.Team opponents, List<List<Combatant>> sides)
 	{
 		Card card = new Card(this.Profile);
@@ -473,7 +479,7 @@ public class BattleView : MonoBehaviour
 		this.EndStage();
 		if (team)
 		{
-			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code78, null);
+			EventBus.GetInstance().Dispatch(this.GetOutcomeKind(), null);
 		}
 	}
 
@@ -496,7 +502,7 @@ public class BattleView : MonoBehaviour
 		}
 		if (team)
 		{
-			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code78, winner);
+			EventBus.GetInstance().Dispatch(this.GetOutcomeKind(), winner);
 		}
 	}
 

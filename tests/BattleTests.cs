@@ -58,7 +58,7 @@ public class BattleTests
 		return screen;
 	}
 
-	// A hero past the first stage: the tutorial fought to its end.
+	// A hero past the first stage: the tutorial fought to its end, the sect's hall left.
 	private static GameScreen Hero()
 	{
 		GameScreen screen = BattleTests.Create();
@@ -70,6 +70,8 @@ public class BattleTests
 		{
 			Start.Click("GameScreen/StatsPanel/NextButton");
 		}
+		// Out of the sect's hall (the stage after the tutorial) by its exit.
+		screen.Board.EndStage();
 		return screen;
 	}
 
@@ -188,8 +190,9 @@ public class BattleTests
 		Assert.Null(board.CurrentStage);
 	}
 
+	// A doubling tower's round (AppConfig.CurrentProfile ux) lost: its outcome goes to the tower as Code79, as nothing.
 	[Fact]
-	public void AFormationBattleLostIsSentAsNothing()
+	public void ATowerRoundLostIsSentToTheTowerAsNothing()
 	{
 		GameScreen screen = BattleTests.Hero();
 		MainScreen main = Object.FindObjectOfType<MainScreen>();
@@ -198,12 +201,22 @@ public class BattleTests
 		member.SetStats(100, 10, 0, 10, 10);
 		Team enemies = NameGenerator2.GetInstance().CreateTeam(1, "iqO05pa55oCd");
 		enemies.GetActiveMembers()[0].SetStats(900, 200, 50, 60, 10);
-		List<object> outcome = BattleTests.Heard(EventBus.EventKind.Code78);
-		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code1, enemies);
-		Program.Click(main.BattlePanel.benchRoot.GetChild(0).Find("RestButtonTapImage").gameObject);
-		Program.Click(main.BattlePanel.actionButton.gameObject);
-		Start.Fight(screen.Board, 60f, () => outcome.Count > 0);
+		List<object> stage = BattleTests.Heard(EventBus.EventKind.Code78);
+		List<object> outcome = BattleTests.Heard(EventBus.EventKind.Code79);
+		AppConfig.CurrentProfile = qj.ux;
+		try
+		{
+			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code1, enemies);
+			Program.Click(main.BattlePanel.benchRoot.GetChild(0).Find("RestButtonTapImage").gameObject);
+			Program.Click(main.BattlePanel.actionButton.gameObject);
+			Start.Fight(screen.Board, 60f, () => outcome.Count > 0);
+		}
+		finally
+		{
+			AppConfig.CurrentProfile = qj.uu;
+		}
 		Assert.Null(Assert.Single(outcome));
+		Assert.Empty(stage);
 		Assert.True(member.GetHp() <= 0);
 	}
 
@@ -244,7 +257,7 @@ public class BattleTests
 		Engine.RunSeconds(1f);
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code11, "n4eV5769");
 		BattleTests.Figures(board.Units[1], 900, 200, 50, 60);
-		Start.Fight(board, 30f, () => hero.IsDefeated() && screen.Dialog.gameObject.activeSelf);
+		Start.Fight(board, 30f, () => hero.IsDefeated() && screen.Dialog.MessageText.text.Contains("pushed back"));
 		Assert.Contains(string.Format("pushed back by {0} meters", distance / 2), screen.Dialog.MessageText.text);
 		Assert.NotNull(board.CurrentStage);
 		// A tap closes the message and runs its callback.

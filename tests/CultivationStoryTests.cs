@@ -349,7 +349,7 @@ public class CultivationStoryTests
 	}
 
 	// The tower takes the day's stake (a hidden number, 0), sets the floor, and puts the first round's team of three
-	// in the formation; the round's end (Code79) would come from that battle.
+	// in the formation; the round's end (Code79) comes from that battle.
 	[Fact]
 	public void ADoublingTowerRoundPutsItsTeamInTheFormation()
 	{
@@ -366,6 +366,7 @@ public class CultivationStoryTests
 		Assert.True(main.BattlePanel.gameObject.activeSelf);
 		Assert.Equal(qj.ux, AppConfig.CurrentProfile);
 		Assert.Equal(3, SaveManager2.GetInstance().GetStoredText().Split("Ow==").Length);
+		AppConfig.CurrentProfile = qj.uu;
 	}
 
 	// No code that runs shows the pick-n dialog (its callers wait for a battle's result); shown, it closes on the nth pick
