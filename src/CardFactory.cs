@@ -24,9 +24,15 @@ public class CardFactory
 		combatant.name = name;
 		combatant.imgName = name;
 		combatant.isHardMode = hardMode;
-		this.ApplyBaseStats(combatant);
-		this.ApplySessionRecord(combatant);
-		this.ApplySect(combatant);
+		// Setting a card's health reads the hero's checks (Combatant.ValidateHp), which need the session, as the record
+		// and the sect do: without one (the main screen's navigator before a save slot is chosen) a card keeps the
+		// constructor's zeros.
+		if (this.screen != null && this.screen.GetSession() != null)
+		{
+			this.ApplyBaseStats(combatant);
+			this.ApplySessionRecord(combatant);
+			this.ApplySect(combatant);
+		}
 		if (level > 0)
 		{
 			combatant.SetExperienceLevel(level);
@@ -42,23 +48,13 @@ public class CardFactory
 		return combatant;
 	}
 
-	// Setting a card's health reads the hero's checks (Combatant.ValidateHp), which need the session: without one (the
-	// main screen's navigator before a save slot is chosen) a card keeps the constructor's zeros.
 	private void ApplyBaseStats(Combatant combatant)
 	{
-		if (this.screen == null || this.screen.GetSession() == null)
-		{
-			return;
-		}
 		combatant.SetStats(CardFactory.BaseStats[0], CardFactory.BaseStats[1], CardFactory.BaseStats[2], CardFactory.BaseStats[3], CardFactory.BaseStats[4], combatant.GetLevel());
 	}
 
 	private void ApplySessionRecord(Combatant combatant)
 	{
-		if (this.screen == null || this.screen.GetSession() == null)
-		{
-			return;
-		}
 		var record = this.screen.GetSession().mpRenMap[combatant.name] as string;
 		if (record == null)
 		{
@@ -80,10 +76,6 @@ public class CardFactory
 	// an NPC and the hero, UnitCatalog.MoveToMenu takes it off its sect's roster).
 	private void ApplySect(Combatant combatant)
 	{
-		if (this.screen == null || this.screen.GetSession() == null)
-		{
-			return;
-		}
 		foreach (System.Collections.DictionaryEntry sect in this.screen.GetSession().mpUnitMap)
 		{
 			System.Collections.Generic.List<string> members = sect.Value as System.Collections.Generic.List<string>;

@@ -11,51 +11,12 @@ using Object = UnityEngine.Object;
 // The cards that CardFactory makes all start from one row of figures; tests that need an outcome give the fighters theirs.
 public class BattleTests
 {
-	// The game's singletons (the EventBus, the save managers, the catalogs) start empty, as in a new process.
-	private static void NewProcess()
-	{
-		foreach (Type type in typeof(GameScreen).Assembly.GetTypes())
-		{
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-			{
-				if (field.FieldType == type && !field.IsInitOnly && !field.IsLiteral)
-				{
-					field.SetValue(null, null);
-				}
-			}
-		}
-	}
-
-	private static List<object> Heard(EventBus.EventKind kind)
-	{
-		List<object> heard = new List<object>();
-		EventBus.GetInstance().AddListener((k, payload) =>
-		{
-			if (k == kind)
-			{
-				heard.Add(payload);
-			}
-		});
-		return heard;
-	}
-
 	// The new hero's creation up to its last line: the first stage starts in the frame after.
 	private static GameScreen Create()
 	{
-		BattleTests.NewProcess();
 		UnityEngine.Random.InitState(7);
 		Start.Fresh();
-		GameScreen screen = Start.Session();
-		for (int i = 0; i < 20 && Engine.FindPath("GameScreen/StatsPanel/ChoiceRoot/Option0") == null; i++)
-		{
-			Start.Click("GameScreen/StatsPanel/NextButton");
-		}
-		Start.Click("GameScreen/StatsPanel/ChoiceRoot/Option0");
-		Start.Click("GameScreen/Dialog/ConfirmButton");
-		Start.Click("GameScreen/StatsPanel/NextButton");
-		Start.Click("GameScreen/StatsPanel/ChoiceRoot/Option2");
-		Start.Click("GameScreen/Dialog/ConfirmButton");
-		return screen;
+		return Start.CreateHero(0, 2);
 	}
 
 	// A hero past the first stage: the tutorial fought to its end, the sect's hall left.
@@ -105,7 +66,7 @@ public class BattleTests
 	public void TheFirstStageIsTheTutorialFoughtToItsEnd()
 	{
 		GameScreen screen = BattleTests.Create();
-		List<object> stages = BattleTests.Heard(EventBus.EventKind.Code62);
+		List<object> stages = Start.Heard(EventBus.EventKind.Code62);
 		Start.Click("GameScreen/StatsPanel/NextButton");
 		BattleView board = screen.Board;
 		Assert.True(board.gameObject.activeSelf);
@@ -132,7 +93,7 @@ public class BattleTests
 	public void ACityBattleGoesToItsResultWithBothSidesActing()
 	{
 		GameScreen screen = BattleTests.Hero();
-		List<object> mapOpened = BattleTests.Heard(EventBus.EventKind.Code61);
+		List<object> mapOpened = Start.Heard(EventBus.EventKind.Code61);
 		BattleView board = screen.Board;
 		BattleTests.Stage(screen, Card.CardKind.Plain, new string[] { "iqO05pa55oCd" }, "J52o6LaK", "rLKJ6aao5YS/");
 		// The wild group of the stage's lines first, then the hero's group with its ally, then the foes.
@@ -171,7 +132,7 @@ public class BattleTests
 		Team enemies = NameGenerator2.GetInstance().CreateTeam(2, "iqO05pa55oCd", "n4eV5769");
 		enemies.GetActiveMembers()[0].SetStats(200, 40, 10, 20, 10);
 		enemies.GetActiveMembers()[1].SetStats(200, 40, 10, 25, 10);
-		List<object> outcome = BattleTests.Heard(EventBus.EventKind.Code78);
+		List<object> outcome = Start.Heard(EventBus.EventKind.Code78);
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code1, enemies);
 		FormationPanel formation = main.BattlePanel;
 		Program.Click(formation.benchRoot.GetChild(0).Find("RestButtonTapImage").gameObject);
@@ -201,8 +162,8 @@ public class BattleTests
 		member.SetStats(100, 10, 0, 10, 10);
 		Team enemies = NameGenerator2.GetInstance().CreateTeam(1, "iqO05pa55oCd");
 		enemies.GetActiveMembers()[0].SetStats(900, 200, 50, 60, 10);
-		List<object> stage = BattleTests.Heard(EventBus.EventKind.Code78);
-		List<object> outcome = BattleTests.Heard(EventBus.EventKind.Code79);
+		List<object> stage = Start.Heard(EventBus.EventKind.Code78);
+		List<object> outcome = Start.Heard(EventBus.EventKind.Code79);
 		AppConfig.CurrentProfile = qj.ux;
 		try
 		{

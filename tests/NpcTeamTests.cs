@@ -11,20 +11,6 @@ using Xunit;
 // detail, skills and the bag.
 public class NpcTeamTests
 {
-	// The payloads that the code sends with a kind of event while the test listens.
-	private static List<object> Heard(EventBus.EventKind kind)
-	{
-		List<object> heard = new List<object>();
-		EventBus.GetInstance().AddListener((k, payload) =>
-		{
-			if (k == kind)
-			{
-				heard.Add(payload);
-			}
-		});
-		return heard;
-	}
-
 	private static void Click(Component component)
 	{
 		Program.Click(component.gameObject);
@@ -174,7 +160,7 @@ public class NpcTeamTests
 	public void FormationStartsTheBattleItWasOpenedFor()
 	{
 		MainScreen main = NpcTeamTests.Team("J52o6LaK", "rLKJ6aao5YS/");
-		List<object> started = NpcTeamTests.Heard(EventBus.EventKind.Code4);
+		List<object> started = Start.Heard(EventBus.EventKind.Code4);
 		Team enemies = NameGenerator2.GetInstance().CreateTeam(1, "iqO05pa55oCd");
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code1, enemies);
 		FormationPanel formation = main.BattlePanel;
@@ -391,7 +377,7 @@ public class NpcTeamTests
 		HeroProgress hero = save.SectSlots[1];
 		hero.AddExperience((save.GetMaxEnergy() - 1) * HeroProgress.ExpPerLevel - 10);
 		save.AddTrainingPoints(20 * 30);
-		List<object> refreshed = NpcTeamTests.Heard(EventBus.EventKind.Code43);
+		List<object> refreshed = Start.Heard(EventBus.EventKind.Code43);
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code40, 1);
 		UiPanel training = screen.NotificationPanel;
 		NpcTeamTests.Click(training.ItemContainer.GetChild(0).Find(StringDecoder.Decode8("HXV0dG9u")));
@@ -435,7 +421,7 @@ public class NpcTeamTests
 		GameScreen screen = NpcTeamTests.Hero();
 		Combatant hero = NpcTeamTests.Skilled(screen);
 		Building spare = hero.GetSecondarySkills()[2];
-		List<object> changed = NpcTeamTests.Heard(EventBus.EventKind.Code58);
+		List<object> changed = Start.Heard(EventBus.EventKind.Code58);
 		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.bcn, 0);
 		ItemListPanel2 skills = screen.BuildingPanel;
 		// The skill in the slot isn't offered; the one in the other slot is, without its equip text.
@@ -838,7 +824,7 @@ public class NpcTeamTests
 	public void ChallengeStartsAFightWithTheNpc()
 	{
 		GameScreen screen = NpcTeamTests.OnTheBoard();
-		List<object> fights = NpcTeamTests.Heard(EventBus.EventKind.Code11);
+		List<object> fights = Start.Heard(EventBus.EventKind.Code11);
 		UnitCard card = NpcTeamTests.Npc(screen, NpcTeamTests.OtherSect);
 		NpcTeamTests.OpenMenu(screen, card);
 		NpcTeamTests.Choose(screen, 0);
@@ -916,8 +902,8 @@ public class NpcTeamTests
 	public void ElderOpensTheFacilityAndGuardsTheLeadersSeat()
 	{
 		GameScreen screen = NpcTeamTests.OnTheBoard();
-		List<object> facility = NpcTeamTests.Heard(EventBus.EventKind.Code28);
-		List<object> fights = NpcTeamTests.Heard(EventBus.EventKind.Code10);
+		List<object> facility = Start.Heard(EventBus.EventKind.Code28);
+		List<object> fights = Start.Heard(EventBus.EventKind.Code10);
 		UnitCard card = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.onj("N3Bj")).GetComponent<UnitCard>();
 		card.gameContext = screen.Board;
 		card.linkedFacility = Card.Create(screen, screen.GetCurrentCity().menPai, Card.CardKind.Plain);

@@ -33,6 +33,20 @@ public static class Start
 		Scenes.Start(folder, "test-device");
 	}
 
+	// The payloads that the code sends with a kind of event while the test listens.
+	public static System.Collections.Generic.List<object> Heard(EventBus.EventKind kind)
+	{
+		System.Collections.Generic.List<object> heard = new System.Collections.Generic.List<object>();
+		EventBus.GetInstance().AddListener((k, payload) =>
+		{
+			if (k == kind)
+			{
+				heard.Add(payload);
+			}
+		});
+		return heard;
+	}
+
 	public static void Click(string path)
 	{
 		Program.Click(Engine.FindPath(path));
@@ -48,8 +62,8 @@ public static class Start
 		return UnityEngine.Object.FindObjectOfType<GameScreen>();
 	}
 
-	// A new hero: the intro's lines, the gender and school chosen, the last line closed and the tutorial battle fought.
-	public static GameScreen NewGame(int gender = 0, int school = 2)
+	// The new hero's creation up to its last line (the first stage, the tutorial, starts when it is closed).
+	public static GameScreen CreateHero(int gender, int school)
 	{
 		GameScreen screen = Start.Session();
 		for (int i = 0; i < 20 && Engine.FindPath("GameScreen/StatsPanel/ChoiceRoot/Option0") == null; i++)
@@ -61,6 +75,13 @@ public static class Start
 		Start.Click("GameScreen/StatsPanel/NextButton");
 		Start.Click("GameScreen/StatsPanel/ChoiceRoot/Option" + school);
 		Start.Click("GameScreen/Dialog/ConfirmButton");
+		return screen;
+	}
+
+	// A new hero: the intro's lines, the gender and school chosen, the last line closed and the tutorial battle fought.
+	public static GameScreen NewGame(int gender = 0, int school = 2)
+	{
+		GameScreen screen = Start.CreateHero(gender, school);
 		Start.Click("GameScreen/StatsPanel/NextButton");
 		Start.Fight(screen.Board, 60f, () => screen.Board.CurrentStage == null || screen.Board.CurrentStage.Kind != Card.CardKind.Skipped);
 		Engine.RunSeconds(1f);
