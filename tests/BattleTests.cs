@@ -216,6 +216,9 @@ public class BattleTests
 		screen.GetSession().AddQuaternaryStat(100, true);
 		int distance = screen.GetSession().GetQuaternaryStat();
 		Engine.RunSeconds(1f);
+		// The challenger's bag is drawn at random as it comes (NameGenerator.PopulateBag); a fixed draw gives it the weapon
+		// that it strikes with (some draws leave it without one).
+		UnityEngine.Random.InitState(7);
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code11, "n4eV5769");
 		BattleTests.Figures(board.Units[1], 900, 200, 50, 60);
 		Start.Fight(board, 30f, () => hero.IsDefeated() && screen.Dialog.MessageText.text.Contains("pushed back"));
