@@ -1,5 +1,6 @@
-// Builds the character cards (Combatant) by name: a fresh card with the base stats, and with the vigor and school that the session keeps
-// for that name (UnitCatalog.SaveName), raised to a level and scaled by grade and factor as the battle tiles scale theirs.
+// Builds the character cards (Combatant) by name: a fresh card with the base stats, and with the vigor and school that
+// the session keeps for that name (UnitCatalog.SaveName), raised to a level and scaled by grade and factor as the
+// battle tiles scale theirs.
 using System;
 
 public class CardFactory
@@ -29,7 +30,7 @@ public class CardFactory
 		// constructor's zeros.
 		if (this.screen != null && this.screen.GetSession() != null)
 		{
-			this.ApplyBaseStats(combatant);
+			combatant.SetStats(CardFactory.BaseStats[0], CardFactory.BaseStats[1], CardFactory.BaseStats[2], CardFactory.BaseStats[3], CardFactory.BaseStats[4], combatant.GetLevel());
 			this.ApplySessionRecord(combatant);
 			this.ApplySect(combatant);
 		}
@@ -46,11 +47,6 @@ public class CardFactory
 			combatant.TrainSkills(0f, factor);
 		}
 		return combatant;
-	}
-
-	private void ApplyBaseStats(Combatant combatant)
-	{
-		combatant.SetStats(CardFactory.BaseStats[0], CardFactory.BaseStats[1], CardFactory.BaseStats[2], CardFactory.BaseStats[3], CardFactory.BaseStats[4], combatant.GetLevel());
 	}
 
 	private void ApplySessionRecord(Combatant combatant)
