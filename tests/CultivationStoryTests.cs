@@ -56,6 +56,18 @@ public class CultivationStoryTests
 		Assert.True(screen.GetCurrentCity().GetMorale() > morale);
 	}
 
+	// The run's silver comes from the game's clock: the capacity level each minute, up to the capacity.
+	[Fact]
+	public void TheSilverGrowsEachMinuteUpToItsCapacity()
+	{
+		Start.Fresh();
+		GameScreen screen = Start.NewGame();
+		PlayerSave save = screen.GetSession();
+		save.AddGold(save.GetGoldCapacity() - save.GetCapacityLevel() - save.GetGold(), true);
+		Engine.RunSeconds(130f);
+		Assert.Equal(save.GetGoldCapacity(), save.GetGold());
+	}
+
 	[Fact]
 	public void ACultivationRunStopsWhenThePoolRunsDry()
 	{
