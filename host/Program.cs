@@ -88,6 +88,9 @@ public static class Program
 				Input.Tap(float.Parse(words[1]), float.Parse(words[2]));
 				Engine.RunFrames(2);
 				break;
+			case "seed":
+				UnityEngine.Random.InitState(int.Parse(words[1]));
+				break;
 			case "quit":
 				return false;
 			default:

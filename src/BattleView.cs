@@ -224,6 +224,7 @@ public class BattleView : MonoBehaviour
 		{
 			this.WaveSize += slot.matchedCards.Count;
 		}
+		this.PlaceSummons(card);
 		this.Menus.Clear();
 		this.Menus.Add(new TileGroup(this, card.Lines, this.DrawLabelId()));
 		for (int i = 0; i < card.ChoiceGroups.Count; i++)
@@ -261,6 +262,35 @@ public class BattleView : MonoBehaviour
 		{
 			this.BeginWaitStep();
 		}
+	}
+
+	// The stage's NPC cards, before its fighters come in (a fighter's card leaves, RemoveSummonOf): its leader's first, who
+	// holds the sect's facility, the stage (a sect's stage names its leader as its Label, the hero's key once the hero leads,
+	// CardDeck.SetTitle, which UnitCard's facility menus look for); then one for each of the stage's extras.
+	private void PlaceSummons(Card card)
+	{
+		this.LeaderUnit = card.Label != null ? this.SpawnSummon(card.Label, card) : null;
+		if (this.LeaderUnit != null)
+		{
+			// No sect's roster holds its leader; it leads the sect whose stage this is.
+			this.LeaderUnit.Champion.menPai = card.GetKey();
+		}
+		foreach (string key in card.Extras)
+		{
+			this.SpawnSummon(key, null);
+		}
+	}
+
+	private UnitCard SpawnSummon(string key, Card facility)
+	{
+		UnitCard summon = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.onj("N3Bj")).GetComponent<UnitCard>();
+		summon.transform.SetParent(this.LeftSpawn, false);
+		summon.gameContext = this;
+		summon.linkedFacility = facility;
+		summon.Initialize(key);
+		summon.SetVisible(true);
+		this.Summons.Add(summon);
+		return summon;
 	}
 
 	// A team battle's outcome: BattleStageBase waits for it as Code78, the doubling tower's round (AppConfig.CurrentProfile

@@ -672,7 +672,8 @@ public class NpcTeamTests
 		return screen;
 	}
 
-	// An NPC's card on the board, made as UnitCard.SpawnCard makes one (nothing in the code puts one on the board).
+	// An NPC's card of a chosen key on the board, made as the board makes a stage's cards (BattleView.PlaceSummons), so
+	// that a test picks its sect and rank.
 	private static UnitCard Npc(GameScreen screen, string key)
 	{
 		UnitCard card = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.onj("N3Bj")).GetComponent<UnitCard>();
@@ -724,6 +725,53 @@ public class NpcTeamTests
 	private const string OwnSect = "MYuP5aaN";
 
 	private const string OtherSect = "MZme5q2m";
+
+	[Fact]
+	public void BoardPlacesTheStageCardsAndTheLeader()
+	{
+		Start.Fresh();
+		GameScreen screen = Start.NewGame();
+		BattleView board = screen.Board;
+		// The sect's hall, which follows the tutorial: its leader's card holds the facility, the stage.
+		Card stage = board.CurrentStage;
+		Assert.Equal(stage.Label, board.LeaderUnit.unitKey);
+		Assert.Same(stage, board.LeaderUnit.linkedFacility);
+		// Then a card for each of the stage's extras, but for one that came in as a fighter (the hero's blank name).
+		List<string> keys = new List<string>();
+		foreach (UnitCard card in board.Summons)
+		{
+			keys.Add(card.unitKey);
+			Assert.Same(board.LeftSpawn, card.transform.parent);
+		}
+		List<string> expected = new List<string> { stage.Label };
+		expected.AddRange(stage.Extras.FindAll(key => board.Units.TrueForAll(unit => unit.GetStats(true).name != key)));
+		Assert.Equal(expected, keys);
+		List<UnitCard> placed = new List<UnitCard>(board.Summons);
+		board.EndStage();
+		Engine.RunFrames(1);
+		Assert.Empty(board.Summons);
+		Assert.True(placed.TrueForAll(card => card == null));
+	}
+
+	[Fact]
+	public void LeaderOpensTheFacilityAndRefusesATrialWithoutItsTask()
+	{
+		Start.Fresh();
+		GameScreen screen = Start.NewGame();
+		CardDeck deck = (CardDeck)screen.Board.CurrentStage;
+		List<object> trials = Start.Heard(EventBus.EventKind.Code10);
+		NpcTeamTests.OpenMenu(screen, screen.Board.LeaderUnit);
+		NpcTeamTests.Choose(screen, 0);
+		// Code28: the sect's skills.
+		Assert.True(screen.MessageHandler.gameObject.activeSelf);
+		Assert.Equal(deck.Catalog.Count, screen.MessageHandler.ContentRoot.childCount);
+		// The promotion: no sect trial without the sect's trial task; a line, then the facility's menu again.
+		NpcTeamTests.OpenMenu(screen, screen.Board.LeaderUnit);
+		NpcTeamTests.Choose(screen, 1);
+		Program.Click(screen.StatsPanel.NextButton.gameObject);
+		Assert.Equal(4, NpcTeamTests.Choices(screen).Count);
+		Assert.Empty(trials);
+	}
 
 	[Fact]
 	public void NpcCardMenusFollowSectAndRank()

@@ -819,10 +819,18 @@ namespace UnityEngine
 				GameObject current = root;
 				for (int i = 1; i < parts.Length && current != null; i++)
 				{
+					// name#k: the child of that name that comes k-th after the first.
+					string name = parts[i];
+					int mark = name.LastIndexOf('#');
+					int skip = 0;
+					if (mark > 0 && int.TryParse(name.Substring(mark + 1), out skip))
+					{
+						name = name.Substring(0, mark);
+					}
 					GameObject next = null;
 					foreach (Transform child in current.transform.children)
 					{
-						if (child.gameObject.name == parts[i] && !child.destroyed)
+						if (child.gameObject.name == name && !child.destroyed && skip-- == 0)
 						{
 							next = child.gameObject;
 							break;
