@@ -26,7 +26,7 @@ public class InputTracker
 
 	public int CountTouches()
 	{
-		return CountTouches(true);
+		return CountTouches(false);
 	}
 
 	/// <summary>
