@@ -208,7 +208,7 @@ public class BattleController
                             SaveData task = TaskManager.Instance().GetPendingTask();
                             if (task != null && task.Id == StringDecoder.nbw("RoiH56OLLemXqOa0vg==") && this.pendingTarget.GetStats(false).GetProLevel() >= this.view.GetPlayerUnit().GetStats(false).GetProLevel())
                             {
-                                this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags(), new zn(this.OnArenaRewardClosed));
+                                this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags(), new DialogAnswer(this.OnArenaRewardClosed));
                                 task.ApplyFlags(this.screen);
                                 TaskManager.Instance().RemoveTask(task);
                             }
@@ -221,7 +221,7 @@ public class BattleController
                 {
                     this.view.GetPlayerUnit().GetStats(false).AddProLevel(1);
                     SaveData task = TaskManager.Instance().GetPendingTask();
-                    this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags() + "Scaled Up by " + this.view.CurrentStage.GetTooltip(), new zn(this.OnTrophyRewardClosed));
+                    this.screen.Dialog.ShowWithCallback(null, "Awarded with trophy for defeating: " + task.Id + StringDecoder.nbw("qQ==") + task.JoinFlags() + "Scaled Up by " + this.view.CurrentStage.GetTooltip(), new DialogAnswer(this.OnTrophyRewardClosed));
                     task.ApplyFlags(this.screen);
                     TaskManager.Instance().RemoveTask(task);
                     this.activeUnit.isSequenced = false;
@@ -248,7 +248,7 @@ public class BattleController
             this.view.Menus.Remove(this.activeUnit);
             this.view.Units.Clear();
             this.activeUnit = null;
-            this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy team have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
+            this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy team have a strong defense! You have been pushed back by {0} meters.", a / 2), new DialogAnswer(() =>
             {
                 this.screen.GetSession().AddQuaternaryStat(-a / 2, true);
                 this.view.EndStage();
@@ -260,7 +260,7 @@ public class BattleController
         {
             this.view.Menus[1].DestroyItem(this.pendingTarget);
             this.pendingTarget = null;
-            this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy unit have a strong defense! You have been pushed back by {0} meters.", a / 2), new zn(() =>
+            this.screen.Dialog.ShowWithCallback(null, string.Format("Oops, the enemy unit have a strong defense! You have been pushed back by {0} meters.", a / 2), new DialogAnswer(() =>
             {
                 this.screen.GetSession().AddQuaternaryStat(-a / 2, true);
                 this.view.EndStage();

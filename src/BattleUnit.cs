@@ -51,7 +51,7 @@ public class BattleUnit : MonoBehaviour
 
     private Vector2 flipScale;
 
-    private xr onArrived;
+    private ArrivalCallback onArrived;
 
     private bool moving;
 
@@ -342,7 +342,7 @@ public class BattleUnit : MonoBehaviour
         return rect;
     }
 
-    public void MoveTo(Vector2 position, float time, xr action)
+    public void MoveTo(Vector2 position, float time, ArrivalCallback action)
     {
         rect = GetComponent<RectTransform>();
         targetPosition = position;
@@ -625,7 +625,7 @@ public class BattleUnit : MonoBehaviour
         return homePosition;
     }
 
-    public void ForEachAlive(List<Combatant2> atkPlayers, List<Combatant2> defensePlayers, xq act)
+    public void ForEachAlive(List<Combatant2> atkPlayers, List<Combatant2> defensePlayers, UnitAction act)
     {
         if (atkPlayers != null)
         {

@@ -34,7 +34,7 @@ public class Building
     private IntSource outputHSource;
     private IntSource outputISource;
     private IntSource outputJSource;
-    private sv displayTextSource;
+    private TextSource displayTextSource;
 
     public Building()
     {
@@ -424,7 +424,7 @@ public class Building
         return outputJSource.Invoke();
     }
 
-    public string GetDisplayText(sv source = null)
+    public string GetDisplayText(TextSource source = null)
     {
         if (Category == BuildingCategory.ut)
         {

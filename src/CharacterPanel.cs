@@ -157,7 +157,7 @@ public class CharacterPanel : PanelBase
 
     void onClickCraftAdd(int type)
     {
-        game.RankingPanel.OpenOffer(500, null, StringDecoder.ova(""), new bao(count =>
+        game.RankingPanel.OpenOffer(500, null, StringDecoder.ova(""), new AmountPickedHandler(count =>
         {
             for (int i = 0; i < count; i++)
             {

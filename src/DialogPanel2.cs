@@ -122,7 +122,7 @@ public class DialogPanel2 : MonoBehaviour
             SetMessageText(content, false);
         }
     }
-    public void ShowWithCallback(string title, string content, zn callback)
+    public void ShowWithCallback(string title, string content, DialogAnswer callback)
     {
         if (callback != null)
             callbacks.Add(callback);
@@ -144,7 +144,7 @@ public class DialogPanel2 : MonoBehaviour
     /// 对话完毕执行事件
     /// </summary>
     /// <param name="callback"></param>
-    public void QueueDialog(string titlez, zn callback = null)
+    public void QueueDialog(string titlez, DialogAnswer callback = null)
     {
         if (callback != null)
             callbacks.Add(callback);
@@ -173,13 +173,13 @@ public class DialogPanel2 : MonoBehaviour
     /// <param name="titleCancel">按鈕2文本</param>
     /// <param name="callbackOk">回调1</param>
     /// <param name="callbackCancel">回调2</param>
-    public void ShowChoice(string title, string titleOk, string titleCancel, zn callbackOk, zn callbackCancel, bool isShowDialogOption = false)
+    public void ShowChoice(string title, string titleOk, string titleCancel, DialogAnswer callbackOk, DialogAnswer callbackCancel, bool isShowDialogOption = false)
     {
         ShowChoiceWithHandlers(title, callbackOk, callbackCancel, isShowDialogOption);
         ConfirmButton.GetComponentInChildren<Text>().text = titleOk;
         CancelButton.GetComponentInChildren<Text>().text = titleCancel;
     }
-    public void ShowChoiceWithHandlers(string title, zn callbackOk, zn callbackCancel, bool isShowDialogOption = false)
+    public void ShowChoiceWithHandlers(string title, DialogAnswer callbackOk, DialogAnswer callbackCancel, bool isShowDialogOption = false)
     {
         this.isShowDialogOption = isShowDialogOption;
 
@@ -264,7 +264,7 @@ public class DialogPanel2 : MonoBehaviour
     }
     private bool isTapEnable = true;
     private bool isShowNext = true;
-    private List<zn> callbacks = new List<zn>();
+    private List<DialogAnswer> callbacks = new List<DialogAnswer>();
     void Start()
     {
         this.ActionButton.onClick.AddListener(onClickOk);
@@ -308,7 +308,7 @@ public class DialogPanel2 : MonoBehaviour
         }
         if (callbacks.Count > 0)
         {
-            foreach (zn item in callbacks)
+            foreach (DialogAnswer item in callbacks)
             {
                 item.Invoke();
             }

@@ -25,9 +25,9 @@ public class ItemListPanel2 : PanelBase
 
 		public ListContext context;
 
-		public zn confirmCallback;
+		public DialogAnswer confirmCallback;
 
-		public zn cancelCallback;
+		public DialogAnswer cancelCallback;
 
 		internal void OnUseClicked()
 		{
@@ -35,20 +35,20 @@ public class ItemListPanel2 : PanelBase
 			if (item.Category == BuildingCategory.ut)
 			{
 				string message = StringDecoder.oti("1oi65b2UFeac2H");
-				zn obj = confirmCallback ?? (confirmCallback = new zn(EquipItemAndSave));
+				DialogAnswer obj = confirmCallback ?? (confirmCallback = new DialogAnswer(EquipItemAndSave));
 				if (Callbacks.cachedEquipDone == null)
 				{
-					Callbacks.cachedEquipDone = new zn(Callbacks.Instance.SkipEquipDone);
+					Callbacks.cachedEquipDone = new DialogAnswer(Callbacks.Instance.SkipEquipDone);
 				}
 				context.panel.context.Dialog.ShowChoiceWithHandlers(message, obj, Callbacks.cachedEquipDone, false);
 			}
 			else
 			{
 				string message2 = StringDecoder.oti("1oi65b2UFeSPr+a6iw==");
-				zn obj2 = cancelCallback ?? (cancelCallback = new zn(EquipItemOnly));
+				DialogAnswer obj2 = cancelCallback ?? (cancelCallback = new DialogAnswer(EquipItemOnly));
 				if (Callbacks.cachedEquipKeep == null)
 				{
-					Callbacks.cachedEquipKeep = new zn(Callbacks.Instance.SkipEquipKeep);
+					Callbacks.cachedEquipKeep = new DialogAnswer(Callbacks.Instance.SkipEquipKeep);
 				}
 				context.panel.context.Dialog.ShowChoiceWithHandlers(message2, obj2, Callbacks.cachedEquipKeep, false);
 			}
@@ -96,7 +96,7 @@ public class ItemListPanel2 : PanelBase
 			{
 				action.costText = "" + int.Parse(action.costText) * 2;
 			}
-			itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otk("fA"), action.costText, itemEntry.item.name), new zn(action.TryUpgrade), Callbacks.cachedUpgrade ?? (Callbacks.cachedUpgrade = new zn(Callbacks.Instance.SkipUpgrade)), false);
+			itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otk("fA"), action.costText, itemEntry.item.name), new DialogAnswer(action.TryUpgrade), Callbacks.cachedUpgrade ?? (Callbacks.cachedUpgrade = new DialogAnswer(Callbacks.Instance.SkipUpgrade)), false);
 		}
 
 		internal void OnEquipClicked()
@@ -149,7 +149,7 @@ public class ItemListPanel2 : PanelBase
 			case BuildingCategory.ut:
 				sell.price = itemEntry.item.ComputeIncome();
 				sell.price = (int)(sell.price * (1f - GameUtils.ParseFloatOrDefault(itemEntry.item.GetLevelProgressText()) / 100f));
-				itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otl(""), sell.price), new zn(sell.TryBuy), Callbacks.cachedSell ?? (Callbacks.cachedSell = new zn(Callbacks.Instance.SkipSell)), false);
+				itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otl(""), sell.price), new DialogAnswer(sell.TryBuy), Callbacks.cachedSell ?? (Callbacks.cachedSell = new DialogAnswer(Callbacks.Instance.SkipSell)), false);
 				break;
 			}
 		}
@@ -223,13 +223,13 @@ public class ItemListPanel2 : PanelBase
 	{
 		public static readonly Callbacks Instance = new Callbacks();
 
-		public static zn cachedUpgrade;
+		public static DialogAnswer cachedUpgrade;
 
-		public static zn cachedEquipDone;
+		public static DialogAnswer cachedEquipDone;
 
-		public static zn cachedEquipKeep;
+		public static DialogAnswer cachedEquipKeep;
 
-		public static zn cachedSell;
+		public static DialogAnswer cachedSell;
 
 		internal bool SkipUpgrade()
 		{

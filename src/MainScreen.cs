@@ -296,7 +296,7 @@ public class MainScreen : ScreenBehaviour
 	public void OnRestartClick()
 	{
 		NativeAudio.GetInstance().PlayCue(StringDecoder.ndo("VXV0dG9u"), null);
-		this.DialogPanel.ShowChoice(StringDecoder.ndo(""), StringDecoder.ndo("0pCm"), StringDecoder.ndo("0Ziv"), new zn(MainScreen.ButtonHandlers.RestartCallback ?? (MainScreen.ButtonHandlers.RestartCallback = new zn(MainScreen.ButtonHandlers.Instance.ConfirmRestart))), new zn(this.ShowQuitDialog), false);
+		this.DialogPanel.ShowChoice(StringDecoder.ndo(""), StringDecoder.ndo("0pCm"), StringDecoder.ndo("0Ziv"), new DialogAnswer(MainScreen.ButtonHandlers.RestartCallback ?? (MainScreen.ButtonHandlers.RestartCallback = new DialogAnswer(MainScreen.ButtonHandlers.Instance.ConfirmRestart))), new DialogAnswer(this.ShowQuitDialog), false);
 	}
 
 	public void OnApplicationPause(bool paused)
@@ -331,7 +331,7 @@ public class MainScreen : ScreenBehaviour
 	private bool ShowQuitDialog()
 	{
 		NativeAudio.GetInstance().PlayCue(StringDecoder.ndq(""), null);
-		this.DialogPanel.ShowChoice(StringDecoder.ndq(""), StringDecoder.ndq("tZCm"), StringDecoder.ndq("tpiv"), new zn(MainScreen.ButtonHandlers.CancelCallback ?? (MainScreen.ButtonHandlers.CancelCallback = new zn(MainScreen.ButtonHandlers.Instance.CancelDialog))), new zn(MainScreen.ButtonHandlers.QuitCallback ?? (MainScreen.ButtonHandlers.QuitCallback = new zn(MainScreen.ButtonHandlers.Instance.QuitGameCallback))), false);
+		this.DialogPanel.ShowChoice(StringDecoder.ndq(""), StringDecoder.ndq("tZCm"), StringDecoder.ndq("tpiv"), new DialogAnswer(MainScreen.ButtonHandlers.CancelCallback ?? (MainScreen.ButtonHandlers.CancelCallback = new DialogAnswer(MainScreen.ButtonHandlers.Instance.CancelDialog))), new DialogAnswer(MainScreen.ButtonHandlers.QuitCallback ?? (MainScreen.ButtonHandlers.QuitCallback = new DialogAnswer(MainScreen.ButtonHandlers.Instance.QuitGameCallback))), false);
 		return false;
 	}
 
@@ -615,11 +615,11 @@ public class MainScreen : ScreenBehaviour
 
 		public static UnityEngine.Events.UnityAction OpenArenaAction;
 
-		public static zn RestartCallback;
+		public static DialogAnswer RestartCallback;
 
-		public static zn CancelCallback;
+		public static DialogAnswer CancelCallback;
 
-		public static zn QuitCallback;
+		public static DialogAnswer QuitCallback;
 
 		internal void OpenArenaPanel()
 		{

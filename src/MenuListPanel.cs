@@ -481,7 +481,7 @@ public class MenuListPanel :PanelBase
 		internal void StartTimedJob()
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.ope(""), null);
-			panel.context.MailPanel.OpenOffer(50, buildingName, StringDecoder.ope("rJO25LikXw==") + costText, new bao(panel.RefreshAfterConfirm));
+			panel.context.MailPanel.OpenOffer(50, buildingName, StringDecoder.ope("rJO25LikXw==") + costText, new AmountPickedHandler(panel.RefreshAfterConfirm));
 		}
 
 		internal void ShowInfo()

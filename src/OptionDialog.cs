@@ -13,7 +13,7 @@ public class OptionDialog : PanelBase
 	{
 	}
 
-	public void Show(string titleText, int requiredCount, string[] options, ye onConfirm = null)
+	public void Show(string titleText, int requiredCount, string[] options, PickHandler onConfirm = null)
 	{
 		NativeAudio.GetInstance().PlayCue(StringDecoder.ool("a2lw"), null);
 		base.gameObject.SetActive(true);
@@ -73,7 +73,7 @@ public class OptionDialog : PanelBase
 		}
 	}
 
-	private void OnOptionToggled(List<int> selectedIndices, int index, bool isOn, int requiredCount, ye onConfirm, string[] options)
+	private void OnOptionToggled(List<int> selectedIndices, int index, bool isOn, int requiredCount, PickHandler onConfirm, string[] options)
 	{
 		NativeAudio.GetInstance().PlayCue(StringDecoder.ook("amkq"), null);
 		if (isOn)
@@ -148,5 +148,5 @@ public class OptionDialog : PanelBase
 
 	public Text title;
 
-	private zn pendingCallback;
+	private DialogAnswer pendingCallback;
 }

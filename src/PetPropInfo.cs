@@ -124,7 +124,7 @@ public class UseItem : ItemBase
             UseContext context = new UseContext();
             context.Owner = this;
             context.Target = target;
-            target.MailPanel.OpenOffer(num, null, null, new bao(context.ApplyAmount));
+            target.MailPanel.OpenOffer(num, null, null, new AmountPickedHandler(context.ApplyAmount));
         }
     }
 

@@ -342,7 +342,7 @@ public class PhaseController : GuideStepBase
                 }
                 this.context.Owner.view.Menus.Add(group);
             }
-            this.context.Owner.screen.Dialog.ShowWithCallback(null, string.Format("按{0}派, 按{1}派, 压寨夫人只算这次任务，你已知道他的厉害，要归顺我们{0}派吗?", result.firstText, result.secondText), new zn(result.OnResultClosed));
+            this.context.Owner.screen.Dialog.ShowWithCallback(null, string.Format("按{0}派, 按{1}派, 压寨夫人只算这次任务，你已知道他的厉害，要归顺我们{0}派吗?", result.firstText, result.secondText), new DialogAnswer(result.OnResultClosed));
         }
     }
 

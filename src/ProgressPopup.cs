@@ -20,7 +20,7 @@ public class ProgressPopup : PanelBase
 
     private bool bbb;
 
-    private baj action;
+    private ProgressStepCallback action;
 
     void Start()
     {
@@ -36,7 +36,7 @@ public class ProgressPopup : PanelBase
         }
     }
 
-    public void ShowProgress(int ticks, baj action)
+    public void ShowProgress(int ticks, ProgressStepCallback action)
     {
         this.action = action;
         if (!bbb)

@@ -101,7 +101,7 @@ public class PurchaseController
 					this.view.Profile.Dialog.ShowDialog(StringDecoder.DecodePurchase(""), true);
 					return;
 				case 2:
-					this.view.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.DecodePurchase(""), new zn(this.WatchRewardVideo), () => false, false);
+					this.view.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.DecodePurchase(""), new DialogAnswer(this.WatchRewardVideo), () => false, false);
 					return;
 				case 3:
 					this.view.EndStage();

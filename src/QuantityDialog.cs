@@ -18,17 +18,17 @@ public class QuantityDialog : PanelBase
 		this.CancelButton.onClick.AddListener(new UnityAction(this.OnCancelClicked));
 	}
 
-	public void OpenOffer(int maxCount, string itemName, string priceText, bao callback)
+	public void OpenOffer(int maxCount, string itemName, string priceText, AmountPickedHandler callback)
 	{
 		this.Open(maxCount, itemName, priceText, callback, false);
 	}
 
-	public void ShowCountPicker(int maxCount, string priceText, bao callback)
+	public void ShowCountPicker(int maxCount, string priceText, AmountPickedHandler callback)
 	{
 		this.Open(maxCount, null, priceText, callback, true);
 	}
 
-	private void Open(int maxCount, string itemName, string priceText, bao callback, bool selling)
+	private void Open(int maxCount, string itemName, string priceText, AmountPickedHandler callback, bool selling)
 	{
 		this.maxCount = maxCount;
 		this.itemName = itemName;
@@ -154,5 +154,5 @@ public class QuantityDialog : PanelBase
 
 	private bool selling;
 
-	private bao callback;
+	private AmountPickedHandler callback;
 }

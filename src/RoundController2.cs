@@ -123,7 +123,7 @@ public class RoundController2
                     return;
                 }
                 this.view.HudController.CloseDetail();
-                this.screen.Dialog.ShowWithCallback(null, string.Format("是否确认输入山贼嘴中? 可获得{0}积分 {1}的对决!", text, reward.Bonus), new zn(reward.OnRewardClosed));
+                this.screen.Dialog.ShowWithCallback(null, string.Format("是否确认输入山贼嘴中? 可获得{0}积分 {1}的对决!", text, reward.Bonus), new DialogAnswer(reward.OnRewardClosed));
             }
         }
     }

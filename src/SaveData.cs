@@ -406,7 +406,7 @@ public class SaveData
         }
         this.Finish(screen, null);
     }
-    public void Finish(GameScreen screen, zn onDone = null)
+    public void Finish(GameScreen screen, DialogAnswer onDone = null)
     {
         SaveData.FinishCallback callback = new SaveData.FinishCallback();
         callback.Callback = onDone;
@@ -414,7 +414,7 @@ public class SaveData
         {
             return;
         }
-        screen.Dialog.ShowWithCallback(null, StringDecoder.oah("") + this.Id + StringDecoder.oah("qw==") + this.JoinFlags(), new zn(callback.Invoke));
+        screen.Dialog.ShowWithCallback(null, StringDecoder.oah("") + this.Id + StringDecoder.oah("qw==") + this.JoinFlags(), new DialogAnswer(callback.Invoke));
         this.ApplyFlags(screen);
         TaskManager.Instance().RemoveTask(this);
 
@@ -448,7 +448,7 @@ public class SaveData
 
     private sealed class FinishCallback
     {
-        public zn Callback;
+        public DialogAnswer Callback;
 
         internal bool Invoke()
         {

@@ -1367,7 +1367,7 @@ public class UnitCard : MonoBehaviour
                     gameContext.Profile.Dialog.ShowDialog(StringDecoder.onm(""), true);
                     return;
                 }
-                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.onm("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new zn(确认收编), () => false, false);
+                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.onm("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new DialogAnswer(确认收编), () => false, false);
                 return;
             case 5:
                 gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
@@ -1408,7 +1408,7 @@ public class UnitCard : MonoBehaviour
                     gameContext.Profile.Dialog.ShowDialog(StringDecoder.ono(""), true);
                     return;
                 }
-                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.ono("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new zn(确认逐出), () => false, false);
+                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.ono("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new DialogAnswer(确认逐出), () => false, false);
                 return;
             case 6:
                 gameContext.Profile.HelpPanel.ShowDetail(Champion, false);

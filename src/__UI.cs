@@ -7,7 +7,7 @@ public class DialogPanel : PanelBase
     public Transform optionContainer;
     public Text messageLabel;
     public Text titleLabel;
-    private zn tapCallback;
+    private DialogAnswer tapCallback;
     public bool canClose = true;
     private int pendingCount = 0;
 
