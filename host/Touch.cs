@@ -19,8 +19,8 @@ public class TouchInput : MonoBehaviour
 			return;
 		}
 		TouchPointInfo tap = new TouchPointInfo();
-		tap.coi = this.finger.coi;
-		tap.coy = this.finger.coy;
+		tap.fingerIndex = this.finger.fingerIndex;
+		tap.position = this.finger.position;
 		tap.Gesture = InputUtility.TouchGesture.Tap;
 		// The last one drawn is on top: the last open receiver in the hierarchy's order.
 		MonoBehaviour top = null;

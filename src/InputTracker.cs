@@ -36,20 +36,20 @@ public class InputTracker
 	private int CountTouches(bool touchOnly)
 	{
 		int count = 0;
-		if (touchOnly || InputUtility.mpm().crn)
+		if (touchOnly || InputUtility.GetInstance().readRealTouches)
 		{
 			count = Input.touchCount;
 		}
 		else if (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0))
 		{
 			count = 1;
-			if (InputUtility.msm() && (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(InputUtility.mpm().csp) || Input.GetKey(KeyCode.LeftControl) || Input.GetKey(InputUtility.mpm().csq)))
+			if (InputUtility.GetSecondFingerSimulation() && (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(InputUtility.GetInstance().mirrorFingerKey) || Input.GetKey(KeyCode.LeftControl) || Input.GetKey(InputUtility.GetInstance().offsetFingerKey)))
 			{
 				count = 2;
 			}
 			// A modifier released this frame still counts as two fingers, so the second pointer
 			// can report its Ended phase.
-			if (InputUtility.msm() && (Input.GetKeyUp(KeyCode.LeftAlt) || Input.GetKeyUp(InputUtility.mpm().csp) || Input.GetKeyUp(KeyCode.LeftControl) || Input.GetKeyUp(InputUtility.mpm().csq)))
+			if (InputUtility.GetSecondFingerSimulation() && (Input.GetKeyUp(KeyCode.LeftAlt) || Input.GetKeyUp(InputUtility.GetInstance().mirrorFingerKey) || Input.GetKeyUp(KeyCode.LeftControl) || Input.GetKeyUp(InputUtility.GetInstance().offsetFingerKey)))
 			{
 				count = 2;
 			}
@@ -78,24 +78,24 @@ public class InputTracker
 		else
 		{
 			pointerData = new TouchPointData();
-			pointerData.Mode = InputUtility.InputMode.mp;
+			pointerData.Mode = InputUtility.InputMode.Mouse;
 		}
 		// The fake finger ends when its modifier key is released, even while the mouse button
 		// stays down, so this check must come before the held-button branch.
-		if (index == 1 && (Input.GetKeyUp(KeyCode.LeftAlt) || Input.GetKeyUp(InputUtility.mpm().csp) || Input.GetKeyUp(KeyCode.LeftControl) || Input.GetKeyUp(InputUtility.mpm().csq)))
+		if (index == 1 && (Input.GetKeyUp(KeyCode.LeftAlt) || Input.GetKeyUp(InputUtility.GetInstance().mirrorFingerKey) || Input.GetKeyUp(KeyCode.LeftControl) || Input.GetKeyUp(InputUtility.GetInstance().offsetFingerKey)))
 		{
-			pointerData.coi = index;
-			pointerData.coy = secondPosition;
-			pointerData.coz = pointerData.coy - secondPosition;
+			pointerData.fingerIndex = index;
+			pointerData.position = secondPosition;
+			pointerData.deltaPosition = pointerData.position - secondPosition;
 			pointerData.ClickCount = clickCounts[index];
-			pointerData.cpa = Time.realtimeSinceStartup - lastUpdateTimes[index];
+			pointerData.deltaTime = Time.realtimeSinceStartup - lastUpdateTimes[index];
 			pointerData.Phase = TouchPhase.Ended;
 			return pointerData;
 		}
 		if (Input.GetMouseButton(0))
 		{
-			pointerData.coi = index;
-			pointerData.coy = GetPointerPosition(index);
+			pointerData.fingerIndex = index;
+			pointerData.position = GetPointerPosition(index);
 			// A press more than 0.5 s after the first click of a sequence starts a new click
 			// count, so a double click needs both presses within 0.5 s.
 			if (Time.realtimeSinceStartup - firstClickTimes[index] > 0.5f)
@@ -104,24 +104,24 @@ public class InputTracker
 			}
 			// A new press is either a mouse press or, for index 1, a modifier pressed while the
 			// button is already held.
-			if (Input.GetMouseButtonDown(0) || (index == 1 && (Input.GetKeyDown(KeyCode.LeftAlt) || Input.GetKeyDown(InputUtility.mpm().csp) || Input.GetKeyDown(KeyCode.LeftControl) || Input.GetKeyDown(InputUtility.mpm().csq))))
+			if (Input.GetMouseButtonDown(0) || (index == 1 && (Input.GetKeyDown(KeyCode.LeftAlt) || Input.GetKeyDown(InputUtility.GetInstance().mirrorFingerKey) || Input.GetKeyDown(KeyCode.LeftControl) || Input.GetKeyDown(InputUtility.GetInstance().offsetFingerKey))))
 			{
-				pointerData.coy = GetPointerPosition(index);
-				pointerData.coz = Vector2.zero;
+				pointerData.position = GetPointerPosition(index);
+				pointerData.deltaPosition = Vector2.zero;
 				clickCounts[index]++;
 				pointerData.ClickCount = clickCounts[index];
 				pressStartTimes[index] = Time.realtimeSinceStartup;
 				lastUpdateTimes[index] = pressStartTimes[index];
-				pointerData.cpa = 0f;
+				pointerData.deltaTime = 0f;
 				pointerData.Phase = TouchPhase.Began;
 				if (index == 1)
 				{
-					secondPosition = pointerData.coy;
-					lastPositions[index] = pointerData.coy;
+					secondPosition = pointerData.position;
+					lastPositions[index] = pointerData.position;
 				}
 				else
 				{
-					lastPositions[index] = pointerData.coy;
+					lastPositions[index] = pointerData.position;
 				}
 				if (clickCounts[index] == 1)
 				{
@@ -129,12 +129,12 @@ public class InputTracker
 				}
 				return pointerData;
 			}
-			pointerData.coz = pointerData.coy - lastPositions[index];
+			pointerData.deltaPosition = pointerData.position - lastPositions[index];
 			pointerData.ClickCount = clickCounts[index];
-			pointerData.cpa = Time.realtimeSinceStartup - lastUpdateTimes[index];
+			pointerData.deltaTime = Time.realtimeSinceStartup - lastUpdateTimes[index];
 			// Movement under 1 pixel (squared length below 1) counts as stationary, which absorbs
 			// jitter.
-			if (pointerData.coz.sqrMagnitude < 1f)
+			if (pointerData.deltaPosition.sqrMagnitude < 1f)
 			{
 				pointerData.Phase = TouchPhase.Stationary;
 			}
@@ -142,19 +142,19 @@ public class InputTracker
 			{
 				pointerData.Phase = TouchPhase.Moved;
 			}
-			lastPositions[index] = pointerData.coy;
+			lastPositions[index] = pointerData.position;
 			lastUpdateTimes[index] = Time.realtimeSinceStartup;
 			return pointerData;
 		}
 		if (Input.GetMouseButtonUp(0))
 		{
-			pointerData.coi = index;
-			pointerData.coy = GetPointerPosition(index);
-			pointerData.coz = pointerData.coy - lastPositions[index];
+			pointerData.fingerIndex = index;
+			pointerData.position = GetPointerPosition(index);
+			pointerData.deltaPosition = pointerData.position - lastPositions[index];
 			pointerData.ClickCount = clickCounts[index];
-			pointerData.cpa = Time.realtimeSinceStartup - lastUpdateTimes[index];
+			pointerData.deltaTime = Time.realtimeSinceStartup - lastUpdateTimes[index];
 			pointerData.Phase = TouchPhase.Ended;
-			lastPositions[index] = pointerData.coy;
+			lastPositions[index] = pointerData.position;
 			return pointerData;
 		}
 		return null;
@@ -167,9 +167,9 @@ public class InputTracker
 	public Vector2 GetModifiedDelta()
 	{
 		Vector2 vector = new Vector2(-1f, -1f);
-		if (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(InputUtility.mpm().csp))
+		if (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(InputUtility.GetInstance().mirrorFingerKey))
 		{
-			if (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(InputUtility.mpm().csq))
+			if (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(InputUtility.GetInstance().offsetFingerKey))
 			{
 				// The offset is taken only on the first frame both keys are held, so the two
 				// fingers then move together.
@@ -182,13 +182,13 @@ public class InputTracker
 				return vector;
 			}
 		}
-		if (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(InputUtility.mpm().csp))
+		if (Input.GetKey(KeyCode.LeftAlt) || Input.GetKey(InputUtility.GetInstance().mirrorFingerKey))
 		{
 			vector = GetMirroredPosition();
 			offsetCaptured = false;
 			return vector;
 		}
-		if (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(InputUtility.mpm().csq))
+		if (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(InputUtility.GetInstance().offsetFingerKey))
 		{
 			vector = GetOffsetPosition();
 			offsetCaptured = false;

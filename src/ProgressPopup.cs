@@ -18,7 +18,7 @@ public class ProgressPopup : PanelBase
 
     private int tickTimes;
 
-    private bool bbb;
+    private bool spriteLoaded;
 
     private ProgressStepCallback action;
 
@@ -39,10 +39,10 @@ public class ProgressPopup : PanelBase
     public void ShowProgress(int ticks, ProgressStepCallback action)
     {
         this.action = action;
-        if (!bbb)
+        if (!spriteLoaded)
         {
             progressImage.sprite = ResourceCache.GetInstance().GetSprite(context.GetCurrentCity().imgName);
-            bbb = true;
+            spriteLoaded = true;
         }
         gameObject.SetActive(true);
         progressText.text = StringDecoder.pbc("2ah0");

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Per-pointer data built by InputTracker; ClickCount resets after 0.5 s.
 /// </summary>
-public class TouchPointData : bbb
+public class TouchPointData : BaseFinger
 {
 	public float Pressure;
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// Clone is shallow, so reference fields are shared with the copy.
 /// </summary>
-public class TouchPointInfo : bbb, ICloneable
+public class TouchPointInfo : BaseFinger, ICloneable
 {
 	public InputUtility.TouchGesture Gesture;
 
@@ -28,14 +28,14 @@ public class TouchPointInfo : bbb, ICloneable
 	public Vector3 ToWorldPoint(float depth)
 	{
 		// depth is the distance from Camera.main; a null main camera throws.
-		return Camera.main.ScreenToWorldPoint(new Vector3(coy.x, coy.y, depth));
+		return Camera.main.ScreenToWorldPoint(new Vector3(position.x, position.y, depth));
 	}
 
 	public Vector3 ToWorldPointAtDepth(Vector3 reference)
 	{
 		// The reference point's depth in camera space gives a screen point on the plane through
 		// that point.
-		return Camera.main.ScreenToWorldPoint(new Vector3(coy.x, coy.y, Camera.main.transform.InverseTransformPoint(reference).z));
+		return Camera.main.ScreenToWorldPoint(new Vector3(position.x, position.y, Camera.main.transform.InverseTransformPoint(reference).z));
 	}
 
 	public float GetDirectionAngle()
@@ -46,28 +46,28 @@ public class TouchPointInfo : bbb, ICloneable
 
 	public Vector2 GetNormalizedPosition()
 	{
-		// Reduces to coy divided by the screen size; e.g. x 540 on a 1080-wide screen gives 0.5.
-		return new Vector2(100f / (float)Screen.width * coy.x / 100f, 100f / (float)Screen.height * coy.y / 100f);
+		// Reduces to position divided by the screen size; e.g. x 540 on a 1080-wide screen gives 0.5.
+		return new Vector2(100f / (float)Screen.width * position.x / 100f, 100f / (float)Screen.height * position.y / 100f);
 	}
 
 	public bool IsButtonHeld()
 	{
-		return InputUtility.mql(coi);
+		return InputUtility.IsFingerOverUIElement(fingerIndex);
 	}
 
 	public bool IsInsideRect(RectTransform rect, Camera camera = null)
 	{
 		// A null camera is right for Screen Space Overlay canvases.
-		return (!(camera == null)) ? RectTransformUtility.RectangleContainsScreenPoint(rect, coy, camera) : RectTransformUtility.RectangleContainsScreenPoint(rect, coy, null);
+		return (!(camera == null)) ? RectTransformUtility.RectangleContainsScreenPoint(rect, position, camera) : RectTransformUtility.RectangleContainsScreenPoint(rect, position, null);
 	}
 
 	public GameObject GetPressedObject(bool includeUI = false)
 	{
-		return InputUtility.mqm(coi, includeUI);
+		return InputUtility.GetPressedObject(fingerIndex, includeUI);
 	}
 
 	public GameObject GetHoveredObject(bool includeUI = false)
 	{
-		return InputUtility.mqn(coi, includeUI);
+		return InputUtility.GetHoveredObject(fingerIndex, includeUI);
 	}
 }

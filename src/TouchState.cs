@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class TouchState
 {
-	public InputUtility.InputMode PrimaryMode = InputUtility.InputMode.mp;
+	public InputUtility.InputMode PrimaryMode = InputUtility.InputMode.Mouse;
 
-	public InputUtility.InputMode SecondaryMode = InputUtility.InputMode.mp;
+	public InputUtility.InputMode SecondaryMode = InputUtility.InputMode.Mouse;
 
 	public int PointerId;
 

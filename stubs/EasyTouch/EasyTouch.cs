@@ -1,4 +1,4 @@
-// Stand-in for EasyTouch and EasyTouch Controls (renamed in this build: InputUtility, bbb, ETC*): the
+// Stand-in for EasyTouch and EasyTouch Controls (its gesture class is InputUtility in this build): the
 // members that src/ calls, written from its callers. The pointer comes from the engine stand-in's mouse.
 using System;
 using UnityEngine;
@@ -8,7 +8,7 @@ public class InputUtility
 {
 	public enum InputMode
 	{
-		mp,
+		Mouse,
 		Touch
 	}
 
@@ -28,46 +28,46 @@ public class InputUtility
 
 	private static readonly InputUtility settings = new InputUtility();
 	// Read the real touch count (a phone) rather than the mouse.
-	public bool crn;
+	public bool readRealTouches;
 	// The keys that fake a second finger beside Alt and Control.
-	public KeyCode csp = KeyCode.None;
-	public KeyCode csq = KeyCode.None;
+	public KeyCode mirrorFingerKey = KeyCode.None;
+	public KeyCode offsetFingerKey = KeyCode.None;
 
-	public static InputUtility mpm()
+	public static InputUtility GetInstance()
 	{
 		return InputUtility.settings;
 	}
 
 	// Whether a second finger may be simulated with the keyboard.
-	public static bool msm()
+	public static bool GetSecondFingerSimulation()
 	{
 		return false;
 	}
 
 	// Whether the finger is over a UI element; the stand-in has no raycaster.
-	public static bool mql(int fingerIndex)
+	public static bool IsFingerOverUIElement(int fingerIndex)
 	{
 		return false;
 	}
 
-	public static GameObject mqm(int fingerIndex, bool includeUI)
+	public static GameObject GetPressedObject(int fingerIndex, bool includeUI)
 	{
 		return null;
 	}
 
-	public static GameObject mqn(int fingerIndex, bool includeUI)
+	public static GameObject GetHoveredObject(int fingerIndex, bool includeUI)
 	{
 		return null;
 	}
 }
 
-// The base of a finger's data (old name bbb): finger index, position, delta and time since the last change.
-public class bbb
+// The base of a finger's data: finger index, position, delta and time since the last change.
+public class BaseFinger
 {
-	public int coi;
-	public Vector2 coy;
-	public Vector2 coz;
-	public float cpa;
+	public int fingerIndex;
+	public Vector2 position;
+	public Vector2 deltaPosition;
+	public float deltaTime;
 }
 
 public class ETCAxis
