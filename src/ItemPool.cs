@@ -69,8 +69,8 @@ public class ItemPool
 				item.gameObject.SetActive(true);
 			}
 		}
-		item.mxo(padding);
-		item.mxv(itemIdCounter);
+		item.SetPadding(padding);
+		item.SetItemId(itemIdCounter);
 		return item;
 	}
 
@@ -97,8 +97,8 @@ public class ItemPool
 		component.anchoredPosition3D = Vector3.zero;
 		component.localEulerAngles = Vector3.zero;
 		ItemView itemView = gameObject.GetComponent<ItemView>();
-		itemView.mxr(prefabName);
-		itemView.mxk(startPosOffset);
+		itemView.SetPrefabName(prefabName);
+		itemView.SetStartPosOffset(startPosOffset);
 		return itemView;
 	}
 

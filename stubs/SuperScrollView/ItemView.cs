@@ -8,22 +8,22 @@ public class ItemView : MonoBehaviour
 	public string PrefabName;
 	public float StartPosOffset;
 
-	public void mxo(float padding)
+	public void SetPadding(float padding)
 	{
 		this.Padding = padding;
 	}
 
-	public void mxv(int itemId)
+	public void SetItemId(int itemId)
 	{
 		this.ItemId = itemId;
 	}
 
-	public void mxr(string prefabName)
+	public void SetPrefabName(string prefabName)
 	{
 		this.PrefabName = prefabName;
 	}
 
-	public void mxk(float startPosOffset)
+	public void SetStartPosOffset(float startPosOffset)
 	{
 		this.StartPosOffset = startPosOffset;
 	}
