@@ -171,15 +171,15 @@ public class MenuListPanel :PanelBase
         }
     }
 
-    public void RebuildNameList(List<string> vhs)
+    public void RebuildNameList(List<string> names)
     {
         GameUtils.DestroyAllChildren(ContentRoot);
-        for (int l = 0; l < vhs.Count; l++)
+        for (int l = 0; l < names.Count; l++)
 			{
 	            BuildingRow row = new BuildingRow();
 	            row.panel = this;
 	            row.catalogEntry = null;
-	            string s = vhs[l];
+	            string s = names[l];
 	            row.buildingName = s;
 	            int c = 1;
 	            if (s.Contains(StringDecoder.opm("05c=")))
@@ -218,13 +218,13 @@ public class MenuListPanel :PanelBase
 			}
     }
 
-    public void RebuildRecipeList(List<string> yhs)
+    public void RebuildRecipeList(List<string> recipeNames)
     {
         GameUtils.DestroyAllChildren(ContentRoot);
-        for (int i = 0; i < yhs.Count; i++)
+        for (int i = 0; i < recipeNames.Count; i++)
         {
             RecipeRow foodsMate = new RecipeRow();
-            foodsMate.itemName = yhs[i];
+            foodsMate.itemName = recipeNames[i];
             foodsMate.quantity = 1;
             foodsMate.entry = ConsumableCatalog.GetInstance().Find(foodsMate.itemName);
             // A hidden name finds no item, or a blank one finds the catalog's first, which has no recipe: nothing to make.

@@ -73,18 +73,18 @@ public class UiPanel : PanelBase
                         {
                             #region 结算获得物品数
                             int count = 0;
-                            int yul = item;
-                            while (yul > 0)
+                            int remaining = item;
+                            while (remaining > 0)
                             {
-                                int num = yul;                  
-                                if (yul > 10)
+                                int num = remaining;                  
+                                if (remaining > 10)
                                 {
                                     num = 10;
-                                    yul = yul - 10;
+                                    remaining = remaining - 10;
                                 }
                                 else
                                 {
-                                    yul = 0;
+                                    remaining = 0;
                                 }
                                 float A = ((float)m_Param.GetVigor() / (float)m_Param.GetVigorCap());
                                 string score = items[order].EmptyLabel;
