@@ -34,7 +34,7 @@ public static class Scenes
 		Engine.StartsInactive = field =>
 		{
 			Type type = field.FieldType;
-			return typeof(PanelBase).IsAssignableFrom(type) || type == typeof(DialogPanel2) || type == typeof(ConfirmDialog) || type == typeof(BattleView) || type == typeof(CardListView) || field.Name == "NoticePanel" || field.Name == "ShopBackdrop" || field.Name == "InfoPanel" || field.Name == "ResultPanel";
+			return typeof(PanelBase).IsAssignableFrom(type) || type == typeof(MessageDialog) || type == typeof(ConfirmDialog) || type == typeof(BattleView) || type == typeof(CardListView) || field.Name == "NoticePanel" || field.Name == "ShopBackdrop" || field.Name == "InfoPanel" || field.Name == "ResultPanel";
 		};
 		Engine.RegisterScene(Scenes.Game, () =>
 		{
@@ -105,7 +105,7 @@ public static class Scenes
 				Engine.MakeChild(map.CityContainer.gameObject, "GridViewFactory").AddComponent<GridViewFactory>();
 				Engine.MakeChild(map.CityContainer.gameObject, "PrimaryStateFactory").AddComponent<PrimaryStateFactory>();
 				// The blank-named place that the encounter draws, the one city that RandomEventHandler's visit names; the city of
-				// RandomEventPanel's visit, which names no other, under its component's name; a city that ShopPanel5 names.
+				// RandomEventPanel's visit, which names no other, under its component's name; a city that CityVisit names.
 				Engine.MakeChild(map.CityContainer.gameObject, StringDecoder.oqy("")).AddComponent<CardViewFactory>();
 				Engine.MakeChild(map.CityContainer.gameObject, "RowViewFactory").AddComponent<RowViewFactory>();
 				Engine.MakeChild(map.CityContainer.gameObject, StringDecoder.DecodeIntro("ermQ5Z+O")).AddComponent<SecondaryStateFactory>();

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 // The battle board of the game scene (GameScreen.Board): a stage (a Card sent with Code4) is laid
 // out as groups of fighters (TileGroup) on the board's slots (ItemSlot); the units take turns one
 // after another, and the stage's mode controllers (BattleController, RoundController,
-// RoundController2, PurchaseController and a guide for tutorial stages) each act on the stages of
+// ArenaRoundController, PurchaseController and a guide for tutorial stages) each act on the stages of
 // their kinds at the same steps: entering, starting, each round, a unit coming in or falling,
 // leaving and ending.
 public class BattleView : MonoBehaviour
@@ -87,7 +87,7 @@ public class BattleView : MonoBehaviour
 
 	private RoundController roundMode;
 
-	private RoundController2 arenaRound;
+	private ArenaRoundController arenaRound;
 
 	private List<Combatant2> turnOrder = new List<Combatant2>();
 
@@ -193,7 +193,7 @@ public class BattleView : MonoBehaviour
 		this.unlockedNames.Clear();
 		this.battleMode = new BattleController(this);
 		this.roundMode = new RoundController(this);
-		this.arenaRound = new RoundController2(this);
+		this.arenaRound = new ArenaRoundController(this);
 		this.BossMode = new PurchaseController(this);
 		this.ArenaMode = null;
 		this.PendingAttack = null;

@@ -93,11 +93,11 @@ public class DialogFlow
                 list.Add(this.Localize(StringDecoder.oir("")));
             }
         }
-        else if (this is ShopPanel5 && UnityEngine.Random.Range(0, 10) > 4)
+        else if (this is CityVisit && UnityEngine.Random.Range(0, 10) > 4)
         {
             list.Add(this.Localize(StringDecoder.oir("")));
         }
-        if (this is RandomEventHandler || this is ShopPanel5 || this is RandomEventPanel)
+        if (this is RandomEventHandler || this is CityVisit || this is RandomEventPanel)
         {
             list.Add(this.Localize(StringDecoder.oir("JLSi5Li7")));
         }

@@ -8,7 +8,7 @@ using LitJson;
 
 public class GameScreen : ScreenBehaviour
 {
-    public DialogPanel2 Dialog;
+    public MessageDialog Dialog;
     public OptionDialog ExtraPanel;
     public EncounterPanel InfoPanel;
     public BattleView Board;
@@ -23,11 +23,11 @@ public class GameScreen : ScreenBehaviour
     public MissionPanel TimerPanel;
     public ItemPanel EventHandler;
     public DialogView StatsPanel;
-    public ItemListPanel2 BuildingPanel;
+    public SkillListPanel BuildingPanel;
     public WaveSpawner ActivityPanel;
     public QuantityDialog MailPanel;
     public Text DateText;
-    public UpgradePanel2 ProductionPanel;
+    public PersonalInfoPanel ProductionPanel;
     public SuiconPanel RewardPanel;
     public MapPanel Hud2;
     public Button BackButton;

@@ -506,7 +506,7 @@ public class MainScreen : ScreenBehaviour
 
 	public DeployPanel TaskPanel;
 
-	public DialogPanel2 DialogPanel;
+	public MessageDialog DialogPanel;
 
 	public DialogueTracker ProgressTracker;
 
@@ -526,7 +526,7 @@ public class MainScreen : ScreenBehaviour
 
 	public ItemListView ArenaPanel;
 
-	public ItemListPanel2 StoryPanel;
+	public SkillListPanel StoryPanel;
 
 	public ItemLearnPanel NewsPanel;
 

@@ -2,6 +2,6 @@ using UnityEngine;
 
 public class SecondaryStateFactory : ShopItemButton {
     public override DialogFlow GetAction(DialogFlow previous = null) {
-        return new ShopPanel5(owner, this, previous);
+        return new CityVisit(owner, this, previous);
     }
 }

@@ -326,7 +326,7 @@ public class HudShopTests
 	public void TheMessageDialogShowsPromptsChoicesAndQueues()
 	{
 		GameScreen screen = NewGame();
-		DialogPanel2 dialog = screen.Dialog;
+		MessageDialog dialog = screen.Dialog;
 		dialog.ShowPrompt("title", "first", true);
 		Assert.Equal("title", dialog.TitleText.text);
 		Assert.Equal("first", dialog.MessageText.text);

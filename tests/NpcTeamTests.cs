@@ -18,7 +18,7 @@ public class NpcTeamTests
 	}
 
 	// The last message the dialog shows (it adds each message to the one it shows).
-	private static string Message(DialogPanel2 dialog)
+	private static string Message(MessageDialog dialog)
 	{
 		string[] parts = dialog.MessageText.text.Split(new string[] { StringDecoder.@out("oQo=") }, StringSplitOptions.None);
 		return parts[parts.Length - 1];
@@ -390,7 +390,7 @@ public class NpcTeamTests
 		Assert.Equal(new object[] { true }, refreshed);
 	}
 
-	// The skill list (ItemListPanel2) as its Code36 table names what it shows: the hero, the kind of slot and the
+	// The skill list (SkillListPanel) as its Code36 table names what it shows: the hero, the kind of slot and the
 	// slot. No sender in the code fills it under these keys (their keys are blank or hidden otherwise), so the test
 	// hands it in as a scene would.
 	private static void OpenSkills(GameScreen screen, Combatant hero, BuildingCategory kind, int slot)
@@ -423,7 +423,7 @@ public class NpcTeamTests
 		Building spare = hero.GetSecondarySkills()[2];
 		List<object> changed = Start.Heard(EventBus.EventKind.Code58);
 		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.bcn, 0);
-		ItemListPanel2 skills = screen.BuildingPanel;
+		SkillListPanel skills = screen.BuildingPanel;
 		// The skill in the slot isn't offered; the one in the other slot is, without its equip text.
 		Assert.Equal(2, skills.itemContainer.childCount);
 		Transform row = skills.itemContainer.GetChild(0).Find(StringDecoder.otp("0XRleHQ=")).gameObject.activeSelf ? skills.itemContainer.GetChild(0) : skills.itemContainer.GetChild(1);
@@ -453,7 +453,7 @@ public class NpcTeamTests
 		Combatant hero = NpcTeamTests.Skilled(screen);
 		Building general = hero.GetGeneralSkills()[0];
 		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.ut, 0);
-		ItemListPanel2 skills = screen.BuildingPanel;
+		SkillListPanel skills = screen.BuildingPanel;
 		NpcTeamTests.Click(skills.itemContainer.GetChild(0).Find(StringDecoder.otp("0XRleHQ=")));
 		// Asked first; confirmed, the skill is gone.
 		Assert.Contains(general, hero.GetGeneralSkills());

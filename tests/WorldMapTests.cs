@@ -12,7 +12,7 @@ public class WorldMapTests
 
 	private const string Start1 = "cKCR5p6X";
 
-	// The code's own names of the three gated cities (MapPanel) and of the ShopPanel5 city.
+	// The code's own names of the three gated cities (MapPanel) and of the CityVisit city.
 	private const string ConfirmCity = "ﹱ萾𭈗";
 
 	private const string GatedCity = "𐤨鞋";
@@ -249,7 +249,7 @@ public class WorldMapTests
 		Start.Click("GameScreen/StatsPanel/ChoiceRoot/Option0");
 	}
 
-	// Before a save is chosen the dialogue bar walks the cities (StageNavigator): the ShopPanel5 city's visit and the
+	// Before a save is chosen the dialogue bar walks the cities (StageNavigator): the CityVisit city's visit and the
 	// options that it offers in turn.
 	[Fact]
 	public void AVisitToAShopCityOffersItsOptionsInTurn()

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// <summary>
 /// 对话框
 /// </summary>
-public class DialogPanel2 : MonoBehaviour
+public class MessageDialog : MonoBehaviour
 {
     public Text TitleText;
     public Text MessageText;

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine.UI;
 
-public class ShopPanel5 : DialogFlow
+public class CityVisit : DialogFlow
 {
-    public ShopPanel5(MainScreen _ooGSManage, ShopItemButton _ooGameMap, DialogFlow _parent = null)
+    public CityVisit(MainScreen _ooGSManage, ShopItemButton _ooGameMap, DialogFlow _parent = null)
         : base(_ooGSManage, _ooGameMap, _parent)
     {
         string str2 = "";

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class JumpText1 : MonoBehaviour
+public class JumpText : MonoBehaviour
 {
 
     public Text Label;
@@ -64,7 +64,7 @@ public class JumpText1 : MonoBehaviour
         GameObject jumpText = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.oqv("Y3VtcFRleHQ="));
         jumpText.transform.SetParent(anchor.parent);
         jumpText.transform.localScale = Vector3.one;
-        jumpText.GetComponent<JumpText1>().Setup(anchor, textColor, scale, text);
+        jumpText.GetComponent<JumpText>().Setup(anchor, textColor, scale, text);
         if (lastSpawned != null && Mathf.Abs(jumpText.transform.position.x - lastSpawned.position.x) < 2f * GameTuning.SpeedScale && Mathf.Abs(jumpText.transform.position.y - lastSpawned.position.y) < 10f * GameTuning.SpeedScale)
         {
             lastSpawned.position = new Vector2(lastSpawned.position.x, lastSpawned.position.y + 30f * GameTuning.SpeedScale);

@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ItemListPanel2 : PanelBase
+public class SkillListPanel : PanelBase
 {
 	private sealed class ListContext
 	{
-		public ItemListPanel2 panel;
+		public SkillListPanel panel;
 
 		public Combatant inventory;
 

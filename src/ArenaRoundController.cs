@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 
-public class RoundController2
+public class ArenaRoundController
 {
-    public RoundController2(BattleView view)
+    public ArenaRoundController(BattleView view)
     {
         this.view = view;
         this.screen = view.Profile;
@@ -94,7 +94,7 @@ public class RoundController2
             }
             if (flag)
             {
-                RoundController2.RewardContext reward = new RoundController2.RewardContext();
+                ArenaRoundController.RewardContext reward = new ArenaRoundController.RewardContext();
                 reward.Owner = this;
                 string text = StringDecoder.nbh("Sp6B5piT");
                 float num = 0.5f;
@@ -165,6 +165,6 @@ public class RoundController2
 
         public int Bonus;
 
-        public RoundController2 Owner;
+        public ArenaRoundController Owner;
     }
 }

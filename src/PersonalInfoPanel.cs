@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using App.Core;
 using App.Utilities;
 
-public class UpgradePanel2 : PanelBase
+public class PersonalInfoPanel : PanelBase
 {
     public Text[] StatTexts;
 
@@ -45,9 +45,9 @@ public class UpgradePanel2 : PanelBase
 
     private bool isDirty;
 
-    public ShopPanel3 FirstPanel;
+    public PersonalInfoTab FirstPanel;
 
-    public ShopPanel3 SecondPanel;
+    public PersonalInfoTab SecondPanel;
 
     private bool needsBonusRefresh = true;
 
