@@ -17,7 +17,7 @@ public class ActionMenu
 	// Closes the hero's pending choice: its confirm buttons go away.
 	public void CloseDetail()
 	{
-		Combatant2 hero = this.board.GetPlayerUnit();
+		BoardUnit hero = this.board.GetPlayerUnit();
 		if (hero == null)
 		{
 			return;
@@ -31,7 +31,7 @@ public class ActionMenu
 
 	public void RefreshSkills()
 	{
-		Combatant2 hero = this.board.GetPlayerUnit();
+		BoardUnit hero = this.board.GetPlayerUnit();
 		if (hero == null || hero.GetStats(true) == null)
 		{
 			return;
@@ -50,7 +50,7 @@ public class ActionMenu
 	// Items marked as used this turn show dimmed, the others in full.
 	public void RefreshSelection()
 	{
-		Combatant2 hero = this.board.GetPlayerUnit();
+		BoardUnit hero = this.board.GetPlayerUnit();
 		if (hero == null || hero.GetUnits() == null)
 		{
 			return;
@@ -68,7 +68,7 @@ public class ActionMenu
 	// A short message over the hero.
 	public void ShowMessage(string text, float scale)
 	{
-		Combatant2 hero = this.board.GetPlayerUnit();
+		BoardUnit hero = this.board.GetPlayerUnit();
 		if (hero == null || hero.jumper == null)
 		{
 			return;
@@ -91,7 +91,7 @@ public class ActionMenu
 	// The hero's turn: it may act (left) or rest (right).
 	public void FocusSelected()
 	{
-		Combatant2 hero = this.board.GetPlayerUnit();
+		BoardUnit hero = this.board.GetPlayerUnit();
 		if (hero == null || hero.IsDefeated())
 		{
 			return;
@@ -105,7 +105,7 @@ public class ActionMenu
 	// A confirm button of the unit was pressed (the button pressed is already hidden): the rest
 	// button lets the unit end its turn itself, the act button sends it at the nearest foe with
 	// its first weapon.
-	public void OnUnitConfirmed(Combatant2 unit)
+	public void OnUnitConfirmed(BoardUnit unit)
 	{
 		if (unit.leftButton.gameObject.activeSelf)
 		{
@@ -114,7 +114,7 @@ public class ActionMenu
 			return;
 		}
 		unit.rightButton.gameObject.SetActive(false);
-		Combatant2 target = unit.GetTile().FindNearestOtherGroup(unit);
+		BoardUnit target = unit.GetTile().FindNearestOtherGroup(unit);
 		if (target == null)
 		{
 			unit.AddOffset(-100);

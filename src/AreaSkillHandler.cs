@@ -5,7 +5,7 @@ public class AreaSkillHandler : UnitActor
 {
     private int bonusDamage;
 
-    public AreaSkillHandler(Combatant2 owner) : base(owner)
+    public AreaSkillHandler(BoardUnit owner) : base(owner)
     {
     }
 
@@ -47,11 +47,11 @@ public class AreaSkillHandler : UnitActor
         }
     }
 
-    private int RangeDamage(Combatant2 target)
+    private int RangeDamage(BoardUnit target)
     {
         int total = 0;
         HitType hitType = HitType.Normal;
-        foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+        foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
         {
             if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side
                 && Vector2.Distance(((BattleUnit)unit).GetHomePosition(), ((BattleUnit)target).GetHomePosition()) < 250f)
@@ -73,7 +73,7 @@ public class AreaSkillHandler : UnitActor
 
                     case SkillKind.Frost:
                         int alive = 0;
-                        foreach (Combatant2 other in ((BattleUnit)Owner).battle.Units)
+                        foreach (BoardUnit other in ((BattleUnit)Owner).battle.Units)
                         {
                             if (((BattleUnit)other).GetStats(false) != null)
                             {
@@ -159,7 +159,7 @@ public class AreaSkillHandler : UnitActor
         SkillKind effect = CurrentAction.Visuals;
         if (effect == SkillKind.Blaze || effect == SkillKind.Frost || effect == SkillKind.Fury)
         {
-            foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+            foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
             {
                 if (unit.Side != Owner.Side)
                 {
@@ -171,7 +171,7 @@ public class AreaSkillHandler : UnitActor
             {
                 int fireStacks = 0;
                 int enemies = 0;
-                foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                 {
                     fireStacks += ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks();
                     if (unit.Side != Owner.Side)
@@ -179,7 +179,7 @@ public class AreaSkillHandler : UnitActor
                         enemies++;
                     }
                 }
-                foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                 {
                     if (unit.Side != Owner.Side)
                     {

@@ -39,7 +39,7 @@ public class ArenaRoundController
     {
     }
 
-    public void OnSelectionChanged(Combatant2 unit)
+    public void OnSelectionChanged(BoardUnit unit)
     {
     }
 
@@ -69,7 +69,7 @@ public class ArenaRoundController
         return this.remainingCount - (int)GameUtils.SignedOffsets[0];
     }
 
-    public void ProcessPlacement(Combatant2 unit)
+    public void ProcessPlacement(BoardUnit unit)
     {
         Card.CardKind kind = this.view.CurrentStage.Kind;
         if (kind == Card.CardKind.Legendary)

@@ -15,7 +15,7 @@ public class DamageModifierEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ModifyIncomingDamage(Combatant2 attacker, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int ModifyIncomingDamage(BoardUnit attacker, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (attacker == null)
         {
@@ -88,7 +88,7 @@ public class DamageModifierEffect : SkillEffect
                 {
                     return damageValue;
                 }
-                Combatant2 neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
+                BoardUnit neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
                 if (neighbor != null)
                 {
                     neighbor.ApplyDamage(attacker, (int)(damageValue * GetOutputARatio(null)), HitType.Normal, AttackType.Indirect, this, false);
@@ -115,7 +115,7 @@ public class TargetCheckEffect : SkillEffect
     /// <param name="sourceEffect">来源效果</param>
     /// <param name="force">强制触发</param>
     /// <returns></returns>
-    public bool ShouldTrigger(Combatant2 attacker, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect, bool force)
+    public bool ShouldTrigger(BoardUnit attacker, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect, bool force)
     {
         if (attacker == null)
         {
@@ -157,7 +157,7 @@ public class TargetCheckEffect : SkillEffect
     /// </summary>
     /// <param name="target">目标</param>
     /// <param name="started">是否开始</param>
-    public void ApplyBuffOnStart(Combatant2 target, bool started)
+    public void ApplyBuffOnStart(BoardUnit target, bool started)
     {
         if (started)
         {
@@ -189,7 +189,7 @@ public class CombatActionEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ApplyRandomAction(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyRandomAction(BoardUnit target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -217,7 +217,7 @@ public class CombatActionEffect : SkillEffect
             case SkillKind.SplashHeal:
                 if (attackType != AttackType.Indirect && UnityEngine.Random.Range(0, 10) > 4)
                 {
-                    Combatant2 neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
+                    BoardUnit neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
                     if (neighbor != null)
                     {
                         neighbor.ApplyDamage(target, (int)(damageValue * GetOutputARatio(null)), HitType.Normal, AttackType.Indirect, this, false);
@@ -281,7 +281,7 @@ public class StatModifierEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ModifyStats(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int ModifyStats(BoardUnit target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -346,7 +346,7 @@ public class StatModifierEffect : SkillEffect
     /// <param name="attackType">攻击类型</param>
     /// <param name="sourceEffect">来源效果</param>
     /// <returns></returns>
-    public int ApplyTriggeredEffect(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyTriggeredEffect(BoardUnit target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -447,7 +447,7 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 偶数回合降低伤害
     /// </summary>
-    public int ReduceOnEvenTurns(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int ReduceOnEvenTurns(BoardUnit target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -467,7 +467,7 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 回合开始时生效
     /// </summary>
-    public int ApplyOnTurnStart(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyOnTurnStart(BoardUnit target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -492,7 +492,7 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 回合结束时生效
     /// </summary>
-    public int ApplyOnTurnEnd(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int ApplyOnTurnEnd(BoardUnit target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -514,7 +514,7 @@ public class TurnParityEffect : SkillEffect
     /// <summary>
     /// 奇数回合提高伤害
     /// </summary>
-    public int BoostOnOddTurns(Combatant2 target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
+    public int BoostOnOddTurns(BoardUnit target, int damageValue, HitType damageSource, AttackType attackType, Building sourceEffect)
     {
         if (damageValue <= 0)
         {
@@ -612,7 +612,7 @@ public class DamageReflectEffect : SkillEffect
                     if (-healthChange > ((BattleUnit)owner).GetStats(false).GetHp() * GetOutputBRatio(null))
                     {
                         ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
-                        Combatant2 neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
+                        BoardUnit neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
                         int reducedChange;
                         if (neighbor != null)
                         {

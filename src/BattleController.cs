@@ -9,9 +9,9 @@ public class BattleController
     private BattleView view;
     private GameScreen screen;
     public TileGroup activeUnit;
-    public Combatant2 pendingTarget;
+    public BoardUnit pendingTarget;
     private string introImage;
-    private Combatant2 lastEnemy;
+    private BoardUnit lastEnemy;
 
     public BattleController(BattleView a)
     {
@@ -168,7 +168,7 @@ public class BattleController
     }
 
 
-    public void HandleTargetClicked(Combatant2 a)
+    public void HandleTargetClicked(BoardUnit a)
     {
         Card stage = this.view.CurrentStage;
         switch (stage.Kind)

@@ -140,7 +140,7 @@ public class BattleUnit : MonoBehaviour
             offset = 394;
         }
 
-        if (battle.PendingAttack != null && ((Combatant2)this).Side != battle.PendingAttack.LevelName && offset > battle.PendingAttack.OffsetLimit - 6)
+        if (battle.PendingAttack != null && ((BoardUnit)this).Side != battle.PendingAttack.LevelName && offset > battle.PendingAttack.OffsetLimit - 6)
         {
             offset = battle.PendingAttack.OffsetLimit - 6;
         }
@@ -174,12 +174,12 @@ public class BattleUnit : MonoBehaviour
 
         if (GetClampedOffset() < 100 || force || IsDefeated())
         {
-            if (frontCard != null && !((Combatant2)this).IsCharging)
+            if (frontCard != null && !((BoardUnit)this).IsCharging)
             {
                 frontCard.EndTurn();
             }
 
-            if (backCard != null && !((Combatant2)this).IsCharging)
+            if (backCard != null && !((BoardUnit)this).IsCharging)
             {
                 backCard.EndTurn();
             }
@@ -199,11 +199,11 @@ public class BattleUnit : MonoBehaviour
             {
                 if (Random.Range(0, 10) > 5)
                 {
-                    ((Combatant2)this).ChangeHealth(-(int)(GetStats(false).GetMaxHp() * zone.GetLuckRatio()), null, null, true, HitType.Normal, false, false);
+                    ((BoardUnit)this).ChangeHealth(-(int)(GetStats(false).GetMaxHp() * zone.GetLuckRatio()), null, null, true, HitType.Normal, false, false);
                 }
                 else
                 {
-                    ((Combatant2)this).ChangeHealth((int)(GetStats(false).GetMaxHp() * zone.GetAgilityRatio()), null, null, true, HitType.Normal, false, false);
+                    ((BoardUnit)this).ChangeHealth((int)(GetStats(false).GetMaxHp() * zone.GetAgilityRatio()), null, null, true, HitType.Normal, false, false);
                 }
             }
 
@@ -297,7 +297,7 @@ public class BattleUnit : MonoBehaviour
 
     private void PrepareSkill(SkillEffect skill)
     {
-        if (skill == null || ((Combatant2)this).IsCharging)
+        if (skill == null || ((BoardUnit)this).IsCharging)
         {
             return;
         }
@@ -625,11 +625,11 @@ public class BattleUnit : MonoBehaviour
         return homePosition;
     }
 
-    public void ForEachAlive(List<Combatant2> atkPlayers, List<Combatant2> defensePlayers, UnitAction act)
+    public void ForEachAlive(List<BoardUnit> atkPlayers, List<BoardUnit> defensePlayers, UnitAction act)
     {
         if (atkPlayers != null)
         {
-            foreach (Combatant2 p in atkPlayers)
+            foreach (BoardUnit p in atkPlayers)
             {
                 if (!p.IsDefeated())
                 {
@@ -640,7 +640,7 @@ public class BattleUnit : MonoBehaviour
 
         if (defensePlayers != null)
         {
-            foreach (Combatant2 p in defensePlayers)
+            foreach (BoardUnit p in defensePlayers)
             {
                 if (!p.IsDefeated())
                 {
@@ -684,7 +684,7 @@ public class BattleUnit : MonoBehaviour
         homePosition = zone.GetAnchorPosition();
     }
 
-    public void ShowBackdrop(Combatant2 kj, string effect, float x = 1.2f)
+    public void ShowBackdrop(BoardUnit kj, string effect, float x = 1.2f)
     {
         if (effect == backdropKey)
         {
@@ -710,7 +710,7 @@ public class BattleUnit : MonoBehaviour
         };
     }
 
-    public void ShowOverlay(Combatant2 kj, string effect, float x = 1.2f)
+    public void ShowOverlay(BoardUnit kj, string effect, float x = 1.2f)
     {
         overlayKey = effect;
         Image bz = ResourceCache.GetInstance().SpawnPrefab(effect).GetComponent<Image>();
@@ -733,7 +733,7 @@ public class BattleUnit : MonoBehaviour
 
     public Building FindCardFor(SkillKind rc)
     {
-        if (((Combatant2)this).IsCharging)
+        if (((BoardUnit)this).IsCharging)
         {
             return null;
         }

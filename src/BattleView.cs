@@ -28,10 +28,10 @@ public class BattleView : MonoBehaviour
 	public TileGroup ActionMenu;
 
 	// Every unit on the board.
-	public List<Combatant2> Units = new List<Combatant2>();
+	public List<BoardUnit> Units = new List<BoardUnit>();
 
 	// Units still moving onto the board.
-	public List<Combatant2> DeadUnits = new List<Combatant2>();
+	public List<BoardUnit> DeadUnits = new List<BoardUnit>();
 
 	public List<ItemSlot> Slots = new List<ItemSlot>();
 
@@ -48,7 +48,7 @@ public class BattleView : MonoBehaviour
 
 	// The unit whose turn it is.
 	[System.NonSerialized]
-	public Combatant2 TargetUnit;
+	public BoardUnit TargetUnit;
 
 	public Transform LeftSpawn;
 
@@ -89,7 +89,7 @@ public class BattleView : MonoBehaviour
 
 	private ArenaRoundController arenaRound;
 
-	private List<Combatant2> turnOrder = new List<Combatant2>();
+	private List<BoardUnit> turnOrder = new List<BoardUnit>();
 
 	private bool running;
 
@@ -371,7 +371,7 @@ public class BattleView : MonoBehaviour
 		{
 			return;
 		}
-		Combatant2 hero = this.GetPlayerUnit();
+		BoardUnit hero = this.GetPlayerUnit();
 		if (this.RoundCount > 0 && (hero == null || hero.IsDefeated()))
 		{
 			this.OnPlayerDefeated();
@@ -438,7 +438,7 @@ public class BattleView : MonoBehaviour
 			}
 		}
 		this.turnOrder.Clear();
-		foreach (Combatant2 unit in this.Units)
+		foreach (BoardUnit unit in this.Units)
 		{
 			if (unit != null && !unit.IsDefeated())
 			{
@@ -449,7 +449,7 @@ public class BattleView : MonoBehaviour
 	}
 
 	// The unit acts: the hero waits for the player, the others think for themselves.
-	private void LetAct(Combatant2 unit)
+	private void LetAct(BoardUnit unit)
 	{
 		if (unit == null || unit.IsDefeated())
 		{
@@ -474,7 +474,7 @@ public class BattleView : MonoBehaviour
 	// by an exit).
 	private bool IsCleared()
 	{
-		Combatant2 hero = this.GetPlayerUnit();
+		BoardUnit hero = this.GetPlayerUnit();
 		int hostile = 0;
 		if (this.ActionMenu != null && this.ActionMenu.GetItemCount() > 0)
 		{
@@ -583,7 +583,7 @@ public class BattleView : MonoBehaviour
 		{
 			group.ClearAll();
 		}
-		foreach (Combatant2 unit in this.Units.ToArray())
+		foreach (BoardUnit unit in this.Units.ToArray())
 		{
 			if (unit != null)
 			{
@@ -630,14 +630,14 @@ public class BattleView : MonoBehaviour
 	}
 
 	// The hero's unit; in a battle from the formation, the first of the player's fighters still standing.
-	public Combatant2 GetPlayerUnit()
+	public BoardUnit GetPlayerUnit()
 	{
 		if (this.Profile == null)
 		{
 			return null;
 		}
 		Combatant hero = this.Profile.GetCurrentCity();
-		foreach (Combatant2 unit in this.Units)
+		foreach (BoardUnit unit in this.Units)
 		{
 			if (unit != null && (this.teamSides.Count > 0 ? this.teamSides[0].Contains(unit.GetStats(true)) && !unit.IsDefeated() : hero != null && unit.GetStats(true) == hero))
 			{
@@ -724,7 +724,7 @@ public class BattleView : MonoBehaviour
 	}
 
 	// A fighter came onto the board: its NPC card leaves, the modes take note.
-	public void RemoveSummonOf(Combatant2 unit)
+	public void RemoveSummonOf(BoardUnit unit)
 	{
 		Combatant stats = unit.GetStats(true);
 		foreach (UnitCard summon in this.Summons.ToArray())
@@ -736,7 +736,7 @@ public class BattleView : MonoBehaviour
 		}
 	}
 
-	public void ForwardUnitEvent(Combatant2 unit)
+	public void ForwardUnitEvent(BoardUnit unit)
 	{
 		this.roundMode.TagNewPiece(unit);
 		this.arenaRound.OnSelectionChanged(unit);
@@ -747,7 +747,7 @@ public class BattleView : MonoBehaviour
 	}
 
 	// A unit fell.
-	public void HandleUnitHit(Combatant2 unit)
+	public void HandleUnitHit(BoardUnit unit)
 	{
 		this.turnOrder.Remove(unit);
 		this.battleMode.HandleTargetClicked(unit);

@@ -9,7 +9,7 @@ public class BuffSkillHandler : UnitActor
     private bool soloEnemy;
     private int missingHpBonus;
 
-    public BuffSkillHandler(Combatant2 owner) : base(owner)
+    public BuffSkillHandler(BoardUnit owner) : base(owner)
     {
     }
 
@@ -28,8 +28,8 @@ public class BuffSkillHandler : UnitActor
             switch (CurrentAction.Visuals)
             {
                 case SkillKind.Guard:
-                    Combatant2 front = ((BattleUnit)Owner).GetTile().GetFront();
-                    Combatant2 back = ((BattleUnit)Owner).GetTile().GetBack();
+                    BoardUnit front = ((BattleUnit)Owner).GetTile().GetFront();
+                    BoardUnit back = ((BattleUnit)Owner).GetTile().GetBack();
                     if (front.Side == Owner.Side || back.Side != Owner.Side)
                     {
                         CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
@@ -59,7 +59,7 @@ public class BuffSkillHandler : UnitActor
                     int enemies = 0;
                     tempBuff = CurrentAction.GetOutputD(null);
                     ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
-                    foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                     {
                         Combatant stats = ((BattleUnit)unit).GetStats(false);
                         if (stats != null)
@@ -87,7 +87,7 @@ public class BuffSkillHandler : UnitActor
         int hurt = 0;
         if (GetAction(SkillKind.Rage).GetOutputD(null) > Random.Range(0, 100))
         {
-            foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+            foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
             {
                 if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
                 {
@@ -109,7 +109,7 @@ public class BuffSkillHandler : UnitActor
             case SkillKind.Tide:
                 if (((BattleUnit)Owner).battle.Round % 2 == 0)
                 {
-                    foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
                         {
@@ -119,7 +119,7 @@ public class BuffSkillHandler : UnitActor
                 }
                 else
                 {
-                    foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
                         {
@@ -131,8 +131,8 @@ public class BuffSkillHandler : UnitActor
                 break;
 
             case SkillKind.bda:
-                List<Combatant2> units = ((BattleUnit)Owner).battle.Units;
-                foreach (Combatant2 unit in units)
+                List<BoardUnit> units = ((BattleUnit)Owner).battle.Units;
+                foreach (BoardUnit unit in units)
                 {
                     if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
                     {
@@ -142,7 +142,7 @@ public class BuffSkillHandler : UnitActor
                 if (hurt > 0)
                 {
                     int allies = 0;
-                    foreach (Combatant2 unit in units)
+                    foreach (BoardUnit unit in units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
                         {
@@ -150,7 +150,7 @@ public class BuffSkillHandler : UnitActor
                         }
                     }
                     int heal = (int)(hurt * CurrentAction.GetOutputBRatio(null)) / allies;
-                    foreach (Combatant2 unit in units)
+                    foreach (BoardUnit unit in units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
                         {
@@ -161,7 +161,7 @@ public class BuffSkillHandler : UnitActor
                 return hurt;
 
             case SkillKind.Shatter:
-                foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                 {
                     if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
                     {
@@ -177,7 +177,7 @@ public class BuffSkillHandler : UnitActor
                 {
                     int mode = CurrentAction.ResourceA;
                     int boost = (int)(hurt * CurrentAction.GetOutputBRatio(null));
-                    foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                     {
                         if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
                         {
@@ -199,7 +199,7 @@ public class BuffSkillHandler : UnitActor
                 return hurt;
 
             case SkillKind.Duel:
-                foreach (Combatant2 unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
                 {
                     if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
                     {
@@ -221,7 +221,7 @@ public class BuffSkillHandler : UnitActor
         return hurt;
     }
 
-    private int BuffHit(Combatant2 target)
+    private int BuffHit(BoardUnit target)
     {
         int total = 0;
         int bonus = 0;
@@ -349,7 +349,7 @@ public class BuffSkillHandler : UnitActor
                 switch (CurrentAction.Visuals)
                 {
                     case SkillKind.Guard:
-                        Combatant2 ally = ((BattleUnit)Owner).GetTile().FindLowestValueItemOf(Owner.Side);
+                        BoardUnit ally = ((BattleUnit)Owner).GetTile().FindLowestValueItemOf(Owner.Side);
                         if (ally != null)
                         {
                             ally.ChangeHealth((int)(hurt * CurrentAction.GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
@@ -366,7 +366,7 @@ public class BuffSkillHandler : UnitActor
                         ((BattleUnit)target).AddAttack(-CurrentAction.GetOutputF(null));
                         break;
                     case SkillKind.Whirlwind:
-                        foreach (Combatant2 unit in ((BattleUnit)target).GetTile().GetItemsSortedByDistance(target))
+                        foreach (BoardUnit unit in ((BattleUnit)target).GetTile().GetItemsSortedByDistance(target))
                         {
                             CurrentAction.BonusPercent += CurrentAction.GetOutputB(null);
                             if (unit.Side == Owner.Side)

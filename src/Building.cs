@@ -22,7 +22,7 @@ public class Building
     public bool IsActive;
     public Hashtable Values;
     public int Index;
-    public Combatant2 Location;
+    public BoardUnit Location;
     public bool IsFullRate;
     private IntSource outputASource;
     private IntSource outputBSource;

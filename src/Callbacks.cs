@@ -22,7 +22,7 @@ public delegate void AmountPickedHandler(int amount);
 public delegate void ArrivalCallback();
 
 // Applied to each living unit.
-public delegate void UnitAction(Combatant2 unit);
+public delegate void UnitAction(BoardUnit unit);
 
 // A text computed when it is shown.
 public delegate string TextSource();

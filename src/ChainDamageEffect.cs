@@ -17,7 +17,7 @@ public class ChainDamageEffect : LayeredEffect
         int damage = (int)(((BattleUnit)Owner).GetStats(false).GetHp() * percent);
         Owner.ChangeHealth(-damage, null, null, true, HitType.Normal, false, false);
 
-        foreach (Combatant2 sx in ((BattleUnit)Owner).battle.Units)
+        foreach (BoardUnit sx in ((BattleUnit)Owner).battle.Units)
         {
 
             if (((BattleUnit)sx).GetStats(false) != null && sx.Side != Owner.Side)

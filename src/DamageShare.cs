@@ -10,7 +10,7 @@ public class DamageShare : UnitActor
     private int bonusDamage;
     private Hashtable stolenDefense = new Hashtable();
 
-    public DamageShare(Combatant2 owner) : base(owner)
+    public DamageShare(BoardUnit owner) : base(owner)
     {
     }
 
@@ -48,7 +48,7 @@ public class DamageShare : UnitActor
                 break;
             case SkillKind.Siphon:
                 //从敌人身上夺取防御转为攻击
-                foreach (Combatant2 unit in Owner.battle.Units)
+                foreach (BoardUnit unit in Owner.battle.Units)
                 {
                     if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                     {
@@ -70,7 +70,7 @@ public class DamageShare : UnitActor
     protected override int Strike()
     {
         int damage = 0;
-        List<Combatant2> units = Owner.battle.Units;
+        List<BoardUnit> units = Owner.battle.Units;
         switch (CurrentAction.Visuals)
         {
             case SkillKind.Ricochet:
@@ -95,7 +95,7 @@ public class DamageShare : UnitActor
             case SkillKind.Cleave:
                 if (CurrentAction.GetOutputD(null) > Random.Range(0, 100))
                 {
-                    foreach (Combatant2 unit in units)
+                    foreach (BoardUnit unit in units)
                     {
                         if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                         {
@@ -111,7 +111,7 @@ public class DamageShare : UnitActor
             case SkillKind.Sacrifice:
             case SkillKind.Sweep:
             case SkillKind.Siphon:
-                foreach (Combatant2 unit in units)
+                foreach (BoardUnit unit in units)
                 {
                     if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                     {
@@ -126,7 +126,7 @@ public class DamageShare : UnitActor
         return damage;
     }
 
-    private int HitTarget(Combatant2 target)
+    private int HitTarget(BoardUnit target)
     {
         HitType quality = Owner.GetSlot().GetCritChance() > Random.Range(0, 100) ? HitType.Critical : HitType.Normal;
         switch (CurrentAction.Visuals)
@@ -215,7 +215,7 @@ public class DamageShare : UnitActor
             foreach (DictionaryEntry entry in stolenDefense)
             {
                 int amount = (int)entry.Value;
-                ((Combatant2)entry.Key).AddDefense(amount);
+                ((BoardUnit)entry.Key).AddDefense(amount);
                 Owner.AddAttack(-amount);
             }
             if (Owner.GetStats(false).GetAtkWithBuff() < Owner.GetStats(false).GetAtk())

@@ -15,13 +15,13 @@ public class FloatingTextSpawner
 
 	private Color color;
 
-	private Combatant2 panel;
+	private BoardUnit panel;
 
 	private Transform textParent;
 
 	public List<TargetFloatingText> activeTexts = new List<TargetFloatingText>();
 
-	public FloatingTextSpawner(Combatant2 _panel)
+	public FloatingTextSpawner(BoardUnit _panel)
 	{
 		panel = _panel;
 		targetRect = _panel.GetComponent<RectTransform>();

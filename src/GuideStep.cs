@@ -47,7 +47,7 @@ public class GuideStep : GuideStepBase
 		}
 	}
 
-	public override void OnCardPlayed(Combatant2 card)
+	public override void OnCardPlayed(BoardUnit card)
 	{
 	}
 
@@ -55,7 +55,7 @@ public class GuideStep : GuideStepBase
 	{
 	}
 
-	public override void OnCardChanged(Combatant2 card)
+	public override void OnCardChanged(BoardUnit card)
 	{
 		if (card != this.view.GetPlayerUnit())
 		{

@@ -51,7 +51,7 @@ public class GuideStepBase
 	{
 	}
 
-	public virtual void OnCardPlayed(Combatant2 card)
+	public virtual void OnCardPlayed(BoardUnit card)
 	{
 	}
 
@@ -59,7 +59,7 @@ public class GuideStepBase
 	{
 	}
 
-	public virtual void OnCardChanged(Combatant2 card)
+	public virtual void OnCardChanged(BoardUnit card)
 	{
 		if (card != this.view.GetPlayerUnit())
 		{

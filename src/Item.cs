@@ -119,7 +119,7 @@ public class ItemBase
 
     public int SlotIndex = -1;
 
-    public virtual bool ApplyEffect(Combatant2 target)
+    public virtual bool ApplyEffect(BoardUnit target)
     {
         return false;
     }
@@ -230,7 +230,7 @@ public class ConsumableItem : ItemBase
     public string RandomRange;
     public int FixedHeal;
 
-    public override bool ApplyEffect(Combatant2 target)
+    public override bool ApplyEffect(BoardUnit target)
     {
         bool result = false;
         BattleUnit unit = target as BattleUnit;

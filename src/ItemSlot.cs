@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 public class ItemSlot : MonoBehaviour
 {
-	private Combatant2 unit;
+	private BoardUnit unit;
 
 	private RectTransform positionAnchor;
 
@@ -97,7 +97,7 @@ public class ItemSlot : MonoBehaviour
 
 	public void AssignUnit(BattleUnit _unit)
 	{
-		unit = (Combatant2)_unit;
+		unit = (BoardUnit)_unit;
 		if ((Board.GetPlayerUnit() == null || unit.Side == Board.GetPlayerUnit().Side) && actionButton != null)
 		{
 			if (Board.CurrentStage.Kind == Card.CardKind.Standard && !AlwaysAllowed)
@@ -185,7 +185,7 @@ public class ItemSlot : MonoBehaviour
 		return unit != null;
 	}
 
-	public Combatant2 GetUnit()
+	public BoardUnit GetUnit()
 	{
 		return unit;
 	}
@@ -575,7 +575,7 @@ public class ItemSlot : MonoBehaviour
 		pendingNames.Add(pendingName);
 	}
 
-	public void Attach(Combatant2 combatant, bool immediate = false)
+	public void Attach(BoardUnit combatant, bool immediate = false)
 	{
 		if (immediate)
 		{
@@ -600,7 +600,7 @@ public class ItemSlot : MonoBehaviour
 		}
 	}
 
-	private System.Collections.IEnumerator RunPickup(Combatant2 target, bool clearFlag = true)
+	private System.Collections.IEnumerator RunPickup(BoardUnit target, bool clearFlag = true)
 	{
 		yield return new WaitForSeconds(0f);
 		target.isSelected = false;
@@ -647,7 +647,7 @@ public class ItemSlot : MonoBehaviour
 					if (cardName.StartsWith(StringDecoder.onu("Ppyf5YWD")))
 					{
 						string stat = (cardName.Contains(StringDecoder.onu("8g==")) ? cardName.Split(new char[] { '+' }) : cardName.Split(new char[] { '-' }))[1];
-						Combatant2 player = Board.GetPlayerUnit();
+						BoardUnit player = Board.GetPlayerUnit();
 						if (stat == StringDecoder.onu("P5S7"))
 						{
 							player.AddAttack((int)(player.GetStats(false).GetAtkWithBuff() * matchedCards[index].OffsetX));

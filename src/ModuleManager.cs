@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class ModuleManager
 {
-	private Combatant2 gameUtils;
+	private BoardUnit gameUtils;
 	public Hashtable Modules = new Hashtable();
 	private List<StatusEffect> showList = new List<StatusEffect>();
 
@@ -76,7 +76,7 @@ public class ModuleManager
 		return (StatusEffect)this.Modules[(object)kind];
 	}
 
-	public void SetContext(Combatant2 context)
+	public void SetContext(BoardUnit context)
 	{
     	this.gameUtils = context;
     }

@@ -143,7 +143,7 @@ public class PhaseController : GuideStepBase
         }
     }
 
-    public override void OnCardPlayed(Combatant2 unit)
+    public override void OnCardPlayed(BoardUnit unit)
     {
         Debug.Log("capMecOption");
     }
@@ -187,7 +187,7 @@ public class PhaseController : GuideStepBase
         }
     }
 
-    public override void OnCardChanged(Combatant2 unit)
+    public override void OnCardChanged(BoardUnit unit)
     {
         if (unit != this.view.GetPlayerUnit())
         {

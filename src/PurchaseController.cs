@@ -134,7 +134,7 @@ public class PurchaseController
 		}
 	}
 
-	public void OnPieceRemoved(Combatant2 piece)
+	public void OnPieceRemoved(BoardUnit piece)
 	{
 		if (((BattleUnit)piece).GetTile().IsEmpty(false))
 		{

@@ -9,7 +9,7 @@ public class RangedAttack : UnitActor
     private float bonusStep;
     private float damageBonus;
 
-    public RangedAttack(Combatant2 owner) : base(owner)
+    public RangedAttack(BoardUnit owner) : base(owner)
     {
     }
 
@@ -45,7 +45,7 @@ public class RangedAttack : UnitActor
     }
 
     //计算并施放一次伤害
-    private int HitTarget(Combatant2 target)
+    private int HitTarget(BoardUnit target)
     {
         int damage = 0;
         HitType quality = HitType.Normal;

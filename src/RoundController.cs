@@ -156,14 +156,14 @@ public class RoundController
 		}
 	}
 
-	public void TagNewPiece(Combatant2 piece)
+	public void TagNewPiece(BoardUnit piece)
 	{
 		Card.CardKind kind = this.view.CurrentStage.Kind;
 		if (kind != Card.CardKind.Passive)
 		{
 			return;
 		}
-		foreach (Combatant2 enemy in this.view.Units)
+		foreach (BoardUnit enemy in this.view.Units)
 		{
 			if (enemy.Side == StringDecoder.DecodeSide("1WJfMQ=="))
 			{
@@ -254,7 +254,7 @@ public class RoundController
 		return this.score - GameUtils.SignedOffsets[0];
 	}
 
-	public void OnPieceLanded(Combatant2 piece)
+	public void OnPieceLanded(BoardUnit piece)
 	{
 		if (this.view.CurrentStage.Kind == Card.CardKind.Swift && !((BattleUnit)piece).GetTile().IsEmpty(false))
 		{

@@ -19,7 +19,7 @@ public class SaveData
     private int remainingA = (int)GameUtils.SignedOffsets[2];
     private int remainingB = (int)GameUtils.SignedOffsets[2];
     private int remainingC = (int)GameUtils.SignedOffsets[2];
-    private Combatant2 owner ;
+    private BoardUnit owner ;
     private UnitCard npc;
     private string dialogue;
     private int proLv;
@@ -176,11 +176,11 @@ public class SaveData
         return this.imgName;
     }
 	
-    public void SetOwner(Combatant2 i)
+    public void SetOwner(BoardUnit i)
     {
         this.owner = i;
     }
-    public Combatant2 GetOwner()
+    public BoardUnit GetOwner()
     {
         return this.owner;
     }

@@ -10,10 +10,10 @@ using UnityEngine.UI;
 public class SkillEffect : Building
 {
     protected Combatant stats;
-    protected Combatant2 owner;
+    protected BoardUnit owner;
     private int moveBuff;
 
-    public void Bind(Combatant2 unit)
+    public void Bind(BoardUnit unit)
     {
         owner = unit;
         stats = owner.GetStats(false);
@@ -25,7 +25,7 @@ public class SkillEffect : Building
         switch (Visuals)
         {
             case SkillKind.Plague:
-                foreach (Combatant2 unit in owner.battle.Units)
+                foreach (BoardUnit unit in owner.battle.Units)
                 {
                     if (unit.GetStats(false) != null && unit.Side != owner.Side)
                     {
@@ -51,7 +51,7 @@ public class SkillEffect : Building
                 break;
             case SkillKind.DesperateArmor:
                 int rogueStacks = 0;
-                foreach (Combatant2 unit in owner.battle.Units)
+                foreach (BoardUnit unit in owner.battle.Units)
                 {
                     if (unit.GetStats(false) != null)
                     {
@@ -66,7 +66,7 @@ public class SkillEffect : Building
                 break;
             case SkillKind.HealthScaledArmor:
                 int fireStacks = 0;
-                foreach (Combatant2 unit in owner.battle.Units)
+                foreach (BoardUnit unit in owner.battle.Units)
                 {
                     if (unit.GetStats(false) != null)
                     {
@@ -102,7 +102,7 @@ public class SkillEffect : Building
         }
     }
 
-    public static void ShowPopup(Combatant2 target, string prefab, float scale = 1.5f)
+    public static void ShowPopup(BoardUnit target, string prefab, float scale = 1.5f)
     {
         Image popupImage = ResourceCache.GetInstance().SpawnPrefab(prefab).GetComponent<Image>();
         popupImage.transform.SetParent(target.transform);
@@ -112,12 +112,12 @@ public class SkillEffect : Building
         popupImage.DOFade(0f, 2f).onComplete = () => Object.Destroy(popupImage.gameObject);
     }
 
-    public static void ApplyToNearby(Combatant2 source, params SkillKind[] types)
+    public static void ApplyToNearby(BoardUnit source, params SkillKind[] types)
     {
-        List<Combatant2> units = source.battle.Units;
+        List<BoardUnit> units = source.battle.Units;
         foreach (SkillKind kind in types)
         {
-            foreach (Combatant2 unit in units)
+            foreach (BoardUnit unit in units)
             {
                 if (unit.GetStats(false) == null)
                 {
@@ -221,7 +221,7 @@ public class SkillEffect : Building
                 case SkillKind.Regenerate:
                     if (owner.battle.Round % 2 != 0)
                     {
-                        foreach (Combatant2 unit in owner.battle.Units)
+                        foreach (BoardUnit unit in owner.battle.Units)
                         {
                             if (unit.GetStats(false) != null && unit.Side == owner.Side)
                             {
@@ -251,7 +251,7 @@ public class SkillEffect : Building
                     }
                     break;
                 case SkillKind.SlowingStrike:
-                    foreach (Combatant2 unit in owner.battle.Units)
+                    foreach (BoardUnit unit in owner.battle.Units)
                     {
                         if (unit.GetStats(false) != null && unit.Side != owner.Side && unit.aura.GetModule(ModuleManager.ModuleKind.Ranged).GetStacks() > 0)
                         {

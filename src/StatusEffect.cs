@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class StatusEffect
 {
 
-    protected Combatant2 Owner;
+    protected BoardUnit Owner;
 
     protected int Duration = 0;
 
@@ -20,7 +20,7 @@ public class StatusEffect
     protected Text Label;
     protected string Caption;
 
-    public void SetOwner(Combatant2 owner)
+    public void SetOwner(BoardUnit owner)
     {
         Owner = owner;
     }

@@ -6,7 +6,7 @@ public class SummonSkillHandler : UnitActor
 {
     private List<GearItem> gears = new List<GearItem>();
 
-    public SummonSkillHandler(Combatant2 owner) : base(owner)
+    public SummonSkillHandler(BoardUnit owner) : base(owner)
     {
     }
 
@@ -112,7 +112,7 @@ public class SummonSkillHandler : UnitActor
                         break;
 
                     case SkillSchool.Blade:
-                        foreach (Combatant2 unit in ((BattleUnit)Target).GetTile().items)
+                        foreach (BoardUnit unit in ((BattleUnit)Target).GetTile().items)
                         {
                             if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side
                                 && Vector2.Distance(((BattleUnit)unit).GetHomePosition(), ((BattleUnit)Target).GetHomePosition()) < 250f)

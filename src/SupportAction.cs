@@ -8,7 +8,7 @@ public class SupportAction : UnitActor
 {
     private int bonusDamage;
 
-    public SupportAction(Combatant2 owner) : base(owner)
+    public SupportAction(BoardUnit owner) : base(owner)
     {
     }
 
@@ -35,7 +35,7 @@ public class SupportAction : UnitActor
                 break;
             case SkillKind.Scorch:
                 bonusDamage = 0;
-                foreach (Combatant2 unit in Owner.battle.Units)
+                foreach (BoardUnit unit in Owner.battle.Units)
                 {
                     if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                     {
@@ -64,7 +64,7 @@ public class SupportAction : UnitActor
         UpdateMovement();
     }
 
-    private int HitTarget(Combatant2 target, HitType quality = HitType.Normal)
+    private int HitTarget(BoardUnit target, HitType quality = HitType.Normal)
     {
         switch (CurrentAction.Visuals)
         {
@@ -107,7 +107,7 @@ public class SupportAction : UnitActor
             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeSupport(""), null);
             if (CurrentAction.Visuals == SkillKind.Chain)
             {
-                List<Combatant2> neighbours = target.GetTile().GetItemsSortedByDistance(target);
+                List<BoardUnit> neighbours = target.GetTile().GetItemsSortedByDistance(target);
                 if (neighbours[0].Side == Owner.Side)
                 {
                     neighbours[0].ChangeHealth(damage, null, null, true, HitType.Normal, false, false);
@@ -153,14 +153,14 @@ public class SupportAction : UnitActor
         int damage = 0;
         if (CurrentAction.Visuals == SkillKind.Scorch)
         {
-            foreach (Combatant2 unit in Owner.battle.Units)
+            foreach (BoardUnit unit in Owner.battle.Units)
             {
                 if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                 {
                     damage = HitTarget(unit, HitType.Normal);
                 }
             }
-            foreach (Combatant2 unit in Owner.battle.Units)
+            foreach (BoardUnit unit in Owner.battle.Units)
             {
                 if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                 {

@@ -3,7 +3,7 @@ using DG.Tweening;
 
 public class SupportSkillHandler : UnitActor
 {
-    public SupportSkillHandler(Combatant2 owner) : base(owner)
+    public SupportSkillHandler(BoardUnit owner) : base(owner)
     {
     }
 
@@ -20,7 +20,7 @@ public class SupportSkillHandler : UnitActor
         ShowMarker(((BattleUnit)Owner).GetSlot().GetDisplayName());
     }
 
-    private int RangeAtk(Combatant2 target, float weight = 1f)
+    private int RangeAtk(BoardUnit target, float weight = 1f)
     {
         int hurt = 0;
         if (((BattleUnit)target).GetStats(false) != null)

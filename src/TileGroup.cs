@@ -7,8 +7,8 @@ using DG.Tweening;
 public class TileGroup
 {
     private List<string> recentNames = new List<string>();
-    public List<Combatant2> items = new List<Combatant2>();
-    public List<Combatant2> sortedItems = new List<Combatant2>();
+    public List<BoardUnit> items = new List<BoardUnit>();
+    public List<BoardUnit> sortedItems = new List<BoardUnit>();
     public int initialCount;
     private int lastLeaderIndex = -1;
     private List<string> usedNames = new List<string>();
@@ -71,7 +71,7 @@ public class TileGroup
     {
         for (int i = this.items.Count - 1; i >= 0; i--)
         {
-            Combatant2 unit = this.items[i];
+            BoardUnit unit = this.items[i];
             unit.zone.ClearUnit();
             this.board.Units.Remove(unit);
             this.items.Remove(unit);
@@ -89,11 +89,11 @@ public class TileGroup
         return this.recentNames;
     }
 
-    public Combatant2 PickRandomOtherGroup(Combatant2 source, Combatant2 target, bool includeTarget = false)
+    public BoardUnit PickRandomOtherGroup(BoardUnit source, BoardUnit target, bool includeTarget = false)
     {
-        List<Combatant2> list = this.board.Units;
-        List<Combatant2> list2 = new List<Combatant2>();
-        foreach (Combatant2 unit in list)
+        List<BoardUnit> list = this.board.Units;
+        List<BoardUnit> list2 = new List<BoardUnit>();
+        foreach (BoardUnit unit in list)
         {
             if (unit.GetStats(false) != null)
             {
@@ -114,10 +114,10 @@ public class TileGroup
         return null;
     }
 
-    public int CountOtherGroup(Combatant2 source)
+    public int CountOtherGroup(BoardUnit source)
     {
         int num = 0;
-        foreach (Combatant2 unit in this.board.Units)
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (unit.Side != source.Side)
             {
@@ -127,11 +127,11 @@ public class TileGroup
         return num;
     }
 
-    public Combatant2 FindLowestValueItem()
+    public BoardUnit FindLowestValueItem()
     {
         int num = 9999999;
-        Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Units)
+        BoardUnit result = null;
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.GetStats(false).GetHp() < num)
             {
@@ -142,11 +142,11 @@ public class TileGroup
         return result;
     }
 
-    public Combatant2 FindLowestValueItemOf(string side)
+    public BoardUnit FindLowestValueItemOf(string side)
     {
         int num = 9999999;
-        Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Units)
+        BoardUnit result = null;
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.Side == side && unit.GetStats(false).GetHp() < num)
             {
@@ -157,11 +157,11 @@ public class TileGroup
         return result;
     }
 
-    public Combatant2 FindMaxValueItem()
+    public BoardUnit FindMaxValueItem()
     {
-        Combatant2 result = null;
+        BoardUnit result = null;
         int num = 0;
-        foreach (Combatant2 unit in this.board.Units)
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.GetStats(false).GetHp() > num)
             {
@@ -172,11 +172,11 @@ public class TileGroup
         return result;
     }
 
-    public Combatant2 FindLowestValueItemAlt()
+    public BoardUnit FindLowestValueItemAlt()
     {
         int num = 999999;
-        Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Units)
+        BoardUnit result = null;
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (unit.GetStats(false) != null && unit.GetStats(false).GetHp() < num)
             {
@@ -187,10 +187,10 @@ public class TileGroup
         return result;
     }
 
-    public List<Combatant2> GetItemsSortedByDistance(Combatant2 source)
+    public List<BoardUnit> GetItemsSortedByDistance(BoardUnit source)
     {
         this.sortedItems.Clear();
-        foreach (Combatant2 unit in this.board.Units)
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (unit != source)
             {
@@ -203,7 +203,7 @@ public class TileGroup
             {
                 if (Vector2.Distance(this.sortedItems[j].GetHomePosition(), source.GetHomePosition()) > Vector2.Distance(this.sortedItems[j + 1].GetHomePosition(), source.GetHomePosition()))
                 {
-                    Combatant2 value = this.sortedItems[j];
+                    BoardUnit value = this.sortedItems[j];
                     this.sortedItems[j] = this.sortedItems[j + 1];
                     this.sortedItems[j + 1] = value;
                 }
@@ -212,11 +212,11 @@ public class TileGroup
         return this.sortedItems;
     }
 
-    public Combatant2 FindNearestOtherGroup(Combatant2 source)
+    public BoardUnit FindNearestOtherGroup(BoardUnit source)
     {
         float num = 100000000f;
-        Combatant2 result = null;
-        foreach (Combatant2 unit in this.board.Units)
+        BoardUnit result = null;
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (unit != source && unit.Side != source.Side)
             {
@@ -297,7 +297,7 @@ public class TileGroup
             combatant = CardFactory.GetInstance().CreateCard(this.names[i], level, grade, false, 1f);
         }
         this.recentNames.Clear();
-        Combatant2 unit = ResourceCache.GetInstance().SpawnPrefab((combatant.name == StringDecoder.okm("")) ? StringDecoder.okm("") : StringDecoder.okm("")).GetComponent<Combatant2>();
+        BoardUnit unit = ResourceCache.GetInstance().SpawnPrefab((combatant.name == StringDecoder.okm("")) ? StringDecoder.okm("") : StringDecoder.okm("")).GetComponent<BoardUnit>();
         if (combatant != this.board.Profile.GetCurrentCity())
         {
             unit.keepObjects = true;
@@ -375,11 +375,11 @@ public class TileGroup
         return true;
     }
 
-    public Combatant2 SpawnNamedItem(string name, string side, Transform parent)
+    public BoardUnit SpawnNamedItem(string name, string side, Transform parent)
     {
         Combatant combatant = CardFactory.GetInstance().CreateCard(name, 0, -1, false, 1f);
         this.recentNames.Clear();
-        Combatant2 unit = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.okn("")).GetComponent<Combatant2>();
+        BoardUnit unit = ResourceCache.GetInstance().SpawnPrefab(StringDecoder.okn("")).GetComponent<BoardUnit>();
         unit.keepObjects = true;
         unit.transform.localScale = Vector2.one;
         unit.transform.SetParent(parent);
@@ -450,7 +450,7 @@ public class TileGroup
             combatant = CardFactory.GetInstance().CreateCard(this.names[i], level, -1, true, scale);
         }
         this.recentNames.Clear();
-        Combatant2 unit = ResourceCache.GetInstance().SpawnPrefab((combatant.name == StringDecoder.oko("fF/lu7rnrZE=")) ? StringDecoder.oko("") : StringDecoder.oko("")).GetComponent<Combatant2>();
+        BoardUnit unit = ResourceCache.GetInstance().SpawnPrefab((combatant.name == StringDecoder.oko("fF/lu7rnrZE=")) ? StringDecoder.oko("") : StringDecoder.oko("")).GetComponent<BoardUnit>();
         if (combatant != this.board.Profile.GetCurrentCity())
         {
             unit.keepObjects = true;
@@ -555,16 +555,16 @@ public class TileGroup
                 }
             }
         }
-        foreach (Combatant2 unit in this.items)
+        foreach (BoardUnit unit in this.items)
         {
             unit.RefreshColor();
         }
     }
 
-    public Combatant2 FindNearbyItem(Combatant2 source, bool withinRange = false)
+    public BoardUnit FindNearbyItem(BoardUnit source, bool withinRange = false)
     {
-        List<Combatant2> list = new List<Combatant2>();
-        foreach (Combatant2 unit in this.board.Units)
+        List<BoardUnit> list = new List<BoardUnit>();
+        foreach (BoardUnit unit in this.board.Units)
         {
             if (withinRange)
             {
@@ -598,7 +598,7 @@ public class TileGroup
         }
     }
 
-    private void ReleaseItem(Combatant2 unit)
+    private void ReleaseItem(BoardUnit unit)
     {
         unit.IsCritical = false;
         if (unit.IsDefeated())
@@ -617,7 +617,7 @@ public class TileGroup
         }
     }
 
-    public void DestroyItem(Combatant2 unit)
+    public void DestroyItem(BoardUnit unit)
     {
         this.board.Units.Remove(unit);
         this.items.Remove(unit);
@@ -642,13 +642,13 @@ public class TileGroup
     }
 
     // The group's first unit on the board, the one in front.
-    public Combatant2 GetFront()
+    public BoardUnit GetFront()
     {
         return this.items.Count > 0 ? this.items[0] : null;
     }
 
     // The group's last unit on the board.
-    public Combatant2 GetBack()
+    public BoardUnit GetBack()
     {
         return this.items.Count > 0 ? this.items[this.items.Count - 1] : null;
     }

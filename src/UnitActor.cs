@@ -6,13 +6,13 @@ using DG.Tweening;
 
 public class UnitActor
 {
-	public UnitActor(Combatant2 owner)
+	public UnitActor(BoardUnit owner)
 	{
 		this.Owner = owner;
 		this.OwnerRect = ((BattleUnit)this.Owner).GetRectTransform ();
 	}
 
-	public void Start(Building action, Combatant2 target)
+	public void Start(Building action, BoardUnit target)
 	{
 		this.AttemptCount = 0;
 		if (action.Owner == SkillSchool.Summon && !(this is SummonSkillHandler))
@@ -51,16 +51,16 @@ public class UnitActor
 			{
 			case SkillKind.WaterSpirit:
 				{
-					List<Combatant2> units = ((BattleUnit)this.Owner).battle.Units;
+					List<BoardUnit> units = ((BattleUnit)this.Owner).battle.Units;
 					int totalWeight = 0;
-					foreach (Combatant2 unit in units)
+					foreach (BoardUnit unit in units)
 					{
 						if (((BattleUnit)unit).GetStats (false) != null && unit.Side != this.Owner.Side)
 						{
 							((BattleUnit)unit).aura.GetModule (ModuleManager.ModuleKind.Healer).AddStacks (this.CurrentAction.GetOutputF (null));
 						}
 					}
-					foreach (Combatant2 unit in units)
+					foreach (BoardUnit unit in units)
 					{
 						if (((BattleUnit)unit).GetStats (false) != null)
 						{
@@ -74,7 +74,7 @@ public class UnitActor
 			case SkillKind.Longinus:
 				{
 					int count = 0;
-					foreach (Combatant2 occupant in ((BattleUnit)this.Owner).GetTile ().items)
+					foreach (BoardUnit occupant in ((BattleUnit)this.Owner).GetTile ().items)
 					{
 						if (((BattleUnit)occupant).GetStats (false) != null)
 						{
@@ -101,7 +101,7 @@ public class UnitActor
 			case SkillKind.ExecuteStrike:
 				{
 					int enemyCount = 0;
-					foreach (Combatant2 unit in ((BattleUnit)this.Owner).battle.Units)
+					foreach (BoardUnit unit in ((BattleUnit)this.Owner).battle.Units)
 					{
 						((BattleUnit)unit).GetStats (false);
 						if (this.Owner.Side != unit.Side)
@@ -245,9 +245,9 @@ public class UnitActor
 				kind = this.CurrentAction.Visuals;
 				if (kind == SkillKind.WaterSpirit || kind == SkillKind.Longinus)
 				{
-					List<Combatant2> units = ((BattleUnit)this.Owner).battle.Units;
-					Combatant2 savedTarget = this.Target;
-					foreach (Combatant2 unit in units)
+					List<BoardUnit> units = ((BattleUnit)this.Owner).battle.Units;
+					BoardUnit savedTarget = this.Target;
+					foreach (BoardUnit unit in units)
 					{
 						if (((BattleUnit)unit).GetStats (false) != null && unit.Side != this.Owner.Side)
 						{
@@ -265,7 +265,7 @@ public class UnitActor
 				{
 				case SkillKind.PowerStrike:
 					{
-						Combatant2 next = ((BattleUnit)this.Target).GetTile ().FindLowestValueItem ();
+						BoardUnit next = ((BattleUnit)this.Target).GetTile ().FindLowestValueItem ();
 						if (next != null && next.Side != this.Owner.Side)
 						{
 							this.Target = next;
@@ -278,7 +278,7 @@ public class UnitActor
 					}
 				case SkillKind.PiercingLance:
 					{
-						Combatant2 previous = ((BattleUnit)this.Target).GetTile ().FindMaxValueItem ();
+						BoardUnit previous = ((BattleUnit)this.Target).GetTile ().FindMaxValueItem ();
 						if (previous != null && previous.Side != this.Owner.Side)
 						{
 							this.Target = previous;
@@ -469,7 +469,7 @@ public class UnitActor
 		this.Marker.rotation = (rotation);
 	}
 
-	public void ShowPopup(Combatant2 target, string tag, float scale = 1.5f)
+	public void ShowPopup(BoardUnit target, string tag, float scale = 1.5f)
 	{
 		UnitActor.PopupData popup = new UnitActor.PopupData ();
 		popup.Image = ResourceCache.GetInstance ().SpawnPrefab (tag).GetComponent<Image> ();
@@ -494,7 +494,7 @@ public class UnitActor
 		action.ResourceA--;
 	}
 
-	protected void Knockback(Combatant2 unit)
+	protected void Knockback(BoardUnit unit)
 	{
 		this.ConsumeAction (this.GetAction (this.CurrentAction.Visuals));
 		this.MoveSpeed = this.BaseSpeed * 1.3f;
@@ -522,13 +522,13 @@ public class UnitActor
 		}
 	}
 
-	protected Combatant2 Owner;
+	protected BoardUnit Owner;
 
 	protected RectTransform OwnerRect;
 
-	protected Combatant2 Target;
+	protected BoardUnit Target;
 
-	protected Combatant2 Origin;
+	protected BoardUnit Origin;
 
 	protected Vector3 TargetPosition;
 

@@ -3,11 +3,11 @@ using DG.Tweening;
 using UnityEngine;
 
 public class UnitAi {
-    private Combatant2 owner;
+    private BoardUnit owner;
     private List<ItemSlot> candidateSlots;
     public bool isEnabled = true;
     private List<ItemSlot> nearbySlots = new List<ItemSlot>();
-    public UnitAi(Combatant2 unit) {
+    public UnitAi(BoardUnit unit) {
         owner = unit;
     }
     private BattleUnit Self {
@@ -30,11 +30,11 @@ public class UnitAi {
             Self.ResetState(false);
             return;
         }
-        Combatant2 target;
+        BoardUnit target;
         GearItem gear;
         if (Self.GetStats(false).GetMode() == AiMode.Roam) {
             ConsumeOffset();
-            Combatant2 nearTarget = Self.GetTile().FindNearbyItem(owner, true);
+            BoardUnit nearTarget = Self.GetTile().FindNearbyItem(owner, true);
             if (nearTarget != null) {
                 owner.StartCardEffect(nearTarget, Self.currentSlot);
                 return;
@@ -72,7 +72,7 @@ public class UnitAi {
             return;
         }
         if (Self.battle.PendingAttack == null) {
-            foreach (Combatant2 member in Self.battle.Units) {
+            foreach (BoardUnit member in Self.battle.Units) {
                 if (member.Side == owner.Side && ((BattleUnit) member).GetStats(false).GetLevel() >= 1 && ((BattleUnit) member).GetStats(false).GetLevel() + 1 >= Self.GetStats(false).GetLevel() && Vector2.Distance(((BattleUnit) member).GetHomePosition(), Self.GetHomePosition()) <= Self.GetStats(false).radius) {
                     if (((BattleUnit) member).GetStats(false) != null && ((BattleUnit) member).GetStats(false).GetHpRatio() < Random.Range(0f, 0.6f)) {
                         foreach (ItemBase item in Self.GetUnits()) {
@@ -227,7 +227,7 @@ public class UnitAi {
         return nearbySlots[Random.Range(0, nearbySlots.Count)];
     }
     private ItemSlot PickClosestSlot(List<ItemSlot> slots) {
-        Combatant2 enemy = Self.GetTile().FindNearestOtherGroup(owner);
+        BoardUnit enemy = Self.GetTile().FindNearestOtherGroup(owner);
         if (enemy == null) {
             return slots[Random.Range(0, slots.Count)];
         }
@@ -244,7 +244,7 @@ public class UnitAi {
         return closest;
     }
     private bool HasEnemy() {
-        foreach (Combatant2 member in Self.battle.Units) {
+        foreach (BoardUnit member in Self.battle.Units) {
             if (member.Side != owner.Side) {
                 return true;
             }

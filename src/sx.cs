@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class AttackSkill : UnitActor
 {
     private int move;
-    public AttackSkill(Combatant2 _fsm) : base(_fsm)
+    public AttackSkill(BoardUnit _fsm) : base(_fsm)
     {
     }
 
@@ -34,7 +34,7 @@ public class AttackSkill : UnitActor
                 move = -(int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * CurrentAction.GetOutputARatio(null));
 
                 int c = 0;
-                foreach (Combatant2 item in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit item in ((BattleUnit)Owner).battle.Units)
                 {
                     if (item.Side != Owner.Side) { c++; }
                 }
@@ -55,7 +55,7 @@ public class AttackSkill : UnitActor
     {
         UpdateMovement();
     }
-    int hurtCul(Combatant2 m)
+    int hurtCul(BoardUnit m)
     {
         int hu = 0;
         SkillKind aim = CurrentAction.Visuals;
@@ -173,7 +173,7 @@ public class AttackSkill : UnitActor
     protected override int Strike()
     {
         int hurt = 0;
-        List<Combatant2> roles = ((BattleUnit)Owner).battle.Units;
+        List<BoardUnit> roles = ((BattleUnit)Owner).battle.Units;
         SkillKind aim = CurrentAction.Visuals;
         switch (aim)
         {

@@ -42,7 +42,7 @@ public class BattleTests
 		fighter.records.AddItem(StringDecoder.ngj(""), 1);
 	}
 
-	private static void Figures(Combatant2 unit, int hp, int atk, int def, int spd)
+	private static void Figures(BoardUnit unit, int hp, int atk, int def, int spd)
 	{
 		unit.GetStats(true).SetStats(hp, atk, def, spd, 10);
 		unit.RefreshDisplay();
@@ -73,10 +73,10 @@ public class BattleTests
 		Assert.Equal(Card.CardKind.Skipped, board.CurrentStage.Kind);
 		Assert.IsType<GuideStep>(board.ArenaMode);
 		// The hero enters on the exit; the guide's fighter is the stage's hostile group.
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		Assert.True(hero.zone.AlwaysAllowed);
 		Assert.Equal(3, board.Menus.Count);
-		Combatant2 guide = board.Menus[2].GetFront();
+		BoardUnit guide = board.Menus[2].GetFront();
 		Assert.NotEqual(hero.Side, guide.Side);
 		Start.Fight(board, 30f, () => board.CurrentStage == null || board.CurrentStage.Kind != Card.CardKind.Skipped);
 		// The guide's fighter fell to the hero; the sealed hero took nothing; the next stage follows.
@@ -98,10 +98,10 @@ public class BattleTests
 		BattleTests.Stage(screen, Card.CardKind.Plain, new string[] { "iqO05pa55oCd" }, "J52o6LaK", "rLKJ6aao5YS/");
 		// The wild group of the stage's lines first, then the hero's group with its ally, then the foes.
 		Assert.Same(board.Menus[0], board.ActionMenu);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		Assert.Same(board.Menus[1], hero.GetTile());
-		Combatant2 ally = board.Menus[1].GetBack();
-		List<Combatant2> foes = new List<Combatant2>(board.Menus[2].items);
+		BoardUnit ally = board.Menus[1].GetBack();
+		List<BoardUnit> foes = new List<BoardUnit>(board.Menus[2].items);
 		Assert.Equal(2, foes.Count);
 		BattleTests.Figures(hero, 600, 90, 20, 40);
 		BattleTests.Figures(ally, 500, 70, 20, 35);
@@ -187,13 +187,13 @@ public class BattleTests
 		GameScreen screen = BattleTests.Hero();
 		BattleView board = screen.Board;
 		BattleTests.Stage(screen, Card.CardKind.Plain, new string[0]);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 400, 80, 20, 40);
 		Engine.RunSeconds(1f);
 		// The NPC card's challenge (UnitCard sends its key with Code11 when the hero is alone on the board).
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code11, "n4eV5769");
 		Assert.Equal(2, board.Units.Count);
-		Combatant2 npc = board.Units[1];
+		BoardUnit npc = board.Units[1];
 		Assert.Same(board.Menus[1], npc.GetTile());
 		Assert.NotEqual(hero.Side, npc.Side);
 		BattleTests.Figures(npc, 150, 30, 10, 20);
@@ -202,7 +202,7 @@ public class BattleTests
 		// The challenger fell; the visit goes on with the hero alone.
 		Assert.True(npc.IsDefeated());
 		Assert.NotNull(board.CurrentStage);
-		Assert.Equal(new Combatant2[] { hero }, board.Units);
+		Assert.Equal(new BoardUnit[] { hero }, board.Units);
 	}
 
 	[Fact]
@@ -211,7 +211,7 @@ public class BattleTests
 		GameScreen screen = BattleTests.Hero();
 		BattleView board = screen.Board;
 		BattleTests.Stage(screen, Card.CardKind.Plain, new string[0]);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 60, 5, 0, 10);
 		screen.GetSession().AddQuaternaryStat(100, true);
 		int distance = screen.GetSession().GetQuaternaryStat();
@@ -231,17 +231,17 @@ public class BattleTests
 	}
 
 	// The hero and one foe on the board, the turns not yet run: the rules are called as the actions call them.
-	private static Combatant2[] Duel(out BattleView board)
+	private static BoardUnit[] Duel(out BattleView board)
 	{
 		GameScreen screen = BattleTests.Hero();
 		board = screen.Board;
 		BattleTests.Stage(screen, Card.CardKind.Plain, new string[0], "J52o6LaK");
-		Combatant2 hero = board.GetPlayerUnit();
-		Combatant2 foe = board.Menus[2].GetFront();
+		BoardUnit hero = board.GetPlayerUnit();
+		BoardUnit foe = board.Menus[2].GetFront();
 		BattleTests.Figures(hero, 1000, 100, 0, 40);
 		hero.GetStats(true).AddCritBuff(-hero.GetStats(true).GetCritWithBuff());
 		hero.GetStats(true).AddEvadeBuff(-hero.GetStats(true).GetEvadeWithBuff());
-		return new Combatant2[] { hero, foe };
+		return new BoardUnit[] { hero, foe };
 	}
 
 	private static ItemSlot Tile(BattleView board, string start)
@@ -253,9 +253,9 @@ public class BattleTests
 	public void ArmourTileAndPiercingShapeTheDamageTaken()
 	{
 		BattleView board;
-		Combatant2[] duel = BattleTests.Duel(out board);
-		Combatant2 hero = duel[0];
-		Combatant2 foe = duel[1];
+		BoardUnit[] duel = BattleTests.Duel(out board);
+		BoardUnit hero = duel[0];
+		BoardUnit foe = duel[1];
 		BattleTests.Figures(foe, 100000, 10, 800, 10);
 		// A tile whose name starts as ItemSlot.ConfigureByName's first kind: speed -20 %, so 20 % less damage taken.
 		foe.AssignZone(BattleTests.Tile(board, StringDecoder.onz("sGhp")));
@@ -281,9 +281,9 @@ public class BattleTests
 	public void HeavyHitsWeakenAndEnrageTheFoe()
 	{
 		BattleView board;
-		Combatant2[] duel = BattleTests.Duel(out board);
-		Combatant2 hero = duel[0];
-		Combatant2 foe = duel[1];
+		BoardUnit[] duel = BattleTests.Duel(out board);
+		BoardUnit hero = duel[0];
+		BoardUnit foe = duel[1];
 		BattleTests.Figures(foe, 1000, 10, 0, 10);
 		foe.AssignZone(BattleTests.Tile(board, StringDecoder.onz("sGhp")));
 		// Under half the HP: no weakening; each tenth of the HP dealt is a rage stack.
@@ -306,9 +306,9 @@ public class BattleTests
 	public void EvadeStrongHitReflectAndChargeBranches()
 	{
 		BattleView board;
-		Combatant2[] duel = BattleTests.Duel(out board);
-		Combatant2 hero = duel[0];
-		Combatant2 foe = duel[1];
+		BoardUnit[] duel = BattleTests.Duel(out board);
+		BoardUnit hero = duel[0];
+		BoardUnit foe = duel[1];
 		BattleTests.Figures(foe, 100000, 10, 0, 10);
 		// A dodge far beyond the hit misses, shown over the attacker; a hit far beyond the dodge lands; splash is
 		// never dodged.
@@ -349,9 +349,9 @@ public class BattleTests
 	public void StatusEffectsStackLayerAndExpire()
 	{
 		BattleView board;
-		Combatant2[] duel = BattleTests.Duel(out board);
-		Combatant2 hero = duel[0];
-		Combatant2 foe = duel[1];
+		BoardUnit[] duel = BattleTests.Duel(out board);
+		BoardUnit hero = duel[0];
+		BoardUnit foe = duel[1];
 		BattleTests.Figures(foe, 100000, 10, 0, 10);
 		StatusEffect wound = foe.aura.GetModule(ModuleManager.ModuleKind.Rogue);
 		// At most 15 stacks; an addition of 15 or more at once is refused.
@@ -383,9 +383,9 @@ public class BattleTests
 	public void ASkillCardOnTheFoeCutsTheDamageItTakes()
 	{
 		BattleView board;
-		Combatant2[] duel = BattleTests.Duel(out board);
-		Combatant2 hero = duel[0];
-		Combatant2 foe = duel[1];
+		BoardUnit[] duel = BattleTests.Duel(out board);
+		BoardUnit hero = duel[0];
+		BoardUnit foe = duel[1];
 		BattleTests.Figures(foe, 1000, 10, 0, 10);
 		Building card = ItemFactory.BuildSettingsByKind(SkillKind.DistanceGuard, 1, 0);
 		foe.GetStats(true).AddSkill(card);
@@ -432,9 +432,9 @@ public class BattleTests
 		// The rules are shown first; the round waits for them.
 		Assert.True(screen.PromptPanel.gameObject.activeSelf);
 		Assert.True(screen.IsFrozen);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 2000, 150, 20, 60);
-		foreach (Combatant2 foe in board.Menus[2].items)
+		foreach (BoardUnit foe in board.Menus[2].items)
 		{
 			BattleTests.Figures(foe, 200, 20, 0, 20);
 		}
@@ -520,10 +520,10 @@ public class BattleTests
 		Assert.Equal(Card.CardKind.Legendary, board.CurrentStage.Kind);
 		Assert.Contains(StringDecoder.nbg("8pOC5Li7"), board.ActionMenu.GetNames());
 		Start.Fight(board, 3f, () => board.Units.Count > 1);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		Assert.Same(board.Menus[1], hero.GetTile());
 		BattleTests.Figures(hero, 30000, 3000, 30, 60);
-		foreach (Combatant2 unit in board.ActionMenu.items)
+		foreach (BoardUnit unit in board.ActionMenu.items)
 		{
 			BattleTests.Figures(unit, 100, 10, 0, 10);
 		}
@@ -554,7 +554,7 @@ public class BattleTests
 		card.SetKind(Card.CardKind.Locked);
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code4, card);
 		PhaseController phase = Assert.IsType<PhaseController>(board.ArenaMode);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 500, 50, 10, 30);
 		// Its lines are read first; the last one hands out twenty talent points and starts the turns.
 		for (int i = 0; i < 10 && board.RoundCount == 0; i++)
@@ -584,7 +584,7 @@ public class BattleTests
 		GameScreen screen = BattleTests.Hero();
 		BattleView board = screen.Board;
 		BattleTests.Stage(screen, Card.CardKind.Passive, new string[0]);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 500, 50, 10, 30);
 		// A tile holding loot not yet shown (ItemSlot.TryCollectCards files it on the bench).
 		ItemSlot tile = BattleTests.Tile(board, StringDecoder.onz("sGh1"));
@@ -607,9 +607,9 @@ public class BattleTests
 	public void EachWeaponSchoolsActionRunsToItsEnd()
 	{
 		BattleView board;
-		Combatant2[] duel = BattleTests.Duel(out board);
-		Combatant2 hero = duel[0];
-		Combatant2 foe = duel[1];
+		BoardUnit[] duel = BattleTests.Duel(out board);
+		BoardUnit hero = duel[0];
+		BoardUnit foe = duel[1];
 		BattleTests.Figures(foe, 100000, 10, 0, 10);
 		hero.GetStats(true).AddTmBuff(100000);
 		foreach (SkillSchool school in new SkillSchool[] { SkillSchool.Staff, SkillSchool.Sword, SkillSchool.Blade, SkillSchool.Spear, SkillSchool.Hidden, SkillSchool.Firearm, SkillSchool.Ranged, SkillSchool.Summon })
@@ -641,7 +641,7 @@ public class BattleTests
 		card.Lines.AddRange(new string[] { "sF/ni7w=", "sF/ni7w=", "sF/ni7w=" });
 		card.AddPlainGroup();
 		EventBus.GetInstance().Dispatch(EventBus.EventKind.Code4, card);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 500, 1, 10, 30);
 		// No walking yet: the wild group stays away.
 		Start.Fight(board, 1f, () => board.RoundCount >= 1);
@@ -661,7 +661,7 @@ public class BattleTests
 		GameScreen screen = BattleTests.Hero();
 		BattleView board = screen.Board;
 		BattleTests.Stage(screen, Card.CardKind.Plain, new string[0]);
-		Combatant2 hero = board.GetPlayerUnit();
+		BoardUnit hero = board.GetPlayerUnit();
 		BattleTests.Figures(hero, 5000, 1, 10, 30);
 		Engine.RunSeconds(1f);
 		// An NPC's task deck sends its fighters (UnitCard, Code10): they come in one by one, each on its own side.

@@ -93,7 +93,7 @@ public static class Start
 	{
 		for (int i = 0; i < seconds * 50 && !done(); i++)
 		{
-			Combatant2 hero = board.GetPlayerUnit();
+			BoardUnit hero = board.GetPlayerUnit();
 			if (hero != null && board.TargetUnit == hero && hero.leftButton.gameObject.activeSelf && hero.activeEffect == null)
 			{
 				Program.Click(hero.leftButton.gameObject);

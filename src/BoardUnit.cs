@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-public class Combatant2 : BattleUnit
+public class BoardUnit : BattleUnit
 {
 	public	string		Side;
 	public	bool		IsCharging;
@@ -12,7 +12,7 @@ public class Combatant2 : BattleUnit
 	private	int			chargeTicks;
 	public	bool		IsCritical;
 	public	TileGroup	LastAttackSource;
-	public	Combatant2	LastAttacker;
+	public	BoardUnit	LastAttacker;
 	public	int			RageStacks;
 	public	int			WeakenStacks;
 	private	List<ItemBase>	candidates	= new List<ItemBase>();
@@ -222,7 +222,7 @@ public class Combatant2 : BattleUnit
 		valueText.text			= Mathf.CeilToInt( stats.GetHp() ).ToString();
 	}
 
-	public	void	ChangeHealth( int amount, Combatant2 source, Building skill = null, bool showText = true, HitType hit = HitType.Normal, bool critical = false, bool emphasize = false )
+	public	void	ChangeHealth( int amount, BoardUnit source, Building skill = null, bool showText = true, HitType hit = HitType.Normal, bool critical = false, bool emphasize = false )
 	{
 		if( IsDefeated() || amount > 0 && stats.GetHp() >= stats.GetMaxHp() )
 		{
@@ -332,7 +332,7 @@ public class Combatant2 : BattleUnit
 		return link.Owner == kind || ItemFactory.IsSpecialSchool( kind ) && ( link.Owner == SkillSchool.Summon || link.Owner == SkillSchool.Universal );
 	}
 
-	public	void	StartCardEffect( Combatant2 target, ItemBase item )
+	public	void	StartCardEffect( BoardUnit target, ItemBase item )
 	{
 		if( state == UnitState.Idle && item is GearItem )
 		{
@@ -390,7 +390,7 @@ public class Combatant2 : BattleUnit
 		return 0;
 	}
 
-	public	int	ReduceDamage( int damage, bool ignoreArmor, AttackType type, Combatant2 attacker, Building skill )
+	public	int	ReduceDamage( int damage, bool ignoreArmor, AttackType type, BoardUnit attacker, Building skill )
 	{
 		if( damage <= 0 )
 		{
@@ -485,7 +485,7 @@ public class Combatant2 : BattleUnit
 		}
 	}
 
-	public	int	ApplyDamage( Combatant2 attacker, int damage, HitType hit, AttackType type, Building skill, bool strongHit = false )
+	public	int	ApplyDamage( BoardUnit attacker, int damage, HitType hit, AttackType type, Building skill, bool strongHit = false )
 	{
 		if( damage == 0 )
 		{
@@ -624,7 +624,7 @@ public class Combatant2 : BattleUnit
 		{
 			if( skill != null && !skill.IsActive )
 			{
-				foreach( Combatant2 unit in battle.Units )
+				foreach( BoardUnit unit in battle.Units )
 				{
 					if( unit != this )
 					{
@@ -718,7 +718,7 @@ public class Combatant2 : BattleUnit
 		return GetStats( false ).GetTmWithBuff() - aura.GetModule( ModuleManager.ModuleKind.Fire ).GetBonus() + GetSlot().GetMaxHp();
 	}
 
-	public	int	RollEvade( Combatant2 attacker, int damage, int extraDodge, HitType hit, AttackType type, Building skill )
+	public	int	RollEvade( BoardUnit attacker, int damage, int extraDodge, HitType hit, AttackType type, Building skill )
 	{
 		if( type == AttackType.Melee || type == AttackType.Ranged )
 		{
@@ -747,7 +747,7 @@ public class Combatant2 : BattleUnit
 		return damage;
 	}
 
-	public	int	ApplyIncomingModifiers( Combatant2 attacker, int damage, HitType hit, AttackType type, Building skill )
+	public	int	ApplyIncomingModifiers( BoardUnit attacker, int damage, HitType hit, AttackType type, Building skill )
 	{
 		if( IsCharging )
 		{
@@ -806,7 +806,7 @@ public class Combatant2 : BattleUnit
 		return Mathf.Min( front, back );
 	}
 
-	public	int	ApplyDefenseModifiers( Combatant2 attacker, int damage, HitType hit, AttackType type, Building skill )
+	public	int	ApplyDefenseModifiers( BoardUnit attacker, int damage, HitType hit, AttackType type, Building skill )
 	{
 		if( IsCharging )
 		{
@@ -841,7 +841,7 @@ public class Combatant2 : BattleUnit
 		return damage;
 	}
 
-	public	int	ApplyDamageModifiers( Combatant2 target, int damage, HitType hit, AttackType type, Building skill )
+	public	int	ApplyDamageModifiers( BoardUnit target, int damage, HitType hit, AttackType type, Building skill )
 	{
 		if( IsCharging )
 		{
@@ -870,7 +870,7 @@ public class Combatant2 : BattleUnit
 		return damage;
 	}
 
-	public	int	ApplyOnHitModifiers( Combatant2 target, int damage, HitType hit, AttackType type, Building skill )
+	public	int	ApplyOnHitModifiers( BoardUnit target, int damage, HitType hit, AttackType type, Building skill )
 	{
 		if( IsCharging )
 		{
