@@ -30,7 +30,7 @@ public static class AppConfig
 	public static string BuildTag = "1_1780";
 
 	// The kind of the battle that a stage or the doubling tower starts next.
-	public static qj CurrentProfile;
+	public static BattleKind CurrentProfile;
 
 	// How the player travels between the cities of the map (ShopItemButton prices the trip by it).
 	public static GameStage CurrentStage;

@@ -125,7 +125,7 @@ public class BattleStageBase : DialogFlow
         {
             this.BuildTeams();
         }
-        AppConfig.CurrentProfile = qj.uu;
+        AppConfig.CurrentProfile = BattleKind.StageTeam;
         this.ShowTeam(teams[currentTeamIndex - 1]);
     }
 
@@ -154,7 +154,7 @@ public class BattleStageBase : DialogFlow
                     {
                         if (index == 1)
                         {
-                            AppConfig.CurrentProfile = qj.uw;
+                            AppConfig.CurrentProfile = BattleKind.uw;
                             if (clickNum == 1)
                             {
                                 ReplaceTeam(clickNum, new string[] { StringDecoder.nzc("hl8=") + ((ButtonBase)speaker).GetCityId() + StringDecoder.nzc("Dbyf5a2Q") });
@@ -174,7 +174,7 @@ public class BattleStageBase : DialogFlow
                     switch (index)
                     {
                         case 1:
-                            AppConfig.CurrentProfile = qj.uw;
+                            AppConfig.CurrentProfile = BattleKind.uw;
                             ShowTeamPanel(clickNum, new string[] { offerItem.name, StringDecoder.nzd(""), StringDecoder.nzd("") });
                             return;
                         case 2:
@@ -240,7 +240,7 @@ public class BattleStageBase : DialogFlow
                         switch (index)
                         {
                             case 1:
-                                AppConfig.CurrentProfile = qj.uw;
+                                AppConfig.CurrentProfile = BattleKind.uw;
                                 if (clickNum == 1)
                                 {
                                     ReplaceTeam(clickNum, new string[] { selectedItem.name });

@@ -294,10 +294,10 @@ public class BattleView : MonoBehaviour
 	}
 
 	// A team battle's outcome: BattleStageBase waits for it as Code78, the doubling tower's round (AppConfig.CurrentProfile
-	// ux) as Code79.
+	// DoublingTower) as Code79.
 	private EventBus.EventKind GetOutcomeKind()
 	{
-		return AppConfig.CurrentProfile == qj.ux ? EventBus.EventKind.Code79 : EventBus.EventKind.Code78;
+		return AppConfig.CurrentProfile == BattleKind.DoublingTower ? EventBus.EventKind.Code79 : EventBus.EventKind.Code78;
 	}
 
 	// FormationPanel sends the opposing team with Code4: the fighters placed in the formation (the locked members of

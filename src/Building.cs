@@ -10,7 +10,7 @@ public class Building
     public int ResourceB;
     public int BonusPercent;
     public int Stock;
-    public qb Extras;
+    public BuildingExtras Extras;
     public SkillSchool Owner;
     public BuildingCategory Category;
     public SkillKind Visuals;
@@ -52,7 +52,7 @@ public class Building
         }
 
         BaseCapacity = 10000 + (int) ((multiplier - 1) * 5000);
-        if (Category == BuildingCategory.ut)
+        if (Category == BuildingCategory.General)
         {
             LevelCost = BaseRate / 15;
         }
@@ -175,7 +175,7 @@ public class Building
     public void AddExperience(int amount)
     {
         int previousLevel = GetLevel();
-        if (Category != BuildingCategory.ut && previousLevel >= 8)
+        if (Category != BuildingCategory.General && previousLevel >= 8)
         {
             return;
         }
@@ -203,7 +203,7 @@ public class Building
             }
         }
 
-        if (Category != BuildingCategory.ut)
+        if (Category != BuildingCategory.General)
         {
             if (exp > 8 * GetLevelCost())
             {
@@ -233,11 +233,11 @@ public class Building
         {
             switch (Category)
             {
-                case BuildingCategory.bcm:
-                    level -= Location.battle.PendingAttack.bou;
+                case BuildingCategory.Primary:
+                    level -= Location.battle.PendingAttack.PrimaryLevelLoss;
                     break;
-                case BuildingCategory.bcn:
-                    level -= Location.battle.PendingAttack.bov;
+                case BuildingCategory.Secondary:
+                    level -= Location.battle.PendingAttack.SecondaryLevelLoss;
                     break;
             }
         }
@@ -426,7 +426,7 @@ public class Building
 
     public string GetDisplayText(TextSource source = null)
     {
-        if (Category == BuildingCategory.ut)
+        if (Category == BuildingCategory.General)
         {
             return BuildSettingsText();
         }
@@ -599,7 +599,7 @@ public class Building
 
     public void ApplyUpgradeCost(GameScreen screen)
     {
-        if (Category == BuildingCategory.ut)
+        if (Category == BuildingCategory.General)
         {
             string str = "";
             int add;
@@ -776,7 +776,7 @@ public class Building
 
     public void ApplyLevelGain(GameScreen screen, int levels)
     {
-        if (Category == BuildingCategory.ut && levels > 0)
+        if (Category == BuildingCategory.General && levels > 0)
         {
             string msg = GetLevel() == 1 ? "" : StringDecoder.nxz("") + levels + StringDecoder.nxz("2A==");
             int add;

@@ -653,13 +653,13 @@ public class Combatant
 	{
 		switch (skill.Category)
 		{
-		case BuildingCategory.bcm:
+		case BuildingCategory.Primary:
 			this.InsertSkill(skill, this.primarySkills, this.primaryLinks, 3);
 			break;
-		case BuildingCategory.bcn:
+		case BuildingCategory.Secondary:
 			this.InsertSkill(skill, this.secondarySkills, this.secondaryLinks, 2);
 			break;
-		case BuildingCategory.ut:
+		case BuildingCategory.General:
 			this.InsertSkill(skill, this.generalSkills, null, 0);
 			break;
 		}
@@ -669,13 +669,13 @@ public class Combatant
 	{
 		switch (skill.Category)
 		{
-		case BuildingCategory.bcm:
+		case BuildingCategory.Primary:
 			this.primarySkills.Remove(skill);
 			break;
-		case BuildingCategory.bcn:
+		case BuildingCategory.Secondary:
 			this.secondarySkills.Remove(skill);
 			break;
-		case BuildingCategory.ut:
+		case BuildingCategory.General:
 			this.generalSkills.Remove(skill);
 			skill.ApplyUpgradeCost(UnitCatalog.GetInstance().GetContext());
 			break;

@@ -233,7 +233,7 @@ public class DoublingGamble : DialogFlow
     }
     private void StartRound()
 	{
-		AppConfig.CurrentProfile = qj.ux;
+		AppConfig.CurrentProfile = BattleKind.DoublingTower;
 		this.ShowTeam(this.teams[this.round - 1]);
     }
     private int[] shuffledOrder;

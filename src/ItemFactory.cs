@@ -848,7 +848,7 @@ public class ItemFactory
                 fishResult.GetOutputB(new IntSource(() => { return 10; }));
                 fishResult.GetOutputF(new IntSource(() => { return 20 + GameUtils.ScaleByTier(fishResult.GetLevel()) * 3; }));
                 fishResult.GetOutputG(new IntSource(() => { return 4; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvs(""), fishResult.GetOutputF(null), fishResult.GetOutputD(null), fishResult.GetOutputG(null), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -856,7 +856,7 @@ public class ItemFactory
                 fishResult = new StatModifierEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return GameUtils.BonusForLevel(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("yr6Z5ZW45bSW");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvt(""), fishResult.GetOutputA(null)); }));
                 break;
@@ -864,7 +864,7 @@ public class ItemFactory
                 fishResult = new TargetCheckEffect();
                 fishResult.Initialize(StringDecoder.nxr("xIeV5Zue6Zeq"), 1f, num, mulType, 12);
                 fishResult.GetOutputD(new IntSource(() => { return 20 + 7 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvu(""), fishResult.GetOutputD(null)); }));
                 break;
@@ -873,7 +873,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr("xIeV56a76KGM"), 6.5f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 2 + GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputB(new IntSource(() => { return 12 + GameUtils.ScaleByTier(fishResult.GetLevel()) / 2; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvv(""), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -882,7 +882,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return GameUtils.ScaleByTier(fishResult.GetLevel()) * 3; }));
                 fishResult.GetOutputG(new IntSource(() => { return 20 + GameUtils.ScaleByTier(fishResult.GetLevel()) * 10; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvw(""), fishResult.GetOutputF(null), fishResult.GetOutputG(null)); }));
                 break;
@@ -893,7 +893,7 @@ public class ItemFactory
                 fishResult.GetOutputD(new IntSource(() => { return 25 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 3; }));
                 fishResult.GetOutputF(new IntSource(() => { return GameUtils.ScaleByTier(fishResult.GetLevel()) * 2; }));
                 fishResult.GetOutputB(new IntSource(() => { return 20 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 4; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("yr6Z5ZW45bSW");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvx(""), fishResult.GetOutputA(null), fishResult.GetOutputD(null), fishResult.GetOutputF(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -901,7 +901,7 @@ public class ItemFactory
                 fishResult = new SkillEffect();
                 fishResult.Initialize(StringDecoder.nxr("xpue5aSp6K+A"), 3f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 4 + GameUtils.BonusForLevel(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvy(""), fishResult.GetOutputA(null)); }));
                 break;
@@ -909,7 +909,7 @@ public class ItemFactory
                 fishResult = new SkillEffect();
                 fishResult.Initialize(StringDecoder.nxr("xbiF6aOO6K+A"), 2f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 5 + fishResult.GetLevel() + fishResult.GetLevel() / 2; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nvz(""), fishResult.GetOutputA(null)); }));
                 break;
@@ -919,7 +919,7 @@ public class ItemFactory
                 fishResult.GetOutputI(new IntSource(() => { return 1; }));
                 fishResult.GetOutputA(new IntSource(() => { return 7 + fishResult.GetLevel() * 4; }));
                 fishResult.GetOutputD(new IntSource(() => { return 15 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 3; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwa(""), fishResult.GetOutputA(null), fishResult.GetOutputD(null)); }));
                 break;
@@ -929,7 +929,7 @@ public class ItemFactory
                 fishResult.GetOutputF(new IntSource(() => { return 40 + GameUtils.ScaleByTier(fishResult.GetLevel()) * 10; }));
                 fishResult.GetOutputG(new IntSource(() => { return 200 + GameUtils.ScaleByTier(fishResult.GetLevel()) * 40; }));
                 fishResult.GetOutputA(new IntSource(() => { return 25; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwb(""), fishResult.GetOutputF(null), fishResult.GetOutputG(null), fishResult.GetOutputA(null)); }));
                 break;
@@ -937,7 +937,7 @@ public class ItemFactory
                 fishResult = new DamageModifierEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 3f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 3 + GameUtils.BonusForLevel(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwc("Nr2g5q+P5Y+X5Yiw5LiA5qyh5Lyk5a6z77yM5oqX5Lyk6IO95Yqb5aKe5YqgezB9Je+8iOacgOmrmDQwJe+8ie+8jOebtOWIsOS9oOeahOWbnuWQiOW8gOWni+aXtuaKl+S8pOiDveWKm+W9kjA="), fishResult.GetOutputA(null), fishResult.GetOutputD(null)); }));
                 break;
@@ -946,7 +946,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 12);
                 fishResult.GetOutputD(new IntSource(() => { return 45 + fishResult.GetLevel() * 3; }));
                 fishResult.GetOutputA(new IntSource(() => { return 5 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 2; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwd(""), fishResult.GetOutputA(null), fishResult.GetOutputD(null)); }));
                 break;
@@ -954,7 +954,7 @@ public class ItemFactory
                 fishResult = new CombatActionEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return GameUtils.ScaleByTier(fishResult.GetLevel()) * 10; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwe(""), fishResult.GetOutputF(null)); }));
                 break;
@@ -964,7 +964,7 @@ public class ItemFactory
                 fishResult.GetOutputF(new IntSource(() => { return 1 + (fishResult.GetLevel() - 1) / 3; }));
                 fishResult.GetOutputG(new IntSource(() => { return fishResult.GetLevel() * 10; }));
                 fishResult.GetOutputA(new IntSource(() => { return 20 + (int)(GameUtils.ScaleByTier(fishResult.GetLevel()) * 1.5f); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwf(""), fishResult.GetOutputF(null), fishResult.GetOutputG(null), fishResult.GetOutputA(null)); }));
                 break;
@@ -974,7 +974,7 @@ public class ItemFactory
                 fishResult.GetOutputF(new IntSource(() => { return 2 + fishResult.GetLevel() / 3; }));
                 fishResult.GetOutputG(new IntSource(() => { return fishResult.GetLevel(); }));
                 fishResult.GetOutputA(new IntSource(() => { return 20 + (int)(GameUtils.ScaleByTier(fishResult.GetLevel()) * 1.5f); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("yr6Z5ZW45bSW");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwg(""), fishResult.GetOutputF(null), fishResult.GetOutputG(null), fishResult.GetOutputA(null)); }));
                 break;
@@ -983,7 +983,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr(""), 6.2f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 30 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 15; }));
                 fishResult.GetOutputD(new IntSource(() => { return fishResult.GetLevel() * 4 + 30; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwh(""), fishResult.GetOutputA(null), fishResult.GetOutputD(null)); }));
                 break;
@@ -993,7 +993,7 @@ public class ItemFactory
                 fishResult.GetOutputA(new IntSource(() => { return 10 + (int)(GameUtils.BonusForLevel(fishResult.GetLevel()) * 1.5f); }));
                 fishResult.GetOutputB(new IntSource(() => { return 8 + (int)(GameUtils.BonusForLevel(fishResult.GetLevel()) * 1.5f); }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwi(""), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.MissingHealthBonus:
                 fishResult = new StatModifierEffect();
@@ -1001,7 +1001,7 @@ public class ItemFactory
                 fishResult.GetOutputA(new IntSource(() => { return 5 * fishResult.GetLevel(); }));
                 fishResult.GetOutputB(new IntSource(() => { return 4 * fishResult.GetLevel(); }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwj(""), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.RoundScaling:
                 fishResult = new StatModifierEffect();
@@ -1010,14 +1010,14 @@ public class ItemFactory
                 fishResult.GetOutputG(new IntSource(() => { return 70; }));
                 fishResult.GetOutputH(new IntSource(() => { return 3; }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwk(""), fishResult.GetOutputF(null), fishResult.GetOutputG(null), fishResult.GetOutputH(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.RoundParity:
                 fishResult = new TurnParityEffect();
                 fishResult.Initialize(StringDecoder.nxr("yoeO5oCn"), 3.5f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return fishResult.GetLevel() * 2; }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwl(""), fishResult.GetOutputF(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.DrainResourceA:
                 fishResult = new StatModifierEffect();
@@ -1026,7 +1026,7 @@ public class ItemFactory
                 fishResult.GetOutputF(new IntSource(() => { return fishResult.GetLevel() * 10; }));
                 fishResult.GetOutputG(new IntSource(() => { return fishResult.GetLevel() * 40; }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwm("UICg5oiQ5Lyk5a6z5ZCO77yM5pyJezB9JeeahOWHoOeOh+WBt+WPluaVjOS6unsxfeWIsHsyfemTtuS4pO+8iOaVjOS6uueahOebuOW6lOi1hOa6kOW/hemhu+Wkp+S6jjDvvIk="), fishResult.GetOutputD(null), fishResult.GetOutputF(null), fishResult.GetOutputG(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.DrainResourceBC:
                 fishResult = new StatModifierEffect();
@@ -1035,28 +1035,28 @@ public class ItemFactory
                 fishResult.GetOutputF(new IntSource(() => { return fishResult.GetLevel() * 10; }));
                 fishResult.GetOutputG(new IntSource(() => { return fishResult.GetLevel() * 40; }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwn("YICg5oiQ5Lyk5a6z5ZCO77yM5pyJezB9JeeahOWHoOeOh+WBt+WPluaVjOS6unsxfeWIsHsyfeeahOmjn+eJqeaIluiNr+iNie+8iOaVjOS6uueahOebuOW6lOi1hOa6kOW/hemhu+Wkp+S6jjDvvIk="), fishResult.GetOutputD(null), fishResult.GetOutputF(null), fishResult.GetOutputG(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.BerserkBonus:
                 fishResult = new StatModifierEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 5f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return fishResult.GetLevel() * 7; }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwo(""), fishResult.GetOutputA(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.TurnModules:
                 fishResult = new TurnParityEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 10f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return 1 + GameUtils.BonusForLevel(fishResult.GetLevel()) / 2; }));
                 fishResult.GetOutputD(new IntSource(() => { return 13 + 2 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwp(""), fishResult.GetOutputF(null), fishResult.GetOutputF(null), fishResult.GetOutputD(null)); }));
                 break;
             case SkillKind.Cleanse:
                 fishResult = new SkillEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 5f, num, mulType, 1);
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxp("")); }));
-                fishResult.Category = BuildingCategory.bcm;
+                fishResult.Category = BuildingCategory.Primary;
                 break;
             case SkillKind.HighHealthEvasion:
                 fishResult = new TargetCheckEffect();
@@ -1064,21 +1064,21 @@ public class ItemFactory
                 fishResult.GetOutputD(new IntSource(() => { return 30 + 10 * fishResult.GetLevel(); }));
                 fishResult.GetOutputA(new IntSource(() => { return fishResult.GetLevel(); }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwq(""), fishResult.GetOutputD(null), fishResult.GetOutputA(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.bhf:
                 fishResult = new DamageModifierEffect();
                 fishResult.Initialize(StringDecoder.nxr("xZq054OI"), 6f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 15 + 9 * fishResult.GetLevel(); }));
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwr(""), fishResult.GetOutputA(null)); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 break;
             case SkillKind.Haste:
                 fishResult = new SkillEffect();
                 fishResult.Initialize(StringDecoder.nxr("xbKQ6aOO5ZKS"), 2f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return 70 + GameUtils.ScaleByTier(fishResult.GetLevel()) * 20; }));
                 fishResult.GetOutputD(new IntSource(() => { return 6 + fishResult.GetLevel() * 6; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nws(""), fishResult.GetOutputF(null), fishResult.GetOutputD(null)); }));
                 break;
@@ -1086,7 +1086,7 @@ public class ItemFactory
                 fishResult = new SkillEffect();
                 fishResult.Initialize(StringDecoder.nxr("xoeA54G16K+A"), 3f, num, mulType, 12);
                 fishResult.GetOutputD(new IntSource(() => { return 20 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 2; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwt("PTB9JeeahOWHoOeOh+WFjeeWq+i0n+mdouWNsOiusOeahOa3u+WKoA=="), fishResult.GetOutputD(null)); }));
                 break;
@@ -1095,7 +1095,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr("yoeR5Yia5oqk6K+A"), 3f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return 10 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 3; }));
                 fishResult.GetOutputD(new IntSource(() => { return 30 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 3; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("yr6Z5ZW45bSW");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwu(""), fishResult.GetOutputD(null), fishResult.GetOutputF(null)); }));
                 break;
@@ -1107,7 +1107,7 @@ public class ItemFactory
                 fishResult.GetOutputA(new IntSource(() => { return 20 + fishResult.GetLevel() * 3; }));
                 fishResult.GetOutputB(new IntSource(() => { return 8 + GameUtils.ScaleByTier(fishResult.GetLevel()) / 3; }));
                 fishResult.GetOutputC(new IntSource(() => { return 140 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 10; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwv(""), fishResult.GetOutputD(null), fishResult.GetOutputA(null), fishResult.GetOutputF(null), fishResult.GetOutputB(null), fishResult.GetOutputC(null)); }));
                 break;
@@ -1116,7 +1116,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr("xYqk5b+D5ZKS"), 1f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return 60 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 40; }));
                 fishResult.GetOutputG(new IntSource(() => { return 2; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nww(""), fishResult.GetOutputF(null)); }));
                 break;
@@ -1125,7 +1125,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr("xbS76KGA5pyv"), 4f, num, mulType, 12);
                 fishResult.GetOutputD(new IntSource(() => { return 20 + GameUtils.ScaleByTier(fishResult.GetLevel()); }));
                 fishResult.GetOutputA(new IntSource(() => { return GameUtils.ScaleByTier(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwx("j72T5oGi5aSN55Sf5ZG95YC85pe277yM5pyJezB9JeeahOWHoOeOh+iuqeaBouWkjeWAvOeahHsxfSXkvJrpmYTliqDliLDmlLvlh7vkuIo="), fishResult.GetOutputD(null), fishResult.GetOutputA(null)); }));
                 break;
@@ -1134,7 +1134,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return -50 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 3; }));
                 fishResult.GetOutputB(new IntSource(() => { return 45 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 4; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwy(""), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -1143,7 +1143,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr("xbes5q+S"), 5f, num, mulType, 12);
                 fishResult.GetOutputD(new IntSource(() => { return 30 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 3; }));
                 fishResult.GetOutputF(new IntSource(() => { return fishResult.GetLevel() / 3 + 1; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nwz(""), fishResult.GetOutputD(null), fishResult.GetOutputF(null)); }));
                 break;
@@ -1151,7 +1151,7 @@ public class ItemFactory
                 fishResult = new StatModifierEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 3 + 2 * fishResult.GetLevel(); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxa(""), fishResult.GetOutputA(null)); }));
                 break;
@@ -1160,7 +1160,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return fishResult.GetLevel() / 3 + 1; }));
                 fishResult.GetOutputD(new IntSource(() => { return 25 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 2; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxb("e4+X5Yiw5Lyk5a6z5pe277yM5pyJezB9JeeahOWHoOeOh+e7meS8pOWus+adpea6kOa3u+WKoHsxfeS4quecqeWNsOiusA=="), fishResult.GetOutputD(null), fishResult.GetOutputF(null)); }));
                 break;
@@ -1169,7 +1169,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr(""), 3f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 20 + 4 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputB(new IntSource(() => { return 75 - fishResult.GetLevel() * 4; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxc(""), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -1178,7 +1178,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr("xoWI6KGM5ZKS"), 1f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 10 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputB(new IntSource(() => { return 7 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxd(""), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -1187,7 +1187,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr(""), 5f, num, mulType, 12);
                 fishResult.GetOutputD(new IntSource(() => { return 45 + 3 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputF(new IntSource(() => { return 1 + fishResult.GetLevel() / 2; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxe("vpWM5pa55Zue5ZCI5byA5aeL5pe277yM5pyJezB9JeeahOWHoOeOh+a3u+WKoHsxfeS4quW5u+WNsOiusA=="), fishResult.GetOutputD(null), fishResult.GetOutputF(null)); }));
                 break;
@@ -1197,7 +1197,7 @@ public class ItemFactory
                 fishResult.GetOutputD(new IntSource(() => { return 50; }));
                 fishResult.GetOutputA(new IntSource(() => { return 50 + 7 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputB(new IntSource(() => { return 5 + (int)(fishResult.GetLevel() * 1.3f); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxf(""), fishResult.GetOutputA(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -1207,7 +1207,7 @@ public class ItemFactory
                 fishResult.GetOutputA(new IntSource(() => { return 8 + GameUtils.ScaleByTier(fishResult.GetLevel()) / 3; }));
                 fishResult.GetOutputB(new IntSource(() => { return 20 + GameUtils.ScaleByTier(fishResult.GetLevel()); }));
                 fishResult.GetOutputC(new IntSource(() => { return 25 + (int)(GameUtils.ScaleByTier(fishResult.GetLevel()) * 1.5f); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxg(""), fishResult.GetOutputA(null), fishResult.GetOutputA(null) / 2, fishResult.GetOutputB(null), fishResult.GetOutputC(null)); }));
                 break;
@@ -1217,7 +1217,7 @@ public class ItemFactory
                 fishResult.GetOutputA(new IntSource(() => { return 20 + 5 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputD(new IntSource(() => { return 25 + 4 * fishResult.GetLevel(); }));
                 fishResult.GetOutputE(new IntSource(() => { return 45 + 3 * fishResult.GetLevel(); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxh(""), fishResult.GetOutputA(null), fishResult.GetOutputD(null), fishResult.GetOutputE(null)); }));
                 break;
@@ -1227,7 +1227,7 @@ public class ItemFactory
                 fishResult.GetOutputF(new IntSource(() => { return 30 + 5 * GameUtils.ScaleByTier(fishResult.GetLevel()); }));
                 fishResult.GetOutputA(new IntSource(() => { return 20 + 2 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputB(new IntSource(() => { return 10; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxi(""), fishResult.GetOutputA(null), fishResult.GetOutputF(null), fishResult.GetOutputB(null)); }));
                 break;
@@ -1235,7 +1235,7 @@ public class ItemFactory
                 fishResult = new CombatActionEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return 10 + 4 * fishResult.GetLevel(); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxj(""), fishResult.GetOutputF(null)); }));
                 break;
@@ -1245,7 +1245,7 @@ public class ItemFactory
                 fishResult.GetOutputD(new IntSource(() => { return 50 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 10; }));
                 fishResult.GetOutputF(new IntSource(() => { return (GameUtils.BonusForLevel(fishResult.GetLevel()) - 2) / 2 + 1; }));
                 fishResult.GetOutputG(new IntSource(() => { return 50 + GameUtils.ScaleByTier(fishResult.GetLevel()) * 15; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxk(""), fishResult.GetOutputD(null), fishResult.GetOutputF(null), fishResult.GetOutputG(null)); }));
                 break;
@@ -1255,14 +1255,14 @@ public class ItemFactory
                 fishResult.GetOutputA(new IntSource(() => { return 45 + fishResult.GetLevel() * 4; }));
                 fishResult.GetOutputF(new IntSource(() => { return (fishResult.GetLevel() - 1) / 3 + 1; }));
                 fishResult.GetOutputD(new IntSource(() => { return 20 + fishResult.GetLevel() * 5; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxl(""), fishResult.GetOutputA(null), fishResult.GetOutputF(null), fishResult.GetOutputD(null)); }));
                 break;
             case SkillKind.SwapStats:
                 fishResult = new CombatActionEffect();
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 1);
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return StringDecoder.nxq(""); }));
                 break;
@@ -1270,7 +1270,7 @@ public class ItemFactory
                 fishResult = new SkillEffect();
                 fishResult.Initialize(StringDecoder.nxr("yqOO6KGM6K+A"), 1f, num, mulType, 12);
                 fishResult.GetOutputF(new IntSource(() => { return 18 + GameUtils.BonusForLevel(fishResult.GetLevel()) * 8; }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxm(""), fishResult.GetOutputF(null), fishResult.GetOutputG(null)); }));
                 break;
@@ -1279,7 +1279,7 @@ public class ItemFactory
                 fishResult.Initialize(StringDecoder.nxr("xr2x6Iie"), 3f, num, mulType, 12);
                 fishResult.GetOutputA(new IntSource(() => { return 5 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
                 fishResult.GetOutputF(new IntSource(() => { return 30 + 8 * GameUtils.BonusForLevel(fishResult.GetLevel()); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.Label = StringDecoder.nxr("");
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxn(""), fishResult.GetOutputA(null), fishResult.GetOutputF(null)); }));
                 break;
@@ -1289,96 +1289,96 @@ public class ItemFactory
                 fishResult.GetOutputA(new IntSource(() => { return 20 + 4 * fishResult.GetLevel(); }));
                 fishResult.GetOutputB(new IntSource(() => { return 3 * fishResult.GetLevel(); }));
                 fishResult.GetOutputC(new IntSource(() => { return 5 * fishResult.GetLevel(); }));
-                fishResult.Category = BuildingCategory.bcn;
+                fishResult.Category = BuildingCategory.Secondary;
                 fishResult.GetDisplayText(new TextSource(() => { return string.Format(StringDecoder.nxo(""), fishResult.GetOutputA(null), fishResult.GetOutputC(null), fishResult.GetOutputB(null)); }));
                 break;
             case SkillKind.bhr:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 250).AddSetting(StringDecoder.nxr("xZS7"), 15).AddSetting(StringDecoder.nxr("ypiy"), 15).AddSetting(StringDecoder.nxr("yoCf"), 15).AddSetting(StringDecoder.nxr("xoaF"), 15).AddSetting(StringDecoder.nxr("xoWo"), 300);
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 30);
                 break;
             case SkillKind.bhs:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 80).AddSetting(StringDecoder.nxr("xZS7"), 6).AddSetting(StringDecoder.nxr("ypiy"), 6).AddSetting(StringDecoder.nxr("xoWo"), 50);
                 fishResult.Initialize(StringDecoder.nxr(""), 1f, num, mulType, 30);
                 break;
             case SkillKind.bht:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 100).AddSetting(StringDecoder.nxr("xZS7"), 9).AddSetting(StringDecoder.nxr("xoaF"), 8).AddSetting(StringDecoder.nxr("xoWo"), 100);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bhu:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 80).AddSetting(StringDecoder.nxr("xZS7"), 6).AddSetting(StringDecoder.nxr("yoCf"), 5).AddSetting(StringDecoder.nxr("xZ6q"), 150).AddSetting(StringDecoder.nxr("xoiA"), 150);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bhv:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 70).AddSetting(StringDecoder.nxr("xZS7"), 3).AddSetting(StringDecoder.nxr("ypiy"), 3).AddSetting(StringDecoder.nxr("xoaF"), 6).AddSetting(StringDecoder.nxr("xryT"), 150).AddSetting(StringDecoder.nxr("xYmL"), 150);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bhw:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 60).AddSetting(StringDecoder.nxr("xZS7"), 5).AddSetting(StringDecoder.nxr("xoaF"), 8).AddSetting(StringDecoder.nxr("xryT"), 150).AddSetting(StringDecoder.nxr("xomR"), 150);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bhx:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("ypiy"), 5).AddSetting(StringDecoder.nxr("yoCf"), 5).AddSetting(StringDecoder.nxr("xoaF"), 5).AddSetting(StringDecoder.nxr("xYuz"), 150).AddSetting(StringDecoder.nxr("xYmL"), 150);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bhy:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 50).AddSetting(StringDecoder.nxr("yoCf"), 8).AddSetting(StringDecoder.nxr("xoaF"), 6).AddSetting(StringDecoder.nxr("xomR"), 150).AddSetting(StringDecoder.nxr("xYuz"), 150).AddSetting(StringDecoder.nxr("xYmL"), 150);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bhz:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 100).AddSetting(StringDecoder.nxr("ypiy"), 10).AddSetting(StringDecoder.nxr("xZ6q"), 150).AddSetting(StringDecoder.nxr("xoiA"), 150);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bia:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xZS7"), 4).AddSetting(StringDecoder.nxr("ypiy"), 4).AddSetting(StringDecoder.nxr("yoCf"), 8).AddSetting(StringDecoder.nxr("xoaF"), 4).AddSetting(StringDecoder.nxr("xZqX"), 150).AddSetting(StringDecoder.nxr("xYuz"), 150).AddSetting(StringDecoder.nxr("xYmL"), 150);
                 fishResult.Initialize(StringDecoder.nxr(""), 2f, num, mulType, 30);
                 break;
             case SkillKind.bib:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xZS7"), 15).AddSetting(StringDecoder.nxr("xomR"), 200);
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 30);
                 break;
             case SkillKind.bic:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xJSf"), 150).AddSetting(StringDecoder.nxr("xoiA"), 200);
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 30);
                 break;
             case SkillKind.bid:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("ypiy"), 15).AddSetting(StringDecoder.nxr("xYuz"), 200);
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 30);
                 break;
             case SkillKind.bie:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("yoCf"), 15).AddSetting(StringDecoder.nxr("xYmL"), 200);
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 30);
                 break;
             case SkillKind.bif:
                 fishResult = new Building();
-                fishResult.Category = BuildingCategory.ut;
+                fishResult.Category = BuildingCategory.General;
                 fishResult.AddSetting(StringDecoder.nxr("xoaF"), 15).AddSetting(StringDecoder.nxr("xZ6q"), 200).AddSetting(StringDecoder.nxr("xryT"), 200);
                 fishResult.Initialize(StringDecoder.nxr(""), 4f, num, mulType, 30);
                 break;
@@ -1398,11 +1398,11 @@ public class ItemFactory
     {
         switch (regionType)
         {
-            case BuildingCategory.bcm:
+            case BuildingCategory.Primary:
                 return StringDecoder.nxs("tIub5byP");
-            case BuildingCategory.bcn:
+            case BuildingCategory.Secondary:
                 return StringDecoder.nxs("tbud5oqA");
-            case BuildingCategory.ut:
+            case BuildingCategory.General:
                 return StringDecoder.nxs("");
             default:
                 return StringDecoder.nxs("t7y65YyW");

@@ -340,7 +340,7 @@ public class ItemPanel : PanelBase
                         if (building.name == item.name)
                         {
                             check = true;
-                            if (building.Category != BuildingCategory.ut && building.GetLevel() >= 8)
+                            if (building.Category != BuildingCategory.General && building.GetLevel() >= 8)
                             {
                                 base.context.Dialog.ShowDialog(StringDecoder.orn("H4ub5byP5LiO57ud5oqA5Yiw6L6+OOe6p+WQju+8jOS4jeiDveWGjemAmui/h+atpOazleWinuWKoOe7j+mqjA=="), true);
                             }
@@ -363,7 +363,7 @@ public class ItemPanel : PanelBase
                 if (!check)
                 {
                     Building reward = ItemFactory.BuildSettingsByName(item.name, 1);
-                    if (reward.Category == BuildingCategory.ut)
+                    if (reward.Category == BuildingCategory.General)
                     {
                         if (base.context.GetCurrentCity().CountSkills() >= base.context.GetSession().GetRecruitLimit())
                         {

@@ -16,8 +16,8 @@ public class LevelSettings
 
 	public int OffsetLimit;
 
-	// How many levels the skills of the two weapon categories (BuildingCategory.bcm, bcn) lose on this level.
-	public int bou;
+	// How many levels the skills of the two weapon categories (BuildingCategory.Primary, Secondary) lose on this level.
+	public int PrimaryLevelLoss;
 
-	public int bov;
+	public int SecondaryLevelLoss;
 }

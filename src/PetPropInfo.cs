@@ -19,7 +19,7 @@ public class TemplateItem : ItemBase
         Building building = ItemFactory.BuildSettingsByName(text, 1);
         this.IsHidden = false;
         this.ItemDefinition = building.Visuals;
-        bool flag2 = building.Category == BuildingCategory.ut;
+        bool flag2 = building.Category == BuildingCategory.General;
         if (flag2)
         {
             bool flag3 = text == StringDecoder.nrc("鸡毛掸子_云雀_技能_愤慨");

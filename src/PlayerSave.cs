@@ -1072,7 +1072,7 @@ public class PlayerSave
         this.menpaiMap.Add("\u77F3\u9F13\u5CB3\u6D3E", new PlayerStats());
         this.menpaiMap.Add(StringDecoder.nor("DJyA6YGT5YmR6Zeo"), new PlayerStats());
         this.menpaiMap.Add(StringDecoder.nor("AYyh5aSp55uf"), new PlayerStats());
-        int num = Enum.GetNames(typeof(qk)).Length;
+        int num = Enum.GetNames(typeof(SectSlot)).Length;
         int num2 = Enum.GetNames(typeof(ActionKind)).Length;
         for (int i = 0; i < num; i++)
         {

@@ -32,7 +32,7 @@ public class SkillListPanel : PanelBase
 		internal void OnUseClicked()
 		{
 			NativeAudio.GetInstance().PlayCue(StringDecoder.oti("yHV0dG9u"), null);
-			if (item.Category == BuildingCategory.ut)
+			if (item.Category == BuildingCategory.General)
 			{
 				string message = StringDecoder.oti("1oi65b2UFeac2H");
 				DialogAnswer obj = confirmCallback ?? (confirmCallback = new DialogAnswer(EquipItemAndSave));
@@ -106,7 +106,7 @@ public class SkillListPanel : PanelBase
 			sell.row = this;
 			switch (itemEntry.context.slotKind)
 			{
-			case BuildingCategory.bcm:
+			case BuildingCategory.Primary:
 			{
 				itemEntry.context.inventory.GetPrimaryLinks()[itemEntry.context.sltIndex].ClearAccumulated();
 				for (int j = 0; j < itemEntry.context.equippedItems.Count; j++)
@@ -127,7 +127,7 @@ public class SkillListPanel : PanelBase
 				itemEntry.context.panel.gameObject.SetActive(value: false);
 				break;
 			}
-			case BuildingCategory.bcn:
+			case BuildingCategory.Secondary:
 				if (itemEntry.context.panel.context.Board.gameObject.activeSelf)
 				{
 					itemEntry.context.panel.context.Dialog.ShowDialog(StringDecoder.otl(""), true);
@@ -146,7 +146,7 @@ public class SkillListPanel : PanelBase
 				EventBus.GetInstance().Dispatch(EventBus.EventKind.Code58, itemEntry.context.inventory);
 				itemEntry.context.panel.gameObject.SetActive(value: false);
 				break;
-			case BuildingCategory.ut:
+			case BuildingCategory.General:
 				sell.price = itemEntry.item.ComputeIncome();
 				sell.price = (int)(sell.price * (1f - GameUtils.ParseFloatOrDefault(itemEntry.item.GetLevelProgressText()) / 100f));
 				itemEntry.context.panel.context.Dialog.ShowChoiceWithHandlers(string.Format(StringDecoder.otl(""), sell.price), new DialogAnswer(sell.TryBuy), Callbacks.cachedSell ?? (Callbacks.cachedSell = new DialogAnswer(Callbacks.Instance.SkipSell)), false);
@@ -298,15 +298,15 @@ public class SkillListPanel : PanelBase
 		listContext.equippedItems = null;
 		switch (listContext.slotKind)
 		{
-		case BuildingCategory.bcm:
+		case BuildingCategory.Primary:
 			list = listContext.inventory.GetPrimarySkills();
 			listContext.equippedItems = listContext.inventory.GetPrimaryLinks();
 			break;
-		case BuildingCategory.bcn:
+		case BuildingCategory.Secondary:
 			list = listContext.inventory.GetSecondarySkills();
 			listContext.equippedItems = listContext.inventory.GetSecondaryLinks();
 			break;
-		case BuildingCategory.ut:
+		case BuildingCategory.General:
 			list = listContext.inventory.GetGeneralSkills();
 			break;
 		}
@@ -318,10 +318,10 @@ public class SkillListPanel : PanelBase
 			bool flag = true;
 			switch (entry.context.slotKind)
 			{
-			case BuildingCategory.bcm:
+			case BuildingCategory.Primary:
 				flag = entry.context.inventory.GetPrimaryLinks()[entry.context.sltIndex] != entry.item;
 				break;
-			case BuildingCategory.bcn:
+			case BuildingCategory.Secondary:
 				flag = entry.context.inventory.GetSecondaryLinks()[entry.context.sltIndex] != entry.item;
 				break;
 			}
@@ -339,7 +339,7 @@ public class SkillListPanel : PanelBase
 			if (row.itemEntry.item.GetLevel() >= row.itemEntry.item.GetLevelCap())
 			{
 				row.rowObject.transform.Find(StringDecoder.otp("0XRleHQ=")).GetComponent<Text>().text = row.itemEntry.item.name + StringDecoder.otp("vPqZie6Hs6zogot+acGpZa3G") + row.itemEntry.item.GetLevel();
-				if (row.itemEntry.item.Category == BuildingCategory.ut)
+				if (row.itemEntry.item.Category == BuildingCategory.General)
 				{
 					row.equipButton.gameObject.SetActive(value: false);
 				}
@@ -348,7 +348,7 @@ public class SkillListPanel : PanelBase
 			else if (row.itemEntry.item.GetLevel() >= 8)
 			{
 				row.rowObject.transform.Find(StringDecoder.otp("0XRleHQ=")).GetComponent<Text>().text = row.itemEntry.item.name + StringDecoder.otp("vPqZie6Hs6zogot+acGpZa3G") + row.itemEntry.item.GetLevel();
-				if (row.itemEntry.item.Category == BuildingCategory.ut)
+				if (row.itemEntry.item.Category == BuildingCategory.General)
 				{
 					row.rowObject.transform.Find(StringDecoder.otp("0XRleHQ=")).GetComponent<Text>().text = row.itemEntry.item.name + StringDecoder.otp("vPqZie6Hs6zogot+acGpZa3G") + row.itemEntry.item.GetLevel() + StringDecoder.otp("UHGey2VQZFbFRBXE") + row.itemEntry.item.GetLevelProgressText() + StringDecoder.otp("ve+8iQ==");
 					row.equipButton.GetComponentInChildren<Text>().text = StringDecoder.otp("fo+Q5Y2H");
@@ -362,7 +362,7 @@ public class SkillListPanel : PanelBase
 			else
 			{
 				row.rowObject.transform.Find(StringDecoder.otp("0XRleHQ=")).GetComponent<Text>().text = row.itemEntry.item.name + StringDecoder.otp("vPqZie6Hs6zogot+acGpZa3G") + row.itemEntry.item.GetLevel() + StringDecoder.otp("UHGey2VQZFbFRBXE") + row.itemEntry.item.GetLevelProgressText() + StringDecoder.otp("ve+8iQ==");
-				if (row.itemEntry.item.Category == BuildingCategory.ut)
+				if (row.itemEntry.item.Category == BuildingCategory.General)
 				{
 					row.equipButton.GetComponentInChildren<Text>().text = StringDecoder.otp("fo+Q5Y2H");
 				}

@@ -67,7 +67,7 @@ public class UnitDetailPanel : PanelBase
 			NativeAudio.GetInstance().PlayCue(StringDecoder.owi("QXV0dG9u"), null);
 			Hashtable hashtable = new Hashtable();
 			hashtable.Add(StringDecoder.owi(""), this.combatant);
-			hashtable[StringDecoder.owi("")] = BuildingCategory.ut;
+			hashtable[StringDecoder.owi("")] = BuildingCategory.General;
 			hashtable[StringDecoder.owi("")] = 0;
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
 		});
@@ -191,7 +191,7 @@ public class UnitDetailPanel : PanelBase
 					NativeAudio.GetInstance().PlayCue(StringDecoder.ovx(""), null);
 					Hashtable hashtable = new Hashtable();
 					hashtable.Add(StringDecoder.ovx(""), this.context.GetCurrentCity());
-					hashtable[StringDecoder.ovx("")] = BuildingCategory.bcm;
+					hashtable[StringDecoder.ovx("")] = BuildingCategory.Primary;
 					hashtable[StringDecoder.ovx("")] = j;
 					EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
 				});
@@ -242,7 +242,7 @@ public class UnitDetailPanel : PanelBase
 					NativeAudio.GetInstance().PlayCue(StringDecoder.owa(""), null);
 					Hashtable hashtable = new Hashtable();
 					hashtable.Add(StringDecoder.owa(""), this.context.GetCurrentCity());
-					hashtable[StringDecoder.owa("")] = BuildingCategory.bcn;
+					hashtable[StringDecoder.owa("")] = BuildingCategory.Secondary;
 					hashtable[StringDecoder.owa("")] = l;
 					EventBus.GetInstance().Dispatch(EventBus.EventKind.Code36, hashtable);
 				});

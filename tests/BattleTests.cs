@@ -151,7 +151,7 @@ public class BattleTests
 		Assert.Null(board.CurrentStage);
 	}
 
-	// A doubling tower's round (AppConfig.CurrentProfile ux) lost: its outcome goes to the tower as Code79, as nothing.
+	// A doubling tower's round (AppConfig.CurrentProfile DoublingTower) lost: its outcome goes to the tower as Code79, as nothing.
 	[Fact]
 	public void ATowerRoundLostIsSentToTheTowerAsNothing()
 	{
@@ -164,7 +164,7 @@ public class BattleTests
 		enemies.GetActiveMembers()[0].SetStats(900, 200, 50, 60, 10);
 		List<object> stage = Start.Heard(EventBus.EventKind.Code78);
 		List<object> outcome = Start.Heard(EventBus.EventKind.Code79);
-		AppConfig.CurrentProfile = qj.ux;
+		AppConfig.CurrentProfile = BattleKind.DoublingTower;
 		try
 		{
 			EventBus.GetInstance().Dispatch(EventBus.EventKind.Code1, enemies);
@@ -174,7 +174,7 @@ public class BattleTests
 		}
 		finally
 		{
-			AppConfig.CurrentProfile = qj.uu;
+			AppConfig.CurrentProfile = BattleKind.StageTeam;
 		}
 		Assert.Null(Assert.Single(outcome));
 		Assert.Empty(stage);

@@ -376,9 +376,9 @@ public class CultivationStoryTests
 		Assert.False(DoublingGamble.isReady);
 		Start.Click("GameScreen/StatsPanel/NextButton");
 		Assert.True(main.BattlePanel.gameObject.activeSelf);
-		Assert.Equal(qj.ux, AppConfig.CurrentProfile);
+		Assert.Equal(BattleKind.DoublingTower, AppConfig.CurrentProfile);
 		Assert.Equal(3, SaveManager2.GetInstance().GetStoredText().Split("Ow==").Length);
-		AppConfig.CurrentProfile = qj.uu;
+		AppConfig.CurrentProfile = BattleKind.StageTeam;
 	}
 
 	// No code that runs shows the pick-n dialog (its callers wait for a battle's result); shown, it closes on the nth pick

@@ -422,7 +422,7 @@ public class NpcTeamTests
 		Combatant hero = NpcTeamTests.Skilled(screen);
 		Building spare = hero.GetSecondarySkills()[2];
 		List<object> changed = Start.Heard(EventBus.EventKind.Code58);
-		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.bcn, 0);
+		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.Secondary, 0);
 		SkillListPanel skills = screen.BuildingPanel;
 		// The skill in the slot isn't offered; the one in the other slot is, without its equip text.
 		Assert.Equal(2, skills.itemContainer.childCount);
@@ -434,7 +434,7 @@ public class NpcTeamTests
 		Assert.False(skills.gameObject.activeSelf);
 		// Swapping with the other slot's skill puts the replaced one there.
 		Building other = hero.GetSecondaryLinks()[1];
-		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.bcn, 0);
+		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.Secondary, 0);
 		for (int i = 0; i < skills.itemContainer.childCount; i++)
 		{
 			if (!skills.itemContainer.GetChild(i).Find(StringDecoder.otp("0XRleHQ=")).gameObject.activeSelf)
@@ -452,7 +452,7 @@ public class NpcTeamTests
 		GameScreen screen = NpcTeamTests.Hero();
 		Combatant hero = NpcTeamTests.Skilled(screen);
 		Building general = hero.GetGeneralSkills()[0];
-		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.ut, 0);
+		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.General, 0);
 		SkillListPanel skills = screen.BuildingPanel;
 		NpcTeamTests.Click(skills.itemContainer.GetChild(0).Find(StringDecoder.otp("0XRleHQ=")));
 		// Asked first; confirmed, the skill is gone.
@@ -462,7 +462,7 @@ public class NpcTeamTests
 		Assert.False(skills.gameObject.activeSelf);
 		// A secondary skill is forgotten the same way.
 		Building spare = hero.GetSecondarySkills()[2];
-		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.bcn, 0);
+		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.Secondary, 0);
 		NpcTeamTests.Click(skills.itemContainer.GetChild(1).Find(StringDecoder.otp("0XRleHQ=")));
 		NpcTeamTests.Click(screen.Dialog.ConfirmButton);
 		Assert.DoesNotContain(spare, hero.GetSecondarySkills());
@@ -475,7 +475,7 @@ public class NpcTeamTests
 		Combatant hero = screen.GetCurrentCity();
 		Building general = hero.GetGeneralSkills()[0];
 		int level = general.GetLevel();
-		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.ut, 0);
+		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.General, 0);
 		Transform buy = screen.BuildingPanel.itemContainer.GetChild(0).Find(StringDecoder.otp("yGFuZWwy")).Find(StringDecoder.otp("0Idl7Iqw2Izj+ILa576/"));
 		NpcTeamTests.Click(buy);
 		NpcTeamTests.Click(screen.Dialog.ConfirmButton);

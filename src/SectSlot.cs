@@ -1,5 +1,5 @@
 // The six sect training slots of a save (PlayerSave.StatRows / SectSlots), one for each school; callers only count them.
-public enum qk
+public enum SectSlot
 {
 	uy,
 	uz,

@@ -1,4 +1,4 @@
 // The type of Building.Extras; no member of it is named anywhere.
-public enum qb
+public enum BuildingExtras
 {
 }

@@ -1,8 +1,8 @@
 // The kind of the battle that a stage (BattleStageBase) or the doubling tower (DoublingGamble) starts next (AppConfig.CurrentProfile).
-public enum qj
+public enum BattleKind
 {
-	uu,
+	StageTeam,
 	uv,
 	uw,
-	ux
+	DoublingTower
 }
