@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Issue 15: battles on the board, the tutorial battle, the arena and bandit modes, the online challenge ranking.
+// Battles on the board, the tutorial battle, the arena and bandit modes, the online challenge ranking.
 // The cards that CardFactory makes all start from one row of figures; tests that need an outcome give the fighters theirs.
 public class BattleTests
 {

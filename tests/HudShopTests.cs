@@ -5,8 +5,8 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-// The gem shop, redeem codes, rewarded ads and the anti-cheat watchdogs (issue 16); the settings, the HUD buttons,
-// the popups, touch and the audio cues (issue 17). Texts are hidden literals, shown as written. The store answers
+// The gem shop, redeem codes, rewarded ads and the anti-cheat watchdogs; the settings, the HUD buttons,
+// the popups, touch and the audio cues. Texts are hidden literals, shown as written. The store answers
 // every purchase as unpaid and no ad ever finishes: only a test's own call changes either.
 public class HudShopTests
 {
@@ -283,7 +283,7 @@ public class HudShopTests
 			}
 			catch (NullReferenceException)
 			{
-				// What the panel shows once open is another issue's (the team roster, the upgrade list).
+				// What the panel shows once open is another test's (the team roster, the upgrade list).
 			}
 			Engine.RunFrames(1);
 			Assert.True(panel.gameObject.activeSelf, panel.name);

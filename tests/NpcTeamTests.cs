@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 using UnityEngine.UI;
 using Xunit;
 
-// Issues 11 and 12: the sect roster, NPC cards, gifts and training; the team, formation, healing, character
+// The sect roster, NPC cards, gifts and training; the team, formation, healing, character
 // detail, skills and the bag.
 public class NpcTeamTests
 {

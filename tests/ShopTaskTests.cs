@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// City shops, the daily mall, the market and the gem-goods shop (issue 9); tasks, the dialogue that offers them,
-// the mission panel and the pursuit message (issue 10). Names and texts are hidden literals: only a blank name
+// City shops, the daily mall, the market and the gem-goods shop; tasks, the dialogue that offers them,
+// the mission panel and the pursuit message. Names and texts are hidden literals: only a blank name
 // finds an item (each catalog's first), so the goods bought are those.
 public class ShopTaskTests
 {
