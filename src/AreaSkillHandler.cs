@@ -21,28 +21,28 @@ public class AreaSkillHandler : UnitActor
         {
             RecordUnlock(CurrentAction.name);
             CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
-            ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
+            Owner.jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
+            CurrentAction.AddExperience(Owner.GetStats(false).CritStrike());
         }
 
         bonusDamage = 0;
         switch (CurrentAction.Visuals)
         {
             case SkillKind.Bleed:
-                CurrentAction.ResourceA = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() / CurrentAction.GetOutputF(null);
-                bonusDamage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
+                CurrentAction.ResourceA = Target.aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() / CurrentAction.GetOutputF(null);
+                bonusDamage = (int)(Owner.GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
 
             case SkillKind.Momentum:
-                bonusDamage = -(int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
+                bonusDamage = -(int)(Owner.GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                 break;
 
             case SkillKind.bew:
-                bonusDamage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
+                bonusDamage = (int)(Owner.GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
 
             case SkillKind.Fury:
-                bonusDamage = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
+                bonusDamage = (int)((Owner.GetStats(false).GetMaxHp() - Owner.GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
                 break;
         }
     }
@@ -51,10 +51,10 @@ public class AreaSkillHandler : UnitActor
     {
         int total = 0;
         HitType hitType = HitType.Normal;
-        foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+        foreach (BoardUnit unit in Owner.battle.Units)
         {
-            if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side
-                && Vector2.Distance(((BattleUnit)unit).GetHomePosition(), ((BattleUnit)target).GetHomePosition()) < 250f)
+            if (unit.GetStats(false) != null && unit.Side != Owner.Side
+                && Vector2.Distance(unit.GetHomePosition(), target.GetHomePosition()) < 250f)
             {
                 int bonus = bonusDamage;
                 switch (CurrentAction.Visuals)
@@ -64,34 +64,34 @@ public class AreaSkillHandler : UnitActor
                         break;
 
                     case SkillKind.Slow:
-                        bonus = (int)(((BattleUnit)unit).GetStats(false).GetHp() * CurrentAction.GetOutputARatio(null));
+                        bonus = (int)(unit.GetStats(false).GetHp() * CurrentAction.GetOutputARatio(null));
                         break;
 
                     case SkillKind.Gust:
-                        bonus = (int)(((BattleUnit)unit).GetStats(false).GetSpdWithBuff() * CurrentAction.GetOutputARatio(null));
+                        bonus = (int)(unit.GetStats(false).GetSpdWithBuff() * CurrentAction.GetOutputARatio(null));
                         break;
 
                     case SkillKind.Frost:
                         int alive = 0;
-                        foreach (BoardUnit other in ((BattleUnit)Owner).battle.Units)
+                        foreach (BoardUnit other in Owner.battle.Units)
                         {
-                            if (((BattleUnit)other).GetStats(false) != null)
+                            if (other.GetStats(false) != null)
                             {
                                 alive++;
                             }
                         }
-                        bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * alive * CurrentAction.GetOutputARatio(null));
+                        bonus = (int)(Owner.GetTotalAttack() * alive * CurrentAction.GetOutputARatio(null));
                         break;
 
                     case SkillKind.Fury:
                         if (unit == target)
                         {
-                            unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, HitType.Critical, AttackType.Melee, CurrentAction, false);
+                            unit.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetDaoRatio())) + bonus, HitType.Critical, AttackType.Melee, CurrentAction, false);
                             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeB(""), null);
                             ShowPopup(unit, StringDecoder.DecodeB(""), 1.5f);
                             continue;
                         }
-                        unit.ApplyDamage(Owner, (int)(((int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus) * ((BattleUnit)Owner).GetSlot().OffsetX), HitType.Critical, AttackType.Splash, CurrentAction, false);
+                        unit.ApplyDamage(Owner, (int)(((int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetDaoRatio())) + bonus) * Owner.GetSlot().OffsetX), HitType.Critical, AttackType.Splash, CurrentAction, false);
                         NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeB(""), null);
                         ShowPopup(unit, StringDecoder.DecodeB(""), 1.5f);
                         continue;
@@ -100,7 +100,7 @@ public class AreaSkillHandler : UnitActor
                 int hurt;
                 if (unit == target)
                 {
-                    hurt = unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
+                    hurt = unit.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                     NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeB(""), null);
                     ShowPopup(unit, StringDecoder.DecodeB(""), 1.5f);
                     if (CurrentAction.Visuals == SkillKind.Momentum)
@@ -110,7 +110,7 @@ public class AreaSkillHandler : UnitActor
                 }
                 else
                 {
-                    hurt = unit.ApplyDamage(Owner, (int)(((int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus) * ((BattleUnit)Owner).GetSlot().OffsetX), hitType, AttackType.Splash, CurrentAction, false);
+                    hurt = unit.ApplyDamage(Owner, (int)(((int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetDaoRatio())) + bonus) * Owner.GetSlot().OffsetX), hitType, AttackType.Splash, CurrentAction, false);
                     NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeB(""), null);
                     ShowPopup(unit, StringDecoder.DecodeB(""), 1.5f);
                 }
@@ -121,28 +121,28 @@ public class AreaSkillHandler : UnitActor
                     switch (CurrentAction.Visuals)
                     {
                         case SkillKind.Frost:
-                            ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
+                            unit.aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
                             break;
 
                         case SkillKind.Bleed:
                             if (CurrentAction.ResourceA <= 0)
                             {
-                                ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(CurrentAction.GetOutputF(null));
+                                unit.aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(CurrentAction.GetOutputF(null));
                             }
                             break;
 
                         case SkillKind.Slow:
-                            ((BattleUnit)unit).AddSpeed(-CurrentAction.GetOutputF(null));
+                            unit.AddSpeed(-CurrentAction.GetOutputF(null));
                             break;
 
                         case SkillKind.Blaze:
-                            ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
+                            unit.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
                             break;
 
                         case SkillKind.bew:
                             if (CurrentAction.GetOutputD(null) > Random.Range(0, 100))
                             {
-                                ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
+                                unit.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
                             }
                             break;
                     }
@@ -159,7 +159,7 @@ public class AreaSkillHandler : UnitActor
         SkillKind effect = CurrentAction.Visuals;
         if (effect == SkillKind.Blaze || effect == SkillKind.Frost || effect == SkillKind.Fury)
         {
-            foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+            foreach (BoardUnit unit in Owner.battle.Units)
             {
                 if (unit.Side != Owner.Side)
                 {
@@ -171,15 +171,15 @@ public class AreaSkillHandler : UnitActor
             {
                 int fireStacks = 0;
                 int enemies = 0;
-                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in Owner.battle.Units)
                 {
-                    fireStacks += ((BattleUnit)unit).aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks();
+                    fireStacks += unit.aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks();
                     if (unit.Side != Owner.Side)
                     {
                         enemies++;
                     }
                 }
-                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in Owner.battle.Units)
                 {
                     if (unit.Side != Owner.Side)
                     {

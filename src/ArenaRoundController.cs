@@ -85,7 +85,7 @@ public class ArenaRoundController
                 while (enumerator.MoveNext())
                 {
                     TileGroup group = enumerator.Current;
-                    if (!group.IsEmpty(false) && group != ((BattleUnit)this.view.GetPlayerUnit()).GetTile())
+                    if (!group.IsEmpty(false) && group != this.view.GetPlayerUnit().GetTile())
                     {
                         flag = false;
                         break;
@@ -113,11 +113,11 @@ public class ArenaRoundController
                         num = 4f;
                         break;
                 }
-                reward.Bonus = (int)((float)this.GetRemainingCount() * 2000f * ((BattleUnit)this.view.GetPlayerUnit()).GetStats(false).GetHpRatio() * num);
+                reward.Bonus = (int)(this.GetRemainingCount() * 2000f * this.view.GetPlayerUnit().GetStats(false).GetHpRatio() * num);
                 if (this.Turn.Stats.GetRowY() >= 3 && reward.Bonus >= (int)((float)this.Turn.Stats.GetLevelIndex() * 0.8f))
                 {
                     this.view.HudController.CloseDetail();
-                    ((Component)this.screen.EventPanel).gameObject.SetActive(true);
+                    this.screen.EventPanel.gameObject.SetActive(true);
                     this.screen.EventPanel.StartSubmit(GameSave.BuildSavePayload(this.screen, reward.Bonus), reward.Bonus);
                     this.view.EndStage();
                     return;
@@ -156,7 +156,7 @@ public class ArenaRoundController
     {
         internal bool OnRewardClosed()
         {
-            ((Component)this.Owner.screen.EventPanel).gameObject.SetActive(true);
+            this.Owner.screen.EventPanel.gameObject.SetActive(true);
             this.Owner.screen.EventPanel.GrantRewards(this.Bonus);
             this.Owner.screen.EventPanel.RefreshSlots();
             this.Owner.view.EndStage();

@@ -24,36 +24,36 @@ public class DamageModifierEffect : SkillEffect
         switch (Visuals)
         {
             case SkillKind.DistanceGuard:
-                float distanceReduction = UnityEngine.Vector2.Distance(((BattleUnit)attacker).GetHomePosition(), ((BattleUnit)owner).GetHomePosition()) / 101f * GetOutputARatio(null);
+                float distanceReduction = UnityEngine.Vector2.Distance(attacker.GetHomePosition(), owner.GetHomePosition()) / 101f * GetOutputARatio(null);
                 if (distanceReduction > 0.5f)
                 {
                     distanceReduction = 0.5f;
                 }
                 damageValue = (int)(damageValue * (1f - distanceReduction));
-                if (damageValue > (int)(((BattleUnit)owner).GetStats(false).GetHp() * 0.25f))
+                if (damageValue > (int)(owner.GetStats(false).GetHp() * 0.25f))
                 {
-                    int attackLoss = (int)(((BattleUnit)attacker).GetStats(false).GetAtk() * GetOutputBRatio(null));
-                    ((BattleUnit)attacker).AddAttack(-attackLoss);
+                    int attackLoss = (int)(attacker.GetStats(false).GetAtk() * GetOutputBRatio(null));
+                    attacker.AddAttack(-attackLoss);
                     damageValue -= attackLoss;
                 }
                 break;
             case SkillKind.HealthScaledArmor:
-                damageValue = (int)(damageValue * (1f - ((BattleUnit)owner).GetStats(false).GetHpRatio() * GetOutputARatio(null)));
+                damageValue = (int)(damageValue * (1f - owner.GetStats(false).GetHpRatio() * GetOutputARatio(null)));
                 break;
             case SkillKind.DesperateArmor:
-                float missingReduction = (1f - ((BattleUnit)owner).GetStats(false).GetHpRatio()) * GetOutputARatio(null);
+                float missingReduction = (1f - owner.GetStats(false).GetHpRatio()) * GetOutputARatio(null);
                 damageValue = (int)(damageValue * (1f - missingReduction));
                 break;
             case SkillKind.MarkAttacker:
                 if (attackType == 0 && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
                 {
-                    ((BattleUnit)attacker).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
+                    attacker.aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
                 }
                 break;
             case SkillKind.LifeLink:
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
-                    ((BattleUnit)attacker).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(GetOutputF(null));
+                    attacker.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(GetOutputF(null));
                 }
                 break;
             case SkillKind.bhf:
@@ -84,11 +84,11 @@ public class DamageModifierEffect : SkillEffect
                 {
                     return 0;
                 }
-                if (attackType == AttackType.Indirect || damageValue < ((BattleUnit)owner).GetStats(false).GetHp() * GetOutputBRatio(null))
+                if (attackType == AttackType.Indirect || damageValue < owner.GetStats(false).GetHp() * GetOutputBRatio(null))
                 {
                     return damageValue;
                 }
-                BoardUnit neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
+                BoardUnit neighbor = owner.GetTile().FindNearbyItem(owner, false);
                 if (neighbor != null)
                 {
                     neighbor.ApplyDamage(attacker, (int)(damageValue * GetOutputARatio(null)), HitType.Normal, AttackType.Indirect, this, false);
@@ -127,7 +127,7 @@ public class TargetCheckEffect : SkillEffect
             switch (Visuals)
             {
                 case SkillKind.SpeedEvasion:
-                    int speedBonus = (int)(UnityEngine.Mathf.Abs(stats.GetSpd() - ((BattleUnit)attacker).GetStats(false).GetSpd()) * GetOutputARatio(null));
+                    int speedBonus = (int)(UnityEngine.Mathf.Abs(stats.GetSpd() - attacker.GetStats(false).GetSpd()) * GetOutputARatio(null));
                     if (speedBonus > GetOutputF(null))
                     {
                         speedBonus = GetOutputF(null);
@@ -164,11 +164,11 @@ public class TargetCheckEffect : SkillEffect
             switch (Visuals)
             {
                 case SkillKind.FlatEvasion:
-                    ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
+                    target.aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
                     break;
                 case SkillKind.HighHealthEvasion:
-                    ((BattleUnit)owner).AddAttack((int)(stats.GetAtk() * GetOutputARatio(null)));
-                    ((BattleUnit)owner).AddSpeed((int)(stats.GetSpd() * GetOutputARatio(null)));
+                    owner.AddAttack((int)(stats.GetAtk() * GetOutputARatio(null)));
+                    owner.AddSpeed((int)(stats.GetSpd() * GetOutputARatio(null)));
                     break;
             }
         }
@@ -201,64 +201,64 @@ public class CombatActionEffect : SkillEffect
                 switch (UnityEngine.Random.Range(0, 4))
                 {
                     case 0:
-                        ((BattleUnit)target).AddAttack(-GetOutputF(null));
+                        target.AddAttack(-GetOutputF(null));
                         break;
                     case 1:
-                        ((BattleUnit)target).AddDefense(-GetOutputF(null));
+                        target.AddDefense(-GetOutputF(null));
                         break;
                     case 2:
-                        ((BattleUnit)target).AddSpeed(-GetOutputF(null));
+                        target.AddSpeed(-GetOutputF(null));
                         break;
                     case 3:
-                        ((BattleUnit)target).AddAgility(-GetOutputF(null));
+                        target.AddAgility(-GetOutputF(null));
                         break;
                 }
                 break;
             case SkillKind.SplashHeal:
                 if (attackType != AttackType.Indirect && UnityEngine.Random.Range(0, 10) > 4)
                 {
-                    BoardUnit neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
+                    BoardUnit neighbor = owner.GetTile().FindNearbyItem(owner, false);
                     if (neighbor != null)
                     {
                         neighbor.ApplyDamage(target, (int)(damageValue * GetOutputARatio(null)), HitType.Normal, AttackType.Indirect, this, false);
                     }
-                    owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHp() - ((BattleUnit)owner).GetStats(false).GetHp()) * GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
+                    owner.ChangeHealth((int)((owner.GetStats(false).GetMaxHp() - owner.GetStats(false).GetHp()) * GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
                 }
                 break;
             case SkillKind.SwapStats:
                 if (attackType == 0)
                 {
-                    int attack = ((BattleUnit)target).GetStats(false).GetAtk();
-                    int defense = ((BattleUnit)target).GetStats(false).GetDef();
-                    ((BattleUnit)target).AddAttack(-attack);
-                    ((BattleUnit)target).AddAttack(defense);
-                    ((BattleUnit)target).AddDefense(-defense);
-                    ((BattleUnit)target).AddDefense(attack);
-                    ((BattleUnit)target).jumper.Jump(Palette.Orange, 1f, StringDecoder.Decode2("uICG6L2s"));
+                    int attack = target.GetStats(false).GetAtk();
+                    int defense = target.GetStats(false).GetDef();
+                    target.AddAttack(-attack);
+                    target.AddAttack(defense);
+                    target.AddDefense(-defense);
+                    target.AddDefense(attack);
+                    target.jumper.Jump(Palette.Orange, 1f, StringDecoder.Decode2("uICG6L2s"));
                 }
                 break;
             case SkillKind.WeakenAttack:
-                ((BattleUnit)target).AddAttack(-GetOutputF(null));
+                target.AddAttack(-GetOutputF(null));
                 break;
             case SkillKind.PeriodicHeal:
-                if (((BattleUnit)owner).tile.board.Round % GetOutputG(null) == 0)
+                if (owner.tile.board.Round % GetOutputG(null) == 0)
                 {
                     owner.ChangeHealth(GetOutputF(null), null, null, true, HitType.Normal, false, false);
                 }
                 break;
             case SkillKind.StealDefense:
-                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100) && ((BattleUnit)target).GetStats(false).GetDef() > 0)
+                if (GetOutputD(null) > UnityEngine.Random.Range(0, 100) && target.GetStats(false).GetDef() > 0)
                 {
-                    if (((BattleUnit)target).GetStats(false).GetDef() > GetOutputF(null))
+                    if (target.GetStats(false).GetDef() > GetOutputF(null))
                     {
-                        ((BattleUnit)target).AddDefense(-GetOutputF(null));
-                        ((BattleUnit)owner).AddDefense(GetOutputF(null));
+                        target.AddDefense(-GetOutputF(null));
+                        owner.AddDefense(GetOutputF(null));
                     }
                     else
                     {
-                        int remainingDefense = ((BattleUnit)target).GetStats(false).GetDef();
-                        ((BattleUnit)target).AddDefense(-remainingDefense);
-                        ((BattleUnit)owner).AddDefense(remainingDefense);
+                        int remainingDefense = target.GetStats(false).GetDef();
+                        target.AddDefense(-remainingDefense);
+                        owner.AddDefense(remainingDefense);
                     }
                 }
                 break;
@@ -290,9 +290,9 @@ public class StatModifierEffect : SkillEffect
         switch (Visuals)
         {
             case SkillKind.GenderBonus:
-                if (((BattleUnit)target).GetStats(false).GetMode() == 0)
+                if (target.GetStats(false).GetMode() == 0)
                 {
-                    if (stats.sex == ((BattleUnit)target).GetStats(false).sex)
+                    if (stats.sex == target.GetStats(false).sex)
                     {
                         damageValue = (int)(damageValue * (1f - GetOutputBRatio(null)));
                     }
@@ -314,24 +314,24 @@ public class StatModifierEffect : SkillEffect
             case SkillKind.SlowingStrike:
                 if (attackType == AttackType.Melee)
                 {
-                    ((BattleUnit)target).AddSpeed(-UnityEngine.Random.Range(0, GetOutputF(null) + 1));
+                    target.AddSpeed(-UnityEngine.Random.Range(0, GetOutputF(null) + 1));
                     target.ApplyDamage(owner, GetOutputG(null), HitType.Critical, AttackType.Pure, sourceEffect, false);
                 }
                 break;
             case SkillKind.FireStackBonus:
-                if (attackType == 0 && ((BattleUnit)target).aura.IsActive(ModuleManager.ModuleKind.Fire))
+                if (attackType == 0 && target.aura.IsActive(ModuleManager.ModuleKind.Fire))
                 {
-                    damageValue = (int)(damageValue * (1f + ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks() / 3 * GetOutputARatio(null)));
+                    damageValue = (int)(damageValue * (1f + target.aura.GetModule(ModuleManager.ModuleKind.Fire).GetStacks() / 3 * GetOutputARatio(null)));
                 }
                 break;
             case SkillKind.DistanceBonus:
-                damageValue += (int)(UnityEngine.Vector2.Distance(((BattleUnit)owner).GetHomePosition(), ((BattleUnit)target).GetHomePosition()) * GetOutputARatio(null));
+                damageValue += (int)(UnityEngine.Vector2.Distance(owner.GetHomePosition(), target.GetHomePosition()) * GetOutputARatio(null));
                 break;
             case SkillKind.ExecuteLifesteal:
-                damageValue += (int)((((BattleUnit)target).GetStats(false).GetMaxHp() - ((BattleUnit)target).GetStats(false).GetHp()) * GetOutputARatio(null));
+                damageValue += (int)((target.GetStats(false).GetMaxHp() - target.GetStats(false).GetHp()) * GetOutputARatio(null));
                 break;
             case SkillKind.RoundScaling:
-                damageValue += ((BattleUnit)owner).battle.Round * GetOutputF(null);
+                damageValue += owner.battle.Round * GetOutputF(null);
                 break;
         }
         return damageValue;
@@ -358,17 +358,17 @@ public class StatModifierEffect : SkillEffect
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
                     int drainA = UnityEngine.Random.Range(GetOutputF(null), GetOutputG(null) + 1);
-                    if (target == ((BattleUnit)target).battle.GetPlayerUnit())
+                    if (target == target.battle.GetPlayerUnit())
                     {
-                        if (((BattleUnit)target).battle.Profile.GetSession().GetPrimaryStat() > 0)
+                        if (target.battle.Profile.GetSession().GetPrimaryStat() > 0)
                         {
-                            ((BattleUnit)target).battle.Profile.GetSession().AddPrimaryStat(-drainA, true);
-                            ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EpO25LikLQ==") + drainA);
+                            target.battle.Profile.GetSession().AddPrimaryStat(-drainA, true);
+                            target.jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EpO25LikLQ==") + drainA);
                         }
                     }
                     else
                     {
-                        ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EpO25LikLQ==") + drainA);
+                        target.jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EpO25LikLQ==") + drainA);
                     }
                 }
                 break;
@@ -378,37 +378,37 @@ public class StatModifierEffect : SkillEffect
                     int drainAmount = UnityEngine.Random.Range(GetOutputF(null), GetOutputG(null) + 1);
                     if (UnityEngine.Random.Range(0, 100) > 50)
                     {
-                        if (target == ((BattleUnit)target).battle.GetPlayerUnit())
+                        if (target == target.battle.GetPlayerUnit())
                         {
-                            if (((BattleUnit)target).battle.Profile.GetSession().GetStamina() > 0)
+                            if (target.battle.Profile.GetSession().GetStamina() > 0)
                             {
-                                ((BattleUnit)target).battle.Profile.GetSession().AddStamina(-drainAmount, true);
-                                ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EqOf54mpLQ==") + drainAmount);
+                                target.battle.Profile.GetSession().AddStamina(-drainAmount, true);
+                                target.jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EqOf54mpLQ==") + drainAmount);
                             }
                         }
                         else
                         {
-                            ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EqOf54mpLQ==") + drainAmount);
+                            target.jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("EqOf54mpLQ==") + drainAmount);
                         }
                     }
-                    else if (target == ((BattleUnit)target).battle.GetPlayerUnit())
+                    else if (target == target.battle.GetPlayerUnit())
                     {
-                        if (((BattleUnit)target).battle.Profile.GetSession().GetTertiaryStat() > 0)
+                        if (target.battle.Profile.GetSession().GetTertiaryStat() > 0)
                         {
-                            ((BattleUnit)target).battle.Profile.GetSession().AddTertiaryStat(-drainAmount, true);
-                            ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("") + drainAmount);
+                            target.battle.Profile.GetSession().AddTertiaryStat(-drainAmount, true);
+                            target.jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("") + drainAmount);
                         }
                     }
                     else
                     {
-                        ((BattleUnit)target).jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("") + drainAmount);
+                        target.jumper.Jump(Palette.Red, 1f, StringDecoder.Decode3("") + drainAmount);
                     }
                 }
                 break;
             case SkillKind.RangedMarkOnHit:
                 if (attackType == 0 && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
                 {
-                    ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
+                    target.aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(GetOutputF(null));
                 }
                 break;
             case SkillKind.StealSpeedAndHealth:
@@ -418,15 +418,15 @@ public class StatModifierEffect : SkillEffect
                     speedSteal = speedSteal <= 0 ? 1 : speedSteal;
                     int healthSteal = (int)(GetOutputG(null) * (1f - GetBonusRatio()));
                     healthSteal = healthSteal <= 0 ? 1 : healthSteal;
-                    ((BattleUnit)owner).AddSpeed(speedSteal);
-                    ((BattleUnit)target).AddSpeed(-speedSteal);
+                    owner.AddSpeed(speedSteal);
+                    target.AddSpeed(-speedSteal);
                     owner.ChangeHealth(healthSteal, null, null, true, HitType.Normal, false, false);
                     target.ChangeHealth(-healthSteal, owner, null, true, HitType.Normal, false, false);
                     BonusPercent += GetOutputA(null);
                 }
                 break;
             case SkillKind.RoundScaling:
-                owner.ChangeHealth((int)(damageValue * (float)(GetOutputG(null) + ((BattleUnit)owner).battle.Round * GetOutputH(null)) / 100f), null, null, true, HitType.Normal, false, false);
+                owner.ChangeHealth((int)(damageValue * (float)(GetOutputG(null) + owner.battle.Round * GetOutputH(null)) / 100f), null, null, true, HitType.Normal, false, false);
                 break;
             case SkillKind.ExecuteLifesteal:
                 if (attackType == 0)
@@ -453,9 +453,9 @@ public class TurnParityEffect : SkillEffect
         {
             return 0;
         }
-        if (Visuals == SkillKind.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 0)
+        if (Visuals == SkillKind.RoundParity && owner.battle.Round % 2 == 0)
         {
-            damageValue -= ((BattleUnit)owner).battle.Round * GetOutputF(null);
+            damageValue -= owner.battle.Round * GetOutputF(null);
             if (damageValue < 0)
             {
                 damageValue = 0;
@@ -478,12 +478,12 @@ public class TurnParityEffect : SkillEffect
             case SkillKind.TurnStartAttack:
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
-                    ((BattleUnit)owner).AddAttack((int)(damageValue * GetOutputARatio(null)));
+                    owner.AddAttack((int)(damageValue * GetOutputARatio(null)));
                 }
                 break;
             case SkillKind.TurnModules:
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
+                target.aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
+                target.aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
                 break;
         }
         return damageValue;
@@ -504,8 +504,8 @@ public class TurnParityEffect : SkillEffect
                 ResourceB = 1;
                 break;
             case SkillKind.TurnModules:
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
+                target.aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(GetOutputF(null));
+                target.aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(GetOutputF(null));
                 break;
         }
         return damageValue;
@@ -520,9 +520,9 @@ public class TurnParityEffect : SkillEffect
         {
             return 0;
         }
-        if (Visuals == SkillKind.RoundParity && ((BattleUnit)owner).battle.Round % 2 == 1)
+        if (Visuals == SkillKind.RoundParity && owner.battle.Round % 2 == 1)
         {
-            damageValue += ((BattleUnit)owner).battle.Round * GetOutputF(null);
+            damageValue += owner.battle.Round * GetOutputF(null);
         }
         return damageValue;
     }
@@ -536,18 +536,18 @@ public class TurnParityEffect : SkillEffect
     {
         if (Visuals == SkillKind.TurnModules && healthChange < 0)
         {
-            if (((BattleUnit)owner).battle.Round % 2 != 0)
+            if (owner.battle.Round % 2 != 0)
             {
                 if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
                 {
                     stats.Heal(-healthChange);
-                    ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
+                    owner.jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
                 }
             }
             else if (GetOutputD(null) > UnityEngine.Random.Range(0, 100))
             {
                 stats.AddAtk(-(int)(healthChange * 0.05f));
-                ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
+                owner.jumper.Jump(Palette.Green, 1f, StringDecoder.Decode4(""));
             }
         }
         return healthChange;
@@ -570,7 +570,7 @@ public class DamageReflectEffect : SkillEffect
         {
             if (Visuals == SkillKind.HealToAttack && healthChange > 0 && GetOutputD(null) > UnityEngine.Random.Range(0, 100))
             {
-                ((BattleUnit)owner).AddAttack((int)(GetOutputARatio(null) * healthChange));
+                owner.AddAttack((int)(GetOutputARatio(null) * healthChange));
             }
         }
         else
@@ -580,13 +580,13 @@ public class DamageReflectEffect : SkillEffect
                 case SkillKind.DamageCap:
                     if (UnityEngine.Mathf.Abs(healthChange) < stats.GetMaxHp() * GetOutputARatio(null))
                     {
-                        ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
+                        owner.jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
                         int absorbed = (int)(healthChange * GetOutputBRatio(null));
                         int statLoss = -(int)(absorbed * GetOutputCRatio(null) / 4f);
-                        ((BattleUnit)owner).AddAttack(statLoss);
-                        ((BattleUnit)owner).AddSpeed(statLoss);
-                        ((BattleUnit)owner).AddDefense(statLoss);
-                        ((BattleUnit)owner).AddAgility(statLoss);
+                        owner.AddAttack(statLoss);
+                        owner.AddSpeed(statLoss);
+                        owner.AddDefense(statLoss);
+                        owner.AddAgility(statLoss);
                         healthChange -= absorbed;
                     }
                     else
@@ -601,7 +601,7 @@ public class DamageReflectEffect : SkillEffect
                 case SkillKind.AgilityBlock:
                     if (GetOutputE(null) > UnityEngine.Random.Range(0, 100))
                     {
-                        healthChange += (int)(((BattleUnit)owner).GetStats(false).GetNl() * GetOutputARatio(null));
+                        healthChange += (int)(owner.GetStats(false).GetNl() * GetOutputARatio(null));
                         if (healthChange > 0)
                         {
                             healthChange = 0;
@@ -609,39 +609,39 @@ public class DamageReflectEffect : SkillEffect
                     }
                     break;
                 case SkillKind.StealFromNeighbor:
-                    if (-healthChange > ((BattleUnit)owner).GetStats(false).GetHp() * GetOutputBRatio(null))
+                    if (-healthChange > owner.GetStats(false).GetHp() * GetOutputBRatio(null))
                     {
-                        ((BattleUnit)owner).jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
-                        BoardUnit neighbor = ((BattleUnit)owner).GetTile().FindNearbyItem(owner, false);
+                        owner.jumper.Jump(Palette.Green, 1f, StringDecoder.Decode5("54eP5YWN"));
+                        BoardUnit neighbor = owner.GetTile().FindNearbyItem(owner, false);
                         int reducedChange;
                         if (neighbor != null)
                         {
-                            BattleUnit neighborUnit = (BattleUnit)neighbor;
+                            BattleUnit neighborUnit = neighbor;
                             int maxSteal = GetOutputF(null);
                             int stolen = 0;
                             if (neighborUnit.GetStats(false).GetDef() > 0)
                             {
                                 stolen = neighborUnit.GetStats(false).GetDef() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetDef();
                                 neighborUnit.AddDefense(-stolen);
-                                ((BattleUnit)owner).AddDefense(stolen);
+                                owner.AddDefense(stolen);
                             }
                             if (neighborUnit.GetStats(false).GetAtk() > 0)
                             {
                                 stolen = neighborUnit.GetStats(false).GetAtk() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetAtk();
                                 neighborUnit.GetStats(false).AddAtk(-stolen);
-                                ((BattleUnit)owner).AddAttack(stolen);
+                                owner.AddAttack(stolen);
                             }
                             if (neighborUnit.GetStats(false).GetSpd() > 0)
                             {
                                 stolen = neighborUnit.GetStats(false).GetSpd() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetSpd();
                                 neighborUnit.GetStats(false).AddSpd(-stolen);
-                                ((BattleUnit)owner).AddSpeed(stolen);
+                                owner.AddSpeed(stolen);
                             }
                             if (neighborUnit.GetStats(false).GetNl() > 0)
                             {
                                 stolen = neighborUnit.GetStats(false).GetNl() > maxSteal ? maxSteal : neighborUnit.GetStats(false).GetNl();
                                 neighborUnit.GetStats(false).AddNl(-stolen);
-                                ((BattleUnit)owner).AddAgility(stolen);
+                                owner.AddAgility(stolen);
                             }
                         }
                         reducedChange = (int)(healthChange * (1f - GetOutputARatio(null)));
@@ -655,7 +655,7 @@ public class DamageReflectEffect : SkillEffect
                 case SkillKind.DigitSumDefense:
                     if (-healthChange > (int)(stats.GetMaxHp() * GetOutputARatio(null)) && UnityEngine.Random.Range(0, 100) < GetOutputD(null))
                     {
-                        ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
+                        owner.jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
                         string lossDigits = (-healthChange).ToString();
                         int lossDigitSum = 0;
                         int reducedLoss;
@@ -663,7 +663,7 @@ public class DamageReflectEffect : SkillEffect
                         {
                             lossDigitSum += int.Parse(lossDigits[p].ToString());
                         }
-                        ((BattleUnit)owner).AddDefense(UnityEngine.Mathf.RoundToInt(lossDigitSum * GetOutputF(null)));
+                        owner.AddDefense(UnityEngine.Mathf.RoundToInt(lossDigitSum * GetOutputF(null)));
                         reducedLoss = (int)(healthChange * (1f - GetOutputBRatio(null)));
                         if (reducedLoss > 0)
                         {
@@ -680,7 +680,7 @@ public class DamageReflectEffect : SkillEffect
                         {
                             reducedDamage = 0;
                         }
-                        if ((float)((BattleUnit)owner).GetTotalAttack() / (float)((BattleUnit)owner).GetStats(false).GetAtk() < GetOutputCRatio(null))
+                        if (owner.GetTotalAttack() / (float)owner.GetStats(false).GetAtk() < GetOutputCRatio(null))
                         {
                             string damageDigits = (-healthChange).ToString();
                             int damageDigitSum = 0;
@@ -689,17 +689,17 @@ public class DamageReflectEffect : SkillEffect
                             {
                                 damageDigitSum += int.Parse(damageDigits[v].ToString());
                             }
-                            ((BattleUnit)owner).AddAttack(UnityEngine.Mathf.RoundToInt(damageDigitSum * GetOutputF(null)));
-                            currentAttack = ((BattleUnit)owner).GetStats(false).GetAtk();
-                            if (currentAttack > ((BattleUnit)owner).GetStats(false).GetDef() && currentAttack > ((BattleUnit)owner).GetStats(false).GetSpd() && currentAttack > ((BattleUnit)owner).GetStats(false).GetNl())
+                            owner.AddAttack(UnityEngine.Mathf.RoundToInt(damageDigitSum * GetOutputF(null)));
+                            currentAttack = owner.GetStats(false).GetAtk();
+                            if (currentAttack > owner.GetStats(false).GetDef() && currentAttack > owner.GetStats(false).GetSpd() && currentAttack > owner.GetStats(false).GetNl())
                             {
-                                owner.ChangeHealth((int)((((BattleUnit)owner).GetStats(false).GetMaxHp() - ((BattleUnit)owner).GetStats(false).GetHp()) * GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
+                                owner.ChangeHealth((int)((owner.GetStats(false).GetMaxHp() - owner.GetStats(false).GetHp()) * GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
                             }
-                            ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
+                            owner.jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5(""));
                         }
                         else
                         {
-                            ((BattleUnit)owner).jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5("54eP5YWN"));
+                            owner.jumper.Jump(Palette.Green, 1.2f, StringDecoder.Decode5("54eP5YWN"));
                         }
                         return reducedDamage;
                     }

@@ -157,10 +157,10 @@ public class BattleStageBase : DialogFlow
                             AppConfig.CurrentProfile = BattleKind.uw;
                             if (clickNum == 1)
                             {
-                                ReplaceTeam(clickNum, new string[] { StringDecoder.nzc("hl8=") + ((ButtonBase)speaker).GetCityId() + StringDecoder.nzc("Dbyf5a2Q") });
+                                ReplaceTeam(clickNum, new string[] { StringDecoder.nzc("hl8=") + speaker.GetCityId() + StringDecoder.nzc("Dbyf5a2Q") });
                                 return;
                             }
-                            ShowTeamPanel(clickNum, new string[] { StringDecoder.nzc("hl8=") + ((ButtonBase)speaker).GetCityId() + StringDecoder.nzc("Dbyf5a2Q") });
+                            ShowTeamPanel(clickNum, new string[] { StringDecoder.nzc("hl8=") + speaker.GetCityId() + StringDecoder.nzc("Dbyf5a2Q") });
                         }
                     });
                 }));    
@@ -330,7 +330,7 @@ public class BattleStageBase : DialogFlow
             {
                 lastResults = null;
                 int goldCost = (int)(reward * 0.6f);
-                if (SaveManager2.GetInstance().GetRecentNames().Contains(((ButtonBase)speaker).GetCityId()))
+                if (SaveManager2.GetInstance().GetRecentNames().Contains(speaker.GetCityId()))
                 {
                     AddMessage(speakerName, StringDecoder.nzk(""), null);
                     this.EnterStage();
@@ -400,7 +400,7 @@ public class BattleStageBase : DialogFlow
         host.LoadingOverlay.Show(StringDecoder.nzm("") + (lastResults.Length / 2) + StringDecoder.nzm(""), lastResults.Length / 2, lastResults, null);
         int randomCoin = int.Parse(lastResults[1].Split(new char[] { '+' })[1]) / 10 + 1;
         SaveManager2.GetInstance().AddCoins(randomCoin);
-        SaveManager2.GetInstance().AddRecentName(((ButtonBase)speaker).GetCityId());
+        SaveManager2.GetInstance().AddRecentName(speaker.GetCityId());
         if (SaveManager2.GetInstance().GetRecentNames().Count >= NameGenerator2.GetInstance().Descriptors.Count)
         {
             SaveManager2.GetInstance().ClearRecentNames();

@@ -22,14 +22,14 @@ public class BuffSkillHandler : UnitActor
         {
             RecordUnlock(CurrentAction.name);
             CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
-            ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
+            Owner.jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
+            CurrentAction.AddExperience(Owner.GetStats(false).CritStrike());
 
             switch (CurrentAction.Visuals)
             {
                 case SkillKind.Guard:
-                    BoardUnit front = ((BattleUnit)Owner).GetTile().GetFront();
-                    BoardUnit back = ((BattleUnit)Owner).GetTile().GetBack();
+                    BoardUnit front = Owner.GetTile().GetFront();
+                    BoardUnit back = Owner.GetTile().GetBack();
                     if (front.Side == Owner.Side || back.Side != Owner.Side)
                     {
                         CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
@@ -42,26 +42,26 @@ public class BuffSkillHandler : UnitActor
 
                 case SkillKind.bcw:
                     tempBuff = -CurrentAction.GetOutputD(null);
-                    ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
+                    Owner.GetStats(false).AddTmBuff(tempBuff);
                     break;
 
                 case SkillKind.Whirlwind:
-                    tempBuff = CurrentAction.GetOutputF(null) * (((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() / CurrentAction.GetOutputG(null));
-                    ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
+                    tempBuff = CurrentAction.GetOutputF(null) * (Owner.GetStats(false).GetSpdWithBuff() / CurrentAction.GetOutputG(null));
+                    Owner.GetStats(false).AddTmBuff(tempBuff);
                     break;
 
                 case SkillKind.Shatter:
                     tempBuff = CurrentAction.GetOutputD(null);
-                    ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
+                    Owner.GetStats(false).AddTmBuff(tempBuff);
                     break;
 
                 case SkillKind.Duel:
                     int enemies = 0;
                     tempBuff = CurrentAction.GetOutputD(null);
-                    ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
-                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                    Owner.GetStats(false).AddTmBuff(tempBuff);
+                    foreach (BoardUnit unit in Owner.battle.Units)
                     {
-                        Combatant stats = ((BattleUnit)unit).GetStats(false);
+                        Combatant stats = unit.GetStats(false);
                         if (stats != null)
                         {
                             statTotal += stats.GetAtkWithBuff() + stats.GetDefWithBuff() + stats.GetSpdWithBuff() + stats.GetFocusWithBuff();
@@ -87,9 +87,9 @@ public class BuffSkillHandler : UnitActor
         int hurt = 0;
         if (GetAction(SkillKind.Rage).GetOutputD(null) > Random.Range(0, 100))
         {
-            foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+            foreach (BoardUnit unit in Owner.battle.Units)
             {
-                if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
+                if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                 {
                     hurt = BuffHit(unit);
                 }
@@ -100,28 +100,28 @@ public class BuffSkillHandler : UnitActor
         if (GetAction(SkillKind.Curse).GetOutputD(null) > Random.Range(0, 100))
         {
             hurt = BuffHit(Target);
-            ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(CurrentAction.GetOutputF(null));
+            Target.aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(CurrentAction.GetOutputF(null));
             return hurt;
         }
 
         switch (CurrentAction.Visuals)
         {
             case SkillKind.Tide:
-                if (((BattleUnit)Owner).battle.Round % 2 == 0)
+                if (Owner.battle.Round % 2 == 0)
                 {
-                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                    foreach (BoardUnit unit in Owner.battle.Units)
                     {
-                        if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
+                        if (unit.GetStats(false) != null && unit.Side == Owner.Side)
                         {
-                            unit.ChangeHealth((int)(CurrentAction.GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetDefWithBuff()), null, null, true, HitType.Normal, false, false);
+                            unit.ChangeHealth((int)(CurrentAction.GetOutputBRatio(null) * Owner.GetStats(false).GetDefWithBuff()), null, null, true, HitType.Normal, false, false);
                         }
                     }
                 }
                 else
                 {
-                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                    foreach (BoardUnit unit in Owner.battle.Units)
                     {
-                        if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
+                        if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                         {
                             hurt = BuffHit(unit);
                         }
@@ -131,10 +131,10 @@ public class BuffSkillHandler : UnitActor
                 break;
 
             case SkillKind.bda:
-                List<BoardUnit> units = ((BattleUnit)Owner).battle.Units;
+                List<BoardUnit> units = Owner.battle.Units;
                 foreach (BoardUnit unit in units)
                 {
-                    if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
+                    if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                     {
                         hurt = BuffHit(unit);
                     }
@@ -144,7 +144,7 @@ public class BuffSkillHandler : UnitActor
                     int allies = 0;
                     foreach (BoardUnit unit in units)
                     {
-                        if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
+                        if (unit.GetStats(false) != null && unit.Side == Owner.Side)
                         {
                             allies++;
                         }
@@ -152,7 +152,7 @@ public class BuffSkillHandler : UnitActor
                     int heal = (int)(hurt * CurrentAction.GetOutputBRatio(null)) / allies;
                     foreach (BoardUnit unit in units)
                     {
-                        if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
+                        if (unit.GetStats(false) != null && unit.Side == Owner.Side)
                         {
                             unit.ChangeHealth(heal, null, null, true, HitType.Normal, false, false);
                         }
@@ -161,9 +161,9 @@ public class BuffSkillHandler : UnitActor
                 return hurt;
 
             case SkillKind.Shatter:
-                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in Owner.battle.Units)
                 {
-                    if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
+                    if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                     {
                         hurt = BuffHit(unit);
                     }
@@ -172,25 +172,25 @@ public class BuffSkillHandler : UnitActor
 
             case SkillKind.Inspire:
                 hurt = BuffHit(Target);
-                Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
+                Target = Owner.GetTile().FindNearbyItem(Owner, false);
                 if (hurt > 0)
                 {
                     int mode = CurrentAction.ResourceA;
                     int boost = (int)(hurt * CurrentAction.GetOutputBRatio(null));
-                    foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                    foreach (BoardUnit unit in Owner.battle.Units)
                     {
-                        if (((BattleUnit)unit).GetStats(false) != null && unit.Side == Owner.Side)
+                        if (unit.GetStats(false) != null && unit.Side == Owner.Side)
                         {
                             switch (mode)
                             {
                                 case 2:
-                                    ((BattleUnit)unit).AddAttack(boost);
+                                    unit.AddAttack(boost);
                                     break;
                                 case 1:
-                                    ((BattleUnit)unit).AddDefense(boost);
+                                    unit.AddDefense(boost);
                                     break;
                                 case 0:
-                                    ((BattleUnit)unit).AddSpeed(boost);
+                                    unit.AddSpeed(boost);
                                     break;
                             }
                         }
@@ -199,9 +199,9 @@ public class BuffSkillHandler : UnitActor
                 return hurt;
 
             case SkillKind.Duel:
-                foreach (BoardUnit unit in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit unit in Owner.battle.Units)
                 {
-                    if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side)
+                    if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                     {
                         hurt = BuffHit(unit);
                     }
@@ -213,7 +213,7 @@ public class BuffSkillHandler : UnitActor
             case SkillKind.Gamble:
             case SkillKind.bcy:
                 hurt = BuffHit(Target);
-                Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
+                Target = Owner.GetTile().FindNearbyItem(Owner, false);
                 return hurt;
         }
 
@@ -227,56 +227,56 @@ public class BuffSkillHandler : UnitActor
         int bonus = 0;
         float scale = 1f;
         AttackType attackType = AttackType.Melee;
-        if (((BattleUnit)target).GetStats(false) != null)
+        if (target.GetStats(false) != null)
         {
             switch (CurrentAction.Visuals)
             {
                 case SkillKind.Mirror:
-                    bonus = (int)(((BattleUnit)target).GetStats(false).GetAtkWithBuff() * CurrentAction.GetOutputARatio(null));
+                    bonus = (int)(target.GetStats(false).GetAtkWithBuff() * CurrentAction.GetOutputARatio(null));
                     break;
                 case SkillKind.Tide:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
+                    bonus = (int)(Owner.GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                     break;
                 case SkillKind.bda:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
+                    bonus = (int)(Owner.GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                     break;
                 case SkillKind.Gamble:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * (float)Random.Range(-CurrentAction.GetOutputB(null), CurrentAction.GetOutputA(null)) / 100f);
+                    bonus = (int)(Owner.GetTotalAttack() * (float)Random.Range(-CurrentAction.GetOutputB(null), CurrentAction.GetOutputA(null)) / 100f);
                     break;
                 case SkillKind.Shatter:
-                    bonus = (int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
-                    ((BattleUnit)target).AddDefense(-(int)(CurrentAction.GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetNl()));
+                    bonus = (int)(Owner.GetTotalAttack() * CurrentAction.GetOutputARatio(null));
+                    target.AddDefense(-(int)(CurrentAction.GetOutputBRatio(null) * Owner.GetStats(false).GetNl()));
                     break;
                 case SkillKind.Desperation:
-                    missingHpBonus = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
+                    missingHpBonus = (int)((Owner.GetStats(false).GetMaxHp() - Owner.GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
                     tempBuff = missingHpBonus;
-                    ((BattleUnit)Owner).GetStats(false).AddTmBuff(tempBuff);
-                    bonus = (int)((((BattleUnit)Owner).GetTotalAttack() + ((BattleUnit)Owner).GetStats(false).GetDefWithBuff() + ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() + ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff())
-                                  * CurrentAction.GetOutputBRatio(null) * (1f - ((BattleUnit)Owner).GetStats(false).GetHpRatio()));
+                    Owner.GetStats(false).AddTmBuff(tempBuff);
+                    bonus = (int)((Owner.GetTotalAttack() + Owner.GetStats(false).GetDefWithBuff() + Owner.GetStats(false).GetSpdWithBuff() + Owner.GetStats(false).GetFocusWithBuff())
+                                  * CurrentAction.GetOutputBRatio(null) * (1f - Owner.GetStats(false).GetHpRatio()));
                     break;
                 case SkillKind.Inspire:
-                    bonus = -(int)(((BattleUnit)Owner).GetTotalAttack() * CurrentAction.GetOutputARatio(null));
+                    bonus = -(int)(Owner.GetTotalAttack() * CurrentAction.GetOutputARatio(null));
                     break;
                 case SkillKind.Duel:
                     bonus = (int)(statTotal * CurrentAction.GetOutputARatio(null));
                     break;
                 case SkillKind.Whirlwind:
-                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * Owner.GetStats(false).GetSpdWithBuff());
                     break;
                 case SkillKind.Weaken:
-                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * Owner.GetStats(false).GetFocusWithBuff());
                     break;
                 case SkillKind.Combo:
-                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * Owner.GetStats(false).GetSpdWithBuff());
                     break;
                 case SkillKind.Rage:
-                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * Owner.GetStats(false).GetFocusWithBuff());
                     break;
                 case SkillKind.Guard:
-                    bonus = (int)(CurrentAction.GetOutputARatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff());
+                    bonus = (int)(CurrentAction.GetOutputARatio(null) * Owner.GetStats(false).GetFocusWithBuff());
                     break;
                 case SkillKind.Curse:
-                    bonus = CurrentAction.GetOutputG(null) * ((BattleUnit)Owner).aura.ComputeWeight();
+                    bonus = CurrentAction.GetOutputG(null) * Owner.aura.ComputeWeight();
                     break;
                 case SkillKind.bcy:
                     scale = 1f - CurrentAction.GetOutputARatio(null);
@@ -288,7 +288,7 @@ public class BuffSkillHandler : UnitActor
             switch (CurrentAction.Visuals)
             {
                 case SkillKind.bcy:
-                    if (((BattleUnit)Owner).GetStats(false).GetHpRatio() > Random.Range(0f, 1f))
+                    if (Owner.GetStats(false).GetHpRatio() > Random.Range(0f, 1f))
                     {
                         hitType = HitType.Critical;
                     }
@@ -301,9 +301,9 @@ public class BuffSkillHandler : UnitActor
                     break;
             }
 
-            if (((BattleUnit)Owner).GetTotalDefense() > Random.Range(0, 100))
+            if (Owner.GetTotalDefense() > Random.Range(0, 100))
             {
-                hurt = target.ApplyDamage(Owner, (int)((((BattleUnit)Owner).GetTotalAttack() * (1.5f + ((BattleUnit)Owner).GetSlot().OffsetX + ((BattleUnit)Owner).GetStats(false).GetJianRatio()) + bonus) * scale), hitType, attackType, CurrentAction, true);
+                hurt = target.ApplyDamage(Owner, (int)((Owner.GetTotalAttack() * (1.5f + Owner.GetSlot().OffsetX + Owner.GetStats(false).GetJianRatio()) + bonus) * scale), hitType, attackType, CurrentAction, true);
                 total += hurt;
                 if (CurrentAction.Visuals == SkillKind.bcy)
                 {
@@ -318,29 +318,29 @@ public class BuffSkillHandler : UnitActor
                     switch (CurrentAction.Visuals)
                     {
                         case SkillKind.bdb:
-                            Owner.ChangeHealth((int)(CurrentAction.GetOutputARatio(null) * (((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp())), null, null, true, HitType.Normal, false, false);
+                            Owner.ChangeHealth((int)(CurrentAction.GetOutputARatio(null) * (Owner.GetStats(false).GetMaxHp() - Owner.GetStats(false).GetHp())), null, null, true, HitType.Normal, false, false);
                             break;
                         case SkillKind.Pin:
                             if (CurrentAction.GetOutputD(null) > Random.Range(0, 100))
                             {
-                                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(CurrentAction.GetOutputF(null));
+                                target.aura.GetModule(ModuleManager.ModuleKind.Archer).AddStacks(CurrentAction.GetOutputF(null));
                             }
                             break;
                         case SkillKind.Rage:
-                            ((BattleUnit)Owner).AddAttack(CurrentAction.GetOutputF(null));
+                            Owner.AddAttack(CurrentAction.GetOutputF(null));
                             break;
                         case SkillKind.Curse:
-                            ((BattleUnit)target).AddAttack(-CurrentAction.GetOutputH(null));
+                            target.AddAttack(-CurrentAction.GetOutputH(null));
                             break;
                     }
                 }
             }
             else
             {
-                bonus += (int)(GetAction(SkillKind.bdb).GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetSpdWithBuff());
-                hurt = target.ApplyDamage(Owner, (int)((((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetJianRatio()) + bonus) * scale), hitType, attackType, CurrentAction, false);
+                bonus += (int)(GetAction(SkillKind.bdb).GetOutputBRatio(null) * Owner.GetStats(false).GetSpdWithBuff());
+                hurt = target.ApplyDamage(Owner, (int)((Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetJianRatio()) + bonus) * scale), hitType, attackType, CurrentAction, false);
                 total += hurt;
-                ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().GetDuration());
+                Owner.AddAttack(Owner.GetSlot().GetDuration());
                 GetAction(SkillKind.Combo).ResourceA = 0;
             }
 
@@ -349,7 +349,7 @@ public class BuffSkillHandler : UnitActor
                 switch (CurrentAction.Visuals)
                 {
                     case SkillKind.Guard:
-                        BoardUnit ally = ((BattleUnit)Owner).GetTile().FindLowestValueItemOf(Owner.Side);
+                        BoardUnit ally = Owner.GetTile().FindLowestValueItemOf(Owner.Side);
                         if (ally != null)
                         {
                             ally.ChangeHealth((int)(hurt * CurrentAction.GetOutputBRatio(null)), null, null, true, HitType.Normal, false, false);
@@ -358,15 +358,15 @@ public class BuffSkillHandler : UnitActor
                     case SkillKind.bcw:
                         if (CurrentAction.GetOutputE(null) > Random.Range(0, 100))
                         {
-                            ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
+                            target.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(CurrentAction.GetOutputF(null));
                         }
                         break;
                     case SkillKind.Weaken:
                     case SkillKind.bda:
-                        ((BattleUnit)target).AddAttack(-CurrentAction.GetOutputF(null));
+                        target.AddAttack(-CurrentAction.GetOutputF(null));
                         break;
                     case SkillKind.Whirlwind:
-                        foreach (BoardUnit unit in ((BattleUnit)target).GetTile().GetItemsSortedByDistance(target))
+                        foreach (BoardUnit unit in target.GetTile().GetItemsSortedByDistance(target))
                         {
                             CurrentAction.BonusPercent += CurrentAction.GetOutputB(null);
                             if (unit.Side == Owner.Side)
@@ -394,7 +394,7 @@ public class BuffSkillHandler : UnitActor
 
     protected override void ResetState()
     {
-        ((BattleUnit)Owner).GetStats(false).AddTmBuff(-tempBuff);
+        Owner.GetStats(false).AddTmBuff(-tempBuff);
         base.ResetState();
     }
 }

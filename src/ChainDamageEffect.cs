@@ -14,15 +14,15 @@ public class ChainDamageEffect : LayeredEffect
     protected override void OnTick()
     {
         float percent = this.Stacks * 0.02f;
-        int damage = (int)(((BattleUnit)Owner).GetStats(false).GetHp() * percent);
+        int damage = (int)(Owner.GetStats(false).GetHp() * percent);
         Owner.ChangeHealth(-damage, null, null, true, HitType.Normal, false, false);
 
-        foreach (BoardUnit sx in ((BattleUnit)Owner).battle.Units)
+        foreach (BoardUnit sx in Owner.battle.Units)
         {
 
-            if (((BattleUnit)sx).GetStats(false) != null && sx.Side != Owner.Side)
+            if (sx.GetStats(false) != null && sx.Side != Owner.Side)
             {
-                Building item = ((BattleUnit)sx).FindCardFor(SkillKind.LifeLink);
+                Building item = sx.FindCardFor(SkillKind.LifeLink);
                 if (item != null && Random.Range(0, 100) < item.GetOutputD(null))
                 {
                     int duo = (int)(damage * item.GetOutputARatio(null));
@@ -35,12 +35,12 @@ public class ChainDamageEffect : LayeredEffect
 
     public override void AddStacks(int amount)
     {
-        if (((BattleUnit)Owner).FindCardFor(SkillKind.RangedMarkOnHit) != null)
+        if (Owner.FindCardFor(SkillKind.RangedMarkOnHit) != null)
         {
             return;
         }
 
-        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.Journal).IsEmpty())
+        if (!Owner.aura.GetModule(ModuleManager.ModuleKind.Journal).IsEmpty())
         {
             return;
         }

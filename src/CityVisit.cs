@@ -7,7 +7,7 @@ public class CityVisit : DialogFlow
         : base(_ooGSManage, _ooGameMap, _parent)
     {
         string str2 = "";
-        string cityId = ((ButtonBase)_ooGameMap).GetCityId();
+        string cityId = _ooGameMap.GetCityId();
         if (cityId == StringDecoder.DecodeIntro(""))
         {
             str2 = StringDecoder.DecodeIntro("eLacs");
@@ -28,8 +28,8 @@ public class CityVisit : DialogFlow
         {
             str2 = StringDecoder.DecodeIntro("");
         }
-        HandleAction(StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("eJ2l5Yiw") + ((ButtonBase)_ooGameMap).GetCityId() + str2);
-        if (((ButtonBase)_ooGameMap).GetCityId() == StringDecoder.DecodeIntro(""))
+        HandleAction(StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("eJ2l5Yiw") + _ooGameMap.GetCityId() + str2);
+        if (_ooGameMap.GetCityId() == StringDecoder.DecodeIntro(""))
         {
             AddOptionSet(new string[]{StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("e66i5qCI"), StringDecoder.DecodeIntro("d5uG5biC"), StringDecoder.DecodeIntro("LZOGx8O8"), StringDecoder.DecodeIntro("dqGZ6Zeo"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d5iy5YW36ZO6"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d4WS6aaG"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("")});
             AddOptionSet(new string[]{StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("/3RrX+aBtumcuCgyKQ=="), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("e66i5qCI"), StringDecoder.DecodeIntro("d5uG5biC"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("dqGZ6Zeo"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d5iy5YW36ZO6"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d4WS6aaG"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("")});
@@ -43,7 +43,7 @@ public class CityVisit : DialogFlow
 
     protected override string Localize(string _str)
     {
-        string cityId = ((ButtonBase)speaker).GetCityId();
+        string cityId = speaker.GetCityId();
         if (cityId == StringDecoder.DecodeLabel(""))
         {
             if (_str == StringDecoder.DecodeLabel(""))
@@ -105,7 +105,7 @@ public class CityVisit : DialogFlow
     {
         int wage = 150;
         float rate;
-        string cityId = ((ButtonBase)GetSpeaker()).GetCityId();
+        string cityId = GetSpeaker().GetCityId();
         if (cityId == StringDecoder.DecodeWage("Lq6B5bee") || cityId == StringDecoder.DecodeWage("LbSb5bee"))
         {
             wage = 220;
@@ -252,7 +252,7 @@ public class CityVisit : DialogFlow
         else if (_str == StringDecoder.DecodeOption(""))
         {
             int price = 40;
-            string cityId = ((ButtonBase)speaker).GetCityId();
+            string cityId = speaker.GetCityId();
             if (cityId == StringDecoder.DecodeOption("Fq6B5bee") || cityId == StringDecoder.DecodeOption("FbSb5bee"))
             {
                 price = 60;
@@ -307,7 +307,7 @@ public class CityVisit : DialogFlow
         else if (_str == StringDecoder.DecodeOption("Fq6i5qCI"))
         {
             int unitCost;
-            string cityId = ((ButtonBase)speaker).GetCityId();
+            string cityId = speaker.GetCityId();
             if (cityId == StringDecoder.DecodeOption("Fq6B5bee") || cityId == StringDecoder.DecodeOption("FbSb5bee"))
             {
                 unitCost = 80;
@@ -319,7 +319,7 @@ public class CityVisit : DialogFlow
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
             AddMessage(StringDecoder.DecodeOption("n3VyZW4y"), string.Format(StringDecoder.DecodeOption(""), unitCost), null);
             int totalCost = host.GetCurrentTeam().GetMembers().Count * unitCost;
-            cityId = ((ButtonBase)speaker).GetCityId();
+            cityId = speaker.GetCityId();
             ChoiceNode choice;
             if (cityId == StringDecoder.DecodeOption("Fq6B5bee") || cityId == StringDecoder.DecodeOption("FbSb5bee"))
             {
@@ -364,7 +364,7 @@ public class CityVisit : DialogFlow
         else if (_str == StringDecoder.DecodeOption("GoWS6aaG"))
         {
             AddMessage(StringDecoder.DecodeOption(""), StringDecoder.DecodeOption(""), null);
-            string cityId = ((ButtonBase)speaker).GetCityId();
+            string cityId = speaker.GetCityId();
             ChoiceNode choice;
             if (cityId == StringDecoder.DecodeOption("Fq6B5bee") || cityId == StringDecoder.DecodeOption("FbSb5bee"))
             {

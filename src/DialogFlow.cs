@@ -54,7 +54,7 @@ public class DialogFlow
     }
     public void HandleAction(string soundId, string content)
     {
-        bool flag = this.speaker != null && this.host.ProgressTracker.CurrentLine() == ((ButtonBase)this.speaker).GetCityId() && SaveManager2.GetInstance().IsFlagB();
+        bool flag = this.speaker != null && this.host.ProgressTracker.CurrentLine() == this.speaker.GetCityId() && SaveManager2.GetInstance().IsFlagB();
         if (this.host.GetCurrentTeam().eventCount == 0)
         {
             if (!flag)

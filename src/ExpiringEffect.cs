@@ -22,12 +22,12 @@ public class ExpiringEffect : LayeredEffect
 
     public override void AddStacks(int amount)
     {
-        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.Hand).IsEmpty())
+        if (!Owner.aura.GetModule(ModuleManager.ModuleKind.Hand).IsEmpty())
         {
             return;
         }
 
-        if (((BattleUnit)Owner).FindCardFor(SkillKind.TurnModules) != null)
+        if (Owner.FindCardFor(SkillKind.TurnModules) != null)
         {
             return;
         }

@@ -233,7 +233,7 @@ public class ConsumableItem : ItemBase
     public override bool ApplyEffect(BoardUnit target)
     {
         bool result = false;
-        BattleUnit unit = target as BattleUnit;
+        BattleUnit unit = target;
         if (this.FixedHeal > 0)
         {
             target.ChangeHealth(this.FixedHeal, null, null, true, HitType.Normal, false, false);

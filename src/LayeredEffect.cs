@@ -23,7 +23,7 @@ public class LayeredEffect : StatusEffect
             return;
         }
 
-        if (((BattleUnit)Owner).GetStats(false).isAutoFight) {
+        if (Owner.GetStats(false).isAutoFight) {
             return;
         }
 
@@ -32,7 +32,7 @@ public class LayeredEffect : StatusEffect
             return;
         }
 
-        Building resist = ((BattleUnit)Owner).FindCardFor(SkillKind.bfw);
+        Building resist = Owner.FindCardFor(SkillKind.bfw);
         if (resist != null && resist.GetOutputD(null) > Random.Range(0, 100))
         {
             return;

@@ -120,7 +120,7 @@ public class WelcomeStage : BattleStageBase
 {
     public WelcomeStage(MainScreen controller, ShopItemButton container, DialogFlow view = null) : base(controller, container, view)
     {
-        AddMessage(StringDecoder.nzn(""), ((ButtonBase)container).GetCityId() + StringDecoder.nzn(""), null);
+        AddMessage(StringDecoder.nzn(""), container.GetCityId() + StringDecoder.nzn(""), null);
         ((StageNavigator)(object)parent).OfferNavigation();
     }
 }

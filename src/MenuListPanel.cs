@@ -28,7 +28,7 @@ public class MenuListPanel :PanelBase
         if (kind >= EventBus.EventKind.Code28 && kind <= EventBus.EventKind.Code34)
         {
             currentEvent = kind;
-            if ((object)currentCard != data)
+            if (currentCard != data)
             {
                 shopEntries = null;
                 adjectiveNames = null;

@@ -10,7 +10,7 @@ public class ModuleManager
 	public bool IsActive(ModuleKind kind)
 	{
 		// A kind never requested counts as inactive and is not created here.
-		return this.Modules.ContainsKey((object)kind) && !((StatusEffect)this.Modules[(object)kind]).IsEmpty();
+		return this.Modules.ContainsKey(kind) && !((StatusEffect)this.Modules[kind]).IsEmpty();
 	}
 
 	/// <summary>
@@ -20,7 +20,7 @@ public class ModuleManager
 	/// </summary>
 	public StatusEffect GetModule(ModuleKind kind)
 	{
-		if (!this.Modules.ContainsKey((object)kind))
+		if (!this.Modules.ContainsKey(kind))
 		{
             StatusEffect effect = null;
 			switch (kind)
@@ -66,14 +66,14 @@ public class ModuleManager
 				break;
 			}
 			effect.SetOwner(this.gameUtils);
-			this.Modules.Add((object)kind, (object)effect);
+			this.Modules.Add(kind, effect);
 			if (!this.showList.Contains(effect))
 			{
 				this.showList.Add(effect);
 			}
 			return effect;
 		}
-		return (StatusEffect)this.Modules[(object)kind];
+		return (StatusEffect)this.Modules[kind];
 	}
 
 	public void SetContext(BoardUnit context)

@@ -194,15 +194,15 @@ public class PhaseController : GuideStepBase
             switch (this.activeCard.Weight)
             {
                 case 1:
-                    if (((BattleUnit)unit).GetStats(false).name == this.targetName)
+                    if (unit.GetStats(false).name == this.targetName)
                     {
-                        ((BattleUnit)this.screen.Board.GetPlayerUnit()).GetStats(false).FullHeal();
+                        this.screen.Board.GetPlayerUnit().GetStats(false).FullHeal();
                         this.screen.Board.EndStage();
                         this.screen.Dialog.ShowDialog("传授武功之王", true);
                     }
                     break;
                 case 3:
-                    if (((BattleUnit)unit).GetStats(false).name == StringDecoder.nbs("Xl/lu7rnrZE="))
+                    if (unit.GetStats(false).name == StringDecoder.nbs("Xl/lu7rnrZE="))
                     {
                         this.screen.Board.PendingAttack = null;
                         this.screen.Dialog.ShowDialog(this.mentorName + "赐你神技，继续杀怪吧", true);
@@ -224,9 +224,9 @@ public class PhaseController : GuideStepBase
     public override bool TryFinish()
     {
         this.screen.IsFrozen = false;
-        if (this.view.GetPlayerUnit() == null || ((BattleUnit)this.view.GetPlayerUnit()).IsDefeated())
+        if (this.view.GetPlayerUnit() == null || this.view.GetPlayerUnit().IsDefeated())
         {
-            ((Component)this.screen.InfoPanel).gameObject.SetActive(true);
+            this.screen.InfoPanel.gameObject.SetActive(true);
             return true;
         }
         this.screen.InfoPanel.ShowCurrentStep();

@@ -136,9 +136,9 @@ public class PurchaseController
 
 	public void OnPieceRemoved(BoardUnit piece)
 	{
-		if (((BattleUnit)piece).GetTile().IsEmpty(false))
+		if (piece.GetTile().IsEmpty(false))
 		{
-			this.selectedIds.Remove(((BattleUnit)piece).GetTile().primaryName);
+			this.selectedIds.Remove(piece.GetTile().primaryName);
 		}
 		Card.CardKind kind = this.view.CurrentStage.Kind;
 		if (kind != Card.CardKind.Rare)

@@ -4,31 +4,31 @@ public class RandomEventPanel : DialogFlow
 {
     public RandomEventPanel(MainScreen screen, ShopItemButton button, DialogFlow parent = null) : base(screen, button, parent)
     {
-        string cityId = ((ButtonBase) button).GetCityId();
+        string cityId = button.GetCityId();
         if(cityId == StringDecoder.oim(""))
         {
-            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + ((ButtonBase) button).GetCityId() + StringDecoder.oim(""));
+            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + button.GetCityId() + StringDecoder.oim(""));
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("OXRrX+W3qOavkuifkigxKQ=="), StringDecoder.oim("OXRrX+W3qOavkuifkigxKQ=="), StringDecoder.oim("OXRrX+W3qOavkuifkigyKQ=="), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("OXRrX+W3qOavkuifkigyKQ=="), StringDecoder.oim("OXRrX+W3qOavkuifkigyKQ=="), StringDecoder.oim("OXRrX+W3qOavkuifkigyKQ=="), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("OXRrX+W3qOavkuifkigzKQ=="), StringDecoder.oim("OXRrX+W3qOavkuifkigzKQ=="), StringDecoder.oim("OXRrX+W3qOavkuifkigzKQ=="), StringDecoder.oim("")});
         }
         else if(cityId == StringDecoder.oim(""))
         {
-            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + ((ButtonBase) button).GetCityId() + StringDecoder.oim(""));
+            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + button.GetCityId() + StringDecoder.oim(""));
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("OXRrX+iAgeiZjigxKQ=="), StringDecoder.oim(""), StringDecoder.oim("OXRrX+iAgeiZjigyKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("OXRrX+iAgeiZjigzKQ=="), StringDecoder.oim("OXRrX+iAgeiZjigzKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("OXRrX+iAgeiZjigzKQ=="), StringDecoder.oim("OXRrX+iAgeiZjigzKQ=="), StringDecoder.oim(""), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
         }
         else if(cityId == StringDecoder.oim(""))
         {
-            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + ((ButtonBase) button).GetCityId() + StringDecoder.oim(""));
+            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + button.GetCityId() + StringDecoder.oim(""));
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim(""), StringDecoder.oim("OXRrX+avkuibhygxKQ=="), StringDecoder.oim(""), StringDecoder.oim("OXRrX+avkuibhygxKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("OXRrX+avkuibhygyKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("OXRrX+avkuibhygyKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("OXRrX+m7keixueeOiygxKQ=="), StringDecoder.oim("OXRrX+m7keixueeOiygyKQ=="), StringDecoder.oim("OXRrX+m7keixueeOiygzKQ=="), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
         }
         else
         {
-            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + ((ButtonBase) button).GetCityId());
+            this.HandleAction(StringDecoder.oim(""), StringDecoder.oim("") + button.GetCityId());
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim(""), StringDecoder.oim("OXRrX+avkuibhygxKQ=="), StringDecoder.oim(""), StringDecoder.oim("OXRrX+avkuibhygxKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("OXRrX+avkuibhygyKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("OXRrX+avkuibhygyKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});
             this.AddOptionSet(new string[] {StringDecoder.oim("OXRrX+avkuibhygzKQ=="), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("sI2J5Lib"), StringDecoder.oim("vp2+5qCR"), StringDecoder.oim("v4GM5pyo5Lib"), StringDecoder.oim(""), StringDecoder.oim(""), StringDecoder.oim("")});

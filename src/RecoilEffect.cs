@@ -16,7 +16,7 @@ public class RecoilEffect : LayeredEffect
         if (this.Stacks > 0)
         {
             PowerRate = 0.015f * Stacks;
-            Owner.ApplyDamage(null, (int)(((BattleUnit)Owner).GetStats(false).GetHp() * PowerRate), HitType.Normal, AttackType.Splash, null, false);
+            Owner.ApplyDamage(null, (int)(Owner.GetStats(false).GetHp() * PowerRate), HitType.Normal, AttackType.Splash, null, false);
         }
     }
     public override void AddStacks(int amount)

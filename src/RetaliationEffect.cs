@@ -13,20 +13,20 @@ public class RetaliationEffect : LayeredEffect
 
     public override void OnLayerExpired(int amount)
     {
-        if (Owner != null && ((BattleUnit)Owner).GetStats(false) != null)
+        if (Owner != null && Owner.GetStats(false) != null)
         {
             float percent = amount * 0.015f;
             if (percent > 0.2f)
             {
                 percent = 0.2f;
             }
-            Owner.ApplyDamage(null, (int)(percent * ((BattleUnit)Owner).GetStats(false).GetMaxHp()), HitType.Normal, AttackType.Splash, null, false);
+            Owner.ApplyDamage(null, (int)(percent * Owner.GetStats(false).GetMaxHp()), HitType.Normal, AttackType.Splash, null, false);
         }
     }
 
     public override void AddStacks(int amount)
     {
-        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.Hand).IsEmpty())
+        if (!Owner.aura.GetModule(ModuleManager.ModuleKind.Hand).IsEmpty())
         {
             return;
         }

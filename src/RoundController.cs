@@ -178,7 +178,7 @@ public class RoundController
 		piece.RefreshColor();
 		if (this.view.CurrentStage.Pool != null)
 		{
-		((BattleUnit)piece).GetStats(false).records.AddItem(this.view.CurrentStage.Pool[UnityEngine.Random.Range(0, 24)], 1);
+            piece.GetStats(false).records.AddItem(this.view.CurrentStage.Pool[UnityEngine.Random.Range(0, 24)], 1);
 		}
 	}
 
@@ -256,13 +256,13 @@ public class RoundController
 
 	public void OnPieceLanded(BoardUnit piece)
 	{
-		if (this.view.CurrentStage.Kind == Card.CardKind.Swift && !((BattleUnit)piece).GetTile().IsEmpty(false))
+		if (this.view.CurrentStage.Kind == Card.CardKind.Swift && !piece.GetTile().IsEmpty(false))
 		{
-			this.SelectedPieces.Remove(((BattleUnit)piece).GetTile());
+			this.SelectedPieces.Remove(piece.GetTile());
 			TileGroup group = this.view.Menus[UnityEngine.Random.Range(1, this.view.Menus.Count - 1)];
-			if (!this.SelectedPieces.Contains(((BattleUnit)piece).GetTile()) || group.IsEmpty(false))
+			if (!this.SelectedPieces.Contains(piece.GetTile()) || group.IsEmpty(false))
 			{
-				this.SelectedPieces.Add(((BattleUnit)piece).GetTile());
+				this.SelectedPieces.Add(piece.GetTile());
 			}
 			else
 			{
@@ -287,12 +287,12 @@ public class RoundController
 				}
 				this.view.FooterText.text = StringDecoder.DecodeScore("sLey5Ye76LSl") + this.GetScore() + StringDecoder.DecodeScore("sbq6");
 				this.screen.GetSession().SaveQuickRecord(this.GetScore());
-				TaskManager.Instance().TriggerTasks(null, ((BattleUnit)piece).GetStats(false), 1);
+				TaskManager.Instance().TriggerTasks(null, piece.GetStats(false), 1);
 			}
 			bool flag = true;
 			foreach (TileGroup group2 in this.view.Menus)
 			{
-				if (!group2.IsEmpty(false) && group2 != this.view.ActionMenu && group2 != ((BattleUnit)this.view.GetPlayerUnit()).GetTile())
+				if (!group2.IsEmpty(false) && group2 != this.view.ActionMenu && group2 != this.view.GetPlayerUnit().GetTile())
 				{
 					flag = false;
 					break;
@@ -320,12 +320,12 @@ public class RoundController
 					this.view.Profile.GetSession().UpdateTargetRecord(StringDecoder.DecodeScore("N3cy"), this.GetAchievementDate());
 				}
 				this.screen.GetSession().SaveSwiftRecord(this.GetScore());
-				TaskManager.Instance().TriggerTasks(null, ((BattleUnit)piece).GetStats(false), 1);
+				TaskManager.Instance().TriggerTasks(null, piece.GetStats(false), 1);
 			}
 			bool flag2 = true;
 			foreach (TileGroup group3 in this.view.Menus)
 			{
-				if (!group3.IsEmpty(false) && group3 != this.view.ActionMenu && group3 != ((BattleUnit)this.view.GetPlayerUnit()).GetTile())
+				if (!group3.IsEmpty(false) && group3 != this.view.ActionMenu && group3 != this.view.GetPlayerUnit().GetTile())
 				{
 					flag2 = false;
 					break;
@@ -353,9 +353,9 @@ public class RoundController
 				}
 				this.view.FooterText.text = StringDecoder.DecodeScore("sLey5Ye76LSl") + this.GetScore() + StringDecoder.DecodeScore("sbq6");
 				this.screen.GetSession().SavePassiveRecord(this.GetScore());
-				TaskManager.Instance().TriggerTasks(null, ((BattleUnit)piece).GetStats(false), 1);
+				TaskManager.Instance().TriggerTasks(null, piece.GetStats(false), 1);
 			}
-			if (this.view.Units.Count == 1 && this.view.Menus[1].GetNames().Count == 0 && !((BattleUnit)this.view.GetPlayerUnit()).IsDefeated())
+			if (this.view.Units.Count == 1 && this.view.Menus[1].GetNames().Count == 0 && !this.view.GetPlayerUnit().IsDefeated())
 			{
 				this.screen.Dialog.ShowDialog(StringDecoder.DecodeScore(""), true);
 				this.view.FooterText.text = StringDecoder.DecodeScore("sLey5Ye76LSl") + this.GetScore() + StringDecoder.DecodeScore("sbq6");
@@ -439,7 +439,7 @@ public class RoundController
 			bool flag2 = true;
 			foreach (TileGroup group2 in this.view.Menus)
 			{
-				if (group2.primaryName != ((BattleUnit)this.view.GetPlayerUnit()).GetStats(false).menPai && !group2.IsEmpty(false) && group2 != this.view.ActionMenu)
+				if (group2.primaryName != this.view.GetPlayerUnit().GetStats(false).menPai && !group2.IsEmpty(false) && group2 != this.view.ActionMenu)
 				{
 					flag2 = false;
 					break;

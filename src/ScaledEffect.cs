@@ -13,7 +13,7 @@ public class ScaledEffect : LayeredEffect
 
     public override void AddStacks(int amount)
     {
-        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.Reserve).IsEmpty())
+        if (!Owner.aura.GetModule(ModuleManager.ModuleKind.Reserve).IsEmpty())
         {
             return;
         }

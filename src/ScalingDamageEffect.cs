@@ -16,7 +16,7 @@ public class ScalingDamageEffect : LayeredEffect
 
     public override void AddStacks(int amount)
     {
-        if (!((BattleUnit)Owner).aura.GetModule(ModuleManager.ModuleKind.Reserve).IsEmpty())
+        if (!Owner.aura.GetModule(ModuleManager.ModuleKind.Reserve).IsEmpty())
         {
             return;
         }

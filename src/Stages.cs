@@ -18,8 +18,8 @@ public class AttackSkill : UnitActor
         {
             RecordUnlock(CurrentAction.name);
             CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
-            ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
+            Owner.jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
+            CurrentAction.AddExperience(Owner.GetStats(false).CritStrike());
         }
         #endregion
 
@@ -28,13 +28,13 @@ public class AttackSkill : UnitActor
         switch (aim)
         {
             case SkillKind.bef:
-                move = (int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
+                move = (int)((Owner.GetStats(false).GetMaxHp() - Owner.GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
                 break;
             case SkillKind.PiercingLance:
-                move = -(int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * CurrentAction.GetOutputARatio(null));
+                move = -(int)(Owner.GetStats(false).GetAtkWithBuff() * CurrentAction.GetOutputARatio(null));
 
                 int c = 0;
-                foreach (BoardUnit item in ((BattleUnit)Owner).battle.Units)
+                foreach (BoardUnit item in Owner.battle.Units)
                 {
                     if (item.Side != Owner.Side) { c++; }
                 }
@@ -42,10 +42,10 @@ public class AttackSkill : UnitActor
                 CurrentAction.ResourceA = UnityEngine.Random.Range(CurrentAction.GetOutputI(null), CurrentAction.GetOutputI(null) + c);
                 break;
             case SkillKind.LifeLink:
-                move = (int)(((BattleUnit)Owner).GetStats(false).GetDefWithBuff() * CurrentAction.GetOutputARatio(null));
+                move = (int)(Owner.GetStats(false).GetDefWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
             case SkillKind.bdy:
-                move = (int)(((BattleUnit)Target).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
+                move = (int)(Target.GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
         }
         #endregion
@@ -62,43 +62,43 @@ public class AttackSkill : UnitActor
         switch (aim)
         {
             case SkillKind.beg:
-                move = (int)((((BattleUnit)m).GetTotalAttack() + ((BattleUnit)Owner).GetTotalAttack()) * CurrentAction.GetOutputARatio(null));
+                move = (int)((m.GetTotalAttack() + Owner.GetTotalAttack()) * CurrentAction.GetOutputARatio(null));
                 break;
             case SkillKind.bdz:
-                move = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * (1f + ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() * CurrentAction.GetOutputARatio(null)));
+                move = (int)(Owner.GetStats(false).GetFocusWithBuff() * (1f + Target.aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() * CurrentAction.GetOutputARatio(null)));
                 break;
             case SkillKind.bec:
-                move = ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.GetOutputG(null);
+                move = Target.aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.GetOutputG(null);
                 break;
             case SkillKind.bed:
-                int t = GameUtils.MaxOf(new int[] { ((BattleUnit)m).GetStats(false).GetAtkWithBuff(), ((BattleUnit)m).GetStats(false).GetDefWithBuff(), ((BattleUnit)m).GetStats(false).GetSpdWithBuff(), ((BattleUnit)m).GetStats(false).GetFocusWithBuff() });
+                int t = GameUtils.MaxOf(new int[] { m.GetStats(false).GetAtkWithBuff(), m.GetStats(false).GetDefWithBuff(), m.GetStats(false).GetSpdWithBuff(), m.GetStats(false).GetFocusWithBuff() });
                 move = (int)(t * CurrentAction.GetOutputARatio(null));
                 break;
             case SkillKind.bef:
                 move = CurrentAction.GetOutputG(null);
                 break;
             case SkillKind.WaterBobby:
-                move = (int)(((BattleUnit)Owner).GetStats(false).GetSpdWithBuff() * CurrentAction.GetOutputARatio(null));
+                move = (int)(Owner.GetStats(false).GetSpdWithBuff() * CurrentAction.GetOutputARatio(null));
                 break;
         }
-        hu = m.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetStRatio())) + move, HitType.Normal, AttackType.Melee, CurrentAction, false);
+        hu = m.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetStRatio())) + move, HitType.Normal, AttackType.Melee, CurrentAction, false);
 
         if (hu > 0)
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.nya("5Lq65Y+j"), null);
             ShowPopup(m, StringDecoder.nya("5Lq65Y+j"), 1.5f);
 
-            if (((BattleUnit)Owner).GetSlot().GetCritChance() > UnityEngine.Random.Range(0, 100))
-                Owner.ChangeHealth((int)((((BattleUnit)Owner).GetStats(false).GetMaxHp() - ((BattleUnit)Owner).GetStats(false).GetHp()) * ((BattleUnit)Owner).GetSlot().OffsetX), null, null, true, HitType.Normal, false, false);
+            if (Owner.GetSlot().GetCritChance() > UnityEngine.Random.Range(0, 100))
+                Owner.ChangeHealth((int)((Owner.GetStats(false).GetMaxHp() - Owner.GetStats(false).GetHp()) * Owner.GetSlot().OffsetX), null, null, true, HitType.Normal, false, false);
             else
-                ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().GetEvade());
+                Owner.AddAttack(Owner.GetSlot().GetEvade());
             #region 打击效果类型
 
             if (CurrentAction != null)
             {
                 aim = CurrentAction.Visuals;
-                BattleUnit target = (BattleUnit)m;
-                BattleUnit self = (BattleUnit)Owner;
+                BattleUnit target = m;
+                BattleUnit self = Owner;
                 switch (aim)
                 {
                     case SkillKind.bee:
@@ -173,30 +173,30 @@ public class AttackSkill : UnitActor
     protected override int Strike()
     {
         int hurt = 0;
-        List<BoardUnit> roles = ((BattleUnit)Owner).battle.Units;
+        List<BoardUnit> roles = Owner.battle.Units;
         SkillKind aim = CurrentAction.Visuals;
         switch (aim)
         {
             case SkillKind.bec:
-                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
+                Target.aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
                 hurt = hurtCul(Target);
                 break;
             case SkillKind.PiercingLance:
-                ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
-                int v = (int)(((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.GetOutputBRatio(null) * ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * 0.5f);
-                ((BattleUnit)Owner).GetStats(false).AddEvadeBuff(v);
+                Target.aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(CurrentAction.GetOutputF(null));
+                int v = (int)(Target.aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() * CurrentAction.GetOutputBRatio(null) * Owner.GetStats(false).GetFocusWithBuff() * 0.5f);
+                Owner.GetStats(false).AddEvadeBuff(v);
                 hurt = hurtCul(Target);
-                ((BattleUnit)Owner).GetStats(false).AddEvadeBuff(-v);
+                Owner.GetStats(false).AddEvadeBuff(-v);
                 break;
             case SkillKind.beg:
             case SkillKind.WaterBobby:
                 hurt = hurtCul(Target);
-                Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
+                Target = Owner.GetTile().FindNearbyItem(Owner, false);
                 break;
             case SkillKind.bef:
                 foreach (var item in roles)
                 {
-                    if (((BattleUnit)item).GetStats(false) != null && item.Side != Owner.Side)
+                    if (item.GetStats(false) != null && item.Side != Owner.Side)
                     {
                         int r = hurtCul(item);
                         hurt += r;
@@ -206,7 +206,7 @@ public class AttackSkill : UnitActor
             case SkillKind.bee:
                 for (int i = 0; i < roles.Count; i++)
                 {
-                    if (((BattleUnit)roles[i]).GetStats(false) != null && roles[i].Side != Owner.Side)
+                    if (roles[i].GetStats(false) != null && roles[i].Side != Owner.Side)
                     {
                         int r = hurtCul(roles[i]);
                         hurt += r;
@@ -598,11 +598,11 @@ public class StageNavigator : DialogFlow
             host.GetCurrentTeam().SetPosLevel(0);
         }
         speaker = host.GetItemSlots()[i];
-        host.GetCurrentTeam().currPosFileName = ((ButtonBase)speaker).GetCityId();
+        host.GetCurrentTeam().currPosFileName = speaker.GetCityId();
         currentStage = speaker.GetAction(this);
         if (isClickNext)
         {
-            host.GetCurrentTeam().SetPosition(((UnityEngine.Component)speaker).gameObject.name, host);
+            host.GetCurrentTeam().SetPosition(speaker.gameObject.name, host);
         }
         currentStage.sequenceIndex = host.GetCurrentTeam().posLv;
         if (isClickNext)
@@ -617,7 +617,7 @@ public class StageNavigator : DialogFlow
             int next = i == host.GetItemSlots().Count - 1 ? 0 : i + 1;
             if (currentStage.sequenceIndex + 1 > currentStage.retryLimit)
             {
-                AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId(), (host.GetItemSlots()[next] as ButtonBase).GetCityId() }).OptionSelected += delegate (int id, List<Button> btns)
+                AddChoice(new string[] { host.GetItemSlots()[preIndex].GetCityId(), host.GetItemSlots()[next].GetCityId() }).OptionSelected += delegate (int id, List<Button> btns)
                 {
                     switch (id)
                     {
@@ -636,7 +636,7 @@ public class StageNavigator : DialogFlow
             }
             else
             {
-                AddChoice(new string[] { string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pgIbml7bpkogp"), (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId()), StringDecoder.nyj("Srun57ut"), string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pobrml7bpkogp"), (host.GetItemSlots()[next] as ButtonBase).GetCityId()) }).OptionSelected += delegate (int id, List<Button> btns)
+                AddChoice(new string[] { string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pgIbml7bpkogp"), host.GetItemSlots()[preIndex].GetCityId()), StringDecoder.nyj("Srun57ut"), string.Format(StringDecoder.nyj("SL6AezB95pa55ZCRCijlnLDlm77pobrml7bpkogp"), host.GetItemSlots()[next].GetCityId()) }).OptionSelected += delegate (int id, List<Button> btns)
                 {
                     switch (id)
                     {
@@ -674,7 +674,7 @@ public class StageNavigator : DialogFlow
     {
         int preIndex = i == 0 ? host.GetItemSlots().Count - 1 : i - 1;
         int next = i == host.GetItemSlots().Count - 1 ? 0 : i + 1;
-        AddChoice(new string[] { (host.GetItemSlots()[preIndex] as ButtonBase).GetCityId() + StringDecoder.nyk(""), (host.GetItemSlots()[next] as ButtonBase).GetCityId() + StringDecoder.nyk("") }).OptionSelected += delegate (int id, List<Button> btns)
+        AddChoice(new string[] { host.GetItemSlots()[preIndex].GetCityId() + StringDecoder.nyk(""), host.GetItemSlots()[next].GetCityId() + StringDecoder.nyk("") }).OptionSelected += delegate (int id, List<Button> btns)
         {
             switch (id)
             {

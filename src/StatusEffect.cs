@@ -40,7 +40,7 @@ public class StatusEffect
         Caption = caption;
 
         View = ResourceCache.GetInstance().SpawnPrefab("nobendShow");
-        View.transform.SetParent(((BattleUnit)Owner).anchor);
+        View.transform.SetParent(Owner.anchor);
         View.transform.localScale = Vector3.one;
         Label = View.transform.GetComponentInChildren<Text>();
         Label.text = caption;
@@ -59,7 +59,7 @@ public class StatusEffect
     public virtual void AddStacks(int amount)
     {
 
-        Building resist = ((BattleUnit)Owner).FindCardFor(SkillKind.bfw);
+        Building resist = Owner.FindCardFor(SkillKind.bfw);
         if (resist != null && resist.GetOutputD(null) > Random.Range(0, 100))
         {
             return;

@@ -16,7 +16,7 @@ public class SummonSkillHandler : UnitActor
         if (CurrentAction.Visuals == SkillKind.Arsenal)
         {
             gears.Clear();
-            foreach (ItemBase item in ((BattleUnit)Owner).GetUnits())
+            foreach (ItemBase item in Owner.GetUnits())
             {
                 if (item is GearItem)
                 {
@@ -24,9 +24,9 @@ public class SummonSkillHandler : UnitActor
                 }
             }
             CurrentAction.ResourceA = gears.Count;
-            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
+            CurrentAction.AddExperience(Owner.GetStats(false).CritStrike());
             RecordUnlock(CurrentAction.name);
-            ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
+            Owner.jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
         }
     }
 
@@ -42,23 +42,23 @@ public class SummonSkillHandler : UnitActor
             int hurt = 0;
             if (gears[0] != null)
             {
-                ((BattleUnit)Owner).SetSlot(gears[0]);
-                int agility = (int)(((BattleUnit)Target).GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputBRatio(null));
-                ((BattleUnit)Owner).AddAgility(agility);
-                ((BattleUnit)Target).AddAgility(-agility);
-                int bonus = (int)((((BattleUnit)Target).GetStats(false).GetFocusWithBuff() + ((BattleUnit)Owner).GetStats(false).GetFocusWithBuff()) * CurrentAction.GetOutputARatio(null));
+                Owner.SetSlot(gears[0]);
+                int agility = (int)(Target.GetStats(false).GetFocusWithBuff() * CurrentAction.GetOutputBRatio(null));
+                Owner.AddAgility(agility);
+                Target.AddAgility(-agility);
+                int bonus = (int)((Target.GetStats(false).GetFocusWithBuff() + Owner.GetStats(false).GetFocusWithBuff()) * CurrentAction.GetOutputARatio(null));
                 HitType hitType = CurrentAction.GetOutputD(null) > Random.Range(0, 100) ? HitType.Critical : HitType.Normal;
 
                 switch (gears[0].Kind)
                 {
                     case SkillSchool.Sword:
-                        if (((BattleUnit)Owner).GetTotalDefense() > Random.Range(0, 100))
+                        if (Owner.GetTotalDefense() > Random.Range(0, 100))
                         {
-                            hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1.5f + ((BattleUnit)Owner).GetSlot().OffsetX + ((BattleUnit)Owner).GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, true);
+                            hurt = Target.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1.5f + Owner.GetSlot().OffsetX + Owner.GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, true);
                         }
                         else
                         {
-                            hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
+                            hurt = Target.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetJianRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                         }
                         if (hurt > 0)
                         {
@@ -68,42 +68,42 @@ public class SummonSkillHandler : UnitActor
                         break;
 
                     case SkillSchool.Staff:
-                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetStRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
+                        hurt = Target.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetStRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                         if (hurt > 0)
                         {
                             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);
                             ShowPopup(Target, StringDecoder.DecodeD(""), 1.5f);
-                            if (((BattleUnit)Owner).GetSlot().GetWeight() > Random.Range(0, 100))
+                            if (Owner.GetSlot().GetWeight() > Random.Range(0, 100))
                             {
-                                Owner.ChangeHealth((int)(((BattleUnit)Owner).GetStats(false).GetMaxHp() * ((BattleUnit)Owner).GetSlot().OffsetX), null, null, true, HitType.Normal, false, false);
+                                Owner.ChangeHealth((int)(Owner.GetStats(false).GetMaxHp() * Owner.GetSlot().OffsetX), null, null, true, HitType.Normal, false, false);
                             }
                             else
                             {
-                                ((BattleUnit)Owner).AddAttack(((BattleUnit)Owner).GetSlot().GetDuration());
+                                Owner.AddAttack(Owner.GetSlot().GetDuration());
                             }
                         }
                         break;
 
                     case SkillSchool.Firearm:
-                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetHwRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
-                        if (((BattleUnit)Owner).GetSlot().GetWeight() > Random.Range(0, 100))
+                        hurt = Target.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetHwRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
+                        if (Owner.GetSlot().GetWeight() > Random.Range(0, 100))
                         {
                             ShowPopup(Target, StringDecoder.DecodeD(""), 2f);
-                            ((BattleUnit)Target).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+                            Target.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(Owner.GetSlot().GetDuration());
                         }
                         else
                         {
                             ShowPopup(Target, StringDecoder.DecodeD(""), 1.5f);
-                            ((BattleUnit)Owner).AddDefense(((BattleUnit)Owner).GetSlot().GetDuration());
+                            Owner.AddDefense(Owner.GetSlot().GetDuration());
                         }
                         break;
 
                     case SkillSchool.Spear:
-                        if (((BattleUnit)Owner).GetSlot().GetWeight() > Random.Range(0, 100))
+                        if (Owner.GetSlot().GetWeight() > Random.Range(0, 100))
                         {
                             hitType = HitType.Critical;
                         }
-                        hurt = Target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetQiangRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
+                        hurt = Target.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetQiangRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                         if (hurt > 0)
                         {
                             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);
@@ -112,20 +112,20 @@ public class SummonSkillHandler : UnitActor
                         break;
 
                     case SkillSchool.Blade:
-                        foreach (BoardUnit unit in ((BattleUnit)Target).GetTile().items)
+                        foreach (BoardUnit unit in Target.GetTile().items)
                         {
-                            if (((BattleUnit)unit).GetStats(false) != null && unit.Side != Owner.Side
-                                && Vector2.Distance(((BattleUnit)unit).GetHomePosition(), ((BattleUnit)Target).GetHomePosition()) < 250f)
+                            if (unit.GetStats(false) != null && unit.Side != Owner.Side
+                                && Vector2.Distance(unit.GetHomePosition(), Target.GetHomePosition()) < 250f)
                             {
                                 if (unit == Target)
                                 {
-                                    unit.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
+                                    unit.ApplyDamage(Owner, (int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetDaoRatio())) + bonus, hitType, AttackType.Melee, CurrentAction, false);
                                     NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);
                                     ShowPopup(unit, StringDecoder.DecodeD(""), 1.5f);
                                 }
                                 else
                                 {
-                                    unit.ApplyDamage(Owner, (int)(((int)(((BattleUnit)Owner).GetTotalAttack() * (1f + ((BattleUnit)Owner).GetStats(false).GetDaoRatio())) + bonus) * ((BattleUnit)Owner).GetSlot().OffsetX), hitType, AttackType.Splash, CurrentAction, false);
+                                    unit.ApplyDamage(Owner, (int)(((int)(Owner.GetTotalAttack() * (1f + Owner.GetStats(false).GetDaoRatio())) + bonus) * Owner.GetSlot().OffsetX), hitType, AttackType.Splash, CurrentAction, false);
                                     NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);
                                     ShowPopup(unit, StringDecoder.DecodeD(""), 1.5f);
                                 }
@@ -143,7 +143,7 @@ public class SummonSkillHandler : UnitActor
             return hurt;
         }
 
-        int damage = Target.ApplyDamage(Owner, ((BattleUnit)Owner).GetStats(false).GetAtkWithBuff(), HitType.Normal, AttackType.Melee, CurrentAction, false);
+        int damage = Target.ApplyDamage(Owner, Owner.GetStats(false).GetAtkWithBuff(), HitType.Normal, AttackType.Melee, CurrentAction, false);
         if (damage > 0)
         {
             NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeD(""), null);

@@ -13,28 +13,28 @@ public class SupportSkillHandler : UnitActor
         {
             RecordUnlock(CurrentAction.name);
             CurrentAction.ResourceA = CurrentAction.GetOutputI(null);
-            ((BattleUnit)Owner).jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
-            CurrentAction.AddExperience(((BattleUnit)Owner).GetStats(false).CritStrike());
+            Owner.jumper.Jump(Palette.Orange, 1f, CurrentAction.name);
+            CurrentAction.AddExperience(Owner.GetStats(false).CritStrike());
         }
 
-        ShowMarker(((BattleUnit)Owner).GetSlot().GetDisplayName());
+        ShowMarker(Owner.GetSlot().GetDisplayName());
     }
 
     private int RangeAtk(BoardUnit target, float weight = 1f)
     {
         int hurt = 0;
-        if (((BattleUnit)target).GetStats(false) != null)
+        if (target.GetStats(false) != null)
         {
-            int damage = (int)(((BattleUnit)target).GetStats(false).GetDefWithBuff() * (1f + ((BattleUnit)Owner).GetStats(false).GetAqRatio()));
-            string itemName = ((BattleUnit)Owner).GetSlot().GetDisplayName();
+            int damage = (int)(target.GetStats(false).GetDefWithBuff() * (1f + Owner.GetStats(false).GetAqRatio()));
+            string itemName = Owner.GetSlot().GetDisplayName();
 
             if (itemName == StringDecoder.DecodeA("UJy56Zuz5by5"))
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA("32lyZWJvbWI="), null);
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
-                if (((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() < 10)
+                target.aura.GetModule(ModuleManager.ModuleKind.Rogue).AddStacks(Owner.GetSlot().GetDuration());
+                if (target.aura.GetModule(ModuleManager.ModuleKind.Rogue).GetStacks() < 10)
                 {
-                    damage = (int)(((BattleUnit)Owner).GetStats(false).GetFocusWithBuff() * 0.7f);
+                    damage = (int)(Owner.GetStats(false).GetFocusWithBuff() * 0.7f);
                     hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Critical, AttackType.Ranged, CurrentAction, false);
                 }
                 else
@@ -45,16 +45,16 @@ public class SupportSkillHandler : UnitActor
             else if (itemName == StringDecoder.DecodeA("XbiD5pif5by5"))
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA("32lyZWJvbWI="), null);
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
-                if (((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() < 10)
+                target.aura.GetModule(ModuleManager.ModuleKind.Mage).AddStacks(Owner.GetSlot().GetDuration());
+                if (target.aura.GetModule(ModuleManager.ModuleKind.Mage).GetStacks() < 10)
                 {
-                    damage = (int)(((BattleUnit)target).GetStats(false).GetHp() * ((BattleUnit)Owner).GetSlot().OffsetX);
+                    damage = (int)(target.GetStats(false).GetHp() * Owner.GetSlot().OffsetX);
                 }
                 hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Normal, AttackType.Ranged, CurrentAction, false);
             }
             else if (itemName == StringDecoder.DecodeA("UKOe6ZWW"))
             {
-                hurt = target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * weight * (1f + ((BattleUnit)Owner).GetStats(false).GetAqRatio())), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+                hurt = target.ApplyDamage(Owner, (int)(Owner.GetStats(false).GetAtkWithBuff() * weight * (1f + Owner.GetStats(false).GetAqRatio())), HitType.Normal, AttackType.Ranged, CurrentAction, false);
                 if (hurt > 0)
                 {
                     NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA(""), null);
@@ -67,19 +67,19 @@ public class SupportSkillHandler : UnitActor
             else if (itemName == StringDecoder.DecodeA("X6+S6KKW6ZKI"))
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA(""), null);
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+                target.aura.GetModule(ModuleManager.ModuleKind.Ranged).AddStacks(Owner.GetSlot().GetDuration());
                 hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Normal, AttackType.Ranged, CurrentAction, false);
             }
             else if (itemName == StringDecoder.DecodeA("UJOB56CC57KJ"))
             {
                 NativeAudio.GetInstance().PlayCue(StringDecoder.DecodeA(""), null);
                 hurt = target.ApplyDamage(Owner, (int)(damage * weight), HitType.Normal, AttackType.Ranged, CurrentAction, false);
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+                target.aura.GetModule(ModuleManager.ModuleKind.Fire).AddStacks(Owner.GetSlot().GetDuration());
             }
             else if (itemName == StringDecoder.DecodeA("UbWk57+O"))
             {
-                hurt = target.ApplyDamage(Owner, (int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * (1f + ((BattleUnit)Owner).GetStats(false).GetAqRatio()) * 0.5f), HitType.Normal, AttackType.Ranged, CurrentAction, false);
-                ((BattleUnit)target).aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(((BattleUnit)Owner).GetSlot().GetDuration());
+                hurt = target.ApplyDamage(Owner, (int)(Owner.GetStats(false).GetAtkWithBuff() * (1f + Owner.GetStats(false).GetAqRatio()) * 0.5f), HitType.Normal, AttackType.Ranged, CurrentAction, false);
+                target.aura.GetModule(ModuleManager.ModuleKind.Healer).AddStacks(Owner.GetSlot().GetDuration());
             }
         }
 
@@ -103,7 +103,7 @@ public class SupportSkillHandler : UnitActor
                     {
                         Owner.ChangeHealth(CurrentAction.GetOutputF(null), null, null, true, HitType.Normal, false, false);
                     }
-                    Target = ((BattleUnit)Target).tile.PickRandomOtherGroup(Target, Owner, true);
+                    Target = Target.tile.PickRandomOtherGroup(Target, Owner, true);
                     RotateMarker();
                     ConsumeAction(CurrentAction);
                     CurrentAction.BonusPercent += CurrentAction.GetOutputA(null);
@@ -144,19 +144,19 @@ public class SupportSkillHandler : UnitActor
                 break;
 
             case SkillKind.Volley:
-                if (((BattleUnit)Owner).GetSlot().GetQuantity() > 0 && CurrentAction.ResourceA > 0)
+                if (Owner.GetSlot().GetQuantity() > 0 && CurrentAction.ResourceA > 0)
                 {
                     Object.Destroy(Marker.gameObject);
-                    ((BattleUnit)Owner).GetSlot().AddQuantity(-1);
+                    Owner.GetSlot().AddQuantity(-1);
                     ConsumeAction(CurrentAction);
                     CurrentAction.BonusPercent += CurrentAction.GetOutputA(null);
-                    Target = ((BattleUnit)Owner).GetTile().FindNearbyItem(Owner, false);
-                    ShowMarker(((BattleUnit)Owner).GetSlot().GetDisplayName());
+                    Target = Owner.GetTile().FindNearbyItem(Owner, false);
+                    ShowMarker(Owner.GetSlot().GetDisplayName());
                     return;
                 }
-                if (((BattleUnit)Owner).GetSlot().GetQuantity() <= 0)
+                if (Owner.GetSlot().GetQuantity() <= 0)
                 {
-                    ((BattleUnit)Owner).DetachUnit(((BattleUnit)Owner).keepObjects, ((BattleUnit)Owner).GetSlot());
+                    Owner.DetachUnit(Owner.keepObjects, Owner.GetSlot());
                 }
                 base.OnMarkerCleared();
                 break;

@@ -19,15 +19,15 @@ public class TempStatEffect : LayeredEffect
         {
             int cha = this.Stacks;
             Reset();
-            ((BattleUnit)Owner).AddAttack(-(int)(cha * 0.3f));
+            Owner.AddAttack(-(int)(cha * 0.3f));
         }
     }
 
     public override void Reset()
     {
-        if (((BattleUnit)Owner).GetStats(false) != null)
+        if (Owner.GetStats(false) != null)
         {
-            ((BattleUnit)Owner).AddAttack(this.count);
+            Owner.AddAttack(this.count);
         }
 
         count = 0;
@@ -37,11 +37,11 @@ public class TempStatEffect : LayeredEffect
     protected override void OnStacksAdded()
     {
 
-        ((BattleUnit)Owner).AddAttack(count);
+        Owner.AddAttack(count);
 
-        count = (int)(((BattleUnit)Owner).GetStats(false).GetAtkWithBuff() * (0.03f * Stacks));
+        count = (int)(Owner.GetStats(false).GetAtkWithBuff() * (0.03f * Stacks));
 
-        ((BattleUnit)Owner).AddAttack(-count);
+        Owner.AddAttack(-count);
     }
 
     public override void AddStacks(int amount)

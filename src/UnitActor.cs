@@ -9,7 +9,7 @@ public class UnitActor
 	public UnitActor(BoardUnit owner)
 	{
 		this.Owner = owner;
-		this.OwnerRect = ((BattleUnit)this.Owner).GetRectTransform ();
+		this.OwnerRect = this.Owner.GetRectTransform ();
 	}
 
 	public void Start(Building action, BoardUnit target)
@@ -17,11 +17,11 @@ public class UnitActor
 		this.AttemptCount = 0;
 		if (action.Owner == SkillSchool.Summon && !(this is SummonSkillHandler))
 		{
-			SummonSkillHandler summonHandler = (SummonSkillHandler)((BattleUnit)this.Owner).GetAttributes () [SkillSchool.Summon];
+			SummonSkillHandler summonHandler = (SummonSkillHandler)this.Owner.GetAttributes () [SkillSchool.Summon];
 			if (summonHandler == null) {
-				((BattleUnit)this.Owner).GetAttributes ().Add (SkillSchool.Summon, summonHandler = new SummonSkillHandler (this.Owner));
+                this.Owner.GetAttributes ().Add (SkillSchool.Summon, summonHandler = new SummonSkillHandler (this.Owner));
 			}
-			((BattleUnit)this.Owner).activeEffect = summonHandler;
+            this.Owner.activeEffect = summonHandler;
 			summonHandler.Start (action, target);
 			return;
 		}
@@ -30,17 +30,17 @@ public class UnitActor
 		this.MoveSpeed = this.BaseSpeed;
 		this.ReturnSpeed = this.BaseSpeed;
 		this.IsStarted = true;
-		this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+		this.TargetPosition = this.Target.GetHomePosition ();
 		if (!action.IsReady) {
-			((BattleUnit)this.Owner).isHovered = true;
+            this.Owner.isHovered = true;
 			action.MarkReady ();
 			this.CurrentAction = action;
 		} else {
 			this.CurrentAction = this.IdleAction;
 		}
 		if (this.CurrentAction != this.IdleAction && (int)this.CurrentAction.Owner == 0 && this.CurrentAction.Visuals != SkillKind.ChargeStrike && !(this is SupportSkillHandler) && !(this is RangedAttack)) {
-			((BattleUnit)this.Owner).jumper.Jump (Palette.Orange, 1f, this.CurrentAction.name);
-			this.CurrentAction.AddExperience (((BattleUnit)this.Owner).GetStats (false).GetInsight ());
+            this.Owner.jumper.Jump (Palette.Orange, 1f, this.CurrentAction.name);
+			this.CurrentAction.AddExperience (this.Owner.GetStats (false).GetInsight ());
 			this.RecordUnlock (this.CurrentAction.name);
 		}
 		this.CurrentAction.ResourceB = 0;
@@ -51,32 +51,32 @@ public class UnitActor
 			{
 			case SkillKind.WaterSpirit:
 				{
-					List<BoardUnit> units = ((BattleUnit)this.Owner).battle.Units;
+					List<BoardUnit> units = this.Owner.battle.Units;
 					int totalWeight = 0;
 					foreach (BoardUnit unit in units)
 					{
-						if (((BattleUnit)unit).GetStats (false) != null && unit.Side != this.Owner.Side)
+						if (unit.GetStats (false) != null && unit.Side != this.Owner.Side)
 						{
-							((BattleUnit)unit).aura.GetModule (ModuleManager.ModuleKind.Healer).AddStacks (this.CurrentAction.GetOutputF (null));
+                                unit.aura.GetModule (ModuleManager.ModuleKind.Healer).AddStacks (this.CurrentAction.GetOutputF (null));
 						}
 					}
 					foreach (BoardUnit unit in units)
 					{
-						if (((BattleUnit)unit).GetStats (false) != null)
+						if (unit.GetStats (false) != null)
 						{
-							totalWeight += ((BattleUnit)unit).aura.ComputeWeight ();
+							totalWeight += unit.aura.ComputeWeight ();
 						}
 					}
-					((BattleUnit)this.Owner).GetStats (false).AddTmBuff (this.CostDelta = (int)(((BattleUnit)this.Owner).GetStats (false).GetTm () * this.CurrentAction.GetOutputARatio (null)));
-					((BattleUnit)this.Owner).AddAttack (totalWeight * this.CurrentAction.GetOutputH (null));
+                        this.Owner.GetStats (false).AddTmBuff (this.CostDelta = (int)(this.Owner.GetStats (false).GetTm () * this.CurrentAction.GetOutputARatio (null)));
+                        this.Owner.AddAttack (totalWeight * this.CurrentAction.GetOutputH (null));
 					break;
 				}
 			case SkillKind.Longinus:
 				{
 					int count = 0;
-					foreach (BoardUnit occupant in ((BattleUnit)this.Owner).GetTile ().items)
+					foreach (BoardUnit occupant in this.Owner.GetTile ().items)
 					{
-						if (((BattleUnit)occupant).GetStats (false) != null)
+						if (occupant.GetStats (false) != null)
 						{
 							count++;
 						}
@@ -85,14 +85,14 @@ public class UnitActor
 					break;
 				}
 			case SkillKind.FlatStrike:
-				if (1f - ((BattleUnit)this.Owner).GetStats (false).GetHpRatio () > UnityEngine.Random.Range (0f, 1f)) {
+				if (1f - this.Owner.GetStats (false).GetHpRatio () > UnityEngine.Random.Range (0f, 1f)) {
 					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
 					break;
 				}
 				this.CurrentAction.ResourceA = 0;
 				break;
 			case SkillKind.TimedStrike:
-				if (((BattleUnit)target).battle.Round % 2 == 0) {
+				if (target.battle.Round % 2 == 0) {
 					this.CurrentAction.ResourceA = this.CurrentAction.GetOutputI (null);
 					break;
 				}
@@ -101,9 +101,9 @@ public class UnitActor
 			case SkillKind.ExecuteStrike:
 				{
 					int enemyCount = 0;
-					foreach (BoardUnit unit in ((BattleUnit)this.Owner).battle.Units)
+					foreach (BoardUnit unit in this.Owner.battle.Units)
 					{
-						((BattleUnit)unit).GetStats (false);
+                            unit.GetStats (false);
 						if (this.Owner.Side != unit.Side)
 						{
 							enemyCount++;
@@ -113,7 +113,7 @@ public class UnitActor
 					break;
 				}
 			case SkillKind.CombinedStrike:
-				this.CurrentAction.ResourceA = ((BattleUnit)this.Owner).GetStats (false).GetPower () / this.CurrentAction.GetOutputF (null);
+				this.CurrentAction.ResourceA = this.Owner.GetStats (false).GetPower () / this.CurrentAction.GetOutputF (null);
 				break;
 			case SkillKind.Multiplier:
 				this.CurrentAction.ResourceA = 999;
@@ -156,17 +156,17 @@ public class UnitActor
 			{
 			case SkillKind.BloodedSickle:
 				{
-					int stolen = (int)(((BattleUnit)this.Target).GetStats (false).GetDef () * this.CurrentAction.GetOutputARatio (null));
+					int stolen = (int)(this.Target.GetStats (false).GetDef () * this.CurrentAction.GetOutputARatio (null));
 					this.CurrentAction.ResourceB += stolen;
-					((BattleUnit)this.Target).AddDefense (-stolen);
-					((BattleUnit)this.Owner).AddAttack (stolen);
+                        this.Target.AddDefense (-stolen);
+                        this.Owner.AddAttack (stolen);
 					break;
 				}
 			case SkillKind.ExecuteStrike:
 				if (this.Target == this.Owner)
 				{
-					((BattleUnit)this.Owner).AddAttack (this.CurrentAction.GetOutputF (null));
-					((BattleUnit)this.Owner).AddSpeed (this.CurrentAction.GetOutputF (null));
+                        this.Owner.AddAttack (this.CurrentAction.GetOutputF (null));
+                        this.Owner.AddSpeed (this.CurrentAction.GetOutputF (null));
 				}
 				break;
 			}
@@ -191,12 +191,12 @@ public class UnitActor
 
 	protected void UpdateMovement()
 	{
-		switch (((BattleUnit)this.Owner).state)
+		switch (this.Owner.state)
 		{
 		case UnitState.Advancing:
 			{
 				this.OwnerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.OwnerRect.anchoredPosition3D, this.TargetPosition, this.MoveSpeed);
-				((BattleUnit)this.Owner).SetFacing (this.TargetPosition.x < this.OwnerRect.anchoredPosition3D.x);
+                    this.Owner.SetFacing (this.TargetPosition.x < this.OwnerRect.anchoredPosition3D.x);
 				if (!(Vector2.Distance (this.OwnerRect.anchoredPosition3D, this.TargetPosition) < 50f))
 				{
 					return;
@@ -209,8 +209,8 @@ public class UnitActor
 					{
 						this.MoveSpeed = this.BaseSpeed * 1.5f;
 						damage = this.ResolveHit ();
-						this.Target = ((BattleUnit)this.Target).tile.PickRandomOtherGroup (this.Target, this.Owner, true);
-						this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+						this.Target = this.Target.tile.PickRandomOtherGroup (this.Target, this.Owner, true);
+						this.TargetPosition = this.Target.GetHomePosition ();
 						this.ConsumeAction (this.CurrentAction);
 						return;
 					}
@@ -231,8 +231,8 @@ public class UnitActor
 						damage = this.ResolveHit ();
 						if (this.CurrentAction.ResourceA > 0)
 						{
-							this.Target = ((BattleUnit)this.Target).tile.PickRandomOtherGroup (this.Target, this.Owner, true);
-							this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+							this.Target = this.Target.tile.PickRandomOtherGroup (this.Target, this.Owner, true);
+							this.TargetPosition = this.Target.GetHomePosition ();
 							this.ConsumeAction (this.CurrentAction);
 							return;
 						}
@@ -245,11 +245,11 @@ public class UnitActor
 				kind = this.CurrentAction.Visuals;
 				if (kind == SkillKind.WaterSpirit || kind == SkillKind.Longinus)
 				{
-					List<BoardUnit> units = ((BattleUnit)this.Owner).battle.Units;
+					List<BoardUnit> units = this.Owner.battle.Units;
 					BoardUnit savedTarget = this.Target;
 					foreach (BoardUnit unit in units)
 					{
-						if (((BattleUnit)unit).GetStats (false) != null && unit.Side != this.Owner.Side)
+						if (unit.GetStats (false) != null && unit.Side != this.Owner.Side)
 						{
 							this.Target = unit;
 							damage += this.ResolveHit ();
@@ -265,7 +265,7 @@ public class UnitActor
 				{
 				case SkillKind.PowerStrike:
 					{
-						BoardUnit next = ((BattleUnit)this.Target).GetTile ().FindLowestValueItem ();
+						BoardUnit next = this.Target.GetTile ().FindLowestValueItem ();
 						if (next != null && next.Side != this.Owner.Side)
 						{
 							this.Target = next;
@@ -278,7 +278,7 @@ public class UnitActor
 					}
 				case SkillKind.PiercingLance:
 					{
-						BoardUnit previous = ((BattleUnit)this.Target).GetTile ().FindMaxValueItem ();
+						BoardUnit previous = this.Target.GetTile ().FindMaxValueItem ();
 						if (previous != null && previous.Side != this.Owner.Side)
 						{
 							this.Target = previous;
@@ -290,10 +290,10 @@ public class UnitActor
 						break;
 					}
 				case SkillKind.CombinedStrike:
-					this.Target = ((BattleUnit)this.Owner).GetTile ().FindNearbyItem (this.Owner, false);
+					this.Target = this.Owner.GetTile ().FindNearbyItem (this.Owner, false);
 					break;
 				case SkillKind.ChargeStrike:
-					this.Target = ((BattleUnit)this.Owner).GetTile ().FindNearbyItem (this.Owner, false);
+					this.Target = this.Owner.GetTile ().FindNearbyItem (this.Owner, false);
 					break;
 				case SkillKind.Multiplier:
 					if (UnityEngine.Random.Range (0, 100) < 40)
@@ -302,7 +302,7 @@ public class UnitActor
 					}
 					else
 					{
-						this.Target = ((BattleUnit)this.Owner).GetTile ().FindNearbyItem (this.Owner, false);
+						this.Target = this.Owner.GetTile ().FindNearbyItem (this.Owner, false);
 					}
 					if (this.Origin == this.Target)
 					{
@@ -328,8 +328,8 @@ public class UnitActor
 			this.OwnerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.OwnerRect.anchoredPosition3D, this.TargetPosition, this.MoveSpeed * 0.9f);
 			if (Vector2.Distance (this.OwnerRect.anchoredPosition3D, this.TargetPosition) < 20f)
 			{
-				((BattleUnit)this.Owner).state = UnitState.Advancing;
-				this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
+                    this.Owner.state = UnitState.Advancing;
+				this.TargetPosition = this.Target.GetHomePosition ();
 			}
 			break;
 		}
@@ -337,24 +337,24 @@ public class UnitActor
 
 	public void ReturnToStart ()
 	{
-		((BattleUnit)this.Owner).state = UnitState.Returning;
-		this.TargetPosition = ((BattleUnit)this.Target).GetHomePosition ();
-		if (!((BattleUnit)this.Target).IsDefeated () && (int)((BattleUnit)this.Owner).GetStats (false).GetMode () == 0)
+        this.Owner.state = UnitState.Returning;
+		this.TargetPosition = this.Target.GetHomePosition ();
+		if (!this.Target.IsDefeated () && this.Owner.GetStats (false).GetMode () == 0)
 		{
 			this.Owner.transform.DOLocalRotate (new Vector3 (0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate {
 				this.Owner.transform.localEulerAngles = Vector2.zero;
 			};
 			NativeAudio.GetInstance ().PlayCue (StringDecoder.Decode (""), null);
 		}
-		((BattleUnit)this.Owner).isSelected = true;
-		if (((BattleUnit)this.Target).IsDefeated ())
+        this.Owner.isSelected = true;
+		if (this.Target.IsDefeated ())
 		{
-			((BattleUnit)this.Owner).isSelected = false;
-			((BattleUnit)this.Owner).AssignZone (((BattleUnit)this.Target).zone);
-			((BattleUnit)this.Owner).GetRectTransform ().anchoredPosition = ((BattleUnit)this.Owner).homePosition;
-			if (this.Owner.Side == ((BattleUnit)this.Owner).battle.GetPlayerUnit ().Side || ((BattleUnit)this.Owner).battle.CurrentStage.Kind == Card.CardKind.Passive)
+            this.Owner.isSelected = false;
+            this.Owner.AssignZone (this.Target.zone);
+            this.Owner.GetRectTransform ().anchoredPosition = this.Owner.homePosition;
+			if (this.Owner.Side == this.Owner.battle.GetPlayerUnit ().Side || this.Owner.battle.CurrentStage.Kind == Card.CardKind.Passive)
 			{
-				((BattleUnit)this.Owner).zone.Attach (this.Owner, true);
+                this.Owner.zone.Attach (this.Owner, true);
 			}
 			this.Owner.transform.DOLocalRotate (new Vector3 (0f, 0f, 360f), 0.5f, RotateMode.WorldAxisAdd).onComplete += delegate {
 				this.Owner.transform.localEulerAngles = Vector2.zero;
@@ -362,13 +362,13 @@ public class UnitActor
 			};
 			return;
 		}
-		this.OwnerRect.DOAnchorPos3D (((BattleUnit)this.Owner).homePosition, 0.5f, false).onComplete += delegate {
-			((BattleUnit)this.Owner).isSelected = false;
-			((BattleUnit)this.Owner).GetRectTransform ().anchoredPosition = ((BattleUnit)this.Owner).GetHomePosition ();
+		this.OwnerRect.DOAnchorPos3D (this.Owner.homePosition, 0.5f, false).onComplete += delegate {
+            this.Owner.isSelected = false;
+            this.Owner.GetRectTransform ().anchoredPosition = this.Owner.GetHomePosition ();
 			if (this.GetAction (SkillKind.FlatStrike).ResourceA > 0)
 			{
 				this.ConsumeAction (this.GetAction (SkillKind.FlatStrike));
-				((BattleUnit)this.Owner).state = UnitState.Advancing;
+                this.Owner.state = UnitState.Advancing;
 			}
 			else
 			{
@@ -383,20 +383,20 @@ public class UnitActor
 		{
 			return;
 		}
-		((BattleUnit)this.Owner).GetStats (false).AddAtkBuff (-this.StatOffset);
-		((BattleUnit)this.Owner).GetStats (false).AddTmBuff (-this.CostDelta);
+        this.Owner.GetStats (false).AddAtkBuff (-this.StatOffset);
+        this.Owner.GetStats (false).AddTmBuff (-this.CostDelta);
 		if (this.CurrentAction.Visuals == SkillKind.BloodedSickle)
 		{
-			((BattleUnit)this.Owner).AddAttack (-this.CurrentAction.ResourceB);
-			((BattleUnit)this.Target).AddDefense (this.CurrentAction.ResourceB);
+            this.Owner.AddAttack (-this.CurrentAction.ResourceB);
+            this.Target.AddDefense (this.CurrentAction.ResourceB);
 		}
 		this.Owner.transform.SetSiblingIndex (this.originalSiblingIndex);
-		((BattleUnit)this.Owner).ResetState (false);
+        this.Owner.ResetState (false);
 	}
 
 	protected virtual int Strike()
 	{
-		return this.Target.ApplyDamage (this.Owner, ((BattleUnit)this.Owner).GetStats (false).GetPower (), HitType.Normal, AttackType.Melee, this.CurrentAction, false);
+		return this.Target.ApplyDamage (this.Owner, this.Owner.GetStats (false).GetPower (), HitType.Normal, AttackType.Melee, this.CurrentAction, false);
 	}
 
 	private void DestroyMarker()
@@ -405,7 +405,7 @@ public class UnitActor
 		{
 			UnityEngine.Object.Destroy (this.Marker.gameObject);
 			this.Marker = null;
-			((BattleUnit)this.Owner).ResetState (false);
+            this.Owner.ResetState (false);
 		}
 	}
 
@@ -416,10 +416,10 @@ public class UnitActor
 
 	protected void UpdateMarker()
 	{
-		if (((BattleUnit)this.Owner).state == UnitState.Advancing && this.Marker != null)
+		if (this.Owner.state == UnitState.Advancing && this.Marker != null)
 		{
-			this.markerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.markerRect.anchoredPosition3D, ((BattleUnit)this.Target).GetRectTransform ().anchoredPosition3D, this.ReturnSpeed);
-			if (Vector2.Distance (this.markerRect.anchoredPosition3D, ((BattleUnit)this.Target).GetRectTransform ().anchoredPosition3D) < 40f)
+			this.markerRect.anchoredPosition3D = GameUtils.LerpVector2Step (this.markerRect.anchoredPosition3D, this.Target.GetRectTransform ().anchoredPosition3D, this.ReturnSpeed);
+			if (Vector2.Distance (this.markerRect.anchoredPosition3D, this.Target.GetRectTransform ().anchoredPosition3D) < 40f)
 			{
 				this.Strike ();
 				this.OnMarkerCleared ();
@@ -474,7 +474,7 @@ public class UnitActor
 		UnitActor.PopupData popup = new UnitActor.PopupData ();
 		popup.Image = ResourceCache.GetInstance ().SpawnPrefab (tag).GetComponent<Image> ();
 		popup.Image.transform.SetParent (this.Owner.transform.parent);
-		int num = ((BattleUnit)this.Owner).GetHomePosition ().x < ((BattleUnit)target).GetHomePosition ().x ? 1 : -1;
+		int num = this.Owner.GetHomePosition ().x < target.GetHomePosition ().x ? 1 : -1;
 		popup.Image.transform.localScale = (new Vector2 ((float)num, 1f));
 		popup.Image.transform.position = target.transform.position;
 		popup.Image.rectTransform.DOScale (new Vector2 (num * scale, scale), 0.5f);
@@ -487,7 +487,7 @@ public class UnitActor
 
 	protected void ConsumeAction(Building action)
 	{
-		if (((BattleUnit)this.Owner).IsDefeated ()) {
+		if (this.Owner.IsDefeated ()) {
 			action.ResourceA = 0;
 			return;
 		}
@@ -499,26 +499,26 @@ public class UnitActor
 		this.ConsumeAction (this.GetAction (this.CurrentAction.Visuals));
 		this.MoveSpeed = this.BaseSpeed * 1.3f;
 		float num = 260f;
-		float f = ((BattleUnit)unit).GetFacing () > 0f ? UnityEngine.Random.Range (0f, 1.5707964f) : UnityEngine.Random.Range (1.5707964f, 3.1415927f);
-		if (((BattleUnit)unit).GetFacing () > 0f)
+		float f = unit.GetFacing () > 0f ? UnityEngine.Random.Range (0f, 1.5707964f) : UnityEngine.Random.Range (1.5707964f, 3.1415927f);
+		if (unit.GetFacing () > 0f)
 		{
-			this.TargetPosition.x = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.x + num * Mathf.Sin (f);
-			this.TargetPosition.y = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.y + num * Mathf.Cos (f);
+			this.TargetPosition.x = unit.GetRectTransform ().anchoredPosition3D.x + num * Mathf.Sin (f);
+			this.TargetPosition.y = unit.GetRectTransform ().anchoredPosition3D.y + num * Mathf.Cos (f);
 		}
 		else
 		{
-			this.TargetPosition.x = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.x - num * Mathf.Sin (f);
-			this.TargetPosition.y = ((BattleUnit)unit).GetRectTransform ().anchoredPosition3D.y - num * Mathf.Cos (f);
+			this.TargetPosition.x = unit.GetRectTransform ().anchoredPosition3D.x - num * Mathf.Sin (f);
+			this.TargetPosition.y = unit.GetRectTransform ().anchoredPosition3D.y - num * Mathf.Cos (f);
 		}
-		((BattleUnit)this.Owner).state = UnitState.Recoiling;
+        this.Owner.state = UnitState.Recoiling;
 	}
 
 	protected void RecordUnlock(string actionName)
 	{
-		string unlockData = ((BattleUnit)this.Owner).battle.Profile.GetSession ().zjStr;
-		if (this.Owner.IsPreview && unlockData != null && unlockData.StartsWith (((BattleUnit)this.Owner).GetStats (false).name) && !((BattleUnit)this.Owner).battle.unlockedNames.Contains (actionName))
+		string unlockData = this.Owner.battle.Profile.GetSession ().zjStr;
+		if (this.Owner.IsPreview && unlockData != null && unlockData.StartsWith (this.Owner.GetStats (false).name) && !this.Owner.battle.unlockedNames.Contains (actionName))
 		{
-			((BattleUnit)this.Owner).battle.unlockedNames.Add (actionName);
+            this.Owner.battle.unlockedNames.Add (actionName);
 		}
 	}
 

@@ -11,7 +11,7 @@ public class UnitAi {
         owner = unit;
     }
     private BattleUnit Self {
-        get { return (BattleUnit) owner; }
+        get { return owner; }
     }
     private void ConsumeOffset() {
         if (Self.GetClampedOffset() >= 100) {
@@ -73,8 +73,8 @@ public class UnitAi {
         }
         if (Self.battle.PendingAttack == null) {
             foreach (BoardUnit member in Self.battle.Units) {
-                if (member.Side == owner.Side && ((BattleUnit) member).GetStats(false).GetLevel() >= 1 && ((BattleUnit) member).GetStats(false).GetLevel() + 1 >= Self.GetStats(false).GetLevel() && Vector2.Distance(((BattleUnit) member).GetHomePosition(), Self.GetHomePosition()) <= Self.GetStats(false).radius) {
-                    if (((BattleUnit) member).GetStats(false) != null && ((BattleUnit) member).GetStats(false).GetHpRatio() < Random.Range(0f, 0.6f)) {
+                if (member.Side == owner.Side && member.GetStats(false).GetLevel() >= 1 && member.GetStats(false).GetLevel() + 1 >= Self.GetStats(false).GetLevel() && Vector2.Distance(member.GetHomePosition(), Self.GetHomePosition()) <= Self.GetStats(false).radius) {
+                    if (member.GetStats(false) != null && member.GetStats(false).GetHpRatio() < Random.Range(0f, 0.6f)) {
                         foreach (ItemBase item in Self.GetUnits()) {
                             if (item is ConsumableItem && ((ConsumableItem) item).PercentHeal > 0 && !item.IsSelected) {
                                 ConsumeOffset();
@@ -86,8 +86,8 @@ public class UnitAi {
                         }
                         continue;
                     }
-                    if (((BattleUnit) member).GetStats(false) != null) {
-                        string element = ((BattleUnit) member).aura.GetLabel();
+                    if (member.GetStats(false) != null) {
+                        string element = member.aura.GetLabel();
                         if (element != null && Random.Range(0, 10) > 2) {
                             if (element == StringDecoder.DecodeTag("oWluZw==")) {
                                 foreach (ItemBase item in Self.GetUnits()) {
@@ -235,7 +235,7 @@ public class UnitAi {
         ItemSlot closest = null;
         for (int i = 0; i < slots.Count; i++) {
             ItemSlot slot = slots[i];
-            float distance = Vector2.Distance(((BattleUnit) enemy).GetHomePosition(), slot.GetAnchorPosition());
+            float distance = Vector2.Distance(enemy.GetHomePosition(), slot.GetAnchorPosition());
             if (distance < bestDistance) {
                 bestDistance = distance;
                 closest = slot;

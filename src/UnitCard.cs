@@ -297,12 +297,12 @@ public class UnitCard : MonoBehaviour
             gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).OptionSelected += new OptionSelectedHandler(设施菜单);
             return;
         }
-        if (((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai != Champion.menPai)
+        if (gameContext.GetPlayerUnit().GetStats(false).menPai != Champion.menPai)
         {
             gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.ong(""), StringDecoder.ong("RoiH56OL"), StringDecoder.ong("SoCB56S8"), StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).OptionSelected += new OptionSelectedHandler(外门设施菜单);
             return;
         }
-        Combatant source = ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false);
+        Combatant source = gameContext.GetPlayerUnit().GetStats(false);
         int proLv = source.GetProLevel();
         gameContext.Dialogue.AddChoiceEvent(new string[] { StringDecoder.ong(""), proLv == 6 ? StringDecoder.ong("Ro+W6ICM5Luj5LmL") : StringDecoder.ong(""), StringDecoder.ong(""), StringDecoder.ong("RKa75byA") }).OptionSelected += (index, buttons) =>
         {
@@ -1261,7 +1261,7 @@ public class UnitCard : MonoBehaviour
                 CreateActionEntry(entryName, 1);
                 return;
             }
-            player = ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false);
+            player = gameContext.GetPlayerUnit().GetStats(false);
             if (备用姓名 != null)
             {
                 if (rnd == 0 && 城市数据 != null)
@@ -1343,7 +1343,7 @@ public class UnitCard : MonoBehaviour
                 EventBus.GetInstance().Dispatch(EventBus.EventKind.Code39, Champion);
                 return;
             case 4:
-                if (UnitCatalog.GetInstance().GetUnits(((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai).Count >= 18)
+                if (UnitCatalog.GetInstance().GetUnits(gameContext.GetPlayerUnit().GetStats(false).menPai).Count >= 18)
                 {
                     gameContext.Profile.Dialog.ShowDialog(StringDecoder.onm(""), true);
                     return;
@@ -1367,7 +1367,7 @@ public class UnitCard : MonoBehaviour
                     gameContext.Profile.Dialog.ShowDialog(StringDecoder.onm(""), true);
                     return;
                 }
-                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.onm("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new DialogAnswer(确认收编), () => false, false);
+                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.onm("") + gameContext.GetPlayerUnit().GetStats(false).menPai, new DialogAnswer(确认收编), () => false, false);
                 return;
             case 5:
                 gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
@@ -1377,8 +1377,8 @@ public class UnitCard : MonoBehaviour
 
     private bool 确认收编()
     {
-        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onn("8qa75byA") + Champion.menPai + StringDecoder.onn("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, true);
-        UnitCatalog.GetInstance().MoveToMenu(Champion, ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai);
+        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onn("8qa75byA") + Champion.menPai + StringDecoder.onn("") + gameContext.GetPlayerUnit().GetStats(false).menPai, true);
+        UnitCatalog.GetInstance().MoveToMenu(Champion, gameContext.GetPlayerUnit().GetStats(false).menPai);
         Dismiss();
         return false;
     }
@@ -1408,7 +1408,7 @@ public class UnitCard : MonoBehaviour
                     gameContext.Profile.Dialog.ShowDialog(StringDecoder.ono(""), true);
                     return;
                 }
-                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.ono("") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai, new DialogAnswer(确认逐出), () => false, false);
+                gameContext.Profile.Dialog.ShowChoiceWithHandlers(StringDecoder.ono("") + gameContext.GetPlayerUnit().GetStats(false).menPai, new DialogAnswer(确认逐出), () => false, false);
                 return;
             case 6:
                 gameContext.Profile.HelpPanel.ShowDetail(Champion, false);
@@ -1418,7 +1418,7 @@ public class UnitCard : MonoBehaviour
 
     private bool 确认逐出()
     {
-        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onp("P6a75byA") + ((BattleUnit)gameContext.GetPlayerUnit()).GetStats(false).menPai + StringDecoder.onp(""), true);
+        gameContext.Profile.Dialog.ShowDialog(Champion.name + StringDecoder.onp("P6a75byA") + gameContext.GetPlayerUnit().GetStats(false).menPai + StringDecoder.onp(""), true);
         gameContext.Profile.GetSession().suicongs.Remove(Champion.name);
         Champion.GainVigor(Champion.sex, -(int)(Champion.GetVigor() * 0.3f));
         UnitCatalog.GetInstance().MoveToRandomMenu(Champion);
