@@ -3,11 +3,11 @@ using UnityEngine.UI;
 
 public class CityVisit : DialogFlow
 {
-    public CityVisit(MainScreen _ooGSManage, ShopItemButton _ooGameMap, DialogFlow _parent = null)
-        : base(_ooGSManage, _ooGameMap, _parent)
+    public CityVisit(MainScreen screen, ShopItemButton button, DialogFlow parent = null)
+        : base(screen, button, parent)
     {
         string str2 = "";
-        string cityId = _ooGameMap.GetCityId();
+        string cityId = button.GetCityId();
         if (cityId == StringDecoder.DecodeIntro(""))
         {
             str2 = StringDecoder.DecodeIntro("eLacs");
@@ -28,8 +28,8 @@ public class CityVisit : DialogFlow
         {
             str2 = StringDecoder.DecodeIntro("");
         }
-        HandleAction(StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("eJ2l5Yiw") + _ooGameMap.GetCityId() + str2);
-        if (_ooGameMap.GetCityId() == StringDecoder.DecodeIntro(""))
+        HandleAction(StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("eJ2l5Yiw") + button.GetCityId() + str2);
+        if (button.GetCityId() == StringDecoder.DecodeIntro(""))
         {
             AddOptionSet(new string[]{StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("e66i5qCI"), StringDecoder.DecodeIntro("d5uG5biC"), StringDecoder.DecodeIntro("LZOGx8O8"), StringDecoder.DecodeIntro("dqGZ6Zeo"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d5iy5YW36ZO6"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d4WS6aaG"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("")});
             AddOptionSet(new string[]{StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("/3RrX+aBtumcuCgyKQ=="), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("e66i5qCI"), StringDecoder.DecodeIntro("d5uG5biC"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("dqGZ6Zeo"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d5iy5YW36ZO6"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("d4WS6aaG"), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro(""), StringDecoder.DecodeIntro("")});
