@@ -490,6 +490,7 @@ public class BattleTests
 		screen.GetCurrentCity().SetStats(3000, 200, 30, 60, 10);
 		PlayerPrefs.SetString(StringDecoder.pby("H2lja05hbWU="), "张三");
 		challenge.gameObject.SetActive(true);
+		challenge.resultPanel.gameObject.SetActive(false);
 		Engine.RunFrames(1);
 		challenge.StartSubmit(GameSave.BuildSavePayload(screen, 6000), 6000);
 		BattleTests.Await(() => challenge.resultPanel.gameObject.activeSelf);
@@ -534,6 +535,7 @@ public class BattleTests
 		Assert.True(bonus >= 4800);
 		challenge.gameObject.SetActive(false);
 		challenge.TryEnter();
+		BattleTests.Await(() => challenge.resultPanel.gameObject.activeSelf);
 		challenger = (GameSave)typeof(ChallengePanel).GetField("currentSave", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(challenge);
 		Assert.Equal(bonus, challenger.GetLevelIndex());
 		Assert.Null(board.CurrentStage);

@@ -2,7 +2,8 @@
 // blank, so the setting GAME_SERVER_URL (an environment variable, see the README) sends every request to
 // the game-server stand-in on this machine; the URL as the code has it goes along in the X-Game-Url header,
 // and a header whose name is blank (a hidden literal) goes as X-Game-Header.
-// The request completes when it is made, so a coroutine that yields it goes on at once.
+// The request completes when it is made; a coroutine that yields it goes on at the next frame, as no request
+// is done within the frame that makes it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +24,7 @@ namespace UnityEngine
 		{
 		}
 
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : base(() => false)
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : base(WWW.UntilNextFrame())
 		{
 			this.url = url;
 			try
@@ -42,6 +43,12 @@ namespace UnityEngine
 			{
 				this.error = e.Message;
 			}
+		}
+
+		private static Func<bool> UntilNextFrame()
+		{
+			int frame = Engine.FrameCount;
+			return () => Engine.FrameCount <= frame;
 		}
 
 		public bool isDone
