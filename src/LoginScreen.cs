@@ -169,9 +169,13 @@ public class LoginScreen : MonoBehaviour
             {
                 SubmitPasswordReset(www.error);
             }
-            else
+            else if (AppConfig.IsNotificationsEnabled)
             {
                 SubmitRegister(www.error);
+            }
+            else
+            {
+                SubmitLogin(www.error);
             }
         }
         else

@@ -47,6 +47,27 @@ public class StartTests
 		Assert.False(string.IsNullOrEmpty(screen.Locale));
 	}
 
+	// A device login that meets a network error is sent once more, then the error is shown; the login screen stays.
+	[Fact]
+	public void DeviceLoginRetriesOnceOnANetworkError()
+	{
+		Start.Fresh();
+		string server = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:1/");
+		try
+		{
+			Engine.RunSeconds(4f);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server);
+		}
+		Assert.True(StartTests.IsOpen<LoginScreen>());
+		Assert.False(StartTests.IsOpen<SaveSlotPanel>());
+		Assert.False(string.IsNullOrEmpty(StartTests.Message()));
+		Assert.True(UnityEngine.Object.FindObjectOfType<GameScreen>().Dialog.gameObject.activeSelf);
+	}
+
 	[Fact]
 	public void RegistrationChecksNamePasswordAndConfirmation()
 	{
