@@ -297,7 +297,7 @@ public class Backpack
 								int fullStacks = existing.GetQuantity() / level;
 								int remainder = existing.GetQuantity() % level;
 								existing.SetQuantity(fullStacks);
-								result = Store(ResourceResolver.GetInstance().CreateLiteral(item.name.Substring(0, item.name.Length - 2)));
+								result = Store(ResourceResolver.GetInstance().CreateLiteral(item.name.Substring(0, item.name.Length - 2)), fullStacks);
 								if (remainder > 0)
 								{
 									existing.SetQuantity(remainder);

@@ -620,6 +620,12 @@ public class NpcTeamTests
 		bag.AddItem("erq/57Si", 2);
 		bag.AddItem("erq/57Si", 3);
 		Assert.Equal(5, Assert.Single(bag.GetUsableItems()).GetQuantity());
+		// Fragments that make up two whole stacks turn into two of the whole template.
+		TemplateItem fragment = new TemplateItem("X%D");
+		bag.Store(fragment, 1);
+		bag.Store(fragment, 2 * fragment.Level - 1);
+		Assert.Equal(2, Assert.Single(bag.GetTemplateItems()).GetQuantity());
+		Assert.Equal("X", bag.GetTemplateItems()[0].name);
 	}
 
 	[Fact]
