@@ -348,8 +348,8 @@ public class BattleUnit : MonoBehaviour
         targetPosition = position;
         moving = true;
         onArrived = action;
-        moveStep = targetPosition - transform.position;
-        moveSpeed = Vector2.Distance(transform.position, targetPosition) / time;
+        moveStep = targetPosition - rect.anchoredPosition3D;
+        moveSpeed = Vector2.Distance(rect.anchoredPosition3D, targetPosition) / time;
         moveStep = moveStep.normalized * moveSpeed * Time.fixedDeltaTime;
     }
 

@@ -136,7 +136,7 @@ public class BuffSkillHandler : UnitActor
                 {
                     if (unit.GetStats(false) != null && unit.Side != Owner.Side)
                     {
-                        hurt = BuffHit(unit);
+                        hurt += BuffHit(unit);
                     }
                 }
                 if (hurt > 0)
@@ -249,8 +249,8 @@ public class BuffSkillHandler : UnitActor
                     break;
                 case SkillKind.Desperation:
                     missingHpBonus = (int)((Owner.GetStats(false).GetMaxHp() - Owner.GetStats(false).GetHp()) * CurrentAction.GetOutputARatio(null));
-                    tempBuff = missingHpBonus;
-                    Owner.GetStats(false).AddTmBuff(tempBuff);
+                    tempBuff += missingHpBonus;
+                    Owner.GetStats(false).AddTmBuff(missingHpBonus);
                     bonus = (int)((Owner.GetTotalAttack() + Owner.GetStats(false).GetDefWithBuff() + Owner.GetStats(false).GetSpdWithBuff() + Owner.GetStats(false).GetFocusWithBuff())
                                   * CurrentAction.GetOutputBRatio(null) * (1f - Owner.GetStats(false).GetHpRatio()));
                     break;

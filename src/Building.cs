@@ -251,7 +251,7 @@ public class Building
     }
     public float GetOutputARatio(IntSource source = null)
     {
-        return GetOutputA() / (float) 100;
+        return GetOutputA(source) / (float) 100;
     }
 
     public int GetOutputA(IntSource source = null)
@@ -272,7 +272,7 @@ public class Building
 
     public float GetOutputBRatio(IntSource source = null)
     {
-        return GetOutputB() / (float) 100;
+        return GetOutputB(source) / (float) 100;
     }
 
     public int GetOutputB(IntSource source = null)
@@ -293,7 +293,7 @@ public class Building
 
     public float GetOutputCRatio(IntSource source = null)
     {
-        return GetOutputC() / (float) 100;
+        return GetOutputC(source) / (float) 100;
     }
 
     public int GetOutputC(IntSource source = null)

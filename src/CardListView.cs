@@ -185,9 +185,11 @@ public class CardListView : MonoBehaviour
             {
                 txt_label.color = new Color(1f, 0.4f, 0f, 1f);
             }
-            return strList[0];
         }
-        txt_label.text = option;
+        else
+        {
+            txt_label.text = option;
+        }
 
         btn.onClick.AddListener(delegate
         {

@@ -45,10 +45,10 @@ public class CraftListPanel : PanelBase
 					this.context.Dialog.ShowDialog(StringDecoder.owm(""), true);
 					return;
 				}
-				string[] array = recipe.Category.Split(new char[]
+				string[] array = recipe.Category?.Split(new char[]
 				{
 					'+'
-				});
+				}) ?? new string[0];
 				for (int k = 0; k < array.Length; k++)
 				{
 					string[] array2 = array[k].Split(new char[]

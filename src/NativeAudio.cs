@@ -57,6 +57,7 @@ public class NativeAudio
 			for (int i = 0; i < array.Length; i++)
 			{
 				this.loadSound(array[i].name);
+				this.clips[array[i].name] = array[i];
 			}
 			this.initialized = true;
 		}
