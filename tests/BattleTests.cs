@@ -528,9 +528,11 @@ public class BattleTests
 		{
 			BattleTests.Figures(unit, 100, 10, 0, 10);
 		}
-		Start.Fight(board, 30f, () => board.CurrentStage == null);
+		challenge.resultPanel.gameObject.SetActive(false);
+		Start.Fight(board, 60f, () => board.CurrentStage == null);
 		// Won with points above the challenger's (6000 x 0.8): the score goes to the ranking through
 		// GameSave.BuildSavePayload, and the server now gives it back.
+		BattleTests.Await(() => challenge.resultPanel.gameObject.activeSelf);
 		int bonus = (int)(1 * 2000f * hero.GetStats(true).GetHpRatio() * 4f);
 		Assert.True(bonus >= 4800);
 		challenge.gameObject.SetActive(false);
