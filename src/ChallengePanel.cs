@@ -313,6 +313,11 @@ public class ChallengePanel : PanelBase
 			base.StartCoroutine(this.FetchRoutine(StringDecoder.pbi("")));
 			this.fetchRetried = true;
 		}
+		else
+		{
+			this.context.Dialog.HideDialog(false);
+			this.context.Dialog.ShowDialog(error, true);
+		}
 	}
 
 	public void Refresh()

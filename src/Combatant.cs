@@ -800,7 +800,7 @@ public class Combatant
 
 	public int HealMaxHp(int amount, bool refill)
 	{
-		this.SetMaxHp(GameUtils.AddClampedInt(this.GetMaxHp(), amount, true), refill);
+		this.SetMaxHp(GameUtils.AddClampedInt(this.GetMaxHp() - this.GetGear().maxHp, amount, true), refill);
 		return this.GetMaxHp();
 	}
 
@@ -1342,6 +1342,7 @@ public class Combatant
 		hashtable.Add(StringDecoder.ojn("6Hg="), string.Concat(this.morale));
 		hashtable.Add(StringDecoder.ojn("+3Q="), string.Concat(this.endurance));
 		hashtable.Add(StringDecoder.ojn("8mF4RHQ="), string.Concat(this.maxEndurance));
+		hashtable.Add(StringDecoder.ojo("WWdk"), string.Concat(this.vigor));
 		hashtable.Add(StringDecoder.ojn("7GV4"), string.Concat(this.sex));
 		hashtable.Add(StringDecoder.ojn("73JvTHY="), string.Concat(this.proLv));
 		hashtable.Add(StringDecoder.ojn("+nhw"), string.Concat(this.exp));

@@ -89,6 +89,7 @@ public class EncounterPanel : PanelBase
                     break;
             }
             stageState = StringDecoder.ore("gTA=");
+            steps.Clear();
             for (int j = 0; j < 12; j++)
             {
                 int kindIndex = random.Next(0, stepKinds.Length);

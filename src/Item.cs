@@ -249,6 +249,7 @@ public class ConsumableItem : ItemBase
         else if (this.RandomRange != null)
         {
             string[] parts = this.RandomRange.Split(new char[] { '_' });
+            result = true;
             if (UnityEngine.Random.Range(0, 100) > 50)
             {
                 unit.AddAttack(UnityEngine.Random.Range(int.Parse(parts[0]), int.Parse(parts[1]) + 1));

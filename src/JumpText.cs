@@ -35,7 +35,7 @@ public class JumpText : MonoBehaviour
     void Update()
     {
         lifetime -= Time.deltaTime;
-        transform.position = new Vector3(target.position.x, transform.position.y + 50f * GameTuning.SpeedScale * Time.deltaTime, 0);
+        transform.position = new Vector3(target != null ? target.position.x : transform.position.x, transform.position.y + 50f * GameTuning.SpeedScale * Time.deltaTime, 0);
         color.a -= Time.deltaTime;
         if (color.a < 0)
         {

@@ -393,7 +393,7 @@ public class MenuListPanel :PanelBase
 										return;
 									}
 								}
-								else if (context.GetSession().GetPrimaryStat() < num2)
+								else if (context.GetSession().GetPrimaryStat() < num2 + int.Parse(upgrade.requiredLevelText))
 								{
 									context.Dialog.ShowPrompt(null, StringDecoder.opj(""), true);
 									return;

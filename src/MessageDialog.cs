@@ -161,6 +161,7 @@ public class MessageDialog : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         LoadingImage.enabled = true;
+        HideDialog(true);
         ShowPrompt(title, content);
     }
 
@@ -308,11 +309,12 @@ public class MessageDialog : MonoBehaviour
         }
         if (callbacks.Count > 0)
         {
-            foreach (DialogAnswer item in callbacks)
+            DialogAnswer[] pending = callbacks.ToArray();
+            callbacks.Clear();
+            foreach (DialogAnswer item in pending)
             {
                 item.Invoke();
             }
-            callbacks.Clear();
         }
     }
 }

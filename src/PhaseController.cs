@@ -112,7 +112,7 @@ public class PhaseController : GuideStepBase
             this.Translations.Add("叶白", "蓝菱");
             this.Translations.Add("易秋白", "胡璇");
         }
-        return this.Translations[key].ToString();
+        return key + "|" + this.Translations[key].ToString();
     }
 
     public int GetRemainingLives()

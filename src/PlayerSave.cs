@@ -1196,13 +1196,13 @@ public class PlayerSave
         hashtable.Add("5LqM5oiY5pe26Ze0", this.ElapsedMinutes);
         if (TimedMessageController.Instance().PrimaryMessage == null)
         {
-            hashtable.Add("5LqM5oiY0", null);
-            hashtable.Add("5LqM5oiY3RpbWU=", 0);
+            hashtable.Add(StringDecoder.nou("HWh1aXNoYU1w"), null);
+            hashtable.Add("6L+96YCh5pe26Ze0", 0);
         }
         else
         {
-            hashtable.Add("5LqM5oiY0", TimedMessageController.Instance().PrimaryMessage.Message);
-            hashtable.Add("5LqM5oiY3RpbWU=", TimedMessageController.Instance().PrimaryMessage.time);
+            hashtable.Add(StringDecoder.nou("HWh1aXNoYU1w"), TimedMessageController.Instance().PrimaryMessage.Message);
+            hashtable.Add("6L+96YCh5pe26Ze0", TimedMessageController.Instance().PrimaryMessage.time);
         }
         hashtable.Add("5Zyw5Zu+5aKe5rqQ5pe26Ze0", this.mapTime);
         hashtable.Add(StringDecoder.@not("/mFza0luZGV4"), this.taskIndex);

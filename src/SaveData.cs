@@ -11,7 +11,7 @@ public class SaveData
     public string Title;
     public int Level;
     public int Exp;
-    public string[] Flags;
+    public string[] Flags = new string[0];
     public List<string> Tags = new List<string>();
     public Hashtable ItemCounts;
     public Hashtable Skills;

@@ -279,7 +279,7 @@ public class SkillListPanel : PanelBase
 			ShowItemList((Combatant)hashtable[StringDecoder.oto("M4y1pem62EK4waT6foiiR5i2+GHz")], (BuildingCategory)hashtable[StringDecoder.oto("AImhvOmHtK3Ih9Ct3ZSVwq6p5JTp")], (int)hashtable[StringDecoder.oto("o5ag7Y+Pw5a/0rbM04iMMc+52l8=")]);
 		}
 		PlayerSave playerSave = context.GetSession();
-		summaryText.text = "\u9b54\u529b X " + context.GetCurrentCity().CountSkills() + "   \u91d1\u5e01 X " + playerSave.GetRecruitLimit() + "  ";
+		summaryText.text = "\u9b54\u529b X " + context.GetCurrentCity().CountSkills() + "   \u91d1\u5e01 X " + playerSave.GetGold() + "  ";
 	}
 
 	private void Update()

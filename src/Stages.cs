@@ -710,6 +710,7 @@ public class StageNavigator : DialogFlow
                 {
                     currentStage.OnPhaseChanged(eventName, param);
                     EventBus.GetInstance().Dispatch(EventBus.EventKind.Code77, null);
+                    return;
                 }
                 break;
             case EventBus.EventKind.Code62:

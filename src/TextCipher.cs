@@ -83,7 +83,7 @@ public class TextCipher
 			else k = 0;
 			pstatus[i - nBegin] = k;
 		}
-		if (MyByte[nNum - 1] > 127 && pstatus[nEnd - 1] == 1) nRealLen = nEnd + 1;
+		if (MyByte[nNum - 1] > 127 && pstatus[nEnd - 1] == 1 && nNum < MyByte.Length) nRealLen = nEnd + 1;
 		resultByte = new byte[nRealLen];
 		Array.Copy(MyByte, nBegin, resultByte, 0, nRealLen);
 		return System.Text.Encoding.Default.GetString(resultByte) + tailStr;

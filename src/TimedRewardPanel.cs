@@ -86,6 +86,10 @@ public class TimedRewardPanel : PanelBase
                 useButtonImage.color = UnityEngine.Color.white;
             }
         }
+        else
+        {
+            useButtonImage.color = UnityEngine.Color.white;
+        }
         UseButton.GetComponentInChildren<Text>().text = string.Format("{0}", SaveManager2.GetInstance().GetGemCount());
     }
     private void OnEnable()

@@ -1023,7 +1023,10 @@ public class UnitCatalog
             }
         }
         screen.GetSession().mpZmMap[screen.GetCurrentCity().menPai] = screen.GetCurrentCity().name;
-        MoveToMenu(leader, itemw2[UnityEngine.Random.Range(0, itemw2.Count)]);
+        if (leader != null)
+        {
+            MoveToMenu(leader, itemw2[UnityEngine.Random.Range(0, itemw2.Count)]);
+        }
         return true;
     }
     public List<string> GetBetterUnits(Combatant combatant)

@@ -541,6 +541,20 @@ public class BattleTests
 		challenger = (GameSave)typeof(ChallengePanel).GetField("currentSave", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(challenge);
 		Assert.Equal(bonus, challenger.GetLevelIndex());
 		Assert.Null(board.CurrentStage);
+		// A fetch that fails on the network twice shows the error in place of the loading message.
+		screen.Dialog.HideDialog(true);
+		string server = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:1/");
+		try
+		{
+			challenge.Refresh();
+			BattleTests.Await(() => screen.Dialog.MessageText.text.Length > 0);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", server);
+		}
+		Assert.False(string.IsNullOrEmpty(screen.Dialog.MessageText.text));
 	}
 
 	[Fact]

@@ -131,6 +131,10 @@ public class CultivationStoryTests
 		main.onXiuxing();
 		Engine.RunFrames(1);
 		Assert.Equal(gold + 1080, main.GetCurrentTeam().GetGold());
+		// The last diamond spent, the button is plain again: the next session spends none and isn't doubled.
+		Start.Click("MainScreen/XiuxingPanel/StartButton");
+		Assert.Equal(0, SaveManager2.GetInstance().GetGemCount());
+		Assert.False(SaveManager2.GetInstance().isUseZY);
 	}
 
 	[Fact]

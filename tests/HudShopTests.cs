@@ -353,6 +353,19 @@ public class HudShopTests
 		Assert.True(dialog.gameObject.activeSelf);
 		dialog.HideDialog(true);
 		Assert.False(dialog.gameObject.activeSelf);
+		// A callback may open the next message with its own callback: that one waits for the next tap.
+		dialog.ShowWithCallback(null, "third", () => { done++; dialog.ShowWithCallback(null, "fourth", () => { done += 1000; return false; }); return false; });
+		dialog.OnTap(null);
+		Assert.Equal("fourth", dialog.MessageText.text);
+		Assert.Equal(112, done);
+		dialog.OnTap(null);
+		Assert.Equal(1112, done);
+		// A delayed prompt opens the hidden dialog at once and shows its title and text when the time is up.
+		dialog.ShowDelayed("later", "fifth", 0.5f);
+		Engine.RunSeconds(1f);
+		Assert.Equal("later", dialog.TitleText.text);
+		Assert.Equal("fifth", dialog.MessageText.text);
+		Assert.True(dialog.PromptRoot.gameObject.activeSelf);
 	}
 
 	[Fact]

@@ -79,6 +79,11 @@ public class NpcTeamTests
 		Assert.Equal(hp + 4, member.GetMaxHp());
 		Assert.Equal(500 - (hp / 35 + 1), team.GetMedals());
 		Assert.EndsWith("" + team.GetMedals(), panel.GoldText.text);
+		// Gear's HP bonus stays apart from the raised base.
+		member.GetGear().AddMaxHp(30);
+		hp = member.GetMaxHp();
+		NpcTeamTests.Click(panel.UpgradeStatOneButton);
+		Assert.Equal(hp + 4, member.GetMaxHp());
 	}
 
 	[Fact]
@@ -476,6 +481,7 @@ public class NpcTeamTests
 		Building general = hero.GetGeneralSkills()[0];
 		int level = general.GetLevel();
 		NpcTeamTests.OpenSkills(screen, hero, BuildingCategory.General, 0);
+		Assert.EndsWith(" X " + screen.GetSession().GetGold() + "  ", screen.BuildingPanel.summaryText.text);
 		Transform buy = screen.BuildingPanel.itemContainer.GetChild(0).Find(StringDecoder.otp("yGFuZWwy")).Find(StringDecoder.otp("0Idl7Iqw2Izj+ILa576/"));
 		NpcTeamTests.Click(buy);
 		NpcTeamTests.Click(screen.Dialog.ConfirmButton);

@@ -205,6 +205,11 @@ public class ShopTaskTests
 		Assert.Contains(report, TaskManager.Instance().ActiveTasks());
 		report.Finish(screen);
 		Assert.DoesNotContain(report, TaskManager.Instance().ActiveTasks());
+		// A task read back from a save without its flags entry finishes the same way.
+		SaveData back = SaveData.FromHashtable(new Hashtable { { StringDecoder.oad("JWxl"), "t9" } });
+		TaskManager.Instance().AddTask(back);
+		back.Finish(screen);
+		Assert.DoesNotContain(back, TaskManager.Instance().ActiveTasks());
 	}
 
 	// The mission panel (Code49) lists the tasks; its button abandons one, and an auto-task is cancelled on its tab.

@@ -158,6 +158,7 @@ public class StartTests
 		session.AddPrimaryStat(30, true);
 		session.AddTrainingPoints(5);
 		Combatant hero = screen.GetCurrentCity();
+		hero.SetVigor(25);
 		string table = StartTests.Table(hero);
 		string[] bag = hero.records.GetBagItems().Select(i => i.name + "x" + i.GetQuantity()).ToArray();
 		string[] kept = hero.records.GetTemplateItems().Select(i => i.name + "x" + i.GetQuantity()).ToArray();
@@ -176,6 +177,7 @@ public class StartTests
 		Assert.NotSame(session, screen.GetSession());
 		Assert.Equal(gold, money(screen.GetSession()));
 		Assert.Equal(table, StartTests.Table(screen.GetCurrentCity()));
+		Assert.Equal(25, screen.GetCurrentCity().GetVigor());
 		Assert.Equal(bag, screen.GetCurrentCity().records.GetBagItems().Select(i => i.name + "x" + i.GetQuantity()).ToArray());
 		Assert.Equal(kept, screen.GetCurrentCity().records.GetTemplateItems().Select(i => i.name + "x" + i.GetQuantity()).ToArray());
 		// The map side's PlayerPrefs, as the next start's SaveManager2.init reads them.
@@ -210,7 +212,10 @@ public class StartTests
 		PlayerSave save = screen.GetSession();
 		save.GetCompanions()[0].AddAtk(7);
 		save.SectSlots[2].Attack = 5;
+		TimedMessageController.Instance().ShowPrimary("\u5C11\u6797\u6D3E", 5);
 		PlayerSave back = PlayerSave.FromHashtable(save.ToHashtable());
+		TimedMessageController.Instance().ClearAll();
+		Assert.Equal(new object[] { "\u5C11\u6797\u6D3E", 5 }, new object[] { back.zhuishaMp, back.zhuishaTime });
 		back.ApplyCode(screen);
 		Assert.Equal(7, back.GetCompanions()[0].atk);
 		Assert.Equal(save.SectSlots.Select(h => h.name + h.Attack), back.SectSlots.Select(h => h.name + h.Attack));

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using Core.Utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -342,5 +343,9 @@ public class WorldMapTests
 		Assert.Equal(Card.CardKind.Locked, Staged[0].Kind);
 		Assert.Equal(1, Staged[0].Weight);
 		Assert.Equal(Staged[0].GetKey(), screen.GetSession().currCityId);
+		// A second roll draws its own twelve steps in place of the first's.
+		Start.Click("GameScreen/InfoButton");
+		Start.Click("GameScreen/InfoPanel/rollButton");
+		Assert.Equal(12, ((List<string>)typeof(EncounterPanel).GetField("steps", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen.InfoPanel)).Count);
 	}
 }
